@@ -1,0 +1,9 @@
+using NET;
+
+namespace DataManagement
+{
+  internal interface IBusinessObjectLateInitNET
+  {
+    void DoLateInitialization(ILateInitInfos lateInitInfos);
+  }
+}

@@ -1,0 +1,1044 @@
+using System;
+using System.Runtime.InteropServices;
+
+internal unsafe static partial class Module1
+{
+	internal static std.NodeIdentHolder* GetHeaderFromIterator(std.TreeContainer.iterator* _This)
+	{
+		return (std.NodeIdentHolder*)((int*)(void*)(*(int*)_This) + 3);
+	}
+
+	internal static std.TreeContainer.iterator* NormalizeTreeIterator(std.TreeContainer.iterator* _This)
+	{
+		cbl((std.TreeContainer.const_iterator*)_This);
+		return _This;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool TreeIteratorsNotEqual(std.TreeContainer.const_iterator* _This, std.TreeContainer.const_iterator* _Right)
+	{
+		return (sbyte)((*(int*)_This == *(int*)_Right) ? 1 : 0) == 0;
+	}
+
+	internal static ComBridge.IDatabase** CopyDatabasePointers(std.DatabaseAllocator* _This, ComBridge.IDatabase** _Ptr, uint _Count, ComBridge.IDatabase** _Val)
+	{
+		ComBridge.IDatabase** result = _Ptr;
+		for (uint num = _Count; num > 0; num--)
+		{
+			*(int*)result = *(int*)_Val;
+			result++;
+		}
+		return (ComBridge.IDatabase**)((int)(_Count * 4) + (int)_Ptr);
+	}
+
+	internal static ComBridge.IDBNetwork** CopyNetworkPointers(std.NetworkAllocator* _This, ComBridge.IDBNetwork** _Ptr, uint _Count, ComBridge.IDBNetwork** _Val)
+	{
+		ComBridge.IDBNetwork** result = _Ptr;
+		for (uint num = _Count; num > 0; num--)
+		{
+			*(int*)result = *(int*)_Val;
+			result++;
+		}
+		return (ComBridge.IDBNetwork**)((int)(_Count * 4) + (int)_Ptr);
+	}
+
+	internal static std.io._Node** GetNodeParentLink(std.io._Node* _Pnode)
+	{
+		return (std.io._Node**)_Pnode;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool TreeIteratorsEqual(std.TreeContainer.const_iterator* _This, std.TreeContainer.const_iterator* _Right)
+	{
+		return (byte)((*(int*)_This == *(int*)_Right) ? 1 : 0) != 0;
+	}
+
+	internal static std.io._Node** GetNodeLeftLink(std.io._Node* _Pnode)
+	{
+		return (std.io._Node**)((int*)_Pnode + 1);
+	}
+
+	internal static std.io._Node** GetNodeRightLink(std.io._Node* _Pnode)
+	{
+		return (std.io._Node**)((int*)_Pnode + 2);
+	}
+
+	internal static void FreeTreeNode(std.NodeAllocator* _This, std.io._Node* _Ptr, uint _Count)
+	{
+		delete((void*)_Ptr);
+	}
+
+	internal static sbyte* GetNodeNilFlag(std.io._Node* _Pnode)
+	{
+		return (sbyte*)((byte*)_Pnode + 49);
+	}
+
+	internal static std.io._Node** GetTreeHeadLink(std.TreeContainer* _This)
+	{
+		return (std.io._Node**)(*(int*)((int*)_This + 1) + 4);
+	}
+
+	internal static sbyte* GetNodeColorFlag(std.io._Node* _Pnode)
+	{
+		return (sbyte*)((int*)_Pnode + 12);
+	}
+
+	internal static void EraseSubtree(std.TreeContainer* _This, std.io._Node* _Rootnode)
+	{
+		std.io._Node* node = _Rootnode;
+		while (*(sbyte*)((byte*)node + 49) == 0)
+		{
+			EraseSubtree(_This, *(std.io._Node**)((byte*)node + 8));
+			node = *(std.io._Node**)node;
+			brm((DataManagement.FileIdentStructure_t*)((byte*)_Rootnode + 12));
+			delete((void*)_Rootnode);
+			_Rootnode = node;
+		}
+	}
+
+	internal static void DestroyNodeValue(std.NodeAllocator* _This, std.io._Node* _Ptr)
+	{
+		brm((DataManagement.FileIdentStructure_t*)((byte*)_Ptr + 12));
+	}
+
+	internal static std.TreeContainer.iterator* IncrementTreeIterator(std.TreeContainer.iterator* _This)
+	{
+		cbx((std.TreeContainer.const_iterator*)_This);
+		return _This;
+	}
+
+	internal static ComBridge.IDatabaseSet** CastToDatabaseSet(boost.foreach_detail_.auto_any_base* baseObject)
+	{
+		return (ComBridge.IDatabaseSet**)baseObject;
+	}
+
+	internal static ComBridge.DatabaseSetLink* InitializeDatabaseSetLink(ComBridge.DatabaseSetLink* _This, ComBridge.IDatabaseSet** r)
+	{
+		*(int*)_This = *(int*)r;
+		*((int*)_This + 1) = 0;
+		return _This;
+	}
+
+	internal static ComBridge.DatabaseSetLink* CastToDatabaseSetLink(boost.foreach_detail_.auto_any_base* baseObject)
+	{
+		return (ComBridge.DatabaseSetLink*)baseObject;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool ImPairsEqual(boost.ImPair* lhs, boost.ImPair* rhs)
+	{
+		return (byte)((*((int*)lhs + 1) != *((int*)rhs + 1)) ? 0u : ((uint)(*(int*)lhs == *(int*)rhs ? 1 : 0))) != 0;
+	}
+
+	internal static ComBridge.IDatabase** CopyDatabaseRange(std.DatabaseAllocator* _This, ComBridge.IDatabase** _First, ComBridge.IDatabase** _Last, ComBridge.IDatabase** _Ptr)
+	{
+		uint num = (uint)((int)_Last - (int)_First >> 2);
+		int num2 = (int)num * 4;
+		ComBridge.IDatabase** result = (ComBridge.IDatabase**)((int)_Ptr + num2);
+		if (num > 0)
+		{
+			memmove_s(_Ptr, (uint)num2, _First, (uint)num2);
+		}
+		return result;
+	}
+
+	internal static ComBridge.IDatabase** MoveDatabaseRangeBackward(ComBridge.IDatabase** _First, ComBridge.IDatabase** _Last, ComBridge.IDatabase** _Dest)
+	{
+		int num = (int)_Last - (int)_First >> 2;
+		int num2 = num * 4;
+		ComBridge.IDatabase** result = (ComBridge.IDatabase**)((int)_Dest - num2);
+		if (num > 0)
+		{
+			memmove_s(result, (uint)num2, _First, (uint)num2);
+		}
+		return result;
+	}
+
+	internal static ComBridge.IDBNetwork** CopyNetworkRange(std.NetworkAllocator* _This, ComBridge.IDBNetwork** _First, ComBridge.IDBNetwork** _Last, ComBridge.IDBNetwork** _Ptr)
+	{
+		uint num = (uint)((int)_Last - (int)_First >> 2);
+		int num2 = (int)num * 4;
+		ComBridge.IDBNetwork** result = (ComBridge.IDBNetwork**)((int)_Ptr + num2);
+		if (num > 0)
+		{
+			memmove_s(_Ptr, (uint)num2, _First, (uint)num2);
+		}
+		return result;
+	}
+
+	internal static ComBridge.IDBNetwork** MoveNetworkRangeBackward(ComBridge.IDBNetwork** _First, ComBridge.IDBNetwork** _Last, ComBridge.IDBNetwork** _Dest)
+	{
+		int num = (int)_Last - (int)_First >> 2;
+		int num2 = num * 4;
+		ComBridge.IDBNetwork** result = (ComBridge.IDBNetwork**)((int)_Dest - num2);
+		if (num > 0)
+		{
+			memmove_s(result, (uint)num2, _First, (uint)num2);
+		}
+		return result;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool HashIteratorsNotEqual(std.HashStorage.const_iterator* _This, std.HashStorage.const_iterator* _Right)
+	{
+		return (sbyte)((*(int*)_This == *(int*)_Right) ? 1 : 0) == 0;
+	}
+
+	internal static std.IdentityHolder* IdentityPointer(std.IdentityHolder* _This)
+	{
+		return _This;
+	}
+
+	internal static std.IdentityHolder* IdentityPointerWithOffset(std.IdentityHolder* _This, int _Offset)
+	{
+		return _This;
+	}
+
+	internal static DataManagement.FileIdentStructure_t* GetNodeFileIdent(std.io._Node* _Pnode)
+	{
+		return (DataManagement.FileIdentStructure_t*)((byte*)_Pnode + 12);
+	}
+
+	internal static DataManagement.FileIdentStructure_t* CastToFileIdent(std.NodeIdentHolder* _Val)
+	{
+		return (DataManagement.FileIdentStructure_t*)_Val;
+	}
+
+	internal static int GetModuleRefCount(ATL.CAtlModule* _This)
+	{
+		return *(int*)((int*)_This + 2);
+	}
+
+	internal static int DecrementModuleRefCount(ATL.CAtlModule* _This)
+	{
+		return InterlockedDecrement((int*)((int*)_This + 2));
+	}
+
+	internal static int IncrementModuleRefCount(ATL.CAtlModule* _This)
+	{
+		return InterlockedIncrement((int*)((int*)_This + 2));
+	}
+
+	internal static void ReleaseSharedCount(boost.detail.shared_count* _This, boost.detail.sp_any_pointer _First, boost.detail.sp_any_pointer _Second)
+	{
+	}
+
+	internal static void delete(void* __ptr, void* __formal)
+	{
+	}
+
+	internal static int InitializeCriticalSectionSafe(ATL.CComCriticalSection* _This)
+	{
+		try
+		{
+			InitializeCriticalSection((_RTL_CRITICAL_SECTION*)_This);
+			return 0;
+		}
+		catch when (-1073741801 == System.Runtime.InteropServices.Marshal.GetExceptionCode())
+		{
+			return -2147024882;
+		}
+	}
+
+	internal static void DeleteCriticalSectionIfInitialized(ATL.CComAutoDeleteCriticalSection* _This)
+	{
+		sbyte* initialized = (sbyte*)((int*)_This + 6);
+		if (*initialized != 0)
+		{
+			*initialized = 0;
+			DeleteCriticalSection((_RTL_CRITICAL_SECTION*)_This);
+		}
+	}
+
+	[System.Diagnostics.DebuggerStepThrough]
+	internal static void FreeGcHandle(GcHandleHolder2* _This)
+	{
+		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)_This);
+		handle.Free();
+		*(int*)_This = 0;
+	}
+
+	internal static void ThrowLastWin32Error()
+	{
+		uint num;
+		uint lastError = GetLastError();
+		if ((int)lastError <= 0)
+		{
+			num = lastError;
+		}
+		else
+		{
+			num = (lastError & 0xFFFF) | 0x80070000u;
+		}
+		cdu((int)num);
+	}
+
+	internal static void RegisterExitCallback()
+	{
+		_atexit_m(&ceb);
+	}
+
+	internal static void EnsureFixedBuffer(sbyte** ppBuff, int nLength, sbyte* pszFixedBuffer, int nFixedBufferLength)
+	{
+		if (ppBuff == null)
+		{
+			cdu(-2147024809);
+		}
+		if (nLength < 0)
+		{
+			cdu(-2147024809);
+		}
+		if (pszFixedBuffer == null)
+		{
+			cdu(-2147024809);
+		}
+		uint num = (uint)(*(int*)ppBuff);
+		int num3;
+		if ((int)num != (int)pszFixedBuffer)
+		{
+			if (nLength > nFixedBufferLength)
+			{
+				sbyte* ptr = (sbyte*)_recalloc((void*)num, (uint)nLength, 1u);
+				if (ptr == null)
+				{
+					cdu(-2147024882);
+				}
+				*(int*)ppBuff = (int)ptr;
+			}
+			else
+			{
+				free((void*)num);
+				num3 = (int)pszFixedBuffer;
+				*(int*)ppBuff = num3;
+			}
+		}
+		else if (nLength > nFixedBufferLength)
+		{
+			num3 = (int)calloc((uint)nLength, 1u);
+			*(int*)ppBuff = num3;
+		}
+		else
+		{
+			*(int*)ppBuff = (int)pszFixedBuffer;
+		}
+		if (*(int*)ppBuff == 0)
+		{
+			cdu(-2147024882);
+		}
+	}
+
+	internal static void ReleaseStringConverter(FileReaders.FIBEX.NETStringConverter* _This)
+	{
+		cfm((std.BufferStorage*)_This);
+		int* field = (int*)_This + 1;
+		delete((void*)(uint)(*field));
+		*field = 0;
+	}
+
+	internal static void ResetVectorStorage(std.ByteVectorStorage* _This)
+	{
+		int* ptr = (int*)((int*)_This + 1);
+		uint num = (uint)(*(int*)ptr);
+		if (num != 0)
+		{
+			delete((void*)num);
+		}
+		*(int*)ptr = 0;
+		*(int*)((int*)_This + 2) = 0;
+		*(int*)((int*)_This + 3) = 0;
+	}
+
+	internal static uint GetBufferSize(std.ByteVectorStorage* _This)
+	{
+		uint num = (uint)(*(int*)((int*)_This + 1));
+		int num4;
+		if (num == 0)
+		{
+			num4 = 0;
+		}
+		else
+		{
+			num4 = *(int*)((int*)_This + 2) - (int)num;
+		}
+		return (uint)num4;
+	}
+
+	internal static void ReleaseBufferStorage(std.BufferStorage* _This)
+	{
+		cfm(_This);
+		int* ptr = (int*)((int*)_This + 1);
+		delete((void*)(uint)(*(int*)ptr));
+		*(int*)ptr = 0;
+	}
+
+	internal static void ClearRecordVector(std.RecordVector* _This)
+	{
+		ClearAllRecords(_This);
+	}
+
+	internal static uint GetRecordCount(std.RecordVector* _This)
+	{
+		uint num = (uint)(*(int*)((int*)_This + 1));
+		int num4;
+		if (num == 0)
+		{
+			num4 = 0;
+		}
+		else
+		{
+			num4 = (*(int*)((int*)_This + 2) - (int)num) / 28;
+		}
+		return (uint)num4;
+	}
+
+	internal static void FreeConvertedString(ATL.ConvertedString* _This)
+	{
+		sbyte* ptr = *(sbyte**)_This;
+		if (ptr != (int*)_This + 1)
+		{
+			free(ptr);
+		}
+	}
+
+	internal static void ResetVectorStorageCopy(std.ByteVectorStorage* _This)
+	{
+		int* ptr = (int*)((int*)_This + 1);
+		uint num = (uint)(*(int*)ptr);
+		if (num != 0)
+		{
+			delete((void*)num);
+		}
+		*(int*)ptr = 0;
+		*(int*)((int*)_This + 2) = 0;
+		*(int*)((int*)_This + 3) = 0;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool AllocateRecords(std.RecordVector* _This, uint _Capacity)
+	{
+		*(int*)((int*)_This + 1) = 0;
+		*(int*)((int*)_This + 2) = 0;
+		*(int*)((int*)_This + 3) = 0;
+		if (_Capacity == 0)
+		{
+			return false;
+		}
+		if (153391689u < _Capacity)
+		{
+			cey();
+		}
+		int num = (int)cfa((std.RecordAllocator*)_This, _Capacity);
+		*(int*)((int*)_This + 1) = num;
+		*(int*)((int*)_This + 2) = num;
+		*(int*)((int*)_This + 3) = (int)_Capacity * 28 + num;
+		return true;
+	}
+
+	internal static void DestroyRecordRange(std.RecordVector* _This, std.NativeValue* _First, std.NativeValue* _Last)
+	{
+		std.NativeValue* ptr = _First;
+		if (ptr != _Last)
+		{
+			do
+			{
+				dvy(ptr);
+				ptr = (std.NativeValue*)((byte*)ptr + 28);
+			}
+			while (ptr != _Last);
+		}
+	}
+
+	internal static void ClearAllRecords(std.RecordVector* _This)
+	{
+		int* ptr = (int*)((int*)_This + 1);
+		uint num = (uint)(*(int*)ptr);
+		if (num != 0)
+		{
+			std.NativeValue* end = (std.NativeValue*)(*(int*)((int*)_This + 2));
+			std.NativeValue* current = (std.NativeValue*)num;
+			if (current != end)
+			{
+				do
+				{
+					dvy(current);
+					current = (std.NativeValue*)((byte*)current + 28);
+				}
+				while (current != end);
+			}
+			delete((void*)(uint)(*(int*)((int*)_This + 1)));
+		}
+		*(int*)ptr = 0;
+		*(int*)((int*)_This + 2) = 0;
+		*(int*)((int*)_This + 3) = 0;
+	}
+
+	internal static void FreeRecordNode(std.RecordAllocator* _This, std.NativeValue* _Ptr, uint _Count)
+	{
+		delete((void*)_Ptr);
+	}
+
+	internal static void ConvertWideToMultiByte(ATL.ConvertedString* _This, char* psz, uint nConvertCodePage)
+	{
+		if (psz == null)
+		{
+			*(int*)_This = 0;
+			return;
+		}
+		int num = lstrlenW(psz) + 1;
+		int num2 = num << 2;
+		EnsureFixedBuffer((sbyte**)_This, num2, (sbyte*)((int*)_This + 1), 4096);
+		if (WideCharToMultiByte(nConvertCodePage, 0u, psz, num, *(sbyte**)_This, num2, null, null) == 0)
+		{
+			if (GetLastError() == 122)
+			{
+				num2 = WideCharToMultiByte(nConvertCodePage, 0u, psz, num, null, 0, null, null);
+				EnsureFixedBuffer((sbyte**)_This, num2, (sbyte*)((int*)_This + 1), 4096);
+				if (WideCharToMultiByte(nConvertCodePage, 0u, psz, num, *(sbyte**)_This, num2, null, null) != 0)
+				{
+					return;
+				}
+			}
+			ThrowLastWin32Error();
+		}
+	}
+
+	internal static void FreeListNode(std.ListNodeAllocator* _This, std.mo._Node* _Ptr, uint _Count)
+	{
+		delete((void*)_Ptr);
+	}
+
+	internal static void FreeByteBlock(std.ByteAllocator* _This, byte* _Ptr, uint _Count)
+	{
+		delete((void*)_Ptr);
+	}
+
+	internal static std.PointerVector.iterator* GetPointerVectorBegin(std.PointerVector* _This, std.PointerVector.iterator* _Val)
+	{
+		*(int*)_Val = *(int*)((int*)_This + 1);
+		return _Val;
+	}
+
+	internal static void FreeMpNode(std.MpAllocator* _This, std.mp._Node* _Ptr, uint _Count)
+	{
+		delete((void*)_Ptr);
+	}
+
+	internal static void AllocateFlexRayWakeUp(DataManagement.FlexRayWakeUpStore* _This, uint additionalSpace, InternalStorage.FlexRay.FlexRayWakeUp** pPoolObjectStruct)
+	{
+		std.ByteVector* ptr = (std.ByteVector*)((int*)_This + 3);
+		uint num = (uint)(*(int*)((int*)ptr + 1));
+		int num2;
+		if (num == 0)
+		{
+			num2 = 0;
+		}
+		else
+		{
+			num2 = *(int*)((int*)ptr + 2) - (int)num;
+		}
+		uint num5 = (uint)num2 + additionalSpace;
+		std.ByteVector* ptr2 = (std.ByteVector*)((int*)_This + 3);
+		uint num6 = (uint)(*(int*)((int*)ptr2 + 1));
+		int num7;
+		if (num6 == 0)
+		{
+			num7 = 0;
+		}
+		else
+		{
+			num7 = *(int*)((int*)ptr2 + 3) - (int)num6;
+		}
+		if ((uint)num7 < num5)
+		{
+			cfv((std.ByteVector*)((int*)_This + 3), num5 << 1);
+		}
+		std.ByteVector* ptr3 = (std.ByteVector*)((int*)_This + 3);
+		cga(ptr3, num5, 0);
+		int num10 = *(int*)((int*)_This + 4);
+		*(int*)((int*)_This + 9) = num10;
+		*(int*)pPoolObjectStruct = num10;
+	}
+
+	internal static std.PointerVector.iterator* AdvancePointerVectorIterator(std.PointerVector.iterator* _This)
+	{
+		cgd((std.PointerVector.const_iterator*)_This);
+		return _This;
+	}
+
+	internal static uint GetUintCount(std.UintVector* _This)
+	{
+		uint num = (uint)(*(int*)((int*)_This + 1));
+		int num4;
+		if (num == 0)
+		{
+			num4 = 0;
+		}
+		else
+		{
+			num4 = *(int*)((int*)_This + 2) - (int)num >> 2;
+		}
+		return (uint)num4;
+	}
+
+	internal static void ConstructByteVectorAt(std.LzConstructor* _This, std.ByteVectorStorage* _Ptr, std.ByteVectorStorage* _Val)
+	{
+		void* memory = _Ptr;
+		std.ByteVectorStorage* target = _Ptr;
+		bool flag = false;
+		try
+		{
+			if (_Ptr == null)
+			{
+				flag = true;
+				return;
+			}
+			cgt(_Ptr, _Val);
+			flag = true;
+		}
+		finally
+		{
+			if (!flag)
+			{
+				delete((void*)target, memory);
+			}
+		}
+	}
+
+	internal static byte* FillBytes(std.ByteVectorStorage* _This, byte* _Ptr, uint _Count, byte* _Val)
+	{
+		byte* ptr = _Ptr;
+		for (uint num = _Count; num > 0; num--)
+		{
+			*ptr = *_Val;
+			ptr++;
+		}
+		return _Ptr + (int)_Count;
+	}
+
+	internal static uint GetByteCount(std.ByteVector* _This)
+	{
+		uint num = (uint)(*(int*)((int*)_This + 1));
+		int num4;
+		if (num == 0)
+		{
+			num4 = 0;
+		}
+		else
+		{
+			num4 = *(int*)((int*)_This + 2) - (int)num;
+		}
+		return (uint)num4;
+	}
+
+	internal static void ConstructRecordVectorAt(std.MaConstructor* _This, std.RecordVector* _Ptr, std.RecordVector* _Val)
+	{
+		void* memory = _Ptr;
+		std.RecordVector* target = _Ptr;
+		bool flag = false;
+		try
+		{
+			if (_Ptr == null)
+			{
+				flag = true;
+				return;
+			}
+			cgu(_Ptr, _Val);
+			flag = true;
+		}
+		finally
+		{
+			if (!flag)
+			{
+				delete((void*)target, memory);
+			}
+		}
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool LxNotEqual(std.LxValue* _This, std.LxValue* _Right)
+	{
+		return (byte)((*(int*)_This == *(int*)_Right) ? 1 : 0) == 0;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool PointerVectorIteratorsEqual(std.PointerVector.const_iterator* _This, std.PointerVector.const_iterator* _Right)
+	{
+		return (byte)((*(int*)_This == *(int*)_Right) ? 1 : 0) != 0;
+	}
+
+	internal static std.mw._Node** GetMwParentLink(std.mw._Node* _Pnode)
+	{
+		return (std.mw._Node**)_Pnode;
+	}
+
+	internal static sbyte* GetMwNodeFlag(std.mw._Node* _Pnode)
+	{
+		return (sbyte*)((byte*)_Pnode + 33);
+	}
+
+	internal static std.mw._Node** GetMwLeftLink(std.mw._Node* _Pnode)
+	{
+		return (std.mw._Node**)((int*)_Pnode + 1);
+	}
+
+	internal static std.mw._Node** GetMwRightLink(std.mw._Node* _Pnode)
+	{
+		return (std.mw._Node**)((int*)_Pnode + 2);
+	}
+
+	internal static byte* FillBytesFromValue(std.ByteVector* _This, byte* _Ptr, uint _Count, byte* _Val)
+	{
+		byte* ptr = _Ptr;
+		for (uint num = _Count; num > 0; num--)
+		{
+			*ptr = *_Val;
+			ptr++;
+		}
+		return _Ptr + (int)_Count;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool MzNotEqual(std.MzValue* _This, std.MzValue* _Right)
+	{
+		return (sbyte)((*(int*)_This == *(int*)_Right) ? 1 : 0) == 0;
+	}
+
+	internal static byte* CopyByteRange(std.ByteVectorStorage* _This, byte* _First, byte* _Last, byte* _Ptr)
+	{
+		uint num = (uint)((int)_Last - (int)_First);
+		byte* result = _Ptr + (int)num;
+		if (num > 0)
+		{
+			memmove_s(_Ptr, num, _First, num);
+		}
+		return result;
+	}
+
+	internal static byte* MoveByteRangeBackward(byte* _First, byte* _Last, byte* _Dest)
+	{
+		int num = (int)_Last - (int)_First;
+		byte* result = _Dest - num;
+		if (num > 0)
+		{
+			memmove_s(result, (uint)num, _First, (uint)num);
+		}
+		return result;
+	}
+
+	internal static std.NativeValue* MoveRecordRangeBackward(std.NativeValue* _First, std.NativeValue* _Last, std.NativeValue* _Dest)
+	{
+		std.NativeValue* ptr = _Dest;
+		std.NativeValue* ptr2 = _Last;
+		if (_First != _Last)
+		{
+			do
+			{
+				ptr2 = (std.NativeValue*)((byte*)ptr2 - 28);
+				ptr = (std.NativeValue*)((byte*)ptr - 28);
+				AssignString(ptr, ptr2);
+			}
+			while (ptr2 != _First);
+		}
+		return ptr;
+	}
+
+	internal static byte* CopyWideRangeToBuffer(std.ByteVector* _This, std.WideRange _First, std.WideRange _Last, byte* _Ptr)
+	{
+		return cgz(_First, _Last, _Ptr, (DataManagement.RangeSource*)_This);
+	}
+
+	internal static byte* CopyByteRangeForward(std.ByteVector* _This, byte* _First, byte* _Last, byte* _Ptr)
+	{
+		uint num = (uint)((int)_Last - (int)_First);
+		byte* result = _Ptr + (int)num;
+		if (num > 0)
+		{
+			memmove_s(_Ptr, num, _First, num);
+		}
+		return result;
+	}
+
+	internal static void AllocateFlexRayCluster(DataManagement.FlexRayClusterStore* _This, uint additionalSpace, InternalStorage.FlexRay.FlexRayCluster** pPoolObjectStruct)
+	{
+		std.ByteVector* ptr = (std.ByteVector*)((int*)_This + 3);
+		uint num = (uint)(*(int*)((int*)ptr + 1));
+		int num2;
+		if (num == 0)
+		{
+			num2 = 0;
+		}
+		else
+		{
+			num2 = *(int*)((int*)ptr + 2) - (int)num;
+		}
+		uint num5 = (uint)num2 + additionalSpace;
+		std.ByteVector* ptr2 = (std.ByteVector*)((int*)_This + 3);
+		uint num6 = (uint)(*(int*)((int*)ptr2 + 1));
+		int num7;
+		if (num6 == 0)
+		{
+			num7 = 0;
+		}
+		else
+		{
+			num7 = *(int*)((int*)ptr2 + 3) - (int)num6;
+		}
+		if ((uint)num7 < num5)
+		{
+			cfv((std.ByteVector*)((int*)_This + 3), num5 << 1);
+		}
+		std.ByteVector* ptr3 = (std.ByteVector*)((int*)_This + 3);
+		cga(ptr3, num5, 0);
+		int num10 = *(int*)((int*)_This + 4);
+		*(int*)((int*)_This + 9) = num10;
+		*(int*)pPoolObjectStruct = num10;
+	}
+
+	internal static void ConstructRecordAt(std.RecordAllocator* _This, std.NativeValue* _Ptr, std.NativeValue* _Val)
+	{
+		void* memory = _Ptr;
+		std.NativeValue* target = _Ptr;
+		bool flag = false;
+		try
+		{
+			if (_Ptr == null)
+			{
+				flag = true;
+				return;
+			}
+			dvu(_Ptr, _Val);
+			flag = true;
+		}
+		finally
+		{
+			if (!flag)
+			{
+				delete((void*)target, memory);
+			}
+		}
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool LyNotEqual(std.LyValue* _This, std.LyValue* _Right)
+	{
+		return (byte)((*(int*)_This == *(int*)_Right) ? 1 : 0) == 0;
+	}
+
+	internal static uint GetLinearEncodingCapacity(DataManagement.LinearEncodingStore* _This)
+	{
+		return chl(_This);
+	}
+
+	internal static uint GetTextualEncodingCapacity(DataManagement.TextualEncodingStore* _This)
+	{
+		return chm(_This);
+	}
+
+	internal static void AllocateLinearEncoding(DataManagement.LinearEncodingStore* _This, uint additionalSpace, InternalStorage.Common.LinearEncoding** pPoolObjectStruct)
+	{
+		std.ByteVector* ptr = (std.ByteVector*)((int*)_This + 3);
+		uint num = (uint)(*(int*)((int*)ptr + 1));
+		int num2;
+		if (num == 0)
+		{
+			num2 = 0;
+		}
+		else
+		{
+			num2 = *(int*)((int*)ptr + 2) - (int)num;
+		}
+		uint num5 = (uint)num2 + additionalSpace;
+		std.ByteVector* ptr2 = (std.ByteVector*)((int*)_This + 3);
+		uint num6 = (uint)(*(int*)((int*)ptr2 + 1));
+		int num7;
+		if (num6 == 0)
+		{
+			num7 = 0;
+		}
+		else
+		{
+			num7 = *(int*)((int*)ptr2 + 3) - (int)num6;
+		}
+		if ((uint)num7 < num5)
+		{
+			cfv((std.ByteVector*)((int*)_This + 3), num5 << 1);
+		}
+		std.ByteVector* ptr3 = (std.ByteVector*)((int*)_This + 3);
+		cga(ptr3, num5, 0);
+		int num10 = *(int*)((int*)_This + 4);
+		*(int*)((int*)_This + 9) = num10;
+		*(int*)pPoolObjectStruct = num10;
+	}
+
+	internal static void AllocateTextualEncoding(DataManagement.TextualEncodingStore* _This, uint additionalSpace, InternalStorage.Common.TextualEncoding** pPoolObjectStruct)
+	{
+		std.ByteVector* ptr = (std.ByteVector*)((int*)_This + 3);
+		uint num = (uint)(*(int*)((int*)ptr + 1));
+		int num2;
+		if (num == 0)
+		{
+			num2 = 0;
+		}
+		else
+		{
+			num2 = *(int*)((int*)ptr + 2) - (int)num;
+		}
+		uint num5 = (uint)num2 + additionalSpace;
+		std.ByteVector* ptr2 = (std.ByteVector*)((int*)_This + 3);
+		uint num6 = (uint)(*(int*)((int*)ptr2 + 1));
+		int num7;
+		if (num6 == 0)
+		{
+			num7 = 0;
+		}
+		else
+		{
+			num7 = *(int*)((int*)ptr2 + 3) - (int)num6;
+		}
+		if ((uint)num7 < num5)
+		{
+			cfv((std.ByteVector*)((int*)_This + 3), num5 << 1);
+		}
+		std.ByteVector* ptr3 = (std.ByteVector*)((int*)_This + 3);
+		cga(ptr3, num5, 0);
+		int num10 = *(int*)((int*)_This + 4);
+		*(int*)((int*)_This + 9) = num10;
+		*(int*)pPoolObjectStruct = num10;
+	}
+
+	internal static void ResetByteVector(std.ByteVector* _This)
+	{
+		int* ptr = (int*)_This + 1;
+		*(int*)ptr = 0;
+		*(int*)((int*)_This + 2) = 0;
+		*(int*)((int*)_This + 3) = 0;
+	}
+
+	internal static void ResetUintVectorHolder(std.UintVectorHolder* _This)
+	{
+		std.UintVector* ptr = (std.UintVector*)((int*)_This + 1);
+		*(int*)((int*)ptr + 1) = 0;
+		*(int*)((int*)ptr + 2) = 0;
+		*(int*)((int*)ptr + 3) = 0;
+	}
+
+	internal static uint* GetMwNodeValuePointer(std.mw._Node* _Pnode)
+	{
+		return (uint*)((int*)_Pnode + 3);
+	}
+
+	internal static std.mw._Node* GetPointerVectorIteratorNode(std.PointerVector.const_iterator* _This)
+	{
+		return *(std.mw._Node**)_This;
+	}
+
+	internal static void ResetUintVector(std.UintVector* _This)
+	{
+		int* ptr = (int*)((int*)_This + 1);
+		*(int*)ptr = 0;
+		*(int*)((int*)_This + 2) = 0;
+		*(int*)((int*)_This + 3) = 0;
+	}
+
+	internal static std.mw._Node** GetPointerVectorHeadLink(std.PointerVector* _This)
+	{
+		return (std.mw._Node**)(*(int*)((int*)_This + 1) + 8);
+	}
+
+	internal static uint* CastToUintPointer(std.UintVectorHolder* _Val)
+	{
+		return (uint*)_Val;
+	}
+
+	internal static std.PointerVector.iterator* NormalizePointerVectorIterator(std.PointerVector.iterator* _This)
+	{
+		cja((std.PointerVector.const_iterator*)_This);
+		return _This;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool AllocateUintBuffer(std.UintVector* _This, uint _Capacity)
+	{
+		*(int*)((int*)_This + 1) = 0;
+		*(int*)((int*)_This + 2) = 0;
+		*(int*)((int*)_This + 3) = 0;
+		if (_Capacity == 0)
+		{
+			return false;
+		}
+		if (0x3FFFFFFF < _Capacity)
+		{
+			cik();
+		}
+		_Capacity <<= 2;
+		int num = (int)ced(CreateFastBuilderPool(), _Capacity);
+		*(int*)((int*)_This + 1) = num;
+		*(int*)((int*)_This + 2) = num;
+		*(int*)((int*)_This + 3) = (int)_Capacity + num;
+		return true;
+	}
+
+	internal static sbyte* GetMwNodeSecondaryFlag(std.mw._Node* _Pnode)
+	{
+		return (sbyte*)((int*)_Pnode + 8);
+	}
+
+	internal static std.mw._Node** GetPointerVectorRootLink(std.PointerVector* _This)
+	{
+		return (std.mw._Node**)(*(int*)((int*)_This + 1) + 4);
+	}
+
+	internal static InternalStorage.PoolObjectRep* CopyPoolObjectRange(std.UintVector* _This, std.PoolRangeIterator _First, std.PoolRangeIterator _Last, InternalStorage.PoolObjectRep* _Ptr)
+	{
+		return cjg(_First, _Last, _Ptr, (DataManagement.PoolRangeSource*)_This);
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool NeValuesNotEqual(std.NeValue* _This, std.NeValue* _Right)
+	{
+		return (byte)((*(int*)_This != *(int*)_Right) ? 1 : 0) != 0;
+	}
+
+	internal static void GetPhysicalRangeDouble([MarshalAs(UnmanagedType.U1)] bool isSigned, int bitCount, ref double min, ref double max)
+	{
+		if (isSigned)
+		{
+			double y = (double)bitCount;
+			max = Math.Pow(2.0, y) * 0.5 - 1.0;
+			min = Math.Pow(2.0, y) * 0.5 * -1.0;
+		}
+		else
+		{
+			max = Math.Pow(2.0, (double)bitCount) - 1.0;
+			min = 0.0;
+		}
+	}
+
+	internal static void GetPhysicalRangeLong([MarshalAs(UnmanagedType.U1)] bool isSigned, int bitCount, ref long min, ref long max)
+	{
+		if (isSigned)
+		{
+			double y = (double)bitCount;
+			max = -1 - (long)(Math.Pow(2.0, y) * -0.5);
+			min = (long)(Math.Pow(2.0, y) * -0.5);
+			return;
+		}
+		long num = ((bitCount == 64) ? (-1) : ((long)Math.Pow(2.0, (double)bitCount) - 1));
+		max = num;
+		min = 0L;
+	}
+
+	internal static double ConvertRawToPhysical(long rawValue, double offset, double factor)
+	{
+		return (double)rawValue * factor + offset;
+	}
+
+	internal static long ConvertPhysicalToRaw(double physValue, double offset, double factor)
+	{
+		if (factor == 0.0)
+		{
+			return 0L;
+		}
+		return (long)Math.Round((physValue - offset) / factor, 0, MidpointRounding.AwayFromZero);
+	}
+}

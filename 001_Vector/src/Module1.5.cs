@@ -1,0 +1,693 @@
+using System.Runtime.InteropServices;
+using DataManagement;
+using FileReaders.FIBEX;
+using InternalStorage.Common;
+using InternalStorage.FlexRay;
+
+internal partial class Module1
+{
+	internal unsafe static EventControlledTimingBuilder* CreateEventControlledTiming(VBusinessObjectFactory* factory, FrameBuilder* pParentBuilder, int finalRepetitions, uint _AvailableOptionalAttributes)
+	{
+		EventControlledTimingBuilder* ptr;
+		EventControlledTimingBuilder* ptr2 = (EventControlledTimingBuilder*)ced(CreateFastBuilderPool(), 52u);
+		bool constructed = false;
+		try
+		{
+			ptr = ptr2 != null ? dbs(ptr2, *(int*)((byte*)factory + 8)) : null;
+			constructed = true;
+		}
+		finally
+		{
+			if (!constructed)
+			{
+				delete((void*)ptr2, (void*)ptr2);
+			}
+		}
+		EventControlledTiming* timing = *(EventControlledTiming**)((byte*)ptr + 36);
+		*(int*)((byte*)timing + 16) = finalRepetitions;
+		*(int*)((byte*)timing + 20) = (int)_AvailableOptionalAttributes;
+		dak(pParentBuilder, *(int*)((byte*)pParentBuilder + 36) + 72, (uint)(*(int*)((byte*)ptr + 32)));
+		return ptr;
+	}
+
+	internal unsafe static RequestControlledTimingBuilder* CreateRequestControlledTiming(VBusinessObjectFactory* factory, FrameBuilder* pParentBuilder, int finalRepetitions, uint _AvailableOptionalAttributes)
+	{
+		RequestControlledTimingBuilder* ptr;
+		RequestControlledTimingBuilder* ptr2 = (RequestControlledTimingBuilder*)ced(CreateFastBuilderPool(), 52u);
+		bool constructed = false;
+		try
+		{
+			ptr = ptr2 != null ? dbt(ptr2, *(int*)((byte*)factory + 8)) : null;
+			constructed = true;
+		}
+		finally
+		{
+			if (!constructed)
+			{
+				delete((void*)ptr2, (void*)ptr2);
+			}
+		}
+		RequestControlledTiming* timing = *(RequestControlledTiming**)((byte*)ptr + 36);
+		*(int*)((byte*)timing + 16) = finalRepetitions;
+		*(int*)((byte*)timing + 20) = (int)_AvailableOptionalAttributes;
+		dak(pParentBuilder, *(int*)((byte*)pParentBuilder + 36) + 80, (uint)(*(int*)((byte*)ptr + 32)));
+		return ptr;
+	}
+
+	internal unsafe static uint GetBufferCount(ObjectBufferBuilder* builder)
+	{
+		return dcf(builder);
+	}
+
+	internal unsafe static void AllocateAbsolutelyScheduledTiming(AbsolutelyScheduledTimingBuilder* builder, uint additionalSpace, AbsolutelyScheduledTiming** pPoolObjectStruct)
+	{
+		std.ByteVector* buffer = (std.ByteVector*)((byte*)builder + 12);
+		int first = *(int*)((byte*)buffer + 4);
+		uint num = (uint)(first != 0 ? *(int*)((byte*)buffer + 8) - first : 0) + additionalSpace;
+		uint capacity = (uint)(first != 0 ? *(int*)((byte*)buffer + 12) - first : 0);
+		if (capacity < num)
+		{
+			cfv(buffer, num << 1);
+		}
+		cga(buffer, num, 0);
+		int result = *(int*)((byte*)builder + 16);
+		*(int*)((byte*)builder + 36) = result;
+		*(int*)pPoolObjectStruct = result;
+	}
+
+	internal unsafe static void AllocateOriginalFlexRayFrameName(ObjectBufferBuilder* builder, uint additionalSpace, OriginalFlexRayFrameName** pPoolObjectStruct)
+	{
+		std.ByteVector* buffer = (std.ByteVector*)((byte*)builder + 12);
+		int first = *(int*)((byte*)buffer + 4);
+		uint num = (uint)(first != 0 ? *(int*)((byte*)buffer + 8) - first : 0) + additionalSpace;
+		uint capacity = (uint)(first != 0 ? *(int*)((byte*)buffer + 12) - first : 0);
+		if (capacity < num)
+		{
+			cfv(buffer, num << 1);
+		}
+		cga(buffer, num, 0);
+		int result = *(int*)((byte*)builder + 16);
+		*(int*)((byte*)builder + 36) = result;
+		*(int*)pPoolObjectStruct = result;
+	}
+
+	internal unsafe static ATL.CStringHandle* GetValueBlockPointer(std.RdTree._Node* _Pnode)
+	{
+		return (ATL.CStringHandle*)((byte*)_Pnode + 12);
+	}
+
+	internal unsafe static ATL.CStringHandle* AsValueHolderPointer(std.ValueHolder* _Val)
+	{
+		return (ATL.CStringHandle*)_Val;
+	}
+
+	internal unsafe static void AllocateFlexRayController(FlexRayControllerBuilder* builder, uint additionalSpace, FlexRayController** pPoolObjectStruct)
+	{
+		std.ByteVector* buffer = (std.ByteVector*)((byte*)builder + 12);
+		int first = *(int*)((byte*)buffer + 4);
+		uint num = (uint)(first != 0 ? *(int*)((byte*)buffer + 8) - first : 0) + additionalSpace;
+		uint capacity = (uint)(first != 0 ? *(int*)((byte*)buffer + 12) - first : 0);
+		if (capacity < num)
+		{
+			cfv(buffer, num << 1);
+		}
+		cga(buffer, num, 0);
+		int result = *(int*)((byte*)builder + 16);
+		*(int*)((byte*)builder + 36) = result;
+		*(int*)pPoolObjectStruct = result;
+	}
+
+	internal unsafe static void AllocateSignalTrigger(SignalTriggerBuilder* builder, uint additionalSpace, SignalTrigger** pPoolObjectStruct)
+	{
+		std.ByteVector* buffer = (std.ByteVector*)((byte*)builder + 12);
+		int first = *(int*)((byte*)buffer + 4);
+		uint num = (uint)(first != 0 ? *(int*)((byte*)buffer + 8) - first : 0) + additionalSpace;
+		uint capacity = (uint)(first != 0 ? *(int*)((byte*)buffer + 12) - first : 0);
+		if (capacity < num)
+		{
+			cfv(buffer, num << 1);
+		}
+		cga(buffer, num, 0);
+		int result = *(int*)((byte*)builder + 16);
+		*(int*)((byte*)builder + 36) = result;
+		*(int*)pPoolObjectStruct = result;
+	}
+
+	internal unsafe static void AllocateSystemTrigger(SystemTriggerBuilder* builder, uint additionalSpace, SystemTrigger** pPoolObjectStruct)
+	{
+		std.ByteVector* buffer = (std.ByteVector*)((byte*)builder + 12);
+		int first = *(int*)((byte*)buffer + 4);
+		uint num = (uint)(first != 0 ? *(int*)((byte*)buffer + 8) - first : 0) + additionalSpace;
+		uint capacity = (uint)(first != 0 ? *(int*)((byte*)buffer + 12) - first : 0);
+		if (capacity < num)
+		{
+			cfv(buffer, num << 1);
+		}
+		cga(buffer, num, 0);
+		int result = *(int*)((byte*)builder + 16);
+		*(int*)((byte*)builder + 36) = result;
+		*(int*)pPoolObjectStruct = result;
+	}
+
+	internal unsafe static SignalGroupPosMapping* InitializeSignalGroupPosMapping(SignalGroupPosMapping* mapping, int p1, int p2, [MarshalAs(UnmanagedType.U1)] bool p3, MappedSignalBuilder* p4)
+	{
+		*(int*)mapping = p1;
+		*(int*)((byte*)mapping + 4) = p2;
+		*(bool*)((byte*)mapping + 8) = p3;
+		*(int*)((byte*)mapping + 12) = (int)p4;
+		return mapping;
+	}
+
+	internal unsafe static void ClearByteVector(std.ByteVector2* vector)
+	{
+		void* ptr = *(void**)((byte*)vector + 4);
+		if (ptr != null)
+		{
+			delete(ptr);
+		}
+		*(int*)((byte*)vector + 4) = 0;
+		*(int*)((byte*)vector + 8) = 0;
+		*(int*)((byte*)vector + 12) = 0;
+	}
+
+	internal unsafe static uint GetByteVectorSize(std.ByteVector2* vector)
+	{
+		int first = *(int*)((byte*)vector + 4);
+		return (uint)(first != 0 ? *(int*)((byte*)vector + 8) - first >> 2 : 0);
+	}
+
+	internal unsafe static std.ValueSlot* GetFlatMapIteratorNode(std.FlatMapStore.const_iterator* iterator)
+	{
+		return (std.ValueSlot*)(*(int*)iterator + 12);
+	}
+
+	internal unsafe static std.ListStore.iterator* BeginListIterator(std.ListStore* list, std.ListStore.iterator* result)
+	{
+		*(int*)result = *(int*)((byte*)list + 4);
+		return result;
+	}
+
+	internal unsafe static std.TreeStore.const_iterator* BeginTreeConstIterator(std.TreeStore* tree, std.TreeStore.const_iterator* result)
+	{
+		*(int*)result = *(int*)((byte*)tree + 4);
+		return result;
+	}
+
+	internal unsafe static std.ValueBlock* GetListConstIteratorNode(std.ListStore.const_iterator* iterator)
+	{
+		return (std.ValueBlock*)(*(int*)iterator + 12);
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static bool NotEqualListConstIterator(std.ListStore.const_iterator* iterator, std.ListStore.const_iterator* _Right)
+	{
+		return *(int*)iterator != *(int*)_Right;
+	}
+
+	internal unsafe static std.PairSlot* GetFlatSetIteratorNode(std.PjSequence.const_iterator* iterator)
+	{
+		return (std.PairSlot*)(*(int*)iterator + 12);
+	}
+
+	internal unsafe static std.IntHolder* GetTreeIteratorNode(std.TreeStore.const_iterator* iterator)
+	{
+		return (std.IntHolder*)(*(int*)iterator + 12);
+	}
+
+	internal unsafe static std.TreeStore.const_iterator* IncrementTreeConstIterator(std.TreeStore.const_iterator* iterator)
+	{
+		dez(iterator);
+		return iterator;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static bool NotEqualTreeConstIterator(std.TreeStore.const_iterator* iterator, std.TreeStore.const_iterator* _Right)
+	{
+		return *(int*)iterator != *(int*)_Right;
+	}
+
+	internal unsafe static uint GetSignalGroupCount(MappedSignalGroupBuilder* builder)
+	{
+		return dfb(builder);
+	}
+
+	internal unsafe static MappedSignalGroup* GetMappedSignalGroup(MappedSignalGroupBuilder* builder)
+	{
+		return *(MappedSignalGroup**)((byte*)builder + 36);
+	}
+
+	internal unsafe static SignalGroup* GetSignalGroup(SignalGroupBuilder* builder)
+	{
+		return *(SignalGroup**)((byte*)builder + 36);
+	}
+
+	internal unsafe static ATL.CStringHandle* GetLinkNodeValueBlock(std.RlTree._Node* _Pnode)
+	{
+		return (ATL.CStringHandle*)((byte*)_Pnode + 12);
+	}
+
+	internal unsafe static int* GetIntNodeValue(std.RvTree._Node* _Pnode)
+	{
+		return (int*)((byte*)_Pnode + 12);
+	}
+
+	internal unsafe static NbBuilder** CopyNbPointers(std.ByteVector2* vector, NbBuilder** _Ptr, uint _Count, NbBuilder** _Val)
+	{
+		NbBuilder** ptr = _Ptr;
+		uint num = _Count;
+		if (0u < _Count)
+		{
+			do
+			{
+				*(int*)ptr = *(int*)_Val;
+				num = num - 1u;
+				ptr = (NbBuilder**)((byte*)ptr + 4);
+			}
+			while (num > 0u);
+		}
+		return (NbBuilder**)((byte*)_Ptr + (int)(_Count * 4u));
+	}
+
+	internal unsafe static ATL.CStringHandle* GetListNodeValueBlock(std.ListNodeTable._Node* _Pnode)
+	{
+		return (ATL.CStringHandle*)((byte*)_Pnode + 12);
+	}
+
+	internal unsafe static int* GetTreeNodeIntValue(std.th._Node* _Pnode)
+	{
+		return (int*)((byte*)_Pnode + 12);
+	}
+
+	internal unsafe static std.TreeStore.iterator* BeginTreeIterator(std.TreeStore* tree, std.TreeStore.iterator* result)
+	{
+		*(int*)result = *(int*)((byte*)tree + 4);
+		return result;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static bool EqualListConstIterator(std.ListStore.const_iterator* iterator, std.ListStore.const_iterator* _Right)
+	{
+		return *(int*)iterator == *(int*)_Right;
+	}
+
+	internal unsafe static ATL.CStringHandle* GetOrderNodeValueBlock(std.RoTree._Node* _Pnode)
+	{
+		return (ATL.CStringHandle*)((byte*)_Pnode + 12);
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static bool EqualTreeConstIterator(std.TreeStore.const_iterator* iterator, std.TreeStore.const_iterator* _Right)
+	{
+		return *(int*)iterator == *(int*)_Right;
+	}
+
+	internal unsafe static std.th._Node* DereferenceTreeIterator(std.TreeStore.const_iterator* iterator)
+	{
+		return *(std.th._Node**)iterator;
+	}
+
+	internal unsafe static ATL.CStringHandle* CastValueSlotToBlock(std.ValueSlot* _Val)
+	{
+		return (ATL.CStringHandle*)_Val;
+	}
+
+	internal unsafe static void AllocateFIBEXSignalTypeAttribute(FIBEXSignalTypeAttributeBuilder* builder, uint additionalSpace, FIBEXSignalTypeAttribute** pPoolObjectStruct)
+	{
+		std.ByteVector* buffer = (std.ByteVector*)((byte*)builder + 12);
+		int first = *(int*)((byte*)buffer + 4);
+		uint num = (uint)(first != 0 ? *(int*)((byte*)buffer + 8) - first : 0) + additionalSpace;
+		uint capacity = (uint)(first != 0 ? *(int*)((byte*)buffer + 12) - first : 0);
+		if (capacity < num)
+		{
+			cfv(buffer, num << 1);
+		}
+		cga(buffer, num, 0);
+		int result = *(int*)((byte*)builder + 16);
+		*(int*)((byte*)builder + 36) = result;
+		*(int*)pPoolObjectStruct = result;
+	}
+
+	internal unsafe static void AllocateFIBEXSignalType(FIBEXSignalTypeBuilder* builder, uint additionalSpace, FIBEXSignalType** pPoolObjectStruct)
+	{
+		std.ByteVector* buffer = (std.ByteVector*)((byte*)builder + 12);
+		int first = *(int*)((byte*)buffer + 4);
+		uint num = (uint)(first != 0 ? *(int*)((byte*)buffer + 8) - first : 0) + additionalSpace;
+		uint capacity = (uint)(first != 0 ? *(int*)((byte*)buffer + 12) - first : 0);
+		if (capacity < num)
+		{
+			cfv(buffer, num << 1);
+		}
+		cga(buffer, num, 0);
+		int result = *(int*)((byte*)builder + 16);
+		*(int*)((byte*)builder + 36) = result;
+		*(int*)pPoolObjectStruct = result;
+	}
+
+	internal unsafe static void FreeNbBuffer(std.ValueAllocator* allocator, NbBuilder** _Ptr, uint count)
+	{
+		delete((void*)_Ptr);
+	}
+
+	internal unsafe static int* CastIntRefToPointer(std.IntRef* _Val)
+	{
+		return (int*)_Val;
+	}
+
+	internal unsafe static sbyte* GetListNodeIsNilFlag(std.ListNodeTable._Node* _Pnode)
+	{
+		return (sbyte*)((byte*)_Pnode + 29);
+	}
+
+	internal unsafe static std.ListNodeTable._Node** GetListNodeLeftLink(std.ListNodeTable._Node* _Pnode)
+	{
+		return (std.ListNodeTable._Node**)_Pnode;
+	}
+
+	internal unsafe static std.ListNodeTable._Node** GetListNodeParentLink(std.ListNodeTable._Node* _Pnode)
+	{
+		return (std.ListNodeTable._Node**)((byte*)_Pnode + 4);
+	}
+
+	internal unsafe static std.ListNodeTable._Node** GetListNodeRightLink(std.ListNodeTable._Node* _Pnode)
+	{
+		return (std.ListNodeTable._Node**)((byte*)_Pnode + 8);
+	}
+
+	internal unsafe static ATL.CStringHandle* CastValueBlockToBlock(std.ValueBlock* _Val)
+	{
+		return (ATL.CStringHandle*)_Val;
+	}
+
+	internal unsafe static void FreeListNode(std.ListNodeAllocator2* allocator, std.ListNodeTable._Node* _Ptr, uint count)
+	{
+		delete((void*)_Ptr);
+	}
+
+	internal unsafe static sbyte* GetTreeNodeIsNilFlag(std.th._Node* _Pnode)
+	{
+		return (sbyte*)((byte*)_Pnode + 33);
+	}
+
+	internal unsafe static std.th._Node** GetTreeNodeLeftLink(std.th._Node* _Pnode)
+	{
+		return (std.th._Node**)_Pnode;
+	}
+
+	internal unsafe static std.th._Node** GetTreeNodeParentLink(std.th._Node* _Pnode)
+	{
+		return (std.th._Node**)((byte*)_Pnode + 4);
+	}
+
+	internal unsafe static std.th._Node** GetTreeNodeRightLink(std.th._Node* _Pnode)
+	{
+		return (std.th._Node**)((byte*)_Pnode + 8);
+	}
+
+	internal unsafe static std.th._Node** GetTreeSentinelLink(std.TreeStore* tree)
+	{
+		return (std.th._Node**)(*(int*)((byte*)tree + 4) + 8);
+	}
+
+	internal unsafe static int* CastIntHolderToPointer(std.IntHolder* _Val)
+	{
+		return (int*)_Val;
+	}
+
+	internal unsafe static std.ListStore.iterator* IncrementListIterator(std.ListStore.iterator* iterator)
+	{
+		dhp((std.ListStore.const_iterator*)iterator);
+		return iterator;
+	}
+
+	internal unsafe static ATL.CStringHandle* CastPairSlotToBlock(std.PairSlot* _Val)
+	{
+		return (ATL.CStringHandle*)_Val;
+	}
+
+	internal unsafe static void AllocateMappedSignalGroup(MappedSignalGroupBuilder* builder, uint additionalSpace, MappedSignalGroup** pPoolObjectStruct)
+	{
+		std.ByteVector* buffer = (std.ByteVector*)((byte*)builder + 12);
+		int first = *(int*)((byte*)buffer + 4);
+		uint num = (uint)(first != 0 ? *(int*)((byte*)buffer + 8) - first : 0) + additionalSpace;
+		uint capacity = (uint)(first != 0 ? *(int*)((byte*)buffer + 12) - first : 0);
+		if (capacity < num)
+		{
+			cfv(buffer, num << 1);
+		}
+		cga(buffer, num, 0);
+		int result = *(int*)((byte*)builder + 16);
+		*(int*)((byte*)builder + 36) = result;
+		*(int*)pPoolObjectStruct = result;
+	}
+
+	internal unsafe static void AllocateMappedGroupSignal(MappedGroupSignalBuilder* builder, uint additionalSpace, MappedGroupSignal** pPoolObjectStruct)
+	{
+		std.ByteVector* buffer = (std.ByteVector*)((byte*)builder + 12);
+		int first = *(int*)((byte*)buffer + 4);
+		uint num = (uint)(first != 0 ? *(int*)((byte*)buffer + 8) - first : 0) + additionalSpace;
+		uint capacity = (uint)(first != 0 ? *(int*)((byte*)buffer + 12) - first : 0);
+		if (capacity < num)
+		{
+			cfv(buffer, num << 1);
+		}
+		cga(buffer, num, 0);
+		int result = *(int*)((byte*)builder + 16);
+		*(int*)((byte*)builder + 36) = result;
+		*(int*)pPoolObjectStruct = result;
+	}
+
+	internal unsafe static void AllocateMultiplexorValueRange(MultiplexorValueRangeBuilder* builder, uint additionalSpace, MultiplexorValueRange** pPoolObjectStruct)
+	{
+		std.ByteVector* buffer = (std.ByteVector*)((byte*)builder + 12);
+		int first = *(int*)((byte*)buffer + 4);
+		uint num = (uint)(first != 0 ? *(int*)((byte*)buffer + 8) - first : 0) + additionalSpace;
+		uint capacity = (uint)(first != 0 ? *(int*)((byte*)buffer + 12) - first : 0);
+		if (capacity < num)
+		{
+			cfv(buffer, num << 1);
+		}
+		cga(buffer, num, 0);
+		int result = *(int*)((byte*)builder + 16);
+		*(int*)((byte*)builder + 36) = result;
+		*(int*)pPoolObjectStruct = result;
+	}
+
+	internal unsafe static std.PkSequence.iterator* IncrementTreeMapIterator(std.PkSequence.iterator* iterator)
+	{
+		dhs((std.PkSequence.const_iterator*)iterator);
+		return iterator;
+	}
+
+	internal unsafe static std.TreeStore.iterator* IncrementTreeIterator2(std.TreeStore.iterator* iterator)
+	{
+		dez((std.TreeStore.const_iterator*)iterator);
+		return iterator;
+	}
+
+	internal unsafe static std.TreeStore.iterator* DecrementTreeIterator(std.TreeStore.iterator* iterator)
+	{
+		dhr((std.TreeStore.const_iterator*)iterator);
+		return iterator;
+	}
+
+	internal unsafe static sbyte* GetListNodeValueField(std.ListNodeTable._Node* _Pnode)
+	{
+		return (sbyte*)((byte*)_Pnode + 28);
+	}
+
+	internal unsafe static std.ListNodeTable._Node** GetListHeadLink(std.ListStore* list)
+	{
+		return (std.ListNodeTable._Node**)(*(int*)((byte*)list + 4) + 4);
+	}
+
+	internal unsafe static sbyte* GetTreeNodeValueField(std.th._Node* _Pnode)
+	{
+		return (sbyte*)((byte*)_Pnode + 32);
+	}
+
+	internal unsafe static std.th._Node** GetTreeHeadLink(std.TreeStore* tree)
+	{
+		return (std.th._Node**)(*(int*)((byte*)tree + 4) + 4);
+	}
+
+	internal unsafe static void FreeTreeNode(std.TreeNodeAllocator* allocator, std.th._Node* _Ptr, uint count)
+	{
+		delete((void*)_Ptr);
+	}
+
+	internal unsafe static void EraseTreeSubtree(std.TreeStore* tree, std.th._Node* _Rootnode)
+	{
+		std.th._Node* ptr = _Rootnode;
+		if (*(sbyte*)((byte*)_Rootnode + 33) == 0)
+		{
+			do
+			{
+				EraseTreeSubtree(tree, *(std.th._Node**)((byte*)ptr + 8));
+				ptr = *(std.th._Node**)ptr;
+				delete((void*)_Rootnode);
+				_Rootnode = ptr;
+			}
+			while (*(sbyte*)((byte*)ptr + 33) == 0);
+		}
+	}
+
+	internal unsafe static void SetPoolObjectRepFromNw(MappedSignalBuilder* builder, InternalStorage.PoolObjectRep* poolObjectRep, MappedSignalBuilder* pObjectBuilder, [MarshalAs(UnmanagedType.U1)] bool bOverwriteLink)
+	{
+		uint num = pObjectBuilder != null ? (uint)(*(int*)((byte*)pObjectBuilder + 32)) : 0u;
+		*(int*)poolObjectRep = (int)num;
+	}
+
+	internal unsafe static MappedSignalGroupBuilder* CreateMappedSignalGroup(VBusinessObjectFactory* factory, FrameBuilder* pFrameBuilder, uint startbit, SignalGroupBuilder* pSignalGroupBuilder)
+	{
+		MappedSignalGroupBuilder* ptr;
+		MappedSignalGroupBuilder* ptr2 = (MappedSignalGroupBuilder*)ced(CreateFastBuilderPool(), 52u);
+		bool constructed = false;
+		try
+		{
+			ptr = ptr2 != null ? diu(ptr2, *(int*)((byte*)factory + 8)) : null;
+			constructed = true;
+		}
+		finally
+		{
+			if (!constructed)
+			{
+				delete((void*)ptr2, (void*)ptr2);
+			}
+		}
+		MappedSignalGroup* ptr3 = *(MappedSignalGroup**)((byte*)ptr + 36);
+		*(int*)((byte*)ptr3 + 12) = (int)startbit;
+		*(int*)((byte*)ptr3 + 16) = pFrameBuilder != null ? *(int*)((byte*)pFrameBuilder + 32) : 0;
+		*(int*)((byte*)ptr3 + 20) = pSignalGroupBuilder != null ? *(int*)((byte*)pSignalGroupBuilder + 32) : 0;
+		dak(pFrameBuilder, *(int*)((byte*)pFrameBuilder + 36) + 32, (uint)(*(int*)((byte*)ptr + 32)));
+		return ptr;
+	}
+
+	internal unsafe static uint AppendSignalGroupRep(MappedSignalGroupBuilder* builder, InternalStorage.PoolObjectRepList* poolObjectRepList, MappedSignalBuilder* pObjectBuilder)
+	{
+		uint key = (uint)(*(int*)((byte*)pObjectBuilder + 32));
+		return din(builder, poolObjectRepList, key);
+	}
+
+	internal unsafe static MappedSignalGroupBuilder* CreateMappedSignalGroupForFrame(VBusinessObjectFactory* factory, PduBuilder* pFrameBuilder, uint startbit, SignalGroupBuilder* pSignalGroupBuilder)
+	{
+		MappedSignalGroupBuilder* ptr;
+		MappedSignalGroupBuilder* ptr2 = (MappedSignalGroupBuilder*)ced(CreateFastBuilderPool(), 52u);
+		bool constructed = false;
+		try
+		{
+			ptr = ptr2 != null ? diu(ptr2, *(int*)((byte*)factory + 8)) : null;
+			constructed = true;
+		}
+		finally
+		{
+			if (!constructed)
+			{
+				delete((void*)ptr2, (void*)ptr2);
+			}
+		}
+		MappedSignalGroup* ptr3 = *(MappedSignalGroup**)((byte*)ptr + 36);
+		*(int*)((byte*)ptr3 + 12) = (int)startbit;
+		*(int*)((byte*)ptr3 + 16) = pFrameBuilder != null ? *(int*)((byte*)pFrameBuilder + 32) : 0;
+		*(int*)((byte*)ptr3 + 20) = pSignalGroupBuilder != null ? *(int*)((byte*)pSignalGroupBuilder + 32) : 0;
+		daj(pFrameBuilder, *(int*)((byte*)pFrameBuilder + 36) + 32, (uint)(*(int*)((byte*)ptr + 32)));
+		return ptr;
+	}
+
+	internal unsafe static NbBuilder** CopyNbRangeTo(std.ByteVector2* vector, NbBuilder** _First, NbBuilder** _Last, NbBuilder** _Ptr)
+	{
+		uint num = (uint)(int)(((byte*)_Last - (byte*)_First) >> 2);
+		int num2 = (int)num * 4;
+		NbBuilder** result = (NbBuilder**)((byte*)_Ptr + num2);
+		if (0u < num)
+		{
+			memmove_s((void*)_Ptr, (uint)num2, (void*)_First, (uint)num2);
+		}
+		return result;
+	}
+
+	internal unsafe static NbBuilder** CopyNbRangeBefore(NbBuilder** _First, NbBuilder** _Last, NbBuilder** _Dest)
+	{
+		int count = (int)(((byte*)_Last - (byte*)_First) >> 2);
+		int num = count * 4;
+		_Dest = (NbBuilder**)((byte*)_Dest - num);
+		if (0 < count)
+		{
+			memmove_s((void*)_Dest, (uint)num, (void*)_First, (uint)num);
+		}
+		return _Dest;
+	}
+
+	internal unsafe static NbBuilder* CreateNbObject(VBusinessObjectFactory* factory)
+	{
+		NbBuilder* result;
+		NbBuilder* ptr = (NbBuilder*)ced(CreateFastBuilderPool(), 52u);
+		bool constructed = false;
+		try
+		{
+			result = ptr != null ? dit(ptr, *(int*)((byte*)factory + 8)) : null;
+			constructed = true;
+		}
+		finally
+		{
+			if (!constructed)
+			{
+				delete((void*)ptr, (void*)ptr);
+			}
+		}
+		return result;
+	}
+
+	internal unsafe static void SetPoolObjectRepFromLi(NbBuilder* builder, InternalStorage.PoolObjectRep* poolObjectRep, FlexRayClusterStore* pObjectBuilder, [MarshalAs(UnmanagedType.U1)] bool bOverwriteLink)
+	{
+		uint num = pObjectBuilder != null ? (uint)(*(int*)((byte*)pObjectBuilder + 32)) : 0u;
+		*(int*)poolObjectRep = (int)num;
+	}
+
+	internal unsafe static void AllocateXCPProtectedResource(XCPProtectedResourceBuilder* builder, uint additionalSpace, XCPProtectedResource** pPoolObjectStruct)
+	{
+		std.ByteVector* buffer = (std.ByteVector*)((byte*)builder + 12);
+		int first = *(int*)((byte*)buffer + 4);
+		uint num = (uint)(first != 0 ? *(int*)((byte*)buffer + 8) - first : 0) + additionalSpace;
+		uint capacity = (uint)(first != 0 ? *(int*)((byte*)buffer + 12) - first : 0);
+		if (capacity < num)
+		{
+			cfv(buffer, num << 1);
+		}
+		cga(buffer, num, 0);
+		int result = *(int*)((byte*)builder + 16);
+		*(int*)((byte*)builder + 36) = result;
+		*(int*)pPoolObjectStruct = result;
+	}
+
+	internal unsafe static void AllocateXCPFrameTypeExtension(XCPFrameTypeExtensionBuilder* builder, uint additionalSpace, XCPFrameTypeExtension** pPoolObjectStruct)
+	{
+		std.ByteVector* buffer = (std.ByteVector*)((byte*)builder + 12);
+		int first = *(int*)((byte*)buffer + 4);
+		uint num = (uint)(first != 0 ? *(int*)((byte*)buffer + 8) - first : 0) + additionalSpace;
+		uint capacity = (uint)(first != 0 ? *(int*)((byte*)buffer + 12) - first : 0);
+		if (capacity < num)
+		{
+			cfv(buffer, num << 1);
+		}
+		cga(buffer, num, 0);
+		int result = *(int*)((byte*)builder + 16);
+		*(int*)((byte*)builder + 36) = result;
+		*(int*)pPoolObjectStruct = result;
+	}
+
+	internal unsafe static void AllocateXCPDAQConfiguration(XCPDAQConfigurationBuilder* builder, uint additionalSpace, XCPDAQConfiguration** pPoolObjectStruct)
+	{
+		std.ByteVector* buffer = (std.ByteVector*)((byte*)builder + 12);
+		int first = *(int*)((byte*)buffer + 4);
+		uint num = (uint)(first != 0 ? *(int*)((byte*)buffer + 8) - first : 0) + additionalSpace;
+		uint capacity = (uint)(first != 0 ? *(int*)((byte*)buffer + 12) - first : 0);
+		if (capacity < num)
+		{
+			cfv(buffer, num << 1);
+		}
+		cga(buffer, num, 0);
+		int result = *(int*)((byte*)builder + 16);
+		*(int*)((byte*)builder + 36) = result;
+		*(int*)pPoolObjectStruct = result;
+	}
+}

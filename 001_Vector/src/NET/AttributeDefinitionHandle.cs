@@ -1,0 +1,36 @@
+using Vector.COMdbLib;
+using InternalStorage;
+
+namespace NET
+{
+    /*
+    ********************************
+    AttributeDefinitionHandle class
+    ********************************
+    */
+    internal class AttributeDefinitionHandle : System.IDisposable
+    {
+        public AttributeDefinitionHandle()
+        {
+            m_bInitialized = 0;
+        }
+        public int IsInitialized()
+        {
+            int ret = 0;
+            System.Threading.Interlocked.Exchange(ref ret, m_bInitialized);
+            return ret;
+        }
+        /* protected: */
+        protected virtual void Dispose(bool fullDispose)
+        {
+        }
+        public void Dispose()
+        {
+            Dispose(true);
+            System.GC.SuppressFinalize(this);
+        }
+
+        private int m_bInitialized;
+        private IAttributeDefinition m_refIF;
+    }
+}

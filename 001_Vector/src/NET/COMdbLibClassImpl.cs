@@ -1,0 +1,208 @@
+using System;
+using System.Threading;
+using Vector.COMdbLib;
+
+namespace NET
+{
+    #region NET classes for the Set's
+
+    #region IXCPFrameExtension classes
+    internal class FrameTypeExtensionHolder : System.IDisposable
+    {
+        private int m_bInitialized;
+        private Vector.COMdbLib.IXCPFrameTypeExtension m_refIF;
+
+        public FrameTypeExtensionHolder()
+        {
+            m_bInitialized = 0;
+        }
+
+        public int IsInitialized()
+        {
+            int state = 0;
+            Interlocked.Exchange(ref state, m_bInitialized);
+            return state;
+        }
+
+        protected virtual void Dispose(bool isDisposing)
+        {
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            System.GC.SuppressFinalize(this);
+        }
+    }
+
+    internal unsafe class FrameExtensionBase : VCOMdbLibObjectImpl, System.IDisposable
+    {
+        private InternalStorage.FlexRay.XCPFrameExtension* m_pXCPFrameExtension;
+        private readonly FrameTypeExtensionHolder m_XCPFrameTypeExtension;
+        private Vector.COMdbLib.IXCPSubFrameExtensionSet m_XCPSubFrameExtensionSet;
+
+        public virtual Vector.COMdbLib.IXCPFrameTypeExtension FrameTypeExtension
+        {
+            get;
+        }
+
+        public virtual Vector.COMdbLib.IXCPSubFrameExtensionSet SubFrameExtensions
+        {
+            get;
+        }
+
+        public void ReservedHookFrameExtensionBase()
+        {
+        }
+
+        protected virtual void Dispose(bool isDisposing)
+        {
+            if (isDisposing)
+            {
+                try
+                {
+                }
+                finally
+                {
+                    m_XCPFrameTypeExtension.Dispose();
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            System.GC.SuppressFinalize(this);
+        }
+    }
+
+
+    internal class VXCPFrameExtension : FrameExtensionBase, Vector.COMdbLib.IXCPFrameExtension
+    {
+        public VXCPFrameExtension()
+        {
+        }
+    }
+    #endregion
+
+    #region IXCPFrameTypeExtension classes
+    internal class DaqConfigurationHolder : System.IDisposable
+    {
+        private int m_bInitialized;
+        private Vector.COMdbLib.IXCPDAQConfiguration m_refIF;
+
+        public DaqConfigurationHolder()
+        {
+            m_bInitialized = 0;
+        }
+
+        public int IsInitialized()
+        {
+            int state = 0;
+            Interlocked.Exchange(ref state, m_bInitialized);
+            return state;
+        }
+
+        protected virtual void Dispose(bool isDisposing)
+        {
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            System.GC.SuppressFinalize(this);
+        }
+    }
+
+    internal unsafe class FrameTypeExtensionBase : VCOMdbLibObjectImpl, System.IDisposable
+    {
+        #region IXCPFrameTypeExtension implementation
+        private InternalStorage.FlexRay.XCPFrameTypeExtension* m_pXCPFrameTypeExtension;
+        private readonly DaqConfigurationHolder m_XCPDAQConfiguration;
+
+        public virtual Vector.COMdbLib.IXCPDAQConfiguration DAQConfiguration
+        {
+            get;
+        }
+
+        public virtual unsafe Vector.COMdbLib.IOptionalPropertyResult GetNAX(ref uint valueOut)
+        {
+            InternalStorage.FlexRay.XCPFrameTypeExtension* localPointer = m_pXCPFrameTypeExtension;
+            if ((localPointer->optionalPropertyMask & InternalStorage.FlexRay.eXCPFrameTypeExtensionPropertyMask.FRAME_TYPE_EXT_MASK_NAX) == 0)
+                return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_NotAvailable();
+            valueOut = (uint)localPointer->nacXWidth;
+            return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available();
+        }
+
+        public virtual unsafe Vector.COMdbLib.IOptionalPropertyResult GetAlignmentBitBased(ref int valueOut)
+        {
+            InternalStorage.FlexRay.XCPFrameTypeExtension* localPointer = m_pXCPFrameTypeExtension;
+            if ((localPointer->optionalPropertyMask & InternalStorage.FlexRay.eXCPFrameTypeExtensionPropertyMask.FRAME_TYPE_EXT_MASK_ALIGNMENT_BIT_BASED) == 0)
+                return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_NotAvailable();
+            valueOut = localPointer->alignmentBitBased;
+            return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available();
+        }
+
+        public virtual unsafe Vector.COMdbLib.IOptionalPropertyResult GetConcatenation(ref bool valueOut)
+        {
+            InternalStorage.FlexRay.XCPFrameTypeExtension* localPointer = m_pXCPFrameTypeExtension;
+            if ((localPointer->optionalPropertyMask & InternalStorage.FlexRay.eXCPFrameTypeExtensionPropertyMask.FRAME_TYPE_EXT_MASK_CONCATENATION) == 0)
+                return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_NotAvailable();
+            valueOut = (localPointer->concatenation != 0);
+            return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available();
+        }
+
+        public virtual unsafe Vector.COMdbLib.IOptionalPropertyResult GetPacketCounter(ref bool valueOut)
+        {
+            InternalStorage.FlexRay.XCPFrameTypeExtension* localPointer = m_pXCPFrameTypeExtension;
+            if ((localPointer->optionalPropertyMask & InternalStorage.FlexRay.eXCPFrameTypeExtensionPropertyMask.FRAME_TYPE_EXT_MASK_PACKET_COUNTER) == 0)
+                return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_NotAvailable();
+            valueOut = (localPointer->packetCounter != 0);
+            return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available();
+        }
+
+        public virtual unsafe Vector.COMdbLib.IOptionalPropertyResult GetIsHighLowByteOrder(ref bool valueOut)
+        {
+            InternalStorage.FlexRay.XCPFrameTypeExtension* localPointer = m_pXCPFrameTypeExtension;
+            if ((localPointer->optionalPropertyMask & InternalStorage.FlexRay.eXCPFrameTypeExtensionPropertyMask.FRAME_TYPE_EXT_MASK_IS_HIGH_LOW_BYTE_ORDER) == 0)
+                return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_NotAvailable();
+            valueOut = (localPointer->isHighLowByteOrder != 0);
+            return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available();
+        }
+        #endregion
+
+        public void ReservedHookFrameTypeBase()
+        {
+        }
+
+        protected virtual void Dispose(bool isDisposing)
+        {
+            if (isDisposing)
+            {
+                try
+                {
+                }
+                finally
+                {
+                    m_XCPDAQConfiguration.Dispose();
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            System.GC.SuppressFinalize(this);
+        }
+    }
+
+
+    internal class VXCPFrameTypeExtension : FrameTypeExtensionBase, Vector.COMdbLib.IXCPFrameTypeExtension
+    {
+        public VXCPFrameTypeExtension()
+        {
+        }
+    }
+    #endregion
+    #endregion
+}

@@ -1,0 +1,135 @@
+namespace NET
+{
+  using System;
+  using System.Collections;
+  using System.Collections.Generic;
+  using System.Runtime.CompilerServices;
+  using System.Runtime.InteropServices;
+  using System.Threading;
+  using Vector.COMdbLib;
+
+  internal class ConditionContainerBase : zn, IDisposable
+  {
+    protected List<ICondition> m_refObjects;
+    protected Dictionary<ICOMdbLibObject, int> m_refObjectIndex;
+    protected Dictionary<string, List<ICondition>> m_refStringIndex1;
+    protected Dictionary<string, List<ICondition>> m_refStringIndex2;
+    protected Dictionary<string, List<ICondition>> m_refStringIndex3;
+    protected Dictionary<string, List<ICondition>> m_refStringIndex4;
+    protected Dictionary<uint, List<ICondition>> m_refNumberIndex1;
+    protected Dictionary<uint, List<ICondition>> m_refNumberIndex2;
+    protected Dictionary<uint, ICondition> m_refUniqueKeyIndex;
+    protected Dictionary<long, List<ICondition>> m_refLargeNumberIndex1;
+    protected int m_bInitialized = 0;
+    protected int m_bIsManuallyFilled = 0;
+    protected int m_bIsReadWriteList = 0;
+    protected int m_bInitializationInProgress = 0;
+    protected int m_bObjectIndexInitialized = 0;
+    protected int m_bStringIndex1Initialized = 0;
+    protected int m_bStringIndex2Initialized = 0;
+    protected int m_bStringIndex3Initialized = 0;
+    protected int m_bStringIndex4Initialized = 0;
+    protected int m_bNumberIndex1Initialized = 0;
+    protected int m_bNumberIndex2Initialized = 0;
+    protected int m_bUniqueKeyIndexInitialized = 0;
+    protected int m_bLargeNumberIndex1Initialized = 0;
+    protected IConditionSet m_refContainerSortedByStringIndex1Ascending;
+    protected IConditionSet m_refContainerSortedByStringIndex1Descending;
+    protected IConditionSet m_refContainerSortedByStringIndex2Ascending;
+    protected IConditionSet m_refContainerSortedByStringIndex2Descending;
+    protected IConditionSet m_refContainerSortedByStringIndex3Ascending;
+    protected IConditionSet m_refContainerSortedByStringIndex3Descending;
+    protected IConditionSet m_refContainerSortedByStringIndex4Ascending;
+    protected IConditionSet m_refContainerSortedByStringIndex4Descending;
+    protected IConditionSet m_refContainerSortedByNumberIndex1Ascending;
+    protected IConditionSet m_refContainerSortedByNumberIndex1Descending;
+    protected IConditionSet m_refContainerSortedByNumberIndex2Ascending;
+    protected IConditionSet m_refContainerSortedByNumberIndex2Descending;
+    protected IConditionSet m_refContainerSortedByLargeNumberIndex1Ascending;
+    protected IConditionSet m_refContainerSortedByLargeNumberIndex1Descending;
+
+    public virtual uint Count
+    {
+      get
+      {
+        return (uint) m_refObjects.Count;
+      }
+    }
+
+    [IndexerName("ObjectAt")]
+    public virtual ICOMdbLibObject this[uint index]
+    {
+      get
+      {
+        if (index >= m_refObjects.Count)
+          return null;
+        return m_refObjects[(int) index];
+      }
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    public virtual bool ContainsObject(ICOMdbLibObject @object)
+    {
+      return InternalContainsObject(@object);
+    }
+
+    public virtual ICOMdbLibObject GetObjectByUniqueKey(uint uniqueKey)
+    {
+      return InternalGetObjectByUniqueKeyIndex(uniqueKey);
+    }
+
+    public virtual IEnumerator<ICondition> GetEnumerator()
+    {
+      return m_refObjects.GetEnumerator();
+    }
+
+    public virtual IEnumerator GetEnumeratorBase()
+    {
+      return m_refObjects.GetEnumerator();
+    }
+
+    IEnumerator IEnumerable.GetEnumerator()
+    {
+      return GetEnumeratorBase();
+    }
+
+    protected ConditionContainerBase()
+    {
+      m_refObjects = new List<ICondition>();
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    protected bool IsInitialized()
+    {
+      if (m_bInitialized == 0 && m_bIsReadWriteList == 0)
+        return false;
+      return true;
+    }
+
+    protected void BuildObjectIndex()
+    {
+      m_refObjectIndex = new Dictionary<ICOMdbLibObject, int>();
+      foreach (ICOMdbLibObject mRefObject in m_refObjects)
+        m_refObjectIndex[mRefObject] = 0;
+      Interlocked.Exchange(ref m_bObjectIndexInitialized, 1);
+    }
+
+    protected void BuildUniqueKeyIndex()
+    {
+      m_refUniqueKeyIndex = new Dictionary<uint, ICondition>();
+      foreach (ICondition mRefObject in m_refObjects)
+        m_refUniqueKeyIndex[mRefObject.UniqueKey] = mRefObject;
+      Interlocked.Exchange(ref m_bUniqueKeyIndexInitialized, 1);
+    }
+
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+    {
+    }
+
+    public void Dispose()
+    {
+      Dispose(true);
+      GC.SuppressFinalize(this);
+    }
+  }
+}

@@ -1,0 +1,91 @@
+namespace NET
+{
+  using System;
+  using System.Runtime.InteropServices;
+  using System.Threading;
+  using Vector.COMdbLib;
+
+  internal class FlexRayTimeRangeHolder : IDisposable
+  {
+    private int m_bInitialized = 0;
+    private IFlexRayTimeRange m_refIF;
+
+    public FlexRayTimeRangeHolder()
+    {
+    }
+
+    public int IsInitialized()
+    {
+      int dummy = 0;
+      Interlocked.Exchange(ref dummy, m_bInitialized);
+      return dummy;
+    }
+
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+    {
+    }
+
+    public void Dispose()
+    {
+      Dispose(true);
+      GC.SuppressFinalize(this);
+    }
+  }
+
+  internal class CyclicTimingBase : VCOMdbLibObjectImpl, IDisposable
+  {
+    private unsafe InternalStorage.FlexRay.CyclicTiming* m_pCyclicTiming;
+    private readonly FlexRayTimeRangeHolder m_RepeatingTimeRange;
+    private readonly FlexRayTimeRangeHolder m_StartingTimeRange;
+    private IConditionSet m_ConditionSet;
+
+    public virtual IFlexRayTimeRange RepeatingTimeRange
+    {
+      get;
+    }
+
+    public virtual IFlexRayTimeRange StartingTimeRange
+    {
+      get;
+    }
+
+    public virtual unsafe IOptionalPropertyResult GetFinalRepetitions(ref int valueOut)
+    {
+      InternalStorage.FlexRay.CyclicTiming* local = m_pCyclicTiming;
+      if ((*((int*) ((nint) local + 24)) & 1) == 0)
+        return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_NotAvailable();
+      valueOut = *((int*) ((nint) local + 20));
+      return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available();
+    }
+
+    public virtual IConditionSet Conditions
+    {
+      get;
+    }
+
+    public void ReleaseTimingResources()
+    {
+    }
+
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+    {
+      if (disposing)
+      {
+        try
+        {
+          m_StartingTimeRange.Dispose();
+        }
+        finally
+        {
+          m_RepeatingTimeRange.Dispose();
+        }
+      }
+    }
+
+    public void Dispose()
+    {
+      Dispose(true);
+      GC.SuppressFinalize(this);
+    }
+  }
+}

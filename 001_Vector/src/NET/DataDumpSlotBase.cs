@@ -1,0 +1,180 @@
+using Vector.Util;
+using Vector.COMdbLib;
+using DataManagement;
+using InternalStorage;
+using InternalStorage.LIN;
+
+namespace NET
+{
+    internal abstract class DataDumpSlotBase : LINScheduleTableSlotBase
+    {
+        #region Constructors and Destructors
+
+        #endregion
+
+        #region Fields and Properties
+
+        private unsafe InternalStorage.LIN.DataDumpSlot* m_pDataDumpSlot;
+        private readonly LINSlaveNodeReference m_Node;
+        private DataDumpSlotBase.LateInitMediator m_LateInitMediator;
+
+        #endregion
+
+        #region get methods for the properties
+        public virtual unsafe byte D1
+        {
+            get
+            {
+                return (byte)((DataDumpSlot*)m_pDataDumpSlot)->m_D1;
+            }
+        }
+
+        public virtual unsafe byte D2
+        {
+            get
+            {
+                return (byte)((DataDumpSlot*)m_pDataDumpSlot)->m_D2;
+            }
+        }
+
+        public virtual unsafe byte D3
+        {
+            get
+            {
+                return (byte)((DataDumpSlot*)m_pDataDumpSlot)->m_D3;
+            }
+        }
+
+        public virtual unsafe byte D4
+        {
+            get
+            {
+                return (byte)((DataDumpSlot*)m_pDataDumpSlot)->m_D4;
+            }
+        }
+
+        public virtual unsafe byte D5
+        {
+            get
+            {
+                return (byte)((DataDumpSlot*)m_pDataDumpSlot)->m_D5;
+            }
+        }
+
+        public virtual ILINSlaveNode LINSlaveNode
+        {
+            get;
+        }
+
+        #endregion
+
+        #region get methods for optional property
+
+        #endregion
+
+        #region Late Initialization support
+
+        #region Late Initialization methods
+
+        /// <summary>
+        /// Method to finish object initialization. This method must only be called by the late initialization support methods.
+        /// </summary>
+        public void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
+        {
+            ScheduleTableSlotDataByteGenerator.FillDataBytes(ObtainIDataDumpSlotRef(), m_DataBytes);
+
+            
+        }
+
+        #endregion
+
+        #endregion
+
+        #region Interface implementation
+
+        #region VCOMdbLibObjectImpl and ObjNET overrides
+
+        protected override void Dispose(bool fDisposing)
+        {
+            if (fDisposing)
+            {
+                try
+                {
+                    
+                }
+                finally
+                {
+                    try
+                    {
+                        base.Dispose(true);
+                    }
+                    finally
+                    {
+                        m_Node.Dispose();
+                    }
+                }
+            }
+            else
+                base.Dispose(false);
+        }
+
+        #endregion
+
+        #endregion
+
+        #region Methods
+
+        #region CAN-private methods
+
+        #endregion
+
+        public unsafe void InitializeDataLink(
+            InternalStorage.LIN.DataDumpSlot* dataStruct
+        )
+        {
+            base.InitializeDataLink((InternalStorage.LIN.LINScheduleTableSlot*)dataStruct);
+            
+
+            m_pDataDumpSlot = dataStruct;
+            
+        }
+
+        #endregion
+
+        #region Fields and Properties
+
+        #endregion
+
+        #region Inner Types
+
+        private class LateInitMediator : DataManagement.IBusinessObjectLateInitNET
+        {
+
+            ///This method is internaly used by the late initialization handling and must only be called by the late initialization support methods.
+            public virtual void DoLateInitialization(ILateInitInfos lateInitInfos)
+            {
+                m_ObjImpl.InternalDoLateInitialization(lateInitInfos);
+            }
+
+            #region Constructors and Destructors
+
+            public LateInitMediator(DataDumpSlotBase objImpl)
+            {
+                m_ObjImpl = objImpl;
+            }
+            #endregion
+
+            #region Fields and Properties
+
+            private DataDumpSlotBase m_ObjImpl;
+            #endregion
+        }
+        #endregion
+
+        #region Pure virtual functions
+
+        protected abstract Vector.COMdbLib.IDataDumpSlot ObtainIDataDumpSlotRef();
+
+        #endregion
+    }
+}

@@ -1,0 +1,48 @@
+namespace NET
+{
+  using System;
+  using System.Runtime.InteropServices;
+  using Vector.COMdbLib;
+
+  internal class EventControlledTimingBase : VCOMdbLibObjectImpl, IDisposable
+  {
+    private unsafe InternalStorage.FlexRay.EventControlledTiming* m_pEventControlledTiming;
+    private readonly FlexRayTimeRangeHolder m_DebounceTimeRange;
+    private IConditionSet m_ConditionSet;
+
+    public virtual IFlexRayTimeRange DebounceTimeRange
+    {
+      get;
+    }
+
+    public virtual unsafe IOptionalPropertyResult GetFinalRepetitions(ref int valueOut)
+    {
+      InternalStorage.FlexRay.EventControlledTiming* local = m_pEventControlledTiming;
+      if ((*((int*) ((nint) local + 20)) & 1) == 0)
+        return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_NotAvailable();
+      valueOut = *((int*) ((nint) local + 16));
+      return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available();
+    }
+
+    public virtual IConditionSet Conditions
+    {
+      get;
+    }
+
+    public void ReleaseTimingResources()
+    {
+    }
+
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+    {
+      if (disposing)
+        m_DebounceTimeRange.Dispose();
+    }
+
+    public void Dispose()
+    {
+      Dispose(true);
+      GC.SuppressFinalize(this);
+    }
+  }
+}

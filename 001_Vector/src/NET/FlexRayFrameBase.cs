@@ -1,0 +1,67 @@
+using System.Runtime.InteropServices;
+using Vector.COMdbLib;
+using InternalStorage.FlexRay;
+
+namespace NET
+{
+    class FlexRayFrameBase
+        : FlexRayPduBaseImpl
+    {
+        unsafe private FlexRayFrame* m_pFlexRayFrame;
+
+        public override uint ID
+        {
+            get { unsafe { return (uint)m_pFlexRayFrame->SlotID; } }
+        }
+
+        public override uint Bytecount
+        {
+            get { unsafe { return (uint)m_pFlexRayFrame->FrameName.Bytecount; } }
+        }
+
+        public virtual int PayLoadLength
+        {
+            get { unsafe { return m_pFlexRayFrame->FrameName.Bytecount; } }
+        }
+
+        public virtual IAbsolutelyScheduledTimingSet AbsolutelyScheduledTimings
+        {
+            get;
+        }
+
+        public virtual IMappedFlexRayPDUSet MappedFlexRayPDUs
+        {
+            get;
+        }
+
+        public virtual int SlotID
+        {
+            get { unsafe { return m_pFlexRayFrame->SlotID; } }
+        }
+
+        public virtual int BaseCycle
+        {
+            get { unsafe { return m_pFlexRayFrame->BaseCycle; } }
+        }
+
+        public virtual int CycleRepetition
+        {
+            get { unsafe { return m_pFlexRayFrame->CycleRepetition; } }
+        }
+
+        public unsafe FlexRayFrameBase()
+        {
+            m_pFlexRayFrame = null;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        unsafe public bool HasMultipleAbsolutelyScheduledTimings()
+        {
+            return m_pFlexRayFrame->AbsolutelyScheduledTimings != 0;
+        }
+
+        private IAbsolutelyScheduledTimingSet m_AbsolutelyScheduledTimingSet;
+        private IMappedFlexRayPDUSet m_MappedFlexRayPDUSet;
+        private IOriginalFlexRayFrameNameSet m_OriginalFlexRayFrameNames;
+    }
+}

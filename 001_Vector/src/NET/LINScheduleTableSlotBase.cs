@@ -1,0 +1,117 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace NET
+{
+    #region VScheduleTableSlotBase
+    internal class LINScheduleTableSlotBase : VCOMdbLibObjectImpl, System.IDisposable
+    {
+        #region Member Variables
+        // byte array holding the data field (lin data frame payload)
+        protected byte[] m_DataBytes;
+
+        // Internal data structure pointer
+        private unsafe InternalStorage.LIN.LINScheduleTableSlot* m_pLINScheduleTableSlot;
+
+        private readonly VLINScheduleTable m_LINScheduleTable;
+        private readonly LINFrameReference m_LINFrame;
+        #endregion // Member Variables
+
+        //-------------------------------------
+        /// <summary>
+        /// LINFrame Read-Only
+        /// </summary>
+        public virtual Vector.COMdbLib.ILINFrame LINFrame { get; }
+        
+        //-------------------------------------
+        /// <summary>
+        /// SlotDelay Read-Only
+        /// </summary>
+        public virtual unsafe Double SlotDelay
+        {
+            get { return (Double)(m_pLINScheduleTableSlot->SlotDelay); }
+        }        
+        //-------------------------------------
+        /// <summary>
+        /// SlotType Read-Only
+        /// </summary>
+        public virtual unsafe Vector.COMdbLib.LINScheduleTableSlotType SlotType
+        {
+            get { return (Vector.COMdbLib.LINScheduleTableSlotType)(UInt32)(m_pLINScheduleTableSlot->SlotType); }
+        }
+
+        //-------------------------------------
+        /// <summary>
+        /// LINScheduleTable Read-Only
+        /// </summary>
+        public virtual Vector.COMdbLib.ILINScheduleTable LINScheduleTable { get; }
+
+        //-------------------------------------
+        /// <summary>
+        /// GetDataBytes
+        /// </summary>
+        public virtual byte[] GetDataBytes()
+        {
+            return m_DataBytes;
+        }
+
+        //-------------------------------------
+        /// <summary>
+        /// EmptyHook
+        /// </summary>
+        public void EmptyHook()
+        {
+        }
+        
+        // protected and destructor
+        #region Protected/constructor/destructor
+        protected virtual void Dispose( [MarshalAs(UnmanagedType.U1)] bool bDisposing )
+        {
+            if (bDisposing)
+            {
+                try
+                {
+                    m_LINFrame?.Dispose();
+                }
+                finally
+                {
+                    m_LINScheduleTable?.Dispose();
+                }
+          
+            }
+        }
+        #endregion // Protected/constructor/destructor
+
+        #region IDisposable Members
+
+        public void Dispose()
+        {
+            // call generated dispose implementation
+            Dispose(true);
+
+            // suppress finalization by GC
+            GC.SuppressFinalize(this);
+        }
+
+        #endregion
+
+        #region Internal Methods/Accessors
+
+        //-------------------------------------
+        /// <summary>
+        /// InitializeDataLink
+        /// </summary>
+        public unsafe void InitializeDataLink(InternalStorage.LIN.LINScheduleTableSlot* dataStruct)
+        {
+            // Do not forget to call the base implementation!!
+            base.InitializeDataLink((InternalStorage.PoolObject*)dataStruct);
+
+            // save pointer to the "class specific specialization" of the object
+            m_pLINScheduleTableSlot = dataStruct;
+            
+        }
+
+        #endregion // Internal Methods/Accessors
+    }
+    #endregion
+}

@@ -1,0 +1,82 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Threading;
+
+namespace NET
+{
+    internal class LINSlaveNodeReference : System.IDisposable
+    {
+
+        #region Member Variables
+
+        // Flag to indicate that the object has already been initialized           
+        private int m_bInitialized;
+
+        // Pointer to the object referenced by this feature object
+        private Vector.COMdbLib.ILINSlaveNode m_refIF;
+
+
+        #endregion // Member Variables
+
+        #region Constructor
+
+        //-------------------------------------
+        /// <summary>
+        /// Default constructor
+        /// </summary>
+        public LINSlaveNodeReference()
+        {
+            // flag that this object is yet to be initialized
+            m_bInitialized = 0;
+        }
+
+        #endregion // Constructors
+
+
+        #region Methods
+
+        //-------------------------------------
+        /// <summary>
+        /// IsInitialized_ILINSlaveNodeBase
+        /// </summary>
+        public int IsInitialized()
+        {
+            int result = 0;
+            Interlocked.Exchange(ref result, m_bInitialized);
+            return result;
+        }
+
+        #endregion // Methods
+
+
+        #region IDisposable Members
+        #region Auto Generated Code
+
+        /// <summary>
+        /// Dispose
+        /// </summary>
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool bDisposing)
+        {
+            if ( !bDisposing )
+            {
+                return;
+            }            
+        }
+
+        //-------------------------------------
+        /// <summary>
+        /// Dispose
+        /// </summary>
+        public void Dispose()
+        {
+            // call generated dispose
+            Dispose(true);
+
+            // suppress finalisation
+            GC.SuppressFinalize(this);
+        }
+        #endregion
+        #endregion
+
+    }
+}

@@ -1,0 +1,197 @@
+using System;
+using System.Collections.Generic;
+using System.Collections;
+using System.Threading;
+using System.Runtime.InteropServices;
+
+using DataManagement;
+
+using InternalStorage;
+
+using Vector.COMdbLib;
+
+namespace NET
+{
+  //**************************************************************************
+  /// <summary>
+  /// A base class used to wrap database lists that store database objects in a plain list.
+  /// </summary>
+  //**************************************************************************
+  internal class NcfNadSetBase : IndexedNodeCollection, IDisposable
+  {
+    //--- Private / protecteds ------------------------------------------------
+
+    protected List<INCFNAD> m_refObjects;
+    protected Dictionary<ICOMdbLibObject, int> m_refObjectIndex;
+    protected Dictionary<string, List<INCFNAD>> m_refStringIndex1;
+    protected Dictionary<string, List<INCFNAD>> m_refStringIndex2;
+    protected Dictionary<string, List<INCFNAD>> m_refStringIndex3;
+    protected Dictionary<string, List<INCFNAD>> m_refStringIndex4;
+    protected Dictionary<uint, List<INCFNAD>> m_refNumberIndex1;
+    protected Dictionary<uint, List<INCFNAD>> m_refNumberIndex2;
+    protected Dictionary<uint, INCFNAD> m_refUniqueKeyIndex;
+    protected Dictionary<long, List<INCFNAD>> m_refLargeNumberIndex1;
+
+    // Flags in use via Interlocked APIs - need to be int
+    protected int m_bInitialized; // 0 = false, > 0 = true
+    protected int m_bIsManuallyFilled;
+    protected int m_bIsReadWriteList;
+    protected int m_bInitializationInProgress;
+    protected int m_bObjectIndexInitialized;
+    protected int m_bStringIndex1Initialized;
+    protected int m_bStringIndex2Initialized;
+    protected int m_bStringIndex3Initialized;
+    protected int m_bStringIndex4Initialized;
+    protected int m_bNumberIndex1Initialized;
+    protected int m_bNumberIndex2Initialized;
+    protected int m_bUniqueKeyIndexInitialized;
+    protected int m_bLargeNumberIndex1Initialized;
+    protected INCFNADSet m_refContainerSortedByStringIndex1Ascending;
+    protected INCFNADSet m_refContainerSortedByStringIndex1Descending;
+    protected INCFNADSet m_refContainerSortedByStringIndex2Ascending;
+    protected INCFNADSet m_refContainerSortedByStringIndex2Descending;
+    protected INCFNADSet m_refContainerSortedByStringIndex3Ascending;
+    protected INCFNADSet m_refContainerSortedByStringIndex3Descending;
+    protected INCFNADSet m_refContainerSortedByStringIndex4Ascending;
+    protected INCFNADSet m_refContainerSortedByStringIndex4Descending;
+    protected INCFNADSet m_refContainerSortedByNumberIndex1Ascending;
+    protected INCFNADSet m_refContainerSortedByNumberIndex1Descending;
+    protected INCFNADSet m_refContainerSortedByNumberIndex2Ascending;
+    protected INCFNADSet m_refContainerSortedByNumberIndex2Descending;
+    protected INCFNADSet m_refContainerSortedByLargeNumberIndex1Ascending;
+    protected INCFNADSet m_refContainerSortedByLargeNumberIndex1Descending;
+    //------------------------------------------------------------------------
+
+    public virtual uint Count { get { return (uint)(m_refObjects.Count); } }
+
+    [System.Runtime.CompilerServices.IndexerName("ObjectAt")]
+    public virtual ICOMdbLibObject this[uint index] {
+      get
+      {
+        if (index >= m_refObjects.Count) return null;
+
+        return m_refObjects[(int)index];
+      }
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    public virtual bool ContainsObject(ICOMdbLibObject @object)
+    {
+      return InternalContainsObject(@object);
+    }
+
+    public virtual ICOMdbLibObject GetObjectByUniqueKey(uint uniqueKey)
+    {
+      return InternalGetObjectByUniqueKeyIndex(uniqueKey);
+    }
+
+    public virtual IEnumerator<INCFNAD> GetEnumerator()
+    {
+      return m_refObjects.GetEnumerator();
+    }
+
+    public virtual IEnumerator GetEnumeratorBase()
+    {
+      return m_refObjects.GetEnumerator();
+    }
+
+    IEnumerator IEnumerable.GetEnumerator()
+    {
+      return GetEnumeratorBase();
+    }
+
+    //------ Implementation protected part
+
+    protected NcfNadSetBase()
+    {
+      m_bInitialized = 0;
+      m_bIsManuallyFilled = 0;
+      m_bIsReadWriteList = 0;
+      m_bInitializationInProgress = 0;
+      m_bObjectIndexInitialized = 0;
+      m_bStringIndex1Initialized = 0;
+      m_bStringIndex2Initialized = 0;
+      m_bStringIndex3Initialized = 0;
+      m_bStringIndex4Initialized = 0;
+      m_bNumberIndex1Initialized = 0;
+      m_bNumberIndex2Initialized = 0;
+      m_bUniqueKeyIndexInitialized = 0;
+      m_bLargeNumberIndex1Initialized = 0;
+
+      m_refObjects = new System.Collections.Generic.List<INCFNAD>();
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    protected bool IsInitialized()
+    {
+      return ((m_bInitialized != 0) || (m_bIsReadWriteList != 0));
+    }
+
+    protected void BuildObjectIndex()
+    {
+      m_refObjectIndex = new System.Collections.Generic.Dictionary<ICOMdbLibObject, int>();
+      IEnumerator<INCFNAD> it = m_refObjects.GetEnumerator();
+
+      if (it.MoveNext())
+      {
+        do
+        {
+          m_refObjectIndex[it.Current] = 0;
+        } while (it.MoveNext());
+      }
+
+      Interlocked.Exchange(ref m_bObjectIndexInitialized, 1);
+    }
+
+    protected void BuildUniqueKeyIndex()
+    {
+      m_refUniqueKeyIndex = new Dictionary<uint, INCFNAD>();
+      System.Collections.Generic.IEnumerator<INCFNAD> it = m_refObjects.GetEnumerator();
+
+      if (it.MoveNext())
+      {
+        do
+        {
+          m_refUniqueKeyIndex[it.Current.UniqueKey] = it.Current;
+        } while (it.MoveNext());
+      }
+
+      Interlocked.Exchange(ref m_bUniqueKeyIndexInitialized, 1);
+    }
+
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+    {
+    }
+
+    public void Dispose()
+    {
+      Dispose(true);
+      GC.SuppressFinalize(this);
+    }
+  }
+
+  //**************************************************************************
+  /// <summary>
+  /// Wraps a database node vector type that stores non-cluster elements physically in a plain list 
+  /// and does not support a real ordering at all.
+  /// Only searching is supported to improve read performance.
+  /// </summary>
+  //**************************************************************************
+  internal class VNCFNADSet : NcfNadSetBase, INCFNADSet
+  {
+    //------ Implementation protected part
+
+    public VNCFNADSet()
+    {
+    }
+
+    public virtual INCFNAD get_Item(uint index)
+    {
+      return InternalGetObject((int)index);
+    }
+
+    [System.Runtime.CompilerServices.IndexerName("NCFNAD")]
+    public virtual INCFNAD this[uint index] { get { return InternalGetObject((int)index); } }
+  }
+
+}

@@ -1,0 +1,55 @@
+using System;
+using System.Threading;
+using Vector.Util;
+using Vector.COMdbLib;
+using DataManagement;
+using InternalStorage;
+
+namespace NET
+{
+    internal class UnconditionalFrameHolder : System.IDisposable
+    {
+        #region Constructors and Destructors
+        
+        public UnconditionalFrameHolder()
+        {
+            m_bInitialized = 0;
+        }
+
+        #endregion
+
+        #region Fields and Properties
+
+        private int m_bInitialized;
+        private Vector.COMdbLib.ILINUnconditionalFrame m_refIF;
+        #endregion
+
+        #region Methods
+
+        #region CAN-private methods
+
+        #endregion
+
+        public int IsInitialized()
+        {
+            int value1 = 0;
+            Interlocked.Exchange(ref value1, m_bInitialized);
+            return (value1);
+        }
+
+        protected virtual void Dispose(bool disposing)
+        {
+        }
+        #endregion
+
+        #region IDisposable Members
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,56 @@
+using System;
+
+namespace NET
+{
+class XCPProtectedResourceBase:VCOMdbLibObjectImpl
+{
+	#region Member Variables
+
+    private unsafe InternalStorage.FlexRay.XCPProtectedResource* m_pXCPProtectedResource;
+
+	// strings
+	private String m_ID;
+	private String m_Mode;
+	private String m_Resource;
+
+	#endregion // Member Variables
+
+	#region generated Code
+
+	#region Properties
+    /// <summary>
+    /// Read Only: Returns a String containing the connection name.
+    /// </summary>
+    public virtual String ID {get; } //Auto Generated Method
+
+    //-------------------------------------
+    /// <summary>
+    /// Read Only: Returns a String this XCPProtectedResource underlies.
+    /// </summary>
+    /// see XCPMode enum for possible value. Also see IXCPMode Read-Only properties for detailed information.
+    public virtual String Mode {get; } //Auto Generated Method
+
+    //-------------------------------------
+    /// <summary>
+    /// Read Only: Returns a String this XCPProtectedResource underlies.
+    /// see XCPResource enum for possible values. Also see IXCPResource Read-Only properties for detailed information.
+    /// </summary>
+    public virtual String Resource {get; } //Auto Generated Method
+
+    #endregion // Properties
+
+    #region Constructors
+    //-------------------------------------
+    /// <summary>
+    /// Default Constructor
+    /// </summary>
+    public unsafe XCPProtectedResourceBase() //Standard Method
+    {
+        m_pXCPProtectedResource = null;
+    }
+
+    #endregion // Constructors
+
+	#endregion
+}
+}

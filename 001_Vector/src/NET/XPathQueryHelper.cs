@@ -1,0 +1,90 @@
+using System;
+using System.Collections;
+using System.Runtime.InteropServices;
+using System.Text;
+using System.Xml;
+using System.Xml.XPath;
+
+namespace NET
+{
+	internal class XPathQueryHelper
+	{
+		private XPathNavigator m_XPathNavigator;
+
+		private XmlNamespaceManager m_NSResolver;
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool ExecuteXPathQuery(string xpathQuery, ref string queryResult)
+		{
+			bool result = false;
+			try
+			{
+				XPathExpression xpathExpression = XPathExpression.Compile(xpathQuery, this.m_NSResolver);
+				XPathResultType returnType = xpathExpression.ReturnType;
+				if (returnType != XPathResultType.String)
+				{
+					if (returnType == XPathResultType.NodeSet)
+					{
+						result = this.QueryNodeSet(xpathExpression, ref queryResult);
+					}
+				}
+				else
+				{
+					result = this.QueryNavigator(xpathExpression, ref queryResult);
+				}
+			}
+			catch (ArgumentException)
+			{
+				result = false;
+			}
+			catch (XPathException)
+			{
+				result = false;
+			}
+			return result;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool QueryNodeSet(XPathExpression expr, ref string queryResult)
+		{
+			XPathNodeIterator xpathNodeIterator = this.m_XPathNavigator.Select(expr);
+			StringBuilder stringBuilder = new StringBuilder();
+			IEnumerator enumerator = xpathNodeIterator.GetEnumerator();
+			try
+			{
+				while (enumerator.MoveNext())
+				{
+					XPathNavigator xpathNavigator = (XPathNavigator)enumerator.Current;
+					stringBuilder.AppendLine(xpathNavigator.ToString());
+				}
+			}
+			finally
+			{
+				IDisposable disposable = enumerator as IDisposable;
+				bool flag = disposable != null;
+				if (flag)
+				{
+					disposable.Dispose();
+				}
+			}
+			queryResult = stringBuilder.ToString();
+			return true;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool QueryNavigator(XPathExpression expr, ref string queryResult)
+		{
+			XPathNavigator xpathNavigator = this.m_XPathNavigator.SelectSingleNode(expr);
+			bool flag = xpathNavigator != null;
+			if (flag)
+			{
+				queryResult = xpathNavigator.ToString();
+			}
+			else
+			{
+				queryResult = string.Empty;
+			}
+			return true;
+		}
+	}
+}

@@ -1,0 +1,183 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Threading;
+using Vector.COMdbLib;
+
+namespace NET
+{
+	internal class CyclicTimingCollectionBase : ObjectSetBase, IDisposable
+	{
+		protected List<ICyclicTiming> m_refObjects;
+		protected Dictionary<ICOMdbLibObject, int> m_refObjectIndex;
+		protected Dictionary<string, List<ICyclicTiming>> m_refStringIndex1;
+		protected Dictionary<string, List<ICyclicTiming>> m_refStringIndex2;
+		protected Dictionary<string, List<ICyclicTiming>> m_refStringIndex3;
+		protected Dictionary<string, List<ICyclicTiming>> m_refStringIndex4;
+		protected Dictionary<uint, List<ICyclicTiming>> m_refNumberIndex1;
+		protected Dictionary<uint, List<ICyclicTiming>> m_refNumberIndex2;
+		protected Dictionary<uint, ICyclicTiming> m_refUniqueKeyIndex;
+		protected Dictionary<long, List<ICyclicTiming>> m_refLargeNumberIndex1;
+		protected int m_bInitialized;
+		protected int m_bIsManuallyFilled;
+		protected int m_bIsReadWriteList;
+		protected int m_bInitializationInProgress;
+		protected int m_bObjectIndexInitialized;
+		protected int m_bStringIndex1Initialized;
+		protected int m_bStringIndex2Initialized;
+		protected int m_bStringIndex3Initialized;
+		protected int m_bStringIndex4Initialized;
+		protected int m_bNumberIndex1Initialized;
+		protected int m_bNumberIndex2Initialized;
+		protected int m_bUniqueKeyIndexInitialized;
+		protected int m_bLargeNumberIndex1Initialized;
+		protected ICyclicTimingSet m_refContainerSortedByStringIndex1Ascending;
+		protected ICyclicTimingSet m_refContainerSortedByStringIndex1Descending;
+		protected ICyclicTimingSet m_refContainerSortedByStringIndex2Ascending;
+		protected ICyclicTimingSet m_refContainerSortedByStringIndex2Descending;
+		protected ICyclicTimingSet m_refContainerSortedByStringIndex3Ascending;
+		protected ICyclicTimingSet m_refContainerSortedByStringIndex3Descending;
+		protected ICyclicTimingSet m_refContainerSortedByStringIndex4Ascending;
+		protected ICyclicTimingSet m_refContainerSortedByStringIndex4Descending;
+		protected ICyclicTimingSet m_refContainerSortedByNumberIndex1Ascending;
+		protected ICyclicTimingSet m_refContainerSortedByNumberIndex1Descending;
+		protected ICyclicTimingSet m_refContainerSortedByNumberIndex2Ascending;
+		protected ICyclicTimingSet m_refContainerSortedByNumberIndex2Descending;
+		protected ICyclicTimingSet m_refContainerSortedByLargeNumberIndex1Ascending;
+		protected ICyclicTimingSet m_refContainerSortedByLargeNumberIndex1Descending;
+
+		public virtual uint Count
+		{
+			get
+			{
+				return (uint)m_refObjects.Count;
+			}
+		}
+
+		[IndexerName("ObjectAt")]
+		public virtual ICOMdbLibObject this[uint index]
+		{
+			get
+			{
+				if (index >= m_refObjects.Count)
+				{
+					return null;
+				}
+				return m_refObjects[(int)index];
+			}
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public virtual bool ContainsObject(ICOMdbLibObject @object)
+		{
+			return InternalContainsObject(@object);
+		}
+
+		public virtual ICOMdbLibObject GetObjectByUniqueKey(uint uniqueKey)
+		{
+			return InternalGetObjectByUniqueKeyIndex(uniqueKey);
+		}
+
+		public virtual IEnumerator<ICyclicTiming> GetEnumerator()
+		{
+			return m_refObjects.GetEnumerator();
+		}
+
+		public virtual IEnumerator GetEnumeratorBase()
+		{
+			return ((IEnumerable<ICyclicTiming>)m_refObjects).GetEnumerator();
+		}
+
+		IEnumerator IEnumerable.GetEnumerator()
+		{
+			return GetEnumeratorBase();
+		}
+
+		protected CyclicTimingCollectionBase()
+		{
+			m_bInitialized = 0;
+			m_bIsManuallyFilled = 0;
+			m_bIsReadWriteList = 0;
+			m_bInitializationInProgress = 0;
+			m_bObjectIndexInitialized = 0;
+			m_bStringIndex1Initialized = 0;
+			m_bStringIndex2Initialized = 0;
+			m_bStringIndex3Initialized = 0;
+			m_bStringIndex4Initialized = 0;
+			m_bNumberIndex1Initialized = 0;
+			m_bNumberIndex2Initialized = 0;
+			m_bUniqueKeyIndexInitialized = 0;
+			m_bLargeNumberIndex1Initialized = 0;
+			m_refObjects = new List<ICyclicTiming>();
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		protected bool IsInitialized()
+		{
+			return (byte)((m_bInitialized != 0 || m_bIsReadWriteList != 0) ? 1u : 0u) != 0;
+		}
+
+		protected void BuildObjectIndex()
+		{
+			m_refObjectIndex = new Dictionary<ICOMdbLibObject, int>();
+			IEnumerator<ICyclicTiming> enumerator = m_refObjects.GetEnumerator();
+			if (enumerator.MoveNext())
+			{
+				do
+				{
+					m_refObjectIndex[enumerator.Current] = 0;
+				}
+				while (enumerator.MoveNext());
+			}
+			Interlocked.Exchange(ref m_bObjectIndexInitialized, 1);
+		}
+
+		protected void BuildUniqueKeyIndex()
+		{
+			m_refUniqueKeyIndex = new Dictionary<uint, ICyclicTiming>();
+			IEnumerator<ICyclicTiming> enumerator = m_refObjects.GetEnumerator();
+			if (enumerator.MoveNext())
+			{
+				do
+				{
+					m_refUniqueKeyIndex[enumerator.Current.UniqueKey] = enumerator.Current;
+				}
+				while (enumerator.MoveNext());
+			}
+			Interlocked.Exchange(ref m_bUniqueKeyIndexInitialized, 1);
+		}
+
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+		}
+
+		public void Dispose()
+		{
+			Dispose(disposing: true);
+			GC.SuppressFinalize(this);
+		}
+	}
+	internal class VCyclicTimingSet : CyclicTimingCollectionBase, ICyclicTimingSet
+	{
+		[SpecialName]
+		public virtual ICyclicTiming get_Item(uint index)
+		{
+			return InternalGetObject((int)index);
+		}
+
+		[IndexerName("CyclicTiming")]
+		public virtual ICyclicTiming this[uint index]
+		{
+			get
+			{
+				return InternalGetObject((int)index);
+			}
+		}
+
+		public VCyclicTimingSet()
+		{
+		}
+	}
+}

@@ -1,0 +1,8 @@
+namespace Vector.COMdbLib
+{
+  public enum FlexRayBitCountingPolicy
+  {
+    Monotone = 0,
+    Sawtooth = 1
+  }
+}

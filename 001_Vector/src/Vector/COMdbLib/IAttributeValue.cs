@@ -1,0 +1,11 @@
+namespace Vector.COMdbLib
+{
+  public interface IAttributeValue : ICOMdbLibObject
+  {
+    string StringValue { get; }
+    double NumberValue { get; }
+    COMdbLibDataType ValueType { get; }
+
+    IAttributeDefinition AttributeDefinition { get; }
+  }
+}

@@ -1,0 +1,8 @@
+namespace Vector.COMdbLib
+{
+  public interface ICANBus : IDBNetwork
+  {
+    ICANFrameSet CANFrames { get; }
+    ICANNodeSet CANNodes { get; }
+  }
+}

@@ -1,0 +1,9 @@
+namespace Vector.COMdbLib
+{
+  public interface ICANFrame : IFrameOrPDU
+  {
+    ushort DLC { get; }
+    ICANNodeSet TxCANNodes { get; }
+    ICANNodeSet RxCANNodes { get; }
+  }
+}

@@ -1,0 +1,7 @@
+namespace Vector.COMdbLib
+{
+  public interface ICOMdbLibObject
+  {
+    uint UniqueKey { get; }
+  }
+}

@@ -1,0 +1,7 @@
+namespace Vector.COMdbLib
+{
+  public interface IDatabase2 : IDatabase
+  {
+    bool IsConvertedASRFile();
+  }
+}

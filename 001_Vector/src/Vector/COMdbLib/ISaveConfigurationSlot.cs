@@ -1,0 +1,7 @@
+namespace Vector.COMdbLib
+{
+    public interface ISaveConfigurationSlot : ILINScheduleTableSlot
+    {
+        ILINSlaveNode LINSlaveNode { get; }	
+    }
+}

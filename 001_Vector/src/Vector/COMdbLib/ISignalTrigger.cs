@@ -1,0 +1,8 @@
+namespace Vector.COMdbLib
+{
+    public interface ISignalTrigger : ICOMdbLibObject
+    {
+        IMappedSignal MappedSignal { get; }	
+        TimingSignalState SignalState { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Vector.COMdbLib
+{
+    public interface ISporadicFrameSlot : ILINScheduleTableSlot
+    {
+        ILINSporadicFrame LINSporadicFrame { get; }	
+    }
+}

@@ -1,0 +1,9 @@
+namespace Vector.COMdbLib
+{
+    using System;
+
+    public interface ITextualEncoding : IEncoding
+    {
+        String Text { get; }	
+    }
+}

@@ -1,0 +1,8 @@
+namespace Vector.COMdbLib
+{
+    public interface IUnassignFrameIdSlot : ILINScheduleTableSlot
+    {
+        ILINFrame FrameToUnassign { get; }
+        ILINSlaveNode LINSlaveNode { get; }	
+    }
+}

@@ -1,0 +1,7 @@
+namespace Vector.COMdbLib
+{
+    public interface IUnconditionalFrameSlot : ILINScheduleTableSlot
+    {
+        ILINUnconditionalFrame LINUnconditionalFrame { get; }	
+    }
+}

@@ -1,0 +1,10 @@
+namespace Vector.COMdbLib
+{
+    using System;
+
+    public interface IXCPAssignedFrame : ICOMdbLibObject
+    {
+        String Type { get; }
+        IFlexRayFrameOrPDU Item { get; }	
+    }
+}

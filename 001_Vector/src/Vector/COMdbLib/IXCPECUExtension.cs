@@ -1,0 +1,7 @@
+namespace Vector.COMdbLib
+{
+    public interface IXCPECUExtension : ICOMdbLibObject
+    {
+        IXCPLoggingConfigurationSet LoggingConfigurations { get; }	
+    }
+}

@@ -1,0 +1,8 @@
+namespace Vector.COMdbLib
+{
+    public interface IXCPFrameExtension : ICOMdbLibObject
+    {
+        IXCPFrameTypeExtension FrameTypeExtension { get; }	
+        IXCPSubFrameExtensionSet SubFrameExtensions { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Vector.COMdbLib
+{
+    public interface IXMLSignalSpecialValues2 : IXMLSignalSpecialValues
+    {
+        IFIBEXSignalType FIBEXSignalType { get; }
+    }
+}

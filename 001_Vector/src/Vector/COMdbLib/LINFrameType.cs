@@ -1,0 +1,9 @@
+namespace Vector.COMdbLib
+{
+    public enum LINFrameType
+    {
+        UnconditionalFrame = 0,
+        SporadicFrame = 1, 
+        EventTriggeredFrame = 2
+    }
+}

@@ -1,0 +1,1077 @@
+using System.Runtime.InteropServices;
+using ATL;
+using boost;
+using boost.detail;
+using boost.foreach_detail_;
+using ComBridge;
+using DataManagement;
+using std;
+
+unsafe internal partial class Module1
+{
+    internal static void UnlockObject(LockObject* self)
+    => LeaveCriticalSection((_RTL_CRITICAL_SECTION*)(*(int*)self));
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsPoolFlagAt12(DatabaseOpenInfos_PoolLevel* self)
+    => *(byte*)((nint)self + 12) != 0;
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsPoolFlagAt14(DatabaseOpenInfos_PoolLevel* self)
+    => *(byte*)((nint)self + 14) != 0;
+
+    internal static void ReadInterfacePoolLevel(DatabaseOpenInfos_InterfaceLevel* self)
+    {
+        bni((DatabaseOpenInfos_PoolLevel*)self);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsFileIdentLessByHighKey(FileIdentStructure_t* self, FileIdentStructure_t* other)
+    {
+        uint otherKey, selfKey;
+        selfKey = (uint)(*(int*)((nint)self + 20));
+        otherKey = (uint)(*(int*)((nint)other + 20));
+        if (selfKey < otherKey) { return true; }
+        if (selfKey > otherKey) { return false; }
+        if (selfKey == otherKey && (uint)(*(int*)((nint)self + 16)) < (uint)(*(int*)((nint)other + 16))) { return true; }
+        return false;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsFileIdentLess(FileIdentStructure_t* self, FileIdentStructure_t* other)
+    {
+        sbyte* otherNameLess;
+        sbyte* otherNameGreater;
+        otherNameLess = (sbyte*)(*(int*)other);
+        if(otherNameLess == null)
+        {
+            cdu(-2147467259);
+        }
+        if((byte)(_mbscmp((byte*)(*(int*)self), (byte*)otherNameLess) < 0 ? 1 : 0) != 0 )
+        {
+            return true;
+        }
+        otherNameGreater = (sbyte*)(*(int*)other);
+        if(otherNameGreater == null)
+        {
+            cdu(-2147467259);
+        }
+        if((byte)(_mbscmp((byte*)(*(int*)self), (byte*)otherNameGreater) > 0 ? 1 : 0) != 0 )
+        {
+            return false;
+        }
+        sbyte* otherNameEqual;
+        otherNameEqual = (sbyte*)(*(int*)other);
+        if(otherNameEqual == null)
+        {
+            cdu(-2147467259);
+        }
+        if((byte)(_mbscmp((byte*)(*(int*)self), (byte*)otherNameEqual) == 0 ? 1 : 0) != 0 )
+        {
+            FileIdentStructure_t* otherSecondText;
+            FileIdentStructure_t* selfSecondText;
+            otherSecondText = (FileIdentStructure_t*)((nint)other + 4);
+            selfSecondText = (FileIdentStructure_t*)((nint)self + 4);
+            if(IsStringLess((CStringHandle*)selfSecondText, (CStringHandle*)otherSecondText))
+            {
+                return true;
+            }
+            if(IsStringGreater((CStringHandle*)selfSecondText, (CStringHandle*)otherSecondText))
+            {
+                return false;
+            }
+            if(IsStringEqual((CStringHandle*)selfSecondText, (CStringHandle*)otherSecondText))
+            {
+                uint otherAt12, selfAt12;
+                selfAt12 = (uint)(*(int*)((nint)self + 12));
+                otherAt12 = (uint)(*(int*)((nint)other + 12));
+                if(selfAt12 < otherAt12)
+                {
+                    return true;
+                }
+                if(selfAt12 > otherAt12)
+                {
+                    return false;
+                }
+                if(selfAt12 == otherAt12)
+                {
+                    uint otherAt20, selfAt20;
+                    selfAt20 = (uint)(*(int*)((nint)self + 20));
+                    otherAt20 = (uint)(*(int*)((nint)other + 20));
+                    if(selfAt20 < otherAt20)
+                    {
+                        return true;
+                    }
+                    if(selfAt20 > otherAt20)
+                    {
+                        return false;
+                    }
+                    if(selfAt20 == otherAt20)
+                    {
+                        uint otherAt16, selfAt16;
+                        selfAt16 = (uint)(*(int*)((nint)self + 16));
+                        otherAt16 = (uint)(*(int*)((nint)other + 16));
+                        if(selfAt16 < otherAt16)
+                        {
+                            return true;
+                        }
+                        if(selfAt16 > otherAt16)
+                        {
+                            return false;
+                        }
+                        if(selfAt16 == otherAt16)
+                        {
+                            FileIdentStructure_t* otherThirdText;
+                            FileIdentStructure_t* selfThirdText;
+                            otherThirdText = (FileIdentStructure_t*)((nint)other + 8);
+                            selfThirdText = (FileIdentStructure_t*)((nint)self + 8);
+                            if(IsStringLess((CStringHandle*)selfThirdText, (CStringHandle*)otherThirdText))
+                            {
+                                return true;
+                            }
+                            if(IsStringGreater((CStringHandle*)selfThirdText, (CStringHandle*)otherThirdText))
+                            {
+                                return false;
+                            }
+                            if(IsStringEqual((CStringHandle*)selfThirdText, (CStringHandle*)otherThirdText))
+                            {
+                                byte otherAt25, selfAt25;
+                                selfAt25 = *(byte*)((nint)self + 25);
+                                otherAt25 = *(byte*)((nint)other + 25);
+                                if((uint)selfAt25 < (uint)otherAt25)
+                                {
+                                    return true;
+                                }
+                                if((uint)selfAt25 > (uint)otherAt25)
+                                {
+                                    return false;
+                                }
+                                if(selfAt25 == otherAt25)
+                                {
+                                    byte otherAt24, selfAt24, selfAt26, otherAt26;
+                                    selfAt24 = *(byte*)((nint)self + 24);
+                                    otherAt24 = *(byte*)((nint)other + 24);
+                                    if((uint)selfAt24 < (uint)otherAt24)
+                                    {
+                                        return true;
+                                    }
+                                    if((uint)selfAt24 > (uint)otherAt24)
+                                    {
+                                        return false;
+                                    }
+                                    if(selfAt24 == otherAt24)
+                                    {
+                                        selfAt26 = *(byte*)((nint)self + 26);
+                                        otherAt26 = *(byte*)((nint)other + 26);
+                                        return (byte)((uint)selfAt26 < (uint)otherAt26 ? 1 : 0) != 0;
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+        }
+        return false;
+    }
+
+    internal static void DisposeModuleStrings(CCOMdbLibModule* self)
+    {
+        bos((StringBuffer*)self);
+    }
+
+    internal static CStringHandle* AssignStringPointer(CStringHandle* self, CStringHandle* strSrc)
+    {
+        CStringData* data;
+        data = bpa((CStringData*)(*(int*)strSrc -16));
+        *(int*)self = (int)((nint)data + 16);
+        return self;
+    }
+
+    internal static CStringHandle* AssignStringSlot(CStringHandle* self, CStringHandle* strSrc)
+    {
+        boy((ElementDescriptor*)self, (ElementDescriptor*)strSrc);
+        return self;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsStringEqual(CStringHandle* str1, CStringHandle* str2)
+    {
+        sbyte* otherText;
+        otherText = (sbyte*)(*(int*)str2);
+        if(otherText == null)
+        {
+            cdu(-2147467259);
+        }
+        return (byte)(_mbscmp((byte*)(*(int*)str1), (byte*)otherText) == 0 ? 1 : 0) != 0;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsStringNotEqual(CStringHandle* str1, CStringHandle* str2)
+    {
+        sbyte* otherText;
+        otherText = (sbyte*)(*(int*)str2);
+        if(otherText == null)
+        {
+            cdu(-2147467259);
+        }
+        int result;
+        if(_mbscmp((byte*)(*(int*)str1), (byte*)otherText) == 0)
+        {
+            result = 0;
+        }
+        else
+        {
+            result = 1;
+        }
+        return (byte)result != 0;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsStringLess(CStringHandle* str1, CStringHandle* str2)
+    {
+        sbyte* otherText;
+        otherText = (sbyte*)(*(int*)str2);
+        if(otherText == null)
+        {
+            cdu(-2147467259);
+        }
+        return (byte)(_mbscmp((byte*)(*(int*)str1), (byte*)otherText) < 0 ? 1 : 0) != 0;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsStringGreater(CStringHandle* str1, CStringHandle* str2)
+    {
+        sbyte* otherText;
+        otherText = (sbyte*)(*(int*)str2);
+        if(otherText == null)
+        {
+            cdu(-2147467259);
+        }
+        return (byte)(_mbscmp((byte*)(*(int*)str1), (byte*)otherText) > 0 ? 1 : 0) != 0;
+    }
+
+    internal static ep._Node** GetLeftLinkSlot(ep._Node* _Pnode)
+    {
+        return (ep._Node**)_Pnode;
+    }
+
+    internal static ep._Node** GetParentLinkSlot(ep._Node* _Pnode)
+    {
+        return (ep._Node**)((nint)_Pnode + 4);
+    }
+
+    internal static ep._Node** GetRightLinkSlot(ep._Node* _Pnode)
+    {
+        return (ep._Node**)((nint)_Pnode + 8);
+    }
+
+    internal static void ThrowOutOfRange()
+    {
+        cdu(-2147024882);
+    }
+
+    internal static void ReserveStringCapacity(ElementDescriptor* self, int nLength)
+    {
+        int iNewBuffSize;
+        CStringData* data;
+        data = (CStringData*)(*(int*)self - 16);
+        int allocLength;
+        int currentLength;
+        currentLength = *(int*)((nint)data + 4);
+        if(currentLength > nLength)
+        {
+            nLength = currentLength;
+        }
+        if((byte)((*(int*)((nint)data + 12) > 1) ? 1 : 0) != 0)
+        {
+            bpk(self, nLength);
+        }
+        else
+        {
+            allocLength = *(int*)((nint)data + 8);
+            if(allocLength < nLength)
+            {
+                iNewBuffSize = allocLength;
+                if(iNewBuffSize > 1024)
+                {
+                    iNewBuffSize = iNewBuffSize +1024;
+                }
+                else
+                {
+                    iNewBuffSize = iNewBuffSize << 1;
+                }
+                if(iNewBuffSize < nLength)
+                {
+                    iNewBuffSize = nLength;
+                }
+                bpl(self, iNewBuffSize);
+            }
+        }
+    }
+
+    internal static ep._Node** GetHeadLinkSlot(TreeHead* self)
+    {
+        return (ep._Node**)(*(int*)((nint)self + 4) + 4);
+    }
+
+    internal static sbyte* GetNodeValuePointer(ep._Node* _Pnode)
+    {
+        return (sbyte*)((nint)_Pnode + 20);
+    }
+
+    internal static void FreeTreeNodes(TreeHead* self, ep._Node* _Rootnode)
+    {
+        ep._Node* node;
+        node = _Rootnode;
+        if((*(sbyte*)((nint)_Rootnode + 21))==0)
+        {
+            do
+            {
+                FreeTreeNodes(self, (ep._Node*)(*(int*)((nint)node + 8)));
+                gf* value;
+                node = (ep._Node*)(*(int*)node);
+                value = (gf*)((nint)_Rootnode + 12);
+                brl(value);
+                delete((void*)_Rootnode);
+                _Rootnode = node;
+            }
+            while (*(sbyte*)((nint)node + 21)==0) ;
+        }
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsInterfaceType3(ew* self, COMdbLibInterface interfaceEnum)
+    {
+        return (byte)((interfaceEnum == (COMdbLibInterface)3) ? 1 : 0) != 0;
+    }
+
+    internal static void ClearVectorBuffer(DatabaseAllocator* self)
+    {
+        uint buffer;
+        buffer = (uint)(*(int*)((nint)self + 4));
+        if(buffer != 0u )
+        {
+            delete((void*)buffer);
+        }
+        *(int*)((nint)self + 4) = 0;
+        *(int*)((nint)self + 8) = 0;
+        *(int*)((nint)self + 12) = 0;
+    }
+
+    internal static uint GetVectorSize(DatabaseAllocator* self)
+    {
+        int count;
+        uint first;
+        first = (uint)(*(int*)((nint)self + 4));
+        if(first == 0u )
+        {
+            count = 0;
+        }
+        else
+        {
+            count = *(int*)((nint)self + 8) - (int)first >> 2;
+        }
+        return (uint)count;
+    }
+
+    internal static void ClearListBuffer(ListBase* self)
+    {
+        uint buffer;
+        buffer = (uint)(*(int*)((nint)self + 4));
+        if(buffer != 0u )
+        {
+            delete((void*)buffer);
+        }
+        *(int*)((nint)self + 4) = 0;
+        *(int*)((nint)self + 8) = 0;
+        *(int*)((nint)self + 12) = 0;
+    }
+
+    internal static void ClearDequeBuffer(DequeBase* self)
+    {
+        uint buffer;
+        buffer = (uint)(*(int*)((nint)self + 4));
+        if(buffer != 0u )
+        {
+            delete((void*)buffer);
+        }
+        *(int*)((nint)self + 4) = 0;
+        *(int*)((nint)self + 8) = 0;
+        *(int*)((nint)self + 12) = 0;
+    }
+
+    internal static void ClearSetBuffer(NetworkAllocator* self)
+    {
+        uint buffer;
+        buffer = (uint)(*(int*)((nint)self + 4));
+        if(buffer != 0u )
+        {
+            delete((void*)buffer);
+        }
+        *(int*)((nint)self + 4) = 0;
+        *(int*)((nint)self + 8) = 0;
+        *(int*)((nint)self + 12) = 0;
+    }
+
+    internal static uint GetSetSize(NetworkAllocator* self)
+    {
+        int count;
+        uint first;
+        first = (uint)(*(int*)((nint)self + 4));
+        if(first == 0u )
+        {
+            count = 0;
+        }
+        else
+        {
+            count = *(int*)((nint)self + 8) - (int)first >> 2;
+        }
+        return (uint)count;
+    }
+
+    internal static IntMap.iterator* GetBeginIterator(IntMap* self, IntMap.iterator* result)
+    {
+        *(int*)result = *(int*)((nint)self + 4);
+        return result;
+    }
+
+    internal static MapBase.iterator* GetStartIterator(MapBase* self, MapBase.iterator* result)
+    {
+        *(int*)result = *(int*)((nint)self + 4);
+        return result;
+    }
+
+    internal static TreeBase.iterator* GetFirstIterator(TreeBase* self, TreeBase.iterator* result)
+    {
+        *(int*)result = *(int*)((nint)self + 4);
+        return result;
+    }
+
+    internal static MapStorage* InitializeMapBuffer(MapStorage* self)
+    {
+        *(int*)((nint)self + 4) = (int)buf(self);
+        *(int*)((nint)self + 8) = 0;
+        return self;
+    }
+
+    internal static void ReleaseMapBuffer(MapStorage* self)
+    {
+        bug(self);
+    }
+
+    internal static VNetworkInfo* GetSharedPointerTarget(gf* self)
+    {
+        return (VNetworkInfo*)(*(int*)self);
+    }
+
+    internal static FileIdentEntry* GetIteratorValue(TreeBase.iterator* self)
+    {
+        return (FileIdentEntry*)(*(int*)self + 12);
+    }
+
+    internal static TreeBase.iterator* AdvanceIterator(TreeBase.iterator* self)
+    {
+        but((TreeBase.const_iterator*)self);
+        return self;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool AreIteratorsEqual(TreeBase.const_iterator* self, TreeBase.const_iterator* _Right)
+    {
+        return (byte)(*(int*)self == *(int*)_Right ? 1 : 0) != 0;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool AreIteratorsNotEqual(TreeBase.const_iterator* self, TreeBase.const_iterator* _Right)
+    {
+        return (byte)((byte)(*(int*)self == *(int*)_Right ? 1 : 0) == 0 ? 1 : 0) != 0;
+    }
+
+    internal static dr* GetIteratorNode(IntMap.iterator* self)
+    {
+        return (dr*)(*(int*)self + 12);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool AreConstIteratorsEqual(IntMap.const_iterator* self, IntMap.const_iterator* _Right)
+    {
+        return (byte)(*(int*)self == *(int*)_Right ? 1 : 0) != 0;
+    }
+
+    internal static ds* GetMapIteratorNode(MapBase.iterator* self)
+    {
+        return (ds*)(*(int*)self + 12);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool AreMapConstIteratorsEqual(MapBase.const_iterator* self, MapBase.const_iterator* _Right)
+    {
+        return (byte)(*(int*)self == *(int*)_Right ? 1 : 0) != 0;
+    }
+
+    internal static void DeallocateDatabaseArray(BufferHolder* self, IDatabase** _Ptr, uint count)
+    {
+        delete((void*)_Ptr);
+    }
+
+    internal static void DeallocateNetworkArray(MemoryBlock* self, IDBNetwork** _Ptr, uint count)
+    {
+        delete((void*)_Ptr);
+    }
+
+    internal static sbyte* GetSetNodeValuePointer(gx._Node* _Pnode)
+    {
+        return (sbyte*)((nint)_Pnode + 20);
+    }
+
+    internal static gx._Node** GetSetLeftLink(gx._Node* _Pnode)
+    {
+        return (gx._Node**)_Pnode;
+    }
+
+    internal static gx._Node** GetSetParentLink(gx._Node* _Pnode)
+    {
+        return (gx._Node**)((nint)_Pnode + 4);
+    }
+
+    internal static gx._Node** GetSetRightLink(gx._Node* _Pnode)
+    {
+        return (gx._Node**)((nint)_Pnode + 8);
+    }
+
+    internal static gx._Node** GetSetHeadLink(IntMap* self)
+    {
+        return (gx._Node**)(*(int*)((nint)self + 4) + 4);
+    }
+
+    internal static void DeallocateSetNode(gy* self, gx._Node* _Ptr, uint count)
+    {
+        delete((void*)_Ptr);
+    }
+
+    internal static sbyte* GetMapNodeValuePointer(gz._Node* _Pnode)
+    {
+        return (sbyte*)((nint)_Pnode + 20);
+    }
+
+    internal static gz._Node** GetMapLeftLink(gz._Node* _Pnode)
+    {
+        return (gz._Node**)_Pnode;
+    }
+
+    internal static gz._Node** GetMapParentLink(gz._Node* _Pnode)
+    {
+        return (gz._Node**)((nint)_Pnode + 4);
+    }
+
+    internal static gz._Node** GetMapRightLink(gz._Node* _Pnode)
+    {
+        return (gz._Node**)((nint)_Pnode + 8);
+    }
+
+    internal static gz._Node** GetMapHeadLink(MapBase* self)
+    {
+        return (gz._Node**)(*(int*)((nint)self + 4) + 4);
+    }
+
+    internal static void DeallocateMapNode(ha* self, gz._Node* _Ptr, uint count)
+    {
+        delete((void*)_Ptr);
+    }
+
+    internal static MapStorage.dc* GetMapBeginIterator(MapStorage* self, MapStorage.dc* result)
+    {
+        *(int*)result = *(int*)((nint)self + 4);
+        return result;
+    }
+
+    internal static IDatabase** GetDatabaseIteratorTarget(MapStorage.dc* self)
+    {
+        return (IDatabase**)(*(int*)self + 8);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool AreMapIteratorsNotEqual(MapStorage.db* self, MapStorage.db* _Right)
+    {
+        return (byte)((byte)(*(int*)self == *(int*)_Right ? 1 : 0) == 0 ? 1 : 0) != 0;
+    }
+
+    internal static hc._Node** GetTreeLeftLink(hc._Node* _Pnode)
+    {
+        return (hc._Node**)_Pnode;
+    }
+
+    internal static hc._Node** GetTreeParentLink(hc._Node* _Pnode)
+    {
+        return (hc._Node**)((nint)_Pnode + 4);
+    }
+
+    internal static hc._Node** GetTreeRightLink(hc._Node* _Pnode)
+    {
+        return (hc._Node**)((nint)_Pnode + 8);
+    }
+
+    internal static void DeallocateTreeNode(he* self, hc._Node* _Ptr, uint count)
+    {
+        delete((void*)_Ptr);
+    }
+
+    internal static void DeallocateHeaderNode(hf* self, hd._Node* _Ptr, uint count)
+    {
+        delete((void*)_Ptr);
+    }
+
+    internal static IDatabase** GetMapIteratorTarget(MapStorage.db* self)
+    {
+        return (IDatabase**)(*(int*)self + 8);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool AreMapIteratorsEqual(MapStorage.db* self, MapStorage.db* _Right)
+    {
+        return (byte)(*(int*)self == *(int*)_Right ? 1 : 0) != 0;
+    }
+
+    internal static sbyte* GetTreeNodeColorPointer(hc._Node* _Pnode)
+    {
+        return (sbyte*)((nint)_Pnode + 44);
+    }
+
+    internal static void FreeTreeSubtree(TreeBase* self, hc._Node* _Rootnode)
+    {
+        hc._Node* node;
+        node = _Rootnode;
+        if((*(sbyte*)((nint)_Rootnode + 45))==0)
+        {
+            do
+            {
+                FreeTreeSubtree(self, (hc._Node*)(*(int*)((nint)node + 8)));
+                FileIdentEntry* value;
+                node = (hc._Node*)(*(int*)node);
+                value = (FileIdentEntry*)((nint)_Rootnode + 12);
+                brm((FileIdentStructure_t*)value);
+                delete((void*)_Rootnode);
+                _Rootnode = node;
+            }
+            while (*(sbyte*)((nint)node + 45)==0) ;
+        }
+    }
+
+    internal static hc._Node** GetTreeHeadLink(TreeBase* self)
+    {
+        return (hc._Node**)(*(int*)((nint)self + 4) + 4);
+    }
+
+    internal static void ReleaseTreeNodeValue(he* self, hc._Node* _Ptr)
+    {
+        FileIdentEntry* value;
+        value = (FileIdentEntry*)((nint)_Ptr + 12);
+        brm((FileIdentStructure_t*)value);
+    }
+
+    internal static void FreeSetSubtree(IntMap* self, gx._Node* _Rootnode)
+    {
+        gx._Node* node;
+        node = _Rootnode;
+        if((*(sbyte*)((nint)_Rootnode + 21))==0)
+        {
+            do
+            {
+                FreeSetSubtree(self, (gx._Node*)(*(int*)((nint)node + 8)));
+                node = (gx._Node*)(*(int*)node);
+                delete((void*)_Rootnode);
+                _Rootnode = node;
+            }
+            while (*(sbyte*)((nint)node + 21)==0) ;
+        }
+    }
+
+    internal static void FreeMapSubtree(MapBase* self, gz._Node* _Rootnode)
+    {
+        gz._Node* node;
+        node = _Rootnode;
+        if((*(sbyte*)((nint)_Rootnode + 21))==0)
+        {
+            do
+            {
+                FreeMapSubtree(self, (gz._Node*)(*(int*)((nint)node + 8)));
+                node = (gz._Node*)(*(int*)node);
+                delete((void*)_Rootnode);
+                _Rootnode = node;
+            }
+            while (*(sbyte*)((nint)node + 21)==0) ;
+        }
+    }
+
+    internal static IDatabase** CopyDatabaseRange(DatabaseAllocator* self, cu _First, cu _Last, IDatabase** _Ptr)
+    {
+        return bys(_First, _Last, _Ptr, (BufferHolder*)self);
+    }
+
+    internal static IDBNetwork** CopyNetworkRange(NetworkAllocator* self, cx _First, cx _Last, IDBNetwork** _Ptr)
+    {
+        return byt(_First, _Last, _Ptr, (MemoryBlock*)self);
+    }
+
+    internal static void ReleaseFileIdent(hk* self)
+    {
+        brm((FileIdentStructure_t*)self);
+    }
+
+    internal static void ReleaseFileIdentValue(FileIdentEntry* self)
+    {
+        brm((FileIdentStructure_t*)self);
+    }
+
+    internal static void ReleaseDequeStorage(hl* self)
+    {
+        bxk((DequeStorage*)self);
+    }
+
+    internal static int CompareStringCaseInsensitive(CStringHandle* self, sbyte* psz)
+    {
+        return _mbsicmp((byte*)(*(int*)self), (byte*)psz);
+    }
+
+    internal static HashStorage.iterator* GetHashIterator(HashStorage* self, HashStorage.iterator* result)
+    {
+        *(int*)result = *(int*)((nint)self + 4);
+        return result;
+    }
+
+    internal static uint GetTreeSize(TreeBase* self)
+    {
+        return (uint)(*(int*)((nint)self + 8));
+    }
+
+    internal static TreeBase.iterator* ResetTreeIterator(TreeBase.iterator* self)
+    {
+        *(int*)self = 0;
+        return self;
+    }
+
+    internal static hi* PairSignalConversion(hi* self, VSignalValueConversion** _Val1, TmpSignalValueConversionEnv** _Val2)
+    {
+        *(int*)self = *(int*)_Val1;
+        *(int*)((nint)self + 4) = *(int*)_Val2;
+        return self;
+    }
+
+    internal static hj* PairSignalRuntime(hj* self, VSignalRuntimeValue** _Val1, TmpSignalRuntimeValueEnv** _Val2)
+    {
+        *(int*)self = *(int*)_Val1;
+        *(int*)((nint)self + 4) = *(int*)_Val2;
+        return self;
+    }
+
+    internal static NodeIdentHolder* GetHashIteratorNode(HashStorage.iterator* self)
+    {
+        return (NodeIdentHolder*)(*(int*)self + 12);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool AreHashConstIteratorsEqual(HashStorage.const_iterator* self, HashStorage.const_iterator* _Right)
+    {
+        return (byte)(*(int*)self == *(int*)_Right ? 1 : 0) != 0;
+    }
+
+    internal static hl* ClearDequeStorage(hl* self)
+    {
+        bxr((DequeStorage*)self);
+        return self;
+    }
+
+    internal static DequeStorage.iterator* GetDequeIterator(DequeStorage* self, DequeStorage.iterator* result)
+    {
+        *(int*)result = *(int*)((nint)self + 4);
+        return result;
+    }
+
+    internal static uint GetDequeSize(DequeStorage* self)
+    {
+        return (uint)(*(int*)((nint)self + 8));
+    }
+
+    internal static DequeStorage.iterator* ResetDequeIterator(DequeStorage.iterator* self)
+    {
+        *(int*)self = 0;
+        return self;
+    }
+
+    internal static FileIdentEntry* GetDequeIteratorValue(DequeStorage.iterator* self)
+    {
+        return (FileIdentEntry*)(*(int*)self + 12);
+    }
+
+    internal static DequeStorage.iterator* AdvanceDequeIterator(DequeStorage.iterator* self)
+    {
+        bxt((DequeStorage.const_iterator*)self);
+        return self;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool AreDequeConstIteratorsNotEqual(DequeStorage.const_iterator* self, DequeStorage.const_iterator* _Right)
+    {
+        return (byte)((byte)(*(int*)self == *(int*)_Right ? 1 : 0) == 0 ? 1 : 0) != 0;
+    }
+
+    internal static sbyte* GetListNodeValuePointer(hp._Node* _Pnode)
+    {
+        return (sbyte*)((nint)_Pnode + 48);
+    }
+
+    internal static hp._Node** GetListLeftLink(hp._Node* _Pnode)
+    {
+        return (hp._Node**)_Pnode;
+    }
+
+    internal static hp._Node** GetListParentLink(hp._Node* _Pnode)
+    {
+        return (hp._Node**)((nint)_Pnode + 4);
+    }
+
+    internal static hp._Node** GetListRightLink(hp._Node* _Pnode)
+    {
+        return (hp._Node**)((nint)_Pnode + 8);
+    }
+
+    internal static hp._Node** GetHashHeadLink(HashStorage* self)
+    {
+        return (hp._Node**)(*(int*)((nint)self + 4) + 4);
+    }
+
+    internal static void DeallocateListNode(hq* self, hp._Node* _Ptr, uint count)
+    {
+        delete((void*)_Ptr);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsLessUint(du* self, uint* _Left, uint* _Right)
+    {
+        return (byte)((uint)(*(int*)_Left) < (uint)(*(int*)_Right) ? 1 : 0) != 0;
+    }
+
+    internal static HashStorage.iterator* AdvanceHashIterator(HashStorage.iterator* self)
+    {
+        bxw((HashStorage.const_iterator*)self);
+        return self;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool AreDequeConstIteratorsEqual(DequeStorage.const_iterator* self, DequeStorage.const_iterator* _Right)
+    {
+        return (byte)(*(int*)self == *(int*)_Right ? 1 : 0) != 0;
+    }
+
+    internal static hs._Node** GetSetNodeLeftLink(hs._Node* _Pnode)
+    {
+        return (hs._Node**)_Pnode;
+    }
+
+    internal static hs._Node** GetSetNodeParentLink(hs._Node* _Pnode)
+    {
+        return (hs._Node**)((nint)_Pnode + 4);
+    }
+
+    internal static hs._Node** GetSetNodeRightLink(hs._Node* _Pnode)
+    {
+        return (hs._Node**)((nint)_Pnode + 8);
+    }
+
+    internal static void DeallocateSetTreeNode(ht* self, hs._Node* _Ptr, uint count)
+    {
+        delete((void*)_Ptr);
+    }
+
+    internal static sbyte* GetSetNodeColorPointer(hs._Node* _Pnode)
+    {
+        return (sbyte*)((nint)_Pnode + 45);
+    }
+
+    internal static hs._Node** GetDequeHeadLink(DequeStorage* self)
+    {
+        return (hs._Node**)(*(int*)((nint)self + 4) + 4);
+    }
+
+    internal static sbyte* GetSetNodeValueFlagPointer(hs._Node* _Pnode)
+    {
+        return (sbyte*)((nint)_Pnode + 44);
+    }
+
+    internal static void FreeDequeSubtree(DequeStorage* self, hs._Node* _Rootnode)
+    {
+        hs._Node* node;
+        node = _Rootnode;
+        if((*(sbyte*)((nint)_Rootnode + 45))==0)
+        {
+            do
+            {
+                FreeDequeSubtree(self, (hs._Node*)(*(int*)((nint)node + 8)));
+                FileIdentEntry* value;
+                node = (hs._Node*)(*(int*)node);
+                value = (FileIdentEntry*)((nint)_Rootnode + 12);
+                brm((FileIdentStructure_t*)value);
+                delete((void*)_Rootnode);
+                _Rootnode = node;
+            }
+            while (*(sbyte*)((nint)node + 45)==0) ;
+        }
+    }
+
+    internal static void ReleaseSetTreeNodeValue(ht* self, hs._Node* _Ptr)
+    {
+        FileIdentEntry* value;
+        value = (FileIdentEntry*)((nint)_Ptr + 12);
+        brm((FileIdentStructure_t*)value);
+    }
+
+    internal static DequeStorage.iterator* AdvanceDequeConstIterator(DequeStorage.iterator* self)
+    {
+        byi((DequeStorage.const_iterator*)self);
+        return self;
+    }
+
+    internal static sp_any_pointer* AssignNetworkInfoPointer(sp_any_pointer* self, VNetworkInfo* pointer)
+    {
+        return self;
+    }
+
+    internal static sp_any_pointer* AssignDatabaseEnvironmentPointer(sp_any_pointer* self, VDatabaseEnvironmentCOM* pointer)
+    {
+        return self;
+    }
+
+    internal static void ReleaseFileIdentSlot(hv* self)
+    {
+        brm((FileIdentStructure_t*)self);
+    }
+
+    internal static void ReleaseFileIdentNode(NodeIdentHolder* self)
+    {
+        brm((FileIdentStructure_t*)self);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool AreSetIteratorsNotEqual(hg* self, hg* _Right)
+    {
+        return (byte)((byte)(*(int*)self == *(int*)_Right ? 1 : 0) == 0 ? 1 : 0) != 0;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool AreRawIteratorsNotEqual(hh* self, hh* _Right)
+    {
+        return (byte)((byte)(*(int*)self == *(int*)_Right ? 1 : 0) == 0 ? 1 : 0) != 0;
+    }
+
+    internal static HashStorage.iterator* ResetHashIterator(HashStorage.iterator* self)
+    {
+        *(int*)self = 0;
+        return self;
+    }
+
+    internal static hu* GetSelfPointer(hu* self)
+    {
+        return self;
+    }
+
+    internal static hu* GetSelfPointerWithOffset(hu* self, int /* unused */ offset)
+    {
+        return self;
+    }
+
+    internal static FileIdentStructure_t* GetFileIdentFromNode(hs._Node* _Pnode)
+    {
+        return (FileIdentStructure_t*)((nint)_Pnode + 12);
+    }
+
+    internal static FileIdentStructure_t* CastToFileIdent(FileIdentEntry* _Val)
+    {
+        return (FileIdentStructure_t*)_Val;
+    }
+
+    internal static DatabaseOpenInfos_InterfaceLevel* CopyInterfaceLevelInfos(DatabaseOpenInfos_InterfaceLevel* self, DatabaseOpenInfos_InterfaceLevel* source)
+    {
+        CopyPoolLevelInfos((DatabaseOpenInfos_PoolLevel*)self, (DatabaseOpenInfos_PoolLevel*)source);
+        *(int*)((nint)self + 16) = *(int*)((nint)source + 16);
+        *(int*)((nint)self + 20) = *(int*)((nint)source + 20);
+        *(int*)((nint)self + 24) = *(int*)((nint)source + 24);
+        *(int*)((nint)self + 28) = *(int*)((nint)source + 28);
+        return self;
+    }
+
+    internal static void ReleaseVectorStorage(ii* self)
+    {
+        cbb((TreeContainer*)self);
+    }
+
+    internal static DatabaseOpenInfos_PoolLevel* CopyPoolLevelInfos(DatabaseOpenInfos_PoolLevel* self, DatabaseOpenInfos_PoolLevel* source)
+    {
+        boy((ElementDescriptor*)self, (ElementDescriptor*)source);
+        boy((ElementDescriptor*)((nint)self + 4), (ElementDescriptor*)((nint)source + 4));
+        boy((ElementDescriptor*)((nint)self + 8), (ElementDescriptor*)((nint)source + 8));
+        *(byte*)((nint)self + 12) = *(byte*)((nint)source + 12);
+        *(byte*)((nint)self + 13) = *(byte*)((nint)source + 13);
+        *(byte*)((nint)self + 14) = *(byte*)((nint)source + 14);
+        return self;
+    }
+
+    internal static uint GetHashCapacity(HashStorage* self)
+    {
+        return (uint)(*(int*)((nint)self + 8));
+    }
+
+    internal static MapStorage.db* GetMapIteratorStart(MapStorage* self, MapStorage.db* result)
+    {
+        *(int*)result = *(int*)((nint)self + 4);
+        return result;
+    }
+
+    internal static IteratorPair* PairBusinessObjectManager(IteratorPair* self, VBusinessObjectManager** _Val1, int* _Val2)
+    {
+        *(int*)self = *(int*)_Val1;
+        *(int*)((nint)self + 4) = *_Val2;
+        return self;
+    }
+
+    internal static dv* AssignSharedHandle(dv* self, ej** handle)
+    {
+        *(int*)self = (int)handle;
+        return self;
+    }
+
+    internal static ig* AssignDatabaseSetHandle(ig* self, IDatabaseSet** handle)
+    {
+        *(int*)self = *(int*)handle;
+        return self;
+    }
+
+    internal static DatabaseSetLink* AddRefSharedCount(ImPair* self)
+    {
+        *(int*)((nint)self + 4) = *(int*)((nint)self + 4) +1;
+        return (DatabaseSetLink*)self;
+    }
+
+    internal static ii* ClearVectorStorage(ii* self)
+    {
+        cbj((TreeContainer*)self);
+        return self;
+    }
+
+    internal static TreeContainer.iterator* GetVectorIterator(TreeContainer* self, TreeContainer.iterator* result)
+    {
+        *(int*)result = *(int*)((nint)self + 4);
+        return result;
+    }
+
+    internal static uint GetVectorCapacity(TreeContainer* self)
+    {
+        return (uint)(*(int*)((nint)self + 8));
+    }
+
+    internal static TreeContainer.iterator* ResetVectorIterator(TreeContainer.iterator* self)
+    {
+        *(int*)self = 0;
+        return self;
+    }
+}

@@ -1,0 +1,891 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+
+internal partial class Module1
+{
+    internal static void MarkRxNodes(Vector.COMdbLib.ILINUnconditionalFrameSet associatedFrames, System.Collections.Generic.IDictionary<Vector.COMdbLib.INode, bool> rxNodes)
+    {
+        System.Collections.Generic.IEnumerator<Vector.COMdbLib.ILINUnconditionalFrame> enumerator;
+        enumerator = associatedFrames.GetEnumerator();
+        try
+        {
+            while (enumerator.MoveNext())
+            {
+                System.Collections.Generic.IEnumerator<Vector.COMdbLib.INode> nodeEnumerator;
+                nodeEnumerator = enumerator.Current.RxNodes.GetEnumerator();
+                try 
+                { 
+                    while (nodeEnumerator.MoveNext()) 
+                    {
+                        rxNodes[nodeEnumerator.Current] = true; 
+                    } 
+                }
+                finally
+                {
+                    System.IDisposable test;
+                    test = nodeEnumerator as System.IDisposable;
+                    if (null != test)
+                        test.Dispose();
+                }
+            }
+        }
+        finally
+        {
+            System.IDisposable test;
+            test = enumerator as System.IDisposable;
+            if (null != test)
+                test.Dispose();
+        }
+    }
+    internal static void MarkTxFrames(Vector.COMdbLib.ILINBus linBus, Vector.COMdbLib.IFrameOrPDUSet originalTxFrames, System.Collections.Generic.IDictionary<Vector.COMdbLib.IFrameOrPDU, bool> txFrames)
+    {
+        System.Collections.Generic.Dictionary<Vector.COMdbLib.IFrameOrPDU, Vector.COMdbLib.ILINEventTriggeredFrame> dictionary;
+        System.Collections.Generic.IEnumerator<Vector.COMdbLib.ILINEventTriggeredFrame> enumerator;
+        System.Collections.Generic.IEnumerator<Vector.COMdbLib.ILINUnconditionalFrame> frameEnumerator;
+        System.Collections.Generic.IEnumerator<Vector.COMdbLib.IFrameOrPDU> txEnumerator;
+        dictionary = new System.Collections.Generic.Dictionary<Vector.COMdbLib.IFrameOrPDU, Vector.COMdbLib.ILINEventTriggeredFrame>();
+        enumerator = linBus.LINEventTriggeredFrames.GetEnumerator();
+        try
+        {
+            while (enumerator.MoveNext())
+            {
+                Vector.COMdbLib.ILINEventTriggeredFrame current;
+                current = enumerator.Current;
+                frameEnumerator = current.AssociatedFrames.GetEnumerator();
+                try
+                {
+                    while (frameEnumerator.MoveNext())
+                    {
+                        Vector.COMdbLib.ILINUnconditionalFrame associatedFrame;
+                        associatedFrame = frameEnumerator.Current;
+                        dictionary[(Vector.COMdbLib.IFrameOrPDU)associatedFrame] = current;
+                    }
+                }
+                finally
+                {
+                    System.IDisposable test;
+                    test = frameEnumerator as System.IDisposable;
+                    if (null != test)
+                        test.Dispose();
+                }
+            }
+        }
+        finally
+        {
+            System.IDisposable test;
+            test = enumerator as System.IDisposable;
+            if (null != test)
+                test.Dispose();
+        }
+        txEnumerator = originalTxFrames.GetEnumerator();
+        try
+        {
+            while (txEnumerator.MoveNext())
+            {
+                Vector.COMdbLib.IFrameOrPDU current;
+                current = txEnumerator.Current;
+                txFrames[current] = true;
+                if (dictionary.ContainsKey(current))
+                    txFrames[(Vector.COMdbLib.IFrameOrPDU)dictionary[current]] = true;
+            }
+        }
+        finally
+        {
+            System.IDisposable test;
+            test = txEnumerator as System.IDisposable;
+            if (null != test)
+                test.Dispose();
+        }
+    }
+    internal static void MarkRxFrames(Vector.COMdbLib.ILINBus linBus, Vector.COMdbLib.IFrameOrPDUSet originalRxFrames, System.Collections.Generic.IDictionary<Vector.COMdbLib.IFrameOrPDU, bool> rxFrames)
+    {
+        System.Collections.Generic.Dictionary<Vector.COMdbLib.IFrameOrPDU, Vector.COMdbLib.ILINEventTriggeredFrame> dictionary;
+        System.Collections.Generic.IEnumerator<Vector.COMdbLib.ILINEventTriggeredFrame> enumerator;
+        System.Collections.Generic.IEnumerator<Vector.COMdbLib.ILINUnconditionalFrame> frameEnumerator;
+        System.Collections.Generic.IEnumerator<Vector.COMdbLib.IFrameOrPDU> rxEnumerator;
+        dictionary = new System.Collections.Generic.Dictionary<Vector.COMdbLib.IFrameOrPDU, Vector.COMdbLib.ILINEventTriggeredFrame>();
+        enumerator = linBus.LINEventTriggeredFrames.GetEnumerator();
+        try
+        {
+            while (enumerator.MoveNext())
+            {
+                Vector.COMdbLib.ILINEventTriggeredFrame current;
+                current = enumerator.Current;
+                frameEnumerator = current.AssociatedFrames.GetEnumerator();
+                try
+                {
+                    while (frameEnumerator.MoveNext())
+                    {
+                        Vector.COMdbLib.ILINUnconditionalFrame associatedFrame;
+                        associatedFrame = frameEnumerator.Current;
+                        dictionary[(Vector.COMdbLib.IFrameOrPDU)associatedFrame] = current;
+                    }
+                }
+                finally
+                {
+                    System.IDisposable test;
+                    test = frameEnumerator as System.IDisposable;
+                    if (null != test)
+                        test.Dispose();
+                }
+            }
+        }
+        finally
+        {
+            System.IDisposable test;
+            test = enumerator as System.IDisposable;
+            if (null != test)
+                test.Dispose();
+        }
+        rxEnumerator = originalRxFrames.GetEnumerator();
+        try
+        {
+            while (rxEnumerator.MoveNext())
+            {
+                Vector.COMdbLib.IFrameOrPDU current;
+                current = rxEnumerator.Current;
+                rxFrames[current] = true;
+                if (dictionary.ContainsKey(current))
+                    rxFrames[(Vector.COMdbLib.IFrameOrPDU)dictionary[current]] = true;
+            }
+        }
+        finally
+        {
+            System.IDisposable test;
+            test = rxEnumerator as System.IDisposable;
+            if (null != test)
+                test.Dispose();
+        }
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe void FreeAfhHandle(afh* self)
+    {
+        IntPtr value;
+        System.Runtime.InteropServices.GCHandle gCHandle;
+        value = new IntPtr(*(int*)self);
+        gCHandle = (System.Runtime.InteropServices.GCHandle)value;
+        gCHandle.Free();
+        *(int*)self = 0;
+    }
+    internal static unsafe Vector.COMdbLib.ICOMdbLibObject GetPoolObject(DataManagement.VBusinessObjectLookupNET* self, InternalStorage.PoolObjectRep* poolObjectRep)
+    {
+        System.Runtime.InteropServices.GCHandle gCHandle;
+        if (*(int*)poolObjectRep == 0)
+        {
+            return null;
+        }
+        IntPtr value;
+        value = new IntPtr(*(int*)((IntPtr)self + 4));
+        gCHandle = (System.Runtime.InteropServices.GCHandle)value;
+        return ((System.Collections.Generic.List<Vector.COMdbLib.ICOMdbLibObject>)gCHandle.Target)[*(int*)poolObjectRep];
+    }
+    internal static unsafe Vector.COMdbLib.ICOMdbLibObject GetPoolObjectByHandle(DataManagement.VBusinessObjectLookupNET* self, uint poolObjectHandle)
+    {
+        System.Runtime.InteropServices.GCHandle gCHandle;
+        if (poolObjectHandle == 0u)
+        {
+            return null;
+        }
+        IntPtr value;
+        value = new IntPtr(*(int*)((IntPtr)self + 4));
+        gCHandle = (System.Runtime.InteropServices.GCHandle)value;
+        return ((System.Collections.Generic.List<Vector.COMdbLib.ICOMdbLibObject>)gCHandle.Target)[(int)poolObjectHandle];
+    }
+    internal static unsafe void AddLateInitObject(DataManagement.VBusinessObjectLookupNET* self, DataManagement.IBusinessObjectLateInitNET businessObjectLateInit)
+    {
+        IntPtr value;
+        System.Runtime.InteropServices.GCHandle gCHandle;
+        value = new IntPtr(*(int*)((IntPtr)self + 8));
+        gCHandle = (System.Runtime.InteropServices.GCHandle)value;
+        ((System.Collections.Generic.List<DataManagement.IBusinessObjectLateInitNET>)gCHandle.Target).Add(businessObjectLateInit);
+    }
+    internal static unsafe void RunLateInitialization(DataManagement.VBusinessObjectLookupNET* self, NET.ILateInitInfos lateInitInfos)
+    {
+        IntPtr value;
+        System.Runtime.InteropServices.GCHandle gCHandle;
+        value = new IntPtr(*(int*)((IntPtr)self + 8));
+        gCHandle = (System.Runtime.InteropServices.GCHandle)value;
+        List<DataManagement.IBusinessObjectLateInitNET>.Enumerator enumerator;
+        enumerator = ((System.Collections.Generic.List<DataManagement.IBusinessObjectLateInitNET>)gCHandle.Target).GetEnumerator();
+        if (enumerator.MoveNext())
+        {
+            do
+            {
+                enumerator.Current.DoLateInitialization(lateInitInfos);
+            }
+            while (enumerator.MoveNext());
+        }
+        IntPtr listValue;
+        System.Runtime.InteropServices.GCHandle listHandle;
+        listValue = new IntPtr(*(int*)((IntPtr)self + 8));
+        listHandle = (System.Runtime.InteropServices.GCHandle)listValue;
+        ((System.Collections.Generic.List<DataManagement.IBusinessObjectLateInitNET>)listHandle.Target).Clear();
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe void FreeEdHandle(GCHandleHolder* self)
+    {
+        IntPtr value;
+        System.Runtime.InteropServices.GCHandle gCHandle;
+        value = new IntPtr(*(int*)self);
+        gCHandle = (System.Runtime.InteropServices.GCHandle)value;
+        gCHandle.Free();
+        *(int*)self = 0;
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe void FreeAfiHandle(afi* self)
+    {
+        IntPtr value;
+        System.Runtime.InteropServices.GCHandle gCHandle;
+        value = new IntPtr(*(int*)self);
+        gCHandle = (System.Runtime.InteropServices.GCHandle)value;
+        gCHandle.Free();
+        *(int*)self = 0;
+    }
+    internal static unsafe void SetIsConvertedLinDbc(DataManagement.DatabaseOpenInfos_PoolLevel* self, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool bIsConvertedLinDBC)
+    {
+        *(bool*)((IntPtr)self + 13) = bIsConvertedLinDBC;
+    }
+    internal static unsafe VFileInfo* ResetFileInfo(VFileInfo* self)
+    {
+        *(int*)((IntPtr)self + 8) = 0;
+        *(int*)self = 0;
+        *(int*)((IntPtr)self + 4) = 0;
+        return self;
+    }
+    internal static unsafe DataManagement.IBusinessObjectLookupCOM* GetBusinessObjectLookupCom(DataManagement.VBusinessObjectManager* self)
+    {
+        return (DataManagement.IBusinessObjectLookupCOM*)((IntPtr)self + 60);
+    }
+    internal static unsafe DataManagement.IBusinessObjectLookupNET* GetBusinessObjectLookupNet(DataManagement.VBusinessObjectManager* self)
+    {
+        return (DataManagement.IBusinessObjectLookupNET*)((IntPtr)self + 84);
+    }
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool HasPendingItems(DataManagement.VBusinessObjectManager* self)
+    {
+        int result;
+        uint num;
+        num = (uint)(*(int*)((IntPtr)self + 108 + 4));
+        result = ((((uint)(*(int*)((IntPtr)self + 108 + 8) - (int)num) >> 2 <= 0u) || (num == 0u)) ? 0 : 1);
+        return result != 0;
+    }
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool HasComObjects(DataManagement.VBusinessObjectManager* self)
+    {
+        IntPtr value;
+        System.Runtime.InteropServices.GCHandle gCHandle;
+        value = new IntPtr(*(int*)((IntPtr)self + 124));
+        gCHandle = (System.Runtime.InteropServices.GCHandle)value;
+        return ((System.Collections.Generic.List<Vector.COMdbLib.ICOMdbLibObject>)gCHandle.Target).Count > 0;
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe void FreeAflHandle(afl* self)
+    {
+        IntPtr value;
+        System.Runtime.InteropServices.GCHandle gCHandle;
+        value = new IntPtr(*(int*)self);
+        gCHandle = (System.Runtime.InteropServices.GCHandle)value;
+        gCHandle.Free();
+        *(int*)self = 0;
+    }
+    internal static unsafe void ClearVector(std.afm* self)
+    {
+        uint num;
+        num = (uint)(*(int*)((IntPtr)self + 4));
+        if (num != 0u)
+        {
+            delete(num);
+            *(int*)((IntPtr)self + 4) = 0;
+            *(int*)((IntPtr)self + 8) = 0;
+            *(int*)((IntPtr)self + 12) = 0;
+            return;
+        }
+        *(int*)((IntPtr)self + 4) = 0;
+        *(int*)((IntPtr)self + 8) = 0;
+        *(int*)((IntPtr)self + 12) = 0;
+    }
+    internal static unsafe std.afj* GetEndPointer(std.afm* self, std.afj* end)
+    {
+        *(int*)end = *(int*)((IntPtr)self + 8);
+        return end;
+    }
+    internal static unsafe void ReserveCapacity(std.afm* self, uint _Newsize)
+    {
+        dro(self, _Newsize, 0);
+    }
+    internal static unsafe uint GetVectorSize(std.afm* self)
+    {
+        int result;
+        uint num;
+        num = (uint)(*(int*)((IntPtr)self + 4));
+        result = ((num != 0u) ? ((*(int*)((IntPtr)self + 8) - (int)num) >> 2) : 0);
+        return (uint)result;
+    }
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool IsVectorEmpty(std.afm* self)
+    {
+        int result;
+        uint num;
+        num = (uint)(*(int*)((IntPtr)self + 4));
+        result = ((((uint)(*(int*)((IntPtr)self + 8) - (int)num) >> 2 != 0) && (num != 0u)) ? 0 : 1);
+        return result != 0;
+    }
+    internal static unsafe std.afj* AdvancePointer(std.afj* self)
+    {
+        *(int*)self = *(int*)self + 4;
+        return self;
+    }
+    internal static unsafe void ClearDxPointers(boost.ScopedHandle*** self)
+    {
+    }
+    internal static unsafe void ClearAfkPointers(boost.afk*** self)
+    {
+    }
+    internal static unsafe void DeallocateObjects(std.NativeHandle* self, ComBridge.ICOMdbLibObject** _Ptr, uint count)
+    {
+        delete((void*)_Ptr);
+    }
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool AreEqual(std.afp* self, std.afp* _Right)
+    {
+        return *(int*)self == *(int*)_Right;
+    }
+    internal static unsafe ComBridge.ICOMdbLibObject** UninitializedCopyObjects(std.afm* self, ComBridge.ICOMdbLibObject** _Ptr, uint _Count, ComBridge.ICOMdbLibObject** _Val)
+    {
+        ComBridge.ICOMdbLibObject** result;
+        uint num;
+        num = _Count;
+        result = _Ptr;
+        if (0u < _Count)
+        {
+            do
+            {
+                *(int*)result = *(int*)_Val;
+                num--;
+                result = (ComBridge.ICOMdbLibObject**)((IntPtr)result + 4);
+            }
+            while (num > 0u);
+        }
+        return (ComBridge.ICOMdbLibObject**)((IntPtr)_Ptr + (int)(_Count * 4u));
+    }
+    internal static unsafe byte* CopyBytesToBuffer(std.ByteVectorStorage* self, std.lv _First, std.lv _Last, byte* _Ptr)
+    {
+        return dsj(_First, _Last, _Ptr, (std.ByteAllocator*)self);
+    }
+    internal static unsafe ComBridge.ICOMdbLibObject** MoveObjectsToPointer(std.afm* self, ComBridge.ICOMdbLibObject** _First, ComBridge.ICOMdbLibObject** _Last, ComBridge.ICOMdbLibObject** _Ptr)
+    {
+        uint num;
+        int byteCount;
+        ComBridge.ICOMdbLibObject** result;
+        num = (uint)((int)((byte*)_Last - (byte*)_First) >> 2);
+        byteCount = (int)num * 4;
+        result = (ComBridge.ICOMdbLibObject**)((IntPtr)_Ptr + byteCount);
+        if (num > 0u)
+        {
+            memmove_s((void*)_Ptr, (uint)byteCount, (void*)_First, (uint)byteCount);
+        }
+        return result;
+    }
+    internal static unsafe ComBridge.ICOMdbLibObject** MoveObjectsBackward(ComBridge.ICOMdbLibObject** _First, ComBridge.ICOMdbLibObject** _Last, ComBridge.ICOMdbLibObject** _Dest)
+    {
+        int num;
+        ComBridge.ICOMdbLibObject** result;
+        int count;
+        count = (int)((byte*)_Last - (byte*)_First) >> 2;
+        num = count * 4;
+        result = (ComBridge.ICOMdbLibObject**)((IntPtr)_Dest - num);
+        if (count > 0)
+        {
+            memmove_s((void*)result, (uint)num, (void*)_First, (uint)num);
+        }
+        return result;
+    }
+    internal static unsafe void DeleteDetailBuffer(boost.detail.afq* self)
+    {
+        delete(*(int*)((IntPtr)self + 12));
+    }
+    internal static unsafe void* GetNullTypeInfo(boost.detail.afq* self, type_info* typeInfo)
+    {
+        return null;
+    }
+    internal static unsafe void DeleteFileInfo(VFileInfo* fileInfo)
+    {
+        delete((void*)fileInfo);
+    }
+    internal static unsafe std.ic* AsStdIc(DataManagement.VBusinessObjectManagerHolder* self)
+    {
+        return (std.ic*)self;
+    }
+    internal static unsafe long GetHolderKey(DataManagement.VBusinessObjectManagerHolder* self)
+    {
+        return ((long)(IntPtr)self ^ 8680926319472108971L);
+    }
+    internal static unsafe void ApplyHolderKey(DataManagement.VBusinessObjectManagerHolder* self, long configuration)
+    {
+        long num;
+        num = *(long*)((IntPtr)self + 72);
+        if (num != 0L)
+        {
+            *(long*)((IntPtr)self + 72) = num ^ 8680926319472108971L;
+            *(long*)((IntPtr)self + 72) = *(long*)((IntPtr)self + 72) - configuration;
+        }
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe void FreeAfvHandle(afv* self)
+    {
+        IntPtr value;
+        System.Runtime.InteropServices.GCHandle gCHandle;
+        value = new IntPtr(*(int*)self);
+        gCHandle = (System.Runtime.InteropServices.GCHandle)value;
+        gCHandle.Free();
+        *(int*)self = 0;
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe void FreeAfwHandle(afw* self)
+    {
+        IntPtr value;
+        System.Runtime.InteropServices.GCHandle gCHandle;
+        value = new IntPtr(*(int*)self);
+        gCHandle = (System.Runtime.InteropServices.GCHandle)value;
+        gCHandle.Free();
+        *(int*)self = 0;
+    }
+    internal static unsafe void ClearAftPointers(boost.aft*** self)
+    {
+    }
+    internal static unsafe void DestroyTree(std.HashStorage* self, std.hp._Node* _Rootnode)
+    {
+        std.hp._Node* ptr;
+        ptr = _Rootnode;
+        if (*(sbyte*)((IntPtr)_Rootnode + 49) == 0)
+        {
+            do
+            {
+                DestroyTree(self, *(std.hp._Node**)((IntPtr)ptr + 8));
+                ptr = *(std.hp._Node**)ptr;
+                std.NodeIdentHolder* ident;
+                ident = (std.NodeIdentHolder*)((IntPtr)_Rootnode + 12);
+                brm((DataManagement.FileIdentStructure_t*)ident);
+                delete((void*)_Rootnode);
+                _Rootnode = ptr;
+            }
+            while (*(sbyte*)((IntPtr)ptr + 49) == 0);
+        }
+    }
+    internal static unsafe void* GetAfxTypeInfoNull(boost.detail.afx* self, type_info* typeInfo)
+    {
+        return null;
+    }
+    internal static unsafe void DestroyInternalDbManager(boost.detail.afy* self)
+    {
+        ComBridge.VInternalDBManager* ptr;
+        ptr = *(ComBridge.VInternalDBManager**)((IntPtr)self + 12);
+        if (null != ptr)
+        {
+            ReleaseDbManager(ptr);
+            delete(ptr);
+        }
+    }
+    internal static unsafe void* GetAfyTypeInfoNull(boost.detail.afy* self, type_info* typeInfo)
+    {
+        return null;
+    }
+    internal static unsafe void DestroyDbManager(ComBridge.VInternalDBManager* manager)
+    {
+        if (null != manager)
+        {
+            ReleaseDbManager(manager);
+            delete(manager);
+        }
+    }
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool IsNativeRuntimeActive()
+    {
+        if (__native_dllmain_reason == uint.MaxValue || __native_vcclrit_reason != uint.MaxValue || (__native_dllmain_reason != 1u && __native_dllmain_reason != 0u))
+        {
+            return true;
+        }
+        return false;
+    }
+    internal static unsafe int OnAtExitCallback(void* cookie)
+    {
+        System.GC.KeepAlive(int.MaxValue);
+        return 0;
+    }
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool ShouldRunExitCleanup()
+    {
+        if ((dub() && !blh) || (duc() && !blj && __native_startup_state == __enative_startup_state.__uninitialized))
+        {
+            return true;
+        }
+        return false;
+    }
+    internal static void ResetExitCounter()
+    {
+        ProgressIndex = 0;
+    }
+    internal static void ResetExitProgressFlag()
+    {
+        ProgressCount = 0;
+    }
+    internal static void ClearExitFlag()
+    {
+        ProgressFlag = false;
+    }
+    internal static void ResetBlcProgressState()
+    {
+        ProgressStateC = c.Progress.State.Uninitialized;
+    }
+    internal static void ResetBkxProgressState()
+    {
+        ProgressStateB = c.Progress.State.Uninitialized;
+    }
+    internal static void ResetBlfProgressState()
+    {
+        ProgressStateD = c.Progress.State.Uninitialized;
+    }
+    internal static void ResetBksProgressState()
+    {
+        ProgressStateA = c.Progress.State.Uninitialized;
+    }
+    internal static unsafe void OnModuleInitFailed(c.LanguageSupport* self)
+    {
+        SetHandleMessage((agr*)self, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+        due();
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe void RegisterUnloadEvents(c.LanguageSupport* self)
+    {
+        SetHandleMessage((agr*)self, "The C++ module failed to load during registration for the unload events.\n");
+        EventHandler value;
+        value = OnDomainUnload;
+        eat(value);
+    }
+    internal static void InvokeAppExitCallback()
+    {
+        _app_exit_callback();
+    }
+    internal static unsafe int OnProcessExit(void* cookie)
+    {
+        _exit_callback();
+        blh = false;
+        if (bln)
+        {
+            _cexit();
+            bln = false;
+            __native_startup_state = __enative_startup_state.__uninitialized;
+        }
+        blj = false;
+        return 0;
+    }
+    [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
+    [System.Runtime.ConstrainedExecution.PrePrepareMethod]
+    internal static void OnDomainUnload(object source, EventArgs arguments)
+    {
+        if (ProgressIndex != 0)
+        {
+            if (0 == System.Threading.Interlocked.Exchange(ref ProgressCount, 1))
+            {
+                int lhs;
+                lhs = (System.Threading.Interlocked.Decrement(ref blk) == 0) ? 1 : 0;
+                _app_exit_callback();
+                if (lhs != 0)
+                {
+                    duv();
+                }
+            }
+        }
+    }
+    [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe void HandleUnloadFailure(c.LanguageSupport* self, Exception innerException)
+    {
+        try
+        {
+            int lhs;
+            lhs = ((System.Threading.Interlocked.Decrement(ref blk) == 0) ? 1 : 0);
+            InvokeAppExitCallback();
+            if (lhs != 0)
+            {
+                duv();
+            }
+        }
+        catch (Exception ex)
+        {
+            eas(innerException, ex);
+        }
+        catch
+        {
+            eas(innerException, null);
+        }
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
+    internal static unsafe void InitializeModule(c.LanguageSupport* self)
+    {
+        bool flag;
+        flag = false;
+        System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
+        try
+        {
+            SetHandleMessage((agr*)self, "The C++ module failed to load.\n");
+            System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
+            try { }
+            finally
+            {
+                System.Threading.Interlocked.Increment(ref blk);
+                flag = true;
+            }
+            dus(self);
+        }
+        catch (Exception ex)
+        {
+            if (flag)
+            {
+                HandleUnloadFailure(self, ex);
+            }
+            eaq(GetHandleMessage((agr*)self), ex);
+        }
+        catch
+        {
+            if (flag)
+            {
+                HandleUnloadFailure(self, null);
+            }
+            eaq(GetHandleMessage((agr*)self), (Exception)null);
+        }
+    }
+    internal static unsafe c.LanguageSupport* AllocateModuleState(c.LanguageSupport* self)
+    {
+        AllocGcHandle((agr*)self);
+        return self;
+    }
+    internal static unsafe void FreeModuleState(c.LanguageSupport* self)
+    {
+        FreeAgrHandle((agr*)self);
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe agr* AllocGcHandle(agr* self)
+    {
+        IntPtr value;
+        value = (IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
+        *(int*)self = (int)value.ToPointer();
+        return self;
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe void FreeAgrHandle(agr* self)
+    {
+        IntPtr value;
+        System.Runtime.InteropServices.GCHandle gCHandle;
+        value = new IntPtr(*(int*)self);
+        gCHandle = (System.Runtime.InteropServices.GCHandle)value;
+        gCHandle.Free();
+        *(int*)self = 0;
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe agr* SetHandleMessage(agr* self, string t)
+    {
+        IntPtr value;
+        System.Runtime.InteropServices.GCHandle gCHandle;
+        value = new IntPtr(*(int*)self);
+        gCHandle = (System.Runtime.InteropServices.GCHandle)value;
+        gCHandle.Target = t;
+        return self;
+    }
+    internal static unsafe string GetHandleMessage(agr* self)
+    {
+        IntPtr value;
+        System.Runtime.InteropServices.GCHandle gCHandle;
+        value = new IntPtr(*(int*)self);
+        gCHandle = (System.Runtime.InteropServices.GCHandle)value;
+        return (string)gCHandle.Target;
+    }
+    internal static unsafe void RegisterAppDomainExitCallback()
+    {
+        _atexit_m_appdomain(&dvj);
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool EnsureAtExitInitialized()
+    {
+        if (!dvh())
+        {
+            dvg();
+        }
+        return dvh();
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe int _initatexit_m()
+    {
+        bool flag;
+        int result;
+        flag = true;
+        result = 0;
+        if (EnsureAtExitInitialized() == flag)
+        {
+            IntPtr value;
+            value = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
+            blu = (delegate*<void>*)_encode_pointer(value.ToPointer());
+            blv = blu;
+            blt = 32u;
+            result = 1;
+        }
+        return result;
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe int _initatexit_app_domain()
+    {
+        bool flag;
+        flag = true;
+        if (EnsureAtExitInitialized() == flag)
+        {
+            IntPtr value;
+            value = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
+            __onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(value.ToPointer());
+            __onexitend_app_domain = __onexitbegin_app_domain;
+            __exit_list_size_app_domain = 32u;
+        }
+        return 1;
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe ValueType GetHandleValue(c.agv* self)
+    {
+        uint num;
+        ValueType result;
+        num = (uint)(*(int*)self);
+        result = null;
+        if (0u == num)
+        {
+            return result;
+        }
+        IntPtr value;
+        value = new IntPtr(num);
+        System.Runtime.InteropServices.GCHandle gCHandle;
+        gCHandle = System.Runtime.InteropServices.GCHandle.FromIntPtr(value);
+        return (ValueType)gCHandle.Target;
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static ModuleHandle GetThisModuleHandle()
+    {
+        return typeof(c.ThisModule).Module.ModuleHandle;
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe delegate*<void*> ResolveMethodPointer(delegate*<void*> methodToken)
+    {
+        return (delegate*<void*>)GetThisModuleHandle().ResolveMethodHandle((int)methodToken).GetFunctionPointer().ToPointer();
+    }
+}
+namespace std
+{
+    [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 28)]
+    [System.Runtime.CompilerServices.NativeCppClass]
+    [Microsoft.VisualC.MiscellaneousBits(64)]
+    [System.Runtime.CompilerServices.UnsafeValueType]
+    [Microsoft.VisualC.DebugInfoInPDB]
+    internal struct NativeValue
+    {
+        [System.Runtime.CompilerServices.SpecialName]
+        public static unsafe void eav(NativeValue* self, NativeValue* source)
+        {
+            Module1.dvu(self, source);
+        }
+        [System.Runtime.CompilerServices.SpecialName]
+        public static unsafe void eaw(NativeValue* self)
+        {
+            Module1.dvy(self);
+        }
+    }
+}
+namespace DataManagement
+{
+    internal class VDatabaseEnvironmentNET : IDatabaseEnvironmentNET, IDisposable
+    {
+        private bool m_bIsDatabaseInvalid;
+        private NET.VOptionalPropertyResult m_OptionalPropertyResult_Available;
+        private NET.VOptionalPropertyResult m_OptionalPropertyResult_Default;
+        private NET.VOptionalPropertyResult m_OptionalPropertyResult_NotAvailable;
+        private NET.VStandardLinearEncoding m_StandardLinearEncoding;
+        private string m_EmptyString;
+        private Encoding m_EncodingForStringConversion;
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        public virtual bool IsDatabaseInvalid()
+        {
+            return m_bIsDatabaseInvalid;
+        }
+        public virtual Vector.COMdbLib.IOptionalPropertyResult GetOptionalPropertyResult_Available()
+        {
+            return m_OptionalPropertyResult_Available;
+        }
+        public virtual Vector.COMdbLib.IOptionalPropertyResult GetOptionalPropertyResult_Default()
+        {
+            return m_OptionalPropertyResult_Default;
+        }
+        public virtual Vector.COMdbLib.IOptionalPropertyResult GetOptionalPropertyResult_NotAvailable()
+        {
+            return m_OptionalPropertyResult_NotAvailable;
+        }
+        public virtual Vector.COMdbLib.ILinearEncoding GetStandardLinearEncoding()
+        {
+            return m_StandardLinearEncoding;
+        }
+        public virtual string GetEmptyString()
+        {
+            return m_EmptyString;
+        }
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        public virtual bool MustUseMachineDefaultEncodingForStringConversion()
+        {
+            return m_EncodingForStringConversion == null;
+        }
+        public virtual Encoding GetEncodingForStringConversion()
+        {
+            return m_EncodingForStringConversion;
+        }
+        public void SetDatabaseInvalid()
+        {
+            m_bIsDatabaseInvalid = true;
+        }
+        public VDatabaseEnvironmentNET(DatabaseOpenInfos_InterfaceLevel._EncodingForNETStringConversions encodingForNETStringConversions)
+        {
+            m_bIsDatabaseInvalid = false;
+            m_OptionalPropertyResult_Available = new NET.VOptionalPropertyResult();
+            m_OptionalPropertyResult_Available.InitializeDataLink(true, true, false, false);
+            m_OptionalPropertyResult_Default = new NET.VOptionalPropertyResult();
+            m_OptionalPropertyResult_Default.InitializeDataLink(true, false, false, true);
+            m_OptionalPropertyResult_NotAvailable = new NET.VOptionalPropertyResult();
+            m_OptionalPropertyResult_NotAvailable.InitializeDataLink(false, false, true, false);
+            m_StandardLinearEncoding = new NET.VStandardLinearEncoding();
+            m_EmptyString = string.Empty;
+            if (encodingForNETStringConversions == DatabaseOpenInfos_InterfaceLevel._EncodingForNETStringConversions.EncodingForNETStringConversion_Latin1)
+            {
+                try
+                {
+                    m_EncodingForStringConversion = Encoding.GetEncoding("iso-8859-1");
+                }
+                catch (System.ArgumentException)
+                {
+                    m_EncodingForStringConversion = null;
+                }
+                return;
+            }
+            m_EncodingForStringConversion = null;
+        }
+        private void ReleaseManagedResources()
+        {
+        }
+        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+        {
+            if (disposing)
+            {
+                ReleaseManagedResources();
+            }
+        }
+        public void Dispose()
+        {
+            Dispose(true);
+            System.GC.SuppressFinalize(this);
+        }
+    }
+}
