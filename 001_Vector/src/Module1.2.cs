@@ -26,7 +26,7 @@ internal unsafe static partial class Module1
 		for (uint num = _Count; num > 0; num--)
 		{
 			*(int*)result = *(int*)_Val;
-			result++;
+			result = (ComBridge.IDatabase**)((int*)result + 1);
 		}
 		return (ComBridge.IDatabase**)((int)(_Count * 4) + (int)_Ptr);
 	}
@@ -37,7 +37,7 @@ internal unsafe static partial class Module1
 		for (uint num = _Count; num > 0; num--)
 		{
 			*(int*)result = *(int*)_Val;
-			result++;
+			result = (ComBridge.IDBNetwork**)((int*)result + 1);
 		}
 		return (ComBridge.IDBNetwork**)((int)(_Count * 4) + (int)_Ptr);
 	}
@@ -88,8 +88,8 @@ internal unsafe static partial class Module1
 		std.io._Node* node = _Rootnode;
 		while (*(sbyte*)((byte*)node + 49) == 0)
 		{
-			EraseSubtree(_This, *(std.io._Node**)((byte*)node + 8));
-			node = *(std.io._Node**)node;
+			EraseSubtree(_This, (std.io._Node*)*(int*)((byte*)node + 8));
+			node = (std.io._Node*)*(int*)node;
 			brm((DataManagement.FileIdentStructure_t*)((byte*)_Rootnode + 12));
 			delete((void*)_Rootnode);
 			_Rootnode = node;
@@ -393,7 +393,7 @@ internal unsafe static partial class Module1
 
 	internal static void FreeConvertedString(ATL.ConvertedString* _This)
 	{
-		sbyte* ptr = *(sbyte**)_This;
+		sbyte* ptr = (sbyte*)*(int*)_This;
 		if (ptr != (int*)_This + 1)
 		{
 			free(ptr);
@@ -487,13 +487,13 @@ internal unsafe static partial class Module1
 		int num = lstrlenW(psz) + 1;
 		int num2 = num << 2;
 		EnsureFixedBuffer((sbyte**)_This, num2, (sbyte*)((int*)_This + 1), 4096);
-		if (WideCharToMultiByte(nConvertCodePage, 0u, psz, num, *(sbyte**)_This, num2, null, null) == 0)
+		if (WideCharToMultiByte(nConvertCodePage, 0u, psz, num, (sbyte*)*(int*)_This, num2, null, null) == 0)
 		{
 			if (GetLastError() == 122)
 			{
 				num2 = WideCharToMultiByte(nConvertCodePage, 0u, psz, num, null, 0, null, null);
 				EnsureFixedBuffer((sbyte**)_This, num2, (sbyte*)((int*)_This + 1), 4096);
-				if (WideCharToMultiByte(nConvertCodePage, 0u, psz, num, *(sbyte**)_This, num2, null, null) != 0)
+				if (WideCharToMultiByte(nConvertCodePage, 0u, psz, num, (sbyte*)*(int*)_This, num2, null, null) != 0)
 				{
 					return;
 				}
@@ -929,7 +929,7 @@ internal unsafe static partial class Module1
 
 	internal static std.mw._Node* GetPointerVectorIteratorNode(std.PointerVector.const_iterator* _This)
 	{
-		return *(std.mw._Node**)_This;
+		return (std.mw._Node*)*(int*)_This;
 	}
 
 	internal static void ResetUintVector(std.UintVector* _This)

@@ -41,7 +41,7 @@ internal partial class Module1
 
 	internal unsafe static std.IntTree._Node** GetPgHeadPlus8(std.PgSequence* sequence)
 	{
-		return (std.IntTree._Node**)(*(byte**)((byte*)sequence + 4) + 8);
+		return (std.IntTree._Node**)((byte*)*(int*)((byte*)sequence + 4) + 8);
 	}
 
 	internal unsafe static int* CastToQhInt(std.QhValue* _Val)
@@ -135,7 +135,7 @@ internal partial class Module1
 
 	internal unsafe static std.RdTree._Node** GetPhSentinel(std.PhSequence* sequence)
 	{
-		return (std.RdTree._Node**)(*(byte**)((byte*)sequence + 4) + 4);
+		return (std.RdTree._Node**)((byte*)*(int*)((byte*)sequence + 4) + 4);
 	}
 
 	internal unsafe static sbyte* GetQqNodeIsNil(std.SignalIndexTree._Node* _Pnode)
@@ -145,7 +145,7 @@ internal partial class Module1
 
 	internal unsafe static std.SignalIndexTree._Node** GetOmSentinel(std.SignalTree* tree)
 	{
-		return (std.SignalIndexTree._Node**)(*(byte**)((byte*)tree + 4) + 4);
+		return (std.SignalIndexTree._Node**)((byte*)*(int*)((byte*)tree + 4) + 4);
 	}
 
 	internal unsafe static sbyte* GetRlNodeIsNil(std.RlTree._Node* _Pnode)
@@ -155,7 +155,7 @@ internal partial class Module1
 
 	internal unsafe static std.RlTree._Node** GetPiSentinel(std.FlatMapStore* store)
 	{
-		return (std.RlTree._Node**)(*(byte**)((byte*)store + 4) + 4);
+		return (std.RlTree._Node**)((byte*)*(int*)((byte*)store + 4) + 4);
 	}
 
 	internal unsafe static sbyte* GetRoNodeIsNil(std.RoTree._Node* _Pnode)
@@ -165,7 +165,7 @@ internal partial class Module1
 
 	internal unsafe static std.RoTree._Node** GetPjSentinel(std.PjSequence* sequence)
 	{
-		return (std.RoTree._Node**)(*(byte**)((byte*)sequence + 4) + 4);
+		return (std.RoTree._Node**)((byte*)*(int*)((byte*)sequence + 4) + 4);
 	}
 
 	internal unsafe static sbyte* GetQvNodeFlag(std.FrameTree._Node* _Pnode)
@@ -175,7 +175,7 @@ internal partial class Module1
 
 	internal unsafe static std.FrameTree._Node** GetOySentinel(std.EventQueue* queue)
 	{
-		return (std.FrameTree._Node**)(*(byte**)((byte*)queue + 4) + 4);
+		return (std.FrameTree._Node**)((byte*)*(int*)((byte*)queue + 4) + 4);
 	}
 
 	internal unsafe static sbyte* GetQxNodeFlag(std.StringTree._Node* _Pnode)
@@ -185,7 +185,7 @@ internal partial class Module1
 
 	internal unsafe static std.StringTree._Node** GetPdSentinel(std.PdSequence* sequence)
 	{
-		return (std.StringTree._Node**)(*(byte**)((byte*)sequence + 4) + 4);
+		return (std.StringTree._Node**)((byte*)*(int*)((byte*)sequence + 4) + 4);
 	}
 
 	internal unsafe static sbyte* GetRvNodeIsNil(std.RvTree._Node* _Pnode)
@@ -195,12 +195,12 @@ internal partial class Module1
 
 	internal unsafe static std.RvTree._Node** GetPkRightSentinel(std.PkSequence* sequence)
 	{
-		return (std.RvTree._Node**)(*(byte**)((byte*)sequence + 4) + 8);
+		return (std.RvTree._Node**)((byte*)*(int*)((byte*)sequence + 4) + 8);
 	}
 
 	internal unsafe static std.RvTree._Node** GetPkSentinel(std.PkSequence* sequence)
 	{
-		return (std.RvTree._Node**)(*(byte**)((byte*)sequence + 4) + 4);
+		return (std.RvTree._Node**)((byte*)*(int*)((byte*)sequence + 4) + 4);
 	}
 
 	internal unsafe static sbyte* GetQyNodeFlag(std.NlTree._Node* _Pnode)
@@ -210,7 +210,7 @@ internal partial class Module1
 
 	internal unsafe static std.NlTree._Node** GetPeSentinel(std.PeSequence* sequence)
 	{
-		return (std.NlTree._Node**)(*(byte**)((byte*)sequence + 4) + 4);
+		return (std.NlTree._Node**)((byte*)*(int*)((byte*)sequence + 4) + 4);
 	}
 
 	internal unsafe static sbyte* GetQzNodeFlag(std.QzTree._Node* _Pnode)
@@ -220,7 +220,7 @@ internal partial class Module1
 
 	internal unsafe static std.QzTree._Node** GetPfSentinel(std.PfSequence* sequence)
 	{
-		return (std.QzTree._Node**)(*(byte**)((byte*)sequence + 4) + 4);
+		return (std.QzTree._Node**)((byte*)*(int*)((byte*)sequence + 4) + 4);
 	}
 
 	internal unsafe static sbyte* GetRbNodeFlag(std.IntTree._Node* _Pnode)
@@ -230,12 +230,12 @@ internal partial class Module1
 
 	internal unsafe static std.IntTree._Node** GetPgSentinel(std.PgSequence* sequence)
 	{
-		return (std.IntTree._Node**)(*(byte**)((byte*)sequence + 4) + 4);
+		return (std.IntTree._Node**)((byte*)*(int*)((byte*)sequence + 4) + 4);
 	}
 
 	internal unsafe static std.RcTree._Node** GetPlSentinel(std.PlSequence* sequence)
 	{
-		return (std.RcTree._Node**)(*(byte**)((byte*)sequence + 4) + 4);
+		return (std.RcTree._Node**)((byte*)*(int*)((byte*)sequence + 4) + 4);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -365,8 +365,8 @@ internal partial class Module1
 		{
 			do
 			{
-				Module1.DestroyQvSubtree(queue, *(std.FrameTree._Node**)((byte*)node + 8));
-				node = *(std.FrameTree._Node**)node;
+				Module1.DestroyQvSubtree(queue, (std.FrameTree._Node*)*(int*)((byte*)node + 8));
+				node = (std.FrameTree._Node*)*(int*)node;
 				Module1.delete((void*)_Rootnode);
 				_Rootnode = node;
 			}
@@ -386,8 +386,8 @@ internal partial class Module1
 		{
 			do
 			{
-				Module1.DestroyRvSubtree(sequence, *(std.RvTree._Node**)((byte*)node + 8));
-				node = *(std.RvTree._Node**)node;
+				Module1.DestroyRvSubtree(sequence, (std.RvTree._Node*)*(int*)((byte*)node + 8));
+				node = (std.RvTree._Node*)*(int*)node;
 				Module1.delete((void*)_Rootnode);
 				_Rootnode = node;
 			}
@@ -408,8 +408,8 @@ internal partial class Module1
 		{
 			do
 			{
-				Module1.DestroyRbSubtree(sequence, *(std.IntTree._Node**)((byte*)node + 8));
-				node = *(std.IntTree._Node**)node;
+				Module1.DestroyRbSubtree(sequence, (std.IntTree._Node*)*(int*)((byte*)node + 8));
+				node = (std.IntTree._Node*)*(int*)node;
 				Module1.delete((void*)_Rootnode);
 				_Rootnode = node;
 			}
@@ -429,8 +429,8 @@ internal partial class Module1
 		{
 			do
 			{
-				Module1.DestroyRcSubtree(sequence, *(std.RcTree._Node**)((byte*)node + 8));
-				node = *(std.RcTree._Node**)node;
+				Module1.DestroyRcSubtree(sequence, (std.RcTree._Node*)*(int*)((byte*)node + 8));
+				node = (std.RcTree._Node*)*(int*)node;
 				Module1.delete((void*)_Rootnode);
 				_Rootnode = node;
 			}
@@ -464,7 +464,7 @@ internal partial class Module1
 
 	internal unsafe static std.RvTree._Node* GetPkIteratorNode(std.PkSequence.const_iterator* position)
 	{
-		return *(std.RvTree._Node**)position;
+		return (std.RvTree._Node*)*(int*)position;
 	}
 
 	internal unsafe static DataManagement.NodeTxStorage* CreateTxFrameOrPdu(DataManagement.VBusinessObjectFactory* factory, DataManagement.FlexRayNodeStorage* pNodeBuilder, DataManagement.FrameBuilder* pFrameBuilder)
@@ -492,7 +492,7 @@ internal partial class Module1
 				Module1.delete((void*)memory, (void*)memory);
 			}
 		}
-		InternalStorage.Common.NodeTxFrameOrPDU* record = *(InternalStorage.Common.NodeTxFrameOrPDU**)((int*)storage + 9);
+		InternalStorage.Common.NodeTxFrameOrPDU* record = (InternalStorage.Common.NodeTxFrameOrPDU*)*(int*)((int*)storage + 9);
 		uint nodeId;
 		uint frameId;
 		if (pNodeBuilder != null)
@@ -543,7 +543,7 @@ internal partial class Module1
 				Module1.delete((void*)memory, (void*)memory);
 			}
 		}
-		InternalStorage.Common.NodeRxSignal* record = *(InternalStorage.Common.NodeRxSignal**)((int*)storage + 9);
+		InternalStorage.Common.NodeRxSignal* record = (InternalStorage.Common.NodeRxSignal*)*(int*)((int*)storage + 9);
 		uint nodeId;
 		uint signalId;
 		if (pNodeBuilder != null)
@@ -600,7 +600,7 @@ internal partial class Module1
 				Module1.delete((void*)memory, (void*)memory);
 			}
 		}
-		InternalStorage.Common.NodeTxFrameOrPDU* record = *(InternalStorage.Common.NodeTxFrameOrPDU**)((int*)storage + 9);
+		InternalStorage.Common.NodeTxFrameOrPDU* record = (InternalStorage.Common.NodeTxFrameOrPDU*)*(int*)((int*)storage + 9);
 		uint nodeId;
 		uint pduId;
 		if (pNodeBuilder != null)
@@ -853,7 +853,7 @@ internal partial class Module1
 				Module1.delete((void*)memory, (void*)memory);
 			}
 		}
-		InternalStorage.FlexRay.CyclicTiming* timing = *(InternalStorage.FlexRay.CyclicTiming**)((int*)timingObject + 9);
+		InternalStorage.FlexRay.CyclicTiming* timing = (InternalStorage.FlexRay.CyclicTiming*)*(int*)((int*)timingObject + 9);
 		*((int*)timing + 5) = finalRepetitions;
 		*((int*)timing + 6) = (int)_AvailableOptionalAttributes;
 		Module1.AddToPduList(pParentBuilder, *((int*)pParentBuilder + 9) + 88, (uint)(*((int*)timingObject + 8)));
@@ -885,7 +885,7 @@ internal partial class Module1
 				Module1.delete((void*)memory, (void*)memory);
 			}
 		}
-		InternalStorage.FlexRay.EventControlledTiming* timing = *(InternalStorage.FlexRay.EventControlledTiming**)((int*)timingObject + 9);
+		InternalStorage.FlexRay.EventControlledTiming* timing = (InternalStorage.FlexRay.EventControlledTiming*)*(int*)((int*)timingObject + 9);
 		*((int*)timing + 4) = finalRepetitions;
 		*((int*)timing + 5) = (int)_AvailableOptionalAttributes;
 		Module1.AddToPduList(pParentBuilder, *((int*)pParentBuilder + 9) + 72, (uint)(*((int*)timingObject + 8)));
@@ -917,7 +917,7 @@ internal partial class Module1
 				Module1.delete((void*)memory, (void*)memory);
 			}
 		}
-		InternalStorage.FlexRay.RequestControlledTiming* timing = *(InternalStorage.FlexRay.RequestControlledTiming**)((int*)timingObject + 9);
+		InternalStorage.FlexRay.RequestControlledTiming* timing = (InternalStorage.FlexRay.RequestControlledTiming*)*(int*)((int*)timingObject + 9);
 		*((int*)timing + 4) = finalRepetitions;
 		*((int*)timing + 5) = (int)_AvailableOptionalAttributes;
 		Module1.AddToPduList(pParentBuilder, *((int*)pParentBuilder + 9) + 80, (uint)(*((int*)timingObject + 8)));
@@ -1094,7 +1094,7 @@ internal partial class Module1
 				Module1.delete((void*)memory, (void*)memory);
 			}
 		}
-		InternalStorage.FlexRay.CyclicTiming* timing = *(InternalStorage.FlexRay.CyclicTiming**)((int*)timingObject + 9);
+		InternalStorage.FlexRay.CyclicTiming* timing = (InternalStorage.FlexRay.CyclicTiming*)*(int*)((int*)timingObject + 9);
 		*((int*)timing + 5) = finalRepetitions;
 		*((int*)timing + 6) = (int)_AvailableOptionalAttributes;
 		Module1.AddToFrameList(pParentBuilder, *((int*)pParentBuilder + 9) + 88, (uint)(*((int*)timingObject + 8)));

@@ -23,7 +23,7 @@ internal partial class Module1
 				delete((void*)ptr2, (void*)ptr2);
 			}
 		}
-		EventControlledTiming* timing = *(EventControlledTiming**)((byte*)ptr + 36);
+		EventControlledTiming* timing = (EventControlledTiming*)*(int*)((byte*)ptr + 36);
 		*(int*)((byte*)timing + 16) = finalRepetitions;
 		*(int*)((byte*)timing + 20) = (int)_AvailableOptionalAttributes;
 		dak(pParentBuilder, *(int*)((byte*)pParentBuilder + 36) + 72, (uint)(*(int*)((byte*)ptr + 32)));
@@ -47,7 +47,7 @@ internal partial class Module1
 				delete((void*)ptr2, (void*)ptr2);
 			}
 		}
-		RequestControlledTiming* timing = *(RequestControlledTiming**)((byte*)ptr + 36);
+		RequestControlledTiming* timing = (RequestControlledTiming*)*(int*)((byte*)ptr + 36);
 		*(int*)((byte*)timing + 16) = finalRepetitions;
 		*(int*)((byte*)timing + 20) = (int)_AvailableOptionalAttributes;
 		dak(pParentBuilder, *(int*)((byte*)pParentBuilder + 36) + 80, (uint)(*(int*)((byte*)ptr + 32)));
@@ -160,7 +160,7 @@ internal partial class Module1
 
 	internal unsafe static void ClearByteVector(std.ByteVector2* vector)
 	{
-		void* ptr = *(void**)((byte*)vector + 4);
+		void* ptr = (void*)*(int*)((byte*)vector + 4);
 		if (ptr != null)
 		{
 			delete(ptr);
@@ -233,12 +233,12 @@ internal partial class Module1
 
 	internal unsafe static MappedSignalGroup* GetMappedSignalGroup(MappedSignalGroupBuilder* builder)
 	{
-		return *(MappedSignalGroup**)((byte*)builder + 36);
+		return (MappedSignalGroup*)*(int*)((byte*)builder + 36);
 	}
 
 	internal unsafe static SignalGroup* GetSignalGroup(SignalGroupBuilder* builder)
 	{
-		return *(SignalGroup**)((byte*)builder + 36);
+		return (SignalGroup*)*(int*)((byte*)builder + 36);
 	}
 
 	internal unsafe static ATL.CStringHandle* GetLinkNodeValueBlock(std.RlTree._Node* _Pnode)
@@ -303,7 +303,7 @@ internal partial class Module1
 
 	internal unsafe static std.th._Node* DereferenceTreeIterator(std.TreeStore.const_iterator* iterator)
 	{
-		return *(std.th._Node**)iterator;
+		return (std.th._Node*)*(int*)iterator;
 	}
 
 	internal unsafe static ATL.CStringHandle* CastValueSlotToBlock(std.ValueSlot* _Val)
@@ -522,8 +522,8 @@ internal partial class Module1
 		{
 			do
 			{
-				EraseTreeSubtree(tree, *(std.th._Node**)((byte*)ptr + 8));
-				ptr = *(std.th._Node**)ptr;
+				EraseTreeSubtree(tree, (std.th._Node*)*(int*)((byte*)ptr + 8));
+				ptr = (std.th._Node*)*(int*)ptr;
 				delete((void*)_Rootnode);
 				_Rootnode = ptr;
 			}
@@ -554,7 +554,7 @@ internal partial class Module1
 				delete((void*)ptr2, (void*)ptr2);
 			}
 		}
-		MappedSignalGroup* ptr3 = *(MappedSignalGroup**)((byte*)ptr + 36);
+		MappedSignalGroup* ptr3 = (MappedSignalGroup*)*(int*)((byte*)ptr + 36);
 		*(int*)((byte*)ptr3 + 12) = (int)startbit;
 		*(int*)((byte*)ptr3 + 16) = pFrameBuilder != null ? *(int*)((byte*)pFrameBuilder + 32) : 0;
 		*(int*)((byte*)ptr3 + 20) = pSignalGroupBuilder != null ? *(int*)((byte*)pSignalGroupBuilder + 32) : 0;
@@ -585,7 +585,7 @@ internal partial class Module1
 				delete((void*)ptr2, (void*)ptr2);
 			}
 		}
-		MappedSignalGroup* ptr3 = *(MappedSignalGroup**)((byte*)ptr + 36);
+		MappedSignalGroup* ptr3 = (MappedSignalGroup*)*(int*)((byte*)ptr + 36);
 		*(int*)((byte*)ptr3 + 12) = (int)startbit;
 		*(int*)((byte*)ptr3 + 16) = pFrameBuilder != null ? *(int*)((byte*)pFrameBuilder + 32) : 0;
 		*(int*)((byte*)ptr3 + 20) = pSignalGroupBuilder != null ? *(int*)((byte*)pSignalGroupBuilder + 32) : 0;

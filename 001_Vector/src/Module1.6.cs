@@ -7,6 +7,9 @@ using System.Text;
 using System.IO;
 using System.Threading;
 using Vector.COMdbLib;
+using ATL;
+using std;
+using NET.SignalProcessing;
 
 internal partial class Module1 {
     internal static unsafe void ReserveTimestampSpace(TimestampBuffer* buffer, uint additionalSpace, InternalStorage.FlexRay.XCPDAQTimestamp** pPoolObjectStruct) {

@@ -6,7 +6,6 @@ using System.Xml.XPath;
 using System.Xml.Xsl;
 using System.Xml.Xsl.Runtime;
  
-[System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml.Xsl.XslCompiledTransform", "2.0.0.0")]
 static public partial class SystemTemplate2DBC { 
   
   private static void eq(XmlQueryRuntime runtime, XPathNavigator current, double position, double last, IList<XPathNavigator> contextNodes, IList<XPathItem> node, IList<XPathItem> elementName, IList<XPathItem> message) {

@@ -10,9 +10,9 @@ using Vector.COMdbLib;
 
 namespace NET
 {
-    class AbsolutelyScheduledTimingCollectionBase
+    partial class AbsolutelyScheduledTimingCollectionBase
         : AbsolutelyScheduledTimingSetCore
-        , IDisposable
+        , System.Collections.IEnumerable, IDisposable
     {
         public virtual uint Count
         {

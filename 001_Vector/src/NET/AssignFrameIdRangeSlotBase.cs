@@ -13,6 +13,21 @@ namespace NET
         private LateInitMediator m_LateInitMediator;
         #endregion // Member Variables
 
+        #region Constructor
+
+        //-------------------------------------
+        /// <summary>
+        /// Default Constructor
+        /// </summary>
+        public unsafe AssignFrameIdRangeSlotBase()
+        {
+            m_pAssignFrameIdRangeSlot = null;
+            m_LINSlaveNode = new LINSlaveNodeReference();
+            m_LateInitMediator = new LateInitMediator(this);
+        }
+
+        #endregion // Constructor
+
 
         #region generated Code
 
@@ -123,7 +138,7 @@ namespace NET
         /// <summary>
         /// DoLateInitialization
         /// </summary>
-        public void InternalDoLateInitialization(DataManagement.ILateInitInfos lateInitInfos)  //Auto Generated Method
+        public void InternalDoLateInitialization(NET.ILateInitInfos lateInitInfos)  //Auto Generated Method
         {
             ScheduleTableSlotDataByteGenerator.FillDataBytes(ObtainIAssignFrameIdRangeSlotRef(), m_DataBytes);
         }
@@ -199,7 +214,7 @@ namespace NET
             /// <summary>
             /// DoLateInitialization
             /// </summary>
-            public virtual void DoLateInitialization(DataManagement.ILateInitInfos lateInitInfos)
+            public virtual void DoLateInitialization(NET.ILateInitInfos lateInitInfos)
             {
                 m_ObjImpl.InternalDoLateInitialization(lateInitInfos);
             }

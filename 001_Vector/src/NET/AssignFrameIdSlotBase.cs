@@ -14,6 +14,22 @@ namespace NET
         private LateInitMediator m_LateInitMediator;
         #endregion // Member Variables
 
+        #region Constructor
+
+        //-------------------------------------
+        /// <summary>
+        /// Default Constructor
+        /// </summary>
+        public unsafe AssignFrameIdSlotBase()
+        {
+            m_pAssignFrameIdSlot = null;
+            m_LINSlaveNode = new LINSlaveNodeReference();
+            m_LINFrame = new LINFrameReference();
+            m_LateInitMediator = new LateInitMediator(this);
+        }
+
+        #endregion // Constructor
+
 
         #region generated Code
 
@@ -35,7 +51,7 @@ namespace NET
         /// <summary>
         /// DoLateInitialization
         /// </summary>
-        public void InternalDoLateInitialization(DataManagement.ILateInitInfos lateInitInfos)
+        public void InternalDoLateInitialization(NET.ILateInitInfos lateInitInfos)
         {
             ScheduleTableSlotDataByteGenerator.FillDataBytes(ObtainIAssignFrameIdRef(), m_DataBytes);
         }
@@ -119,7 +135,7 @@ namespace NET
             /// <summary>
             /// DoLateInitialization
             /// </summary>
-            public virtual void DoLateInitialization(DataManagement.ILateInitInfos lateInitInfos)
+            public virtual void DoLateInitialization(NET.ILateInitInfos lateInitInfos)
             {
                 m_ObjImpl.InternalDoLateInitialization(lateInitInfos);
             }

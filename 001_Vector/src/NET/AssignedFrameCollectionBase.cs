@@ -12,7 +12,7 @@ namespace NET
     /// <summary>
     /// Base class for templatized class IXCPAssignedFrameSetBase
     /// </summary>
-	internal class AssignedFrameCollectionBase : AbstractXCPAssignedFrameSetBase, System.Collections.IEnumerable, System.IDisposable
+	internal partial class AssignedFrameCollectionBase : AbstractXCPAssignedFrameSetBase, System.Collections.IEnumerable, System.IDisposable
 	{
 		#region Member Variables
 

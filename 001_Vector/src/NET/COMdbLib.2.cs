@@ -289,6 +289,19 @@ namespace NET
             }
         }
 
+        public virtual unsafe IOptionalPropertyResult GetProtocolVersion(ref string valueOut)
+        {
+            InternalStorage.FlexRay.FlexRayCluster* cluster = m_pFlexRayCluster;
+
+            if (0 == ((*((int*)cluster + 60) & 1)))
+            {
+                return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_NotAvailable();
+            }
+            valueOut = m_ProtocolVersion;
+
+            return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available();
+        }
+
         public virtual unsafe IOptionalPropertyResult GetNumberOfCycles(ref int valueOut)
         {
             InternalStorage.FlexRay.FlexRayCluster* cluster = m_pFlexRayCluster;
@@ -411,6 +424,18 @@ namespace NET
 
         public void ResetCluster()
         {
+        }
+
+        public new unsafe void InitializeDataLink(InternalStorage.FlexRay.FlexRayCluster* dataStruct)
+        {
+            base.InitializeDataLink(dataStruct);
+            m_pFlexRayCluster = dataStruct;
+        }
+
+        public unsafe FlexRayClusterBase()
+        {
+            m_pFlexRayCluster = (InternalStorage.FlexRay.FlexRayCluster*)0;
+            m_FlexRayWakeUp = new FlexRayWakeUpHandle();
         }
 
         protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
@@ -601,6 +626,32 @@ namespace NET
             }
         }
 
+        public virtual unsafe IOptionalPropertyResult GetVendorName(ref string valueOut)
+        {
+            InternalStorage.FlexRay.FlexRayController* controller = m_pFlexRayController;
+
+            if (0 == ((*((int*)controller + 38) & 1)))
+            {
+                return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_NotAvailable();
+            }
+            valueOut = m_VendorName;
+
+            return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available();
+        }
+
+        public virtual unsafe IOptionalPropertyResult GetChipName(ref string valueOut)
+        {
+            InternalStorage.FlexRay.FlexRayController* controller = m_pFlexRayController;
+
+            if (0 == ((*((int*)controller + 38) & 2)))
+            {
+                return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_NotAvailable();
+            }
+            valueOut = m_ChipName;
+
+            return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available();
+        }
+
         public virtual unsafe IOptionalPropertyResult GetTerminationImpedance(ref int valueOut)
         {
             InternalStorage.FlexRay.FlexRayController* controller = m_pFlexRayController;
@@ -610,6 +661,19 @@ namespace NET
                 return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_NotAvailable();
             }
             valueOut = *((int*)controller + 22);
+
+            return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available();
+        }
+
+        public virtual unsafe IOptionalPropertyResult GetTransceiver(ref string valueOut)
+        {
+            InternalStorage.FlexRay.FlexRayController* controller = m_pFlexRayController;
+
+            if (0 == ((*((int*)controller + 38) & 8)))
+            {
+                return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_NotAvailable();
+            }
+            valueOut = m_Transceiver;
 
             return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available();
         }
@@ -774,6 +838,12 @@ namespace NET
         {
             m_pFlexRayController = (InternalStorage.FlexRay.FlexRayController*)0;
         }
+
+        public unsafe void InitializeDataLink(InternalStorage.FlexRay.FlexRayController* dataStruct)
+        {
+            base.InitializeDataLink((InternalStorage.PoolObject*)dataStruct);
+            m_pFlexRayController = dataStruct;
+        }
     }
 
     internal class VFlexRayController : FlexRayControllerBase, Vector.COMdbLib.IFlexRayController, System.IDisposable
@@ -809,6 +879,12 @@ namespace NET
         public unsafe FlexRayFrameBase2()
         {
             m_pFlexRayFrame = (InternalStorage.FlexRay.FlexRayFrame*)0;
+        }
+
+        public new unsafe void InitializeDataLink(InternalStorage.FlexRay.FlexRayFrame* dataStruct)
+        {
+            base.InitializeDataLink(dataStruct);
+            m_pFlexRayFrame = dataStruct;
         }
     }
 
@@ -1008,6 +1084,20 @@ namespace NET
         {
         }
 
+        public new unsafe void InitializeDataLink(InternalStorage.FlexRay.FlexRayNode* dataStruct)
+        {
+            base.InitializeDataLink(dataStruct);
+            m_pFlexRayNode = dataStruct;
+        }
+
+        public unsafe FlexRayNodeBase()
+        {
+            m_pFlexRayNode = (InternalStorage.FlexRay.FlexRayNode*)0;
+            m_FlexRayCluster = new FlexRayClusterHandle();
+            m_FlexRayController = new FlexRayControllerHandle();
+            m_XCPECUExtension = new XcpEcuExtensionHandle();
+        }
+
         protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
         {
             if (disposing)
@@ -1103,6 +1193,12 @@ namespace NET
         {
             m_pFlexRayPDU = (InternalStorage.FlexRay.FlexRayPDU*)0;
         }
+
+        public new unsafe void InitializeDataLink(InternalStorage.FlexRay.FlexRayPDU* dataStruct)
+        {
+            base.InitializeDataLink(dataStruct);
+            m_pFlexRayPDU = dataStruct;
+        }
     }
 
     internal class VFlexRayPDU : FlexRayPduBase, Vector.COMdbLib.IFlexRayPDU
@@ -1159,6 +1255,12 @@ namespace NET
         public unsafe FlexRayTimeRangeBase()
         {
             m_pFlexRayTimeRange = (InternalStorage.FlexRay.FlexRayTimeRange*)0;
+        }
+
+        public unsafe void InitializeDataLink(InternalStorage.FlexRay.FlexRayTimeRange* dataStruct)
+        {
+            base.InitializeDataLink((InternalStorage.PoolObject*)dataStruct);
+            m_pFlexRayTimeRange = dataStruct;
         }
     }
 
@@ -1236,6 +1338,12 @@ namespace NET
         public unsafe FlexRayWakeUpBase()
         {
             m_pFlexRayWakeUp = (InternalStorage.FlexRay.FlexRayWakeUp*)0;
+        }
+
+        public unsafe void InitializeDataLink(InternalStorage.FlexRay.FlexRayWakeUp* dataStruct)
+        {
+            base.InitializeDataLink((InternalStorage.PoolObject*)dataStruct);
+            m_pFlexRayWakeUp = dataStruct;
         }
     }
 }

@@ -97,7 +97,7 @@ namespace NET
     using Vector.COMdbLib;
     using InternalStorage.FlexRay;
     
-    internal class FibexSignalTypeAttributeSetBase : FibexObjectBase, IDisposable
+    internal class FibexSignalTypeAttributeSetBase : FibexObjectBase, System.Collections.IEnumerable, IDisposable
     {
         protected List<IFIBEXSignalTypeAttribute> m_refObjects;
         protected Dictionary<ICOMdbLibObject, int> m_refObjectIndex;

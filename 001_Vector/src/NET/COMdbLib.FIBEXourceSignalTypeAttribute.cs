@@ -37,6 +37,13 @@ namespace NET
         }
 
 
+        public unsafe void InitializeDataLink(FIBEXSignalType* dataStruct)
+        {
+            base.InitializeDataLink((PoolObject*)dataStruct);
+            m_pFIBEXSignalType = dataStruct;
+        }
+
+
         public unsafe FibexSignalTypeBase()
         {
             m_pFIBEXSignalType = null;

@@ -29,6 +29,16 @@ namespace NET
         private LinBusBase.LateInitMediator m_LateInitMediator;
 
 
+        public unsafe LinBusBase()
+        {
+            m_pLINBus = null;
+            m_MasterNode = new LinMasterNodeBase();
+            m_CultureInfo = CultureInfo.InvariantCulture;
+            m_ByteOrder = ByteOrder.Intel;
+            m_LateInitMediator = new LinBusBase.LateInitMediator(this);
+        }
+
+
         public virtual unsafe double BaudRate => *(double*)((byte*)m_pLINBus + 68);
 
 
@@ -59,7 +69,7 @@ namespace NET
 
         public virtual ILINMasterNode LINMasterNode =>
             // ILINBus: LINMasterNode get method
-            m_MasterNode;
+            m_MasterNode.Get();
 
 
         public virtual ILINSlaveNodeSet LINSlaveNodes =>
@@ -83,12 +93,39 @@ namespace NET
         }
 
 
-        public virtual unsafe LINBaseProtocolVersion BaseProtocolVersion => (LINBaseProtocolVersion)*((int*)((IntPtr)m_pLINBus) + 20);
+        public virtual unsafe LINBaseProtocolVersion BaseProtocolVersion => (LINBaseProtocolVersion)(*((int*)((IntPtr)m_pLINBus) + 20));
 
 
         public virtual ILDFEncodingTypeSet LDFEncodingTypes =>
             // ILINBus: LDFEncodingTypes get method
             m_LDFEncodingTypeSet;
+
+
+        public virtual IOptionalPropertyResult GetLINChannelPostfix(ref string valueOut)
+        {
+            // ILINBus: GetLINChannelPostfix method
+            if (m_LINChannelPostfix == null)
+            {
+                return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_NotAvailable();
+            }
+
+            valueOut = m_LINChannelPostfix;
+            return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available();
+        }
+
+
+        public virtual ByteOrder GetByteOrder()
+        {
+            // ILINBus: GetByteOrder method
+            return m_ByteOrder;
+        }
+
+
+        public virtual void SetByteOrder(ByteOrder byteOrder)
+        {
+            // ILINBus: SetByteOrder method
+            m_ByteOrder = byteOrder;
+        }
 
 
         public void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
@@ -331,6 +368,13 @@ namespace NET
 
         public void Placeholder()
         {
+        }
+
+
+        public unsafe void InitializeDataLink(LINBus* dataStruct)
+        {
+            base.InitializeDataLink((PoolObject*)dataStruct);
+            m_pLINBus = dataStruct;
         }
 
 

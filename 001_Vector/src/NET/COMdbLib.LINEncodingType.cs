@@ -18,6 +18,14 @@ namespace NET
         private LdfEncodingTypeBase.LateInitMediator m_LateInitMediator;
 
 
+        public unsafe LdfEncodingTypeBase()
+        {
+            m_pLDFEncodingType = null;
+            m_LINBus = new LinBusHolder();
+            m_LateInitMediator = new LdfEncodingTypeBase.LateInitMediator(this);
+        }
+
+
         public virtual string Name
         {
             [return: MarshalAs(UnmanagedType.BStr)]
@@ -30,7 +38,7 @@ namespace NET
         }
 
 
-        public virtual ILINBus LINBus => (ILINBus)m_LINBus;
+        public virtual ILINBus LINBus => m_LINBus.Get();
 
 
         public virtual ITextualEncodingSet TextualEncodings =>

@@ -51,6 +51,18 @@ namespace NET
             get;
         }
 
+        public void InitializeDataLink(InternalStorage.FlexRay.XCPFrameExtension* dataStruct)
+        {
+            base.InitializeDataLink((InternalStorage.PoolObject*)dataStruct);
+            m_pXCPFrameExtension = dataStruct;
+        }
+
+        public FrameExtensionBase()
+        {
+            m_pXCPFrameExtension = null;
+            m_XCPFrameTypeExtension = new FrameTypeExtensionHolder();
+        }
+
         public void ReservedHookFrameExtensionBase()
         {
         }
@@ -170,6 +182,18 @@ namespace NET
             return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available();
         }
         #endregion
+
+        public void InitializeDataLink(InternalStorage.FlexRay.XCPFrameTypeExtension* dataStruct)
+        {
+            base.InitializeDataLink((InternalStorage.PoolObject*)dataStruct);
+            m_pXCPFrameTypeExtension = dataStruct;
+        }
+
+        public FrameTypeExtensionBase()
+        {
+            m_pXCPFrameTypeExtension = null;
+            m_XCPDAQConfiguration = new DaqConfigurationHolder();
+        }
 
         public void ReservedHookFrameTypeBase()
         {

@@ -42,7 +42,7 @@ namespace NET
     {
       get
       {
-        return (TimingConditionType) *((int*) ((nint) m_pCondition + 12));
+        return (TimingConditionType) (*((int*) ((nint) m_pCondition + 12)));
       }
     }
 
@@ -54,6 +54,18 @@ namespace NET
     public virtual ISystemTrigger SystemTrigger
     {
       get;
+    }
+
+    public unsafe void InitializeDataLink(InternalStorage.FlexRay.Condition* dataStruct)
+    {
+      base.InitializeDataLink((InternalStorage.PoolObject*) dataStruct);
+      m_pCondition = dataStruct;
+    }
+
+    public unsafe ConditionBase()
+    {
+      m_pCondition = null;
+      m_SystemTrigger = new SystemTriggerHolder();
     }
 
     public void ReleaseConditionResources()

@@ -11,6 +11,12 @@ namespace NET
     {
         #region Constructors and Destructors
 
+        public unsafe ConfigurableFrameBase()
+        {
+            m_pConfigurableFrame = null;
+            m_LINFrame = new LINFrameReference();
+        }
+
         #endregion
 
         #region Fields and Properties

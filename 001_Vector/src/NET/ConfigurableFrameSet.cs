@@ -9,7 +9,7 @@ using DataManagement;
 namespace NET
 {
 #region VPoolObjectSet<VConfigurableFrame, IConfigurableFrame>
-    internal class ConfigurableFrameSetBase : FrameSetBase, IDisposable
+    internal partial class ConfigurableFrameSetBase : FrameSetBase, System.Collections.IEnumerable, IDisposable
     {
         #region Fields
 

@@ -63,6 +63,19 @@ namespace NET
       get;
     }
 
+    public unsafe void InitializeDataLink(InternalStorage.FlexRay.CyclicTiming* dataStruct)
+    {
+      base.InitializeDataLink((InternalStorage.PoolObject*) dataStruct);
+      m_pCyclicTiming = dataStruct;
+    }
+
+    public unsafe CyclicTimingBase()
+    {
+      m_pCyclicTiming = null;
+      m_RepeatingTimeRange = new FlexRayTimeRangeHolder();
+      m_StartingTimeRange = new FlexRayTimeRangeHolder();
+    }
+
     public void ReleaseTimingResources()
     {
     }

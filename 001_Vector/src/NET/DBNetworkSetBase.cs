@@ -7,7 +7,7 @@ using Vector.COMdbLib;
 
 namespace NET
 {
-    partial class DBNetworkSetBase : DBNetworkSetRoot, IDisposable
+    partial class DBNetworkSetBase : DBNetworkSetRoot, System.Collections.IEnumerable, IDisposable
     {
         protected List<IDBNetwork> m_refObjects;
         protected Dictionary<ICOMdbLibObject, int> m_refObjectIndex;

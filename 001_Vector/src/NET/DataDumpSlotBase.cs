@@ -10,6 +10,28 @@ namespace NET
     {
         #region Constructors and Destructors
 
+        public unsafe DataDumpSlotBase()
+            : base()
+        {
+            m_pDataDumpSlot = null;
+            bool throwingCtor = true;
+            try
+            {
+                // construct objects implemented in NET
+                m_Node = new LINSlaveNodeReference();
+                m_LateInitMediator = new LateInitMediator(this);
+
+                throwingCtor = false;
+            }
+            finally
+            {
+                if (throwingCtor == true)
+                {
+                    base.Dispose(true);
+                }
+            }
+        }
+
         #endregion
 
         #region Fields and Properties

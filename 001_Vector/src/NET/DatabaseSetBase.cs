@@ -7,7 +7,7 @@ using Vector.COMdbLib;
 
 namespace NET
 {
-    partial class DatabaseSetBase : DatabaseSetRoot, IDisposable
+    partial class DatabaseSetBase : DatabaseSetRoot, System.Collections.IEnumerable, IDisposable
     {
         protected List<IDatabase> m_refObjects;
         protected Dictionary<ICOMdbLibObject, int> m_refObjectIndex;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace NET
 {
-  class EnvVarContainer : IndexedContainerBase, System.IDisposable
+  partial class EnvVarContainer : IndexedContainerBase, System.Collections.IEnumerable, System.IDisposable
   {
     protected List<Vector.COMdbLib.IEnvVar> m_refObjects;
 

@@ -29,6 +29,18 @@ namespace NET
       get;
     }
 
+    public unsafe void InitializeDataLink(InternalStorage.FlexRay.EventControlledTiming* dataStruct)
+    {
+      base.InitializeDataLink((InternalStorage.PoolObject*) dataStruct);
+      m_pEventControlledTiming = dataStruct;
+    }
+
+    public unsafe EventControlledTimingBase()
+    {
+      m_pEventControlledTiming = null;
+      m_DebounceTimeRange = new FlexRayTimeRangeHolder();
+    }
+
     public void ReleaseTimingResources()
     {
     }

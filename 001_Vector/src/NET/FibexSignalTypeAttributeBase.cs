@@ -19,6 +19,12 @@ namespace NET
       get;
     }
 
+    public unsafe void InitializeDataLink(InternalStorage.FlexRay.FIBEXSignalTypeAttribute* dataStruct)
+    {
+      base.InitializeDataLink((InternalStorage.PoolObject*) dataStruct);
+      m_pFIBEXSignalTypeAttribute = dataStruct;
+    }
+
     public unsafe FibexSignalTypeAttributeBase()
     {
       m_pFIBEXSignalTypeAttribute = null;

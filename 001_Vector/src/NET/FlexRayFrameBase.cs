@@ -16,12 +16,12 @@ namespace NET
 
         public override uint Bytecount
         {
-            get { unsafe { return (uint)m_pFlexRayFrame->FrameName.Bytecount; } }
+            get { unsafe { return (uint)m_pFlexRayFrame->Bytecount; } }
         }
 
         public virtual int PayLoadLength
         {
-            get { unsafe { return m_pFlexRayFrame->FrameName.Bytecount; } }
+            get { unsafe { return m_pFlexRayFrame->Bytecount; } }
         }
 
         public virtual IAbsolutelyScheduledTimingSet AbsolutelyScheduledTimings
@@ -52,6 +52,25 @@ namespace NET
         public unsafe FlexRayFrameBase()
         {
             m_pFlexRayFrame = null;
+        }
+
+        public virtual IOptionalPropertyResult GetOriginalFrameNameByCycle(int cycleIn, ref string originalFrameName, ref int repetition, ref int cycleOffset)
+        {
+            IOriginalFlexRayFrameName frameName = m_OriginalFlexRayFrameNames.GetOriginalFlexRayFrameNameByCycle(cycleIn);
+            if (frameName == null)
+            {
+                return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_NotAvailable();
+            }
+            originalFrameName = frameName.OriginalFrameName;
+            repetition = frameName.Repetition;
+            cycleOffset = frameName.CycleOffset;
+            return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available();
+        }
+
+        public unsafe void InitializeDataLink(FlexRayFrame* dataStruct)
+        {
+            base.InitializeDataLink((FlexRayPDU*)dataStruct);
+            m_pFlexRayFrame = dataStruct;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]

@@ -10,6 +10,27 @@ namespace NET
     {
         #region Constructors and Destructors
 
+        public unsafe FreeFormatSlotBase()
+            : base()
+        {
+            m_pFreeFormatSlot = null;
+            bool throwingCtor = true;
+            try
+            {
+                // construct objects implemented in NET
+                m_LateInitMediator = new LateInitMediator(this);
+
+                throwingCtor = false;
+            }
+            finally
+            {
+                if (throwingCtor == true)
+                {
+                    base.Dispose(true);
+                }
+            }
+        }
+
         #endregion
 
         #region Fields and Properties

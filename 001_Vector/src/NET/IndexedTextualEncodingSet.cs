@@ -12,7 +12,7 @@ namespace NET
     IndexedTextualEncodingSet class
     ********************************
     */
-    internal partial class IndexedTextualEncodingSet : TextualEncodingSetBase, IDisposable
+    internal partial class IndexedTextualEncodingSet : TextualEncodingSetBase, System.Collections.IEnumerable, IDisposable
     {
         public virtual uint Count
         {

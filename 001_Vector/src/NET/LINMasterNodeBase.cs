@@ -13,6 +13,13 @@ namespace NET
     {
         #region Constructors and Destructors
 
+        public unsafe LINMasterNodeBase()
+        {
+            m_pLINMasterNode = null;
+            m_LINBus = new LinBusHolder();
+            m_LateInitMediator = new LINMasterNodeBase.LateInitMediator(this);
+        }
+
         #endregion
 
         #region Fields and Properties
@@ -117,7 +124,7 @@ namespace NET
             if (lateInitInfos.IsLINChannelPostfixActive == ILateInitInfos.LINChannelPostfixConfiguration.kEnableLINChannelPostfixIncludingMasterNode)
             {
                 String linChannelPostfix = null;
-                OperationResult linChannelPostfixResult = LINBus.GetLINChannelPostfix(ref linChannelPostfix);
+                IOptionalPropertyResult linChannelPostfixResult = LINBus.GetLINChannelPostfix(ref linChannelPostfix);
                 if (linChannelPostfixResult.PropertyOK == true && linChannelPostfix.Length > 0)
                 {
                     StringBuilder newName = new StringBuilder(Name);
@@ -161,6 +168,19 @@ namespace NET
         }
 
         #endregion
+
+        #endregion
+
+        #region Methods
+
+        public unsafe void InitializeDataLink(
+            InternalStorage.LIN.LINMasterNode* dataStruct
+        )
+        {
+            base.InitializeDataLink((InternalStorage.PoolObject*)dataStruct);
+
+            m_pLINMasterNode = dataStruct;
+        }
 
         #endregion
 

@@ -28,6 +28,16 @@ namespace NET
 
         private LateInitMediator m_LateInitMediator;
         #endregion
+        #region Constructor
+
+        public unsafe LINScheduleTableBase()
+        {
+            m_pLINScheduleTable = null;
+            m_LINBus = new LinBusHolder();
+            m_LateInitMediator = new LateInitMediator(this);
+        }
+
+        #endregion
 		#region ILINScheduleTable-properties
         
         public virtual String Name
@@ -37,7 +47,7 @@ namespace NET
 
         public virtual ILINBus LINBus
         {
-            get { return (m_LINBus); }
+            get { return (m_LINBus.Get()); }
         }
 
         public virtual ILINScheduleTableSlotSet Slots

@@ -17,6 +17,23 @@ namespace NET
         private readonly LINFrameReference m_LINFrame;
         #endregion // Member Variables
 
+        #region Constructor
+
+        //-------------------------------------
+        /// <summary>
+        /// Default Constructor
+        /// </summary>
+        public unsafe LINScheduleTableSlotBase()
+        {
+            m_pLINScheduleTableSlot = null;
+
+            // data field of a LIN frame (8 bytes)
+            m_DataBytes = new byte[8];
+            m_LINFrame = new LINFrameReference();
+        }
+
+        #endregion // Constructor
+
         //-------------------------------------
         /// <summary>
         /// LINFrame Read-Only

@@ -9,7 +9,7 @@ using DataManagement;
 namespace NET
 {
 #region VPoolObjectSet<VLINScheduleTableSlot, ILINScheduleTableSlot>
-    internal class LINScheduleTableSlotSetBase : ObjectSetBase2, IDisposable
+    internal partial class LINScheduleTableSlotSetBase : ObjectSetBase2, System.Collections.IEnumerable, IDisposable
     {
         #region Fields
 

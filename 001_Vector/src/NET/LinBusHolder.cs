@@ -20,6 +20,19 @@ namespace NET
         }
 
 
+        public void Init(ILINBus refIF)
+        {
+            m_refIF = refIF;
+            Interlocked.Exchange(ref m_bInitialized, 1);
+        }
+
+
+        public ILINBus Get()
+        {
+            return m_refIF;
+        }
+
+
         public int IsInitialized()
         {
             int returnValue = 0;

@@ -11,7 +11,7 @@ namespace NET
   /// <summary> LIN specific slave node properties</summary>
   internal unsafe class LinSlaveNodeBase : LINNodeBase
   {
-    private LIN.LINSlaveNode* m_pLINSlaveNode;
+    private InternalStorage.LIN.LINSlaveNode* m_pLINSlaveNode;
     private readonly LinBusHolder m_LINBus;
     private readonly xx m_ResponseErrorSignal;
     private ISignalSet m_FaultStateSignals;
@@ -24,6 +24,14 @@ namespace NET
     private IFrameOrPDUSet m_TxFrameOrPDUs;
     private IFrameOrPDUSet m_RxFrameOrPDUs;
     private LateInitMediator m_LateInitMediator;
+
+    public LinSlaveNodeBase()
+    {
+      m_pLINSlaveNode = null;
+      m_LINBus = new LinBusHolder();
+      m_ResponseErrorSignal = new xx();
+      m_LateInitMediator = new LateInitMediator(this);
+    }
 
 
     /// <summary> Set of frames/PDUs sent by the node</summary>
@@ -228,6 +236,26 @@ namespace NET
     public void ReservedSlaveNodeHookA()
     {
 
+    }
+
+    /// <summary> Method to finish object initialization. This method must only be called by the late initialization support methods.</summary>
+    public void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
+    {
+      // ECU-Name is extended with the LIN channel postfix when specified
+      string linChannelPostfix = null;
+      if (lateInitInfos.IsLINChannelPostfixActive != ILateInitInfos.LINChannelPostfixConfiguration.kDisableLINChannelPostfix
+          && LINBus.GetLINChannelPostfix(ref linChannelPostfix).PropertyOK
+          && linChannelPostfix.Length > 0)
+      {
+        m_Name = Name + "_" + linChannelPostfix;
+      }
+    }
+
+    public void InitializeDataLink(InternalStorage.LIN.LINSlaveNode* dataStruct)
+    {
+      base.InitializeDataLink((PoolObject*)dataStruct);
+
+      m_pLINSlaveNode = dataStruct;
     }
 
     protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)

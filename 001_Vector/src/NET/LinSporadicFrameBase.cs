@@ -8,7 +8,7 @@ namespace NET
 {
   internal unsafe class LinSporadicFrameBase : ChecksumModelSetter
   {
-    private LIN.LINSporadicFrame* m_pLINSporadicFrame;
+    private InternalStorage.LIN.LINSporadicFrame* m_pLINSporadicFrame;
     private int m_FrameSize;
     private ILINUnconditionalFrameSet m_AssociatedFrames;
 
@@ -20,6 +20,13 @@ namespace NET
     {
       m_pLINSporadicFrame = null;
       m_FrameSize = -1;
+    }
+
+    public void InitializeDataLink(InternalStorage.LIN.LINSporadicFrame* dataStruct)
+    {
+      base.InitializeDataLink((PoolObject*)dataStruct);
+
+      m_pLINSporadicFrame = dataStruct;
     }
   };
 }

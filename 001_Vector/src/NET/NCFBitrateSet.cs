@@ -9,7 +9,7 @@ using DataManagement;
 namespace NET
 {
 #region VPoolObjectSet<VNCFBitrate, INCFBitrate>
-    internal class NCFBitrateSetBase : BitrateSetBase, IDisposable
+    internal partial class NCFBitrateSetBase : BitrateSetBase, System.Collections.IEnumerable, IDisposable
     {
         #region Fields
 

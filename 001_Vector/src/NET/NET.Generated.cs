@@ -5,7 +5,7 @@ namespace NET
 {
 	#region NET Base Collection Classes
 
-	internal class SubFrameExtensionCollection : SubFrameExtensionBase, System.IDisposable
+	internal partial class SubFrameExtensionCollection : SubFrameExtensionBase, System.Collections.IEnumerable, System.IDisposable
 	{
 		#region Parent Componenets
 		protected List<Vector.COMdbLib.IXCPSubFrameExtension> m_refObjects;
@@ -165,7 +165,7 @@ namespace NET
 		}
 	}
 
-	internal class ProtectedResourceCollection : ProtectedResourceBase, System.IDisposable
+	internal partial class ProtectedResourceCollection : ProtectedResourceBase, System.Collections.IEnumerable, System.IDisposable
 	{
 		#region Parent Componenets
 		protected List<Vector.COMdbLib.IXCPProtectedResource> m_refObjects;

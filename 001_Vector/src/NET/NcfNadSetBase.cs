@@ -17,7 +17,7 @@ namespace NET
   /// A base class used to wrap database lists that store database objects in a plain list.
   /// </summary>
   //**************************************************************************
-  internal class NcfNadSetBase : IndexedNodeCollection, IDisposable
+  internal partial class NcfNadSetBase : IndexedNodeCollection, System.Collections.IEnumerable, IDisposable
   {
     //--- Private / protecteds ------------------------------------------------
 

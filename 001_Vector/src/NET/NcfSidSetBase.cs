@@ -17,7 +17,7 @@ namespace NET
   /// A base class used to wrap database lists that store database objects in a plain list.
   /// </summary>
   //**************************************************************************
-  internal class NcfSidSetBase : IndexedObjectCollection, IDisposable
+  internal partial class NcfSidSetBase : IndexedObjectCollection, System.Collections.IEnumerable, IDisposable
   {
     //--- Private / protecteds ------------------------------------------------
 

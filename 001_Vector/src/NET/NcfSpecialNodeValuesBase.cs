@@ -12,7 +12,7 @@ namespace NET
   /// <summary>Mandatory and optional protocol version specific properties of a LIN slave node object</summary>
   internal unsafe class NcfSpecialNodeValuesBase : INCFSpecialNodeValues
   {
-    private LIN.LINSlaveNode* m_pLINSlaveNode;
+    private InternalStorage.LIN.LINSlaveNode* m_pLINSlaveNode;
     private INCFBitrateSet m_NCFBitrateSet;
     private INCFSIDSet m_NCFSIDSet;
     private INCFNADSet m_NCFNADSet;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace NET
 {
-  class NetworkInfoContainer : ContainerBase, System.IDisposable
+  partial class NetworkInfoContainer : ContainerBase, System.Collections.IEnumerable, System.IDisposable
 
   {
     protected List<Vector.COMdbLib.INetworkInfo> m_refObjects;

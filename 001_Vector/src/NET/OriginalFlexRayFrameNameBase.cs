@@ -29,6 +29,12 @@ namespace NET
             get { unsafe { return m_pOriginalFlexRayFrameName->CycleOffset; } }
         }
 
+        public unsafe void InitializeDataLink(OriginalFlexRayFrameName* dataStruct)
+        {
+            base.InitializeDataLink((InternalStorage.PoolObject*)dataStruct);
+            m_pOriginalFlexRayFrameName = dataStruct;
+        }
+
         public unsafe OriginalFlexRayFrameNameBase()
         {
             m_pOriginalFlexRayFrameName = null;

@@ -10,9 +10,9 @@ using Vector.COMdbLib;
 
 namespace NET
 {
-    class OriginalFlexRayFrameNameCollectionBase
+    partial class OriginalFlexRayFrameNameCollectionBase
         : OriginalFlexRayFrameNameSetCore
-        , IDisposable
+        , System.Collections.IEnumerable, IDisposable
     {
         public virtual uint Count
         {

@@ -13,7 +13,7 @@ namespace NET
       InternalStorage.FlexRay.SystemTrigger* local = m_pSystemTrigger;
       if ((*((int*) ((nint) local + 20)) & 1) == 0)
         return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_NotAvailable();
-      valueOut = (TriggerSystemState_StartStopSend) *((int*) ((nint) local + 12));
+      valueOut = (TriggerSystemState_StartStopSend) (*((int*) ((nint) local + 12)));
       return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available();
     }
 
@@ -22,8 +22,14 @@ namespace NET
       InternalStorage.FlexRay.SystemTrigger* local = m_pSystemTrigger;
       if ((*((int*) ((nint) local + 20)) & 2) == 0)
         return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_NotAvailable();
-      valueOut = (TriggerSystemState_Active) *((int*) ((nint) local + 16));
+      valueOut = (TriggerSystemState_Active) (*((int*) ((nint) local + 16)));
       return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available();
+    }
+
+    public unsafe void InitializeDataLink(InternalStorage.FlexRay.SystemTrigger* dataStruct)
+    {
+      base.InitializeDataLink((InternalStorage.PoolObject*) dataStruct);
+      m_pSystemTrigger = dataStruct;
     }
 
     public unsafe SystemTriggerBase()

@@ -5,7 +5,7 @@ namespace NET
     using Vector.COMdbLib;
     using InternalStorage.FlexRay;
 
-    internal class VFIBEXSignalTypeAttributeSet : FibexSignalTypeAttributeSetBase, IFIBEXSignalTypeAttributeSet
+    internal partial class VFIBEXSignalTypeAttributeSet : FibexSignalTypeAttributeSetBase, IFIBEXSignalTypeAttributeSet
     {
         public VFIBEXSignalTypeAttributeSet()
         {

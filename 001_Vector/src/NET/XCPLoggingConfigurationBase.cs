@@ -118,6 +118,16 @@ class XCPLoggingConfigurationBase:VCOMdbLibObjectImpl
     #region Constructors
     //-------------------------------------
     /// <summary>
+    /// Stores the pool record of this object
+    /// </summary>
+    public unsafe void InitializeDataLink(InternalStorage.FlexRay.XCPLoggingConfiguration* dataStruct) //Standard Method
+    {
+        base.InitializeDataLink((InternalStorage.PoolObject*)dataStruct);
+        m_pXCPLoggingConfiguration = dataStruct;
+    }
+
+    //-------------------------------------
+    /// <summary>
     /// Default Constructor
     /// </summary>
     public unsafe XCPLoggingConfigurationBase() //Standard Method

@@ -42,6 +42,16 @@ class XCPProtectedResourceBase:VCOMdbLibObjectImpl
     #region Constructors
     //-------------------------------------
     /// <summary>
+    /// Stores the pool record of this object
+    /// </summary>
+    public unsafe void InitializeDataLink(InternalStorage.FlexRay.XCPProtectedResource* dataStruct) //Standard Method
+    {
+        base.InitializeDataLink((InternalStorage.PoolObject*)dataStruct);
+        m_pXCPProtectedResource = dataStruct;
+    }
+
+    //-------------------------------------
+    /// <summary>
     /// Default Constructor
     /// </summary>
     public unsafe XCPProtectedResourceBase() //Standard Method

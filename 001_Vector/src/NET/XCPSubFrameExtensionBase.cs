@@ -64,6 +64,16 @@ class XCPSubFrameExtensionBase:VCOMdbLibObjectImpl
     #region Constructors
     //-------------------------------------
     /// <summary>
+    /// Stores the pool record of this object
+    /// </summary>
+    public unsafe void InitializeDataLink(InternalStorage.FlexRay.XCPSubFrameExtension* dataStruct) //Standard Method
+    {
+        base.InitializeDataLink((InternalStorage.PoolObject*)dataStruct);
+        m_pXCPSubFrameExtension = dataStruct;
+    }
+
+    //-------------------------------------
+    /// <summary>
     /// Default Constructor
     /// </summary>
     public unsafe XCPSubFrameExtensionBase() //Standard Method

@@ -8,7 +8,7 @@ using Vector.COMdbLib;
 
 namespace NET
 {
-	internal class CyclicTimingCollectionBase : ObjectSetBase, IDisposable
+	internal partial class CyclicTimingCollectionBase : ObjectSetBase, System.Collections.IEnumerable, IDisposable
 	{
 		protected List<ICyclicTiming> m_refObjects;
 		protected Dictionary<ICOMdbLibObject, int> m_refObjectIndex;

@@ -8,7 +8,7 @@ using Vector.COMdbLib;
 
 namespace NET
 {
-	internal class RequestControlledTimingCollectionBase : RequestTimingSetBase, IDisposable
+	internal partial class RequestControlledTimingCollectionBase : RequestTimingSetBase, System.Collections.IEnumerable, IDisposable
 	{
 		protected List<IRequestControlledTiming> m_refObjects;
 		protected Dictionary<ICOMdbLibObject, int> m_refObjectIndex;

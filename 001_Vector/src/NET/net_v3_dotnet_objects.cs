@@ -291,7 +291,7 @@ namespace NET
          Vector.COMdbLib.IMappedFlexRayPDUSet mappedFlexRayPDUs = this.FlexRayFrame.MappedFlexRayPDUs;
          for( i = 0; i < mappedFlexRayPDUs.Count; ++i )
          {
-            if( mappedFlexRayPDUs.get_Item(i).Startbit < (uint)m_pMappedFlexRayPDU->Startbit )
+            if( mappedFlexRayPDUs[i].Startbit < (uint)m_pMappedFlexRayPDU->Startbit )
             {
                --updateBitPositionInFramePayload;
             }
@@ -299,6 +299,28 @@ namespace NET
          }
       
          return (int)(updateBitPositionInFramePayload/8)*8 - (int)(updateBitPositionInFramePayload % 8) + 7;
+      }
+     }
+
+     //---------------------------------------------------------------------------
+     /// <summary>
+     /// GetUpdateBitPosition : declaration of the method GetUpdateBitPosition of class MappedFlexRayPDUBase
+     /// </summary>
+     /// <returns>value of the method</returns>
+     //---------------------------------------------------------------------------
+     public virtual IOptionalPropertyResult GetUpdateBitPosition( ref System.Int32 valueOut)
+     {
+         unchecked
+         {
+         if( !m_bCalculateUpdateBit )
+         {
+            return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_NotAvailable();
+         }
+         else
+         {
+            valueOut = m_UpdateBitPosition;
+            return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available();
+         }
       }
      }
 
@@ -312,6 +334,51 @@ namespace NET
      }
 
      #endregion //NET public interfacefederates for Vector.COMdbLib.IMappedFlexRayPDU
+
+     #region VDB internal methods
+     
+     //---------------------------------------------------------------------------
+     unsafe public MappedFlexRayPDUBase()
+     //---------------------------------------------------------------------------
+     {
+         m_pMappedFlexRayPDU = (InternalStorage.FlexRay.MappedFlexRayPDU*)0;
+         m_FlexRayPDU = new FlexRayPDUWrapper();
+         m_FlexRayFrame = new FlexRayFrameWrapper();
+         m_bCalculateUpdateBit = false;
+         m_UpdateBitPosition = 0;
+         m_LateInitMediator = new LateInitMediator(this);
+      }
+
+     //---------------------------------------------------------------------------
+     /// <summary>
+     /// InitializeDataLink : stores the pool record of this object
+     /// </summary>
+     //---------------------------------------------------------------------------
+     public unsafe void InitializeDataLink(InternalStorage.FlexRay.MappedFlexRayPDU* dataStruct)
+     {
+         base.InitializeDataLink((InternalStorage.PoolObject*)dataStruct);
+         m_pMappedFlexRayPDU = dataStruct;
+     }
+
+     //---------------------------------------------------------------------------
+     /// <summary>
+     /// InternalDoLateInitialization : calculates the update bit position when the open options ask for it.
+     /// This method must only be called by the late initialization support methods.
+     /// </summary>
+     //---------------------------------------------------------------------------
+     public void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
+     {
+         if( lateInitInfos.CalculateUpdateBit == ILateInitInfos.UpdateBitPositionCalculationConfiguration.kNoUpdateBitPositionCalculation )
+         {
+            m_bCalculateUpdateBit = false;
+         }
+         else
+         {
+            m_UpdateBitPosition = this.CalculateUpdateBitPosition();
+            m_bCalculateUpdateBit = true;
+         }
+     }
+     #endregion // VDB internal methods.
 
      #region NET standard Interface IDisposable - implementation
 
@@ -467,6 +534,28 @@ namespace NET
 
      #endregion //NET public interfacefederates for Vector.COMdbLib.IRequestControlledTiming
 
+     #region VDB internal methods
+     
+     //---------------------------------------------------------------------------
+     unsafe public RequestControlledTimingBase()
+     //---------------------------------------------------------------------------
+     {
+         m_pRequestControlledTiming = (InternalStorage.FlexRay.RequestControlledTiming*)0;
+         m_ResponseTimeRange = new FlexRayTimeRangeHolder();
+      }
+
+     //---------------------------------------------------------------------------
+     /// <summary>
+     /// InitializeDataLink : stores the pool record of this object
+     /// </summary>
+     //---------------------------------------------------------------------------
+     public unsafe void InitializeDataLink(InternalStorage.FlexRay.RequestControlledTiming* dataStruct)
+     {
+         base.InitializeDataLink((InternalStorage.PoolObject*)dataStruct);
+         m_pRequestControlledTiming = dataStruct;
+     }
+     #endregion // VDB internal methods.
+
      #region NET standard Interface IDisposable - implementation
 
       /// <summary>
@@ -595,6 +684,28 @@ namespace NET
      }
 
      #endregion //NET public interfacefederates for Vector.COMdbLib.ISignalTrigger
+
+     #region VDB internal methods
+     
+     //---------------------------------------------------------------------------
+     unsafe public SignalTriggerBase()
+     //---------------------------------------------------------------------------
+     {
+         m_pSignalTrigger = (InternalStorage.FlexRay.SignalTrigger*)0;
+         m_MappedSignal = new MappedSignalWrapper();
+      }
+
+     //---------------------------------------------------------------------------
+     /// <summary>
+     /// InitializeDataLink : stores the pool record of this object
+     /// </summary>
+     //---------------------------------------------------------------------------
+     public unsafe void InitializeDataLink(InternalStorage.FlexRay.SignalTrigger* dataStruct)
+     {
+         base.InitializeDataLink((InternalStorage.PoolObject*)dataStruct);
+         m_pSignalTrigger = dataStruct;
+     }
+     #endregion // VDB internal methods.
 
      #region NET standard Interface IDisposable - implementation
 
@@ -789,6 +900,28 @@ namespace NET
      }
 
      #endregion //NET public interfacefederates for Vector.COMdbLib.IXCPAssignedFrame
+
+     #region VDB internal methods
+     
+     //---------------------------------------------------------------------------
+     unsafe public XCPAssignedFrameBase()
+     //---------------------------------------------------------------------------
+     {
+         m_pXCPAssignedFrame = (InternalStorage.FlexRay.XCPAssignedFrame*)0;
+         m_FlexRayFrameOrPDU = new FlexRayFrameOrPDUWrapper();
+      }
+
+     //---------------------------------------------------------------------------
+     /// <summary>
+     /// InitializeDataLink : stores the pool record of this object
+     /// </summary>
+     //---------------------------------------------------------------------------
+     public unsafe void InitializeDataLink(InternalStorage.FlexRay.XCPAssignedFrame* dataStruct)
+     {
+         base.InitializeDataLink((InternalStorage.PoolObject*)dataStruct);
+         m_pXCPAssignedFrame = dataStruct;
+     }
+     #endregion // VDB internal methods.
 
      #region NET standard Interface IDisposable - implementation
 
@@ -1001,6 +1134,28 @@ namespace NET
 
      #endregion //NET public interfacefederates for Vector.COMdbLib.IXCPDAQConfiguration
 
+     #region VDB internal methods
+     
+     //---------------------------------------------------------------------------
+     unsafe public XCPDAQConfigurationBase()
+     //---------------------------------------------------------------------------
+     {
+         m_pXCPDAQConfiguration = (InternalStorage.FlexRay.XCPDAQConfiguration*)0;
+         m_XCPDAQTimestamp = new XCPDAQTimestampWrapper();
+      }
+
+     //---------------------------------------------------------------------------
+     /// <summary>
+     /// InitializeDataLink : stores the pool record of this object
+     /// </summary>
+     //---------------------------------------------------------------------------
+     public unsafe void InitializeDataLink(InternalStorage.FlexRay.XCPDAQConfiguration* dataStruct)
+     {
+         base.InitializeDataLink((InternalStorage.PoolObject*)dataStruct);
+         m_pXCPDAQConfiguration = dataStruct;
+     }
+     #endregion // VDB internal methods.
+
      #region NET standard Interface IDisposable - implementation
 
       /// <summary>
@@ -1170,6 +1325,17 @@ namespace NET
      {
          m_pXCPDAQTimestamp = (InternalStorage.FlexRay.XCPDAQTimestamp*)0;
       }
+
+     //---------------------------------------------------------------------------
+     /// <summary>
+     /// InitializeDataLink : stores the pool record of this object
+     /// </summary>
+     //---------------------------------------------------------------------------
+     public unsafe void InitializeDataLink(InternalStorage.FlexRay.XCPDAQTimestamp* dataStruct)
+     {
+         base.InitializeDataLink((InternalStorage.PoolObject*)dataStruct);
+         m_pXCPDAQTimestamp = dataStruct;
+     }
      #endregion // VDB internal methods.
       
     }
@@ -1230,7 +1396,7 @@ namespace NET
    /// <summary>
    /// class XCPLoggingConfigurationSetBase : the NET implementation of a field in Vector.COMdbLib.IXCPLoggingConfigurationSet
    /// </summary>
-   class XCPLoggingConfigurationSetBase : ObjectSetBase, IDisposable
+   class XCPLoggingConfigurationSetBase : ObjectSetBase, System.Collections.IEnumerable, IDisposable
    {
       
           #region private fields
@@ -1538,6 +1704,17 @@ namespace NET
      {
          m_pXCPECUExtension = (InternalStorage.FlexRay.XCPECUExtension*)0;
       }
+
+     //---------------------------------------------------------------------------
+     /// <summary>
+     /// InitializeDataLink : stores the pool record of this object
+     /// </summary>
+     //---------------------------------------------------------------------------
+     public unsafe void InitializeDataLink(InternalStorage.FlexRay.XCPECUExtension* dataStruct)
+     {
+         base.InitializeDataLink((InternalStorage.PoolObject*)dataStruct);
+         m_pXCPECUExtension = dataStruct;
+     }
      #endregion // VDB internal methods.
       
     }

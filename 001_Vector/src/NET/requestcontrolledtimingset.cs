@@ -8,7 +8,7 @@ using Vector.COMdbLib;
 
 namespace NET
 {
-	internal class EventControlledTimingCollectionBase : EventTimingSetBase, IDisposable
+	internal partial class EventControlledTimingCollectionBase : EventTimingSetBase, System.Collections.IEnumerable, IDisposable
 	{
 		protected List<IEventControlledTiming> m_refObjects;
 		protected Dictionary<ICOMdbLibObject, int> m_refObjectIndex;

@@ -39,6 +39,11 @@ namespace FileReaders.AUTOSAR
 		{
 		}
 
+		public virtual void GetCacheFileNames(string dbFile, string propertyFile, string networkName, ref string contentFileName, ref string feedbackFileName)
+		{
+			throw new NotImplementedException(); // issue 12: online converter cache file names
+		}
+
 		[return: MarshalAs(UnmanagedType.U1)]
 		private static bool GetFileTime(string fileName, ref ValueType fileTimeOut)
 		{

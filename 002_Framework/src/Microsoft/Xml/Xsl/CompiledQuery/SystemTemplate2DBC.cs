@@ -1,6 +1,5 @@
 #pragma warning disable 1591
 
-namespace Microsoft.Xml.Xsl.CompiledQuery {
     using System;
     
     
@@ -340,6 +339,5 @@ namespace Microsoft.Xml.Xsl.CompiledQuery {
             output.WriteEndElement();
         }
     }
-}
 
 #pragma warning restore 1591

@@ -1,0 +1,9 @@
+namespace FileReaders.FIBEX
+{
+  internal class NodeReader
+  {
+    public NodeReader()
+    {
+    }
+  }
+}

@@ -1,0 +1,9 @@
+namespace FileReaders.FIBEX
+{
+  internal class ScheduleReader
+  {
+    public ScheduleReader()
+    {
+    }
+  }
+}

@@ -1,0 +1,9 @@
+namespace FileReaders.FIBEX
+{
+  internal class SignalReader
+  {
+    public SignalReader()
+    {
+    }
+  }
+}
