@@ -175,7 +175,7 @@ internal partial class Module1 {
       Process process;
       string contentTempFile = CreateTempConversionFile();
       string feedbackTempFile = CreateTempConversionFile();
-      string executable = "VecConvExec.exe";
+      string executable = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "VecConvExec.exe");
       arguments = new StringBuilder();
       BinaryReader feedbackReader, contentReader;
       string quote = "\"";

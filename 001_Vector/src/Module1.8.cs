@@ -361,7 +361,7 @@ internal partial class Module1
     {
         if (holder->m_ConverterCacheHandle == 0)
         {
-            GCHandle handle = GCHandle.Alloc(new OnlineAUTOSARConverterCache());
+            GCHandle handle = GCHandle.Alloc(CreateConverterCache());
             if (Interlocked.CompareExchange(ref holder->m_ConverterCacheHandle, (int)GCHandle.ToIntPtr(handle), 0) != 0)
             {
                 handle.Free();
@@ -507,12 +507,6 @@ internal partial class Module1
     internal static unsafe uint GetSerializationByteLength(VBusinessObjectManager* manager)
     {
         throw new NotImplementedException(); // issue 10: serialization
-    }
-
-    [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ConvertAutosarDatabase(AUTOSARReaderMock* mock, CStringHandle* dbFile, CStringHandle* strNetworkName, [MarshalAs(UnmanagedType.U1)] bool bDoNormalization, CStringHandle* strLanguageCode)
-    {
-        throw new NotImplementedException(); // issue 12: AUTOSAR open (convert with the cache / VecConvExec, read the DBC text)
     }
 
     internal static unsafe void ProcessChannels(FIBEXReader* reader, int channel)

@@ -11,269 +11,136 @@ namespace DataManagement
     //   +36 the record pointer, set again by the Allocate function after every resize.
 
     // Builder of the InternalStorage.FlexRay.XCPAssignedFrame record (Module1.AllocateXcpAssignedFrame).
-    [StructLayout(LayoutKind.Explicit, Size = 52)]
+    [StructLayout(LayoutKind.Sequential, Size = 52)]
     [NativeCppClass]
     internal struct AssignedFrameList
     {
-        [FieldOffset(8)] internal int m_pObjectPoolAccess;
-        [FieldOffset(12)] internal int m_BufferProxy;
-        [FieldOffset(16)] internal int m_BufferFirst;
-        [FieldOffset(20)] internal int m_BufferLast;
-        [FieldOffset(24)] internal int m_BufferEnd;
-        [FieldOffset(32)] internal InternalStorage.PoolObjectRep m_Rep;
-        [FieldOffset(36)] internal int m_pPoolObjectStruct;
     }
 
     // Builder of the InternalStorage.FlexRay.Condition record (Module1.AllocateCondition).
-    [StructLayout(LayoutKind.Explicit, Size = 52)]
+    [StructLayout(LayoutKind.Sequential, Size = 52)]
     [NativeCppClass]
     internal struct ConditionObject
     {
-        [FieldOffset(8)] internal int m_pObjectPoolAccess;
-        [FieldOffset(12)] internal int m_BufferProxy;
-        [FieldOffset(16)] internal int m_BufferFirst;
-        [FieldOffset(20)] internal int m_BufferLast;
-        [FieldOffset(24)] internal int m_BufferEnd;
-        [FieldOffset(32)] internal InternalStorage.PoolObjectRep m_Rep;
-        [FieldOffset(36)] internal int m_pPoolObjectStruct;
     }
 
     // Builder of the InternalStorage.FlexRay.CyclicTiming record (Module1.AllocateCyclicTiming).
-    [StructLayout(LayoutKind.Explicit, Size = 52)]
+    [StructLayout(LayoutKind.Sequential, Size = 52)]
     [NativeCppClass]
     internal struct CyclicTimingObject
     {
-        [FieldOffset(8)] internal int m_pObjectPoolAccess;
-        [FieldOffset(12)] internal int m_BufferProxy;
-        [FieldOffset(16)] internal int m_BufferFirst;
-        [FieldOffset(20)] internal int m_BufferLast;
-        [FieldOffset(24)] internal int m_BufferEnd;
-        [FieldOffset(32)] internal InternalStorage.PoolObjectRep m_Rep;
-        [FieldOffset(36)] internal int m_pPoolObjectStruct;
     }
 
     // Builder of the InternalStorage.FlexRay.EventControlledTiming record (Module1.AllocateEventControlledTiming).
-    [StructLayout(LayoutKind.Explicit, Size = 52)]
+    [StructLayout(LayoutKind.Sequential, Size = 52)]
     [NativeCppClass]
     internal struct EventControlledTimingBuilder
     {
-        [FieldOffset(8)] internal int m_pObjectPoolAccess;
-        [FieldOffset(12)] internal int m_BufferProxy;
-        [FieldOffset(16)] internal int m_BufferFirst;
-        [FieldOffset(20)] internal int m_BufferLast;
-        [FieldOffset(24)] internal int m_BufferEnd;
-        [FieldOffset(32)] internal InternalStorage.PoolObjectRep m_Rep;
-        [FieldOffset(36)] internal int m_pPoolObjectStruct;
     }
 
     // Builder of the InternalStorage.FlexRay.FlexRayCluster record (Module1.AllocateFlexRayCluster).
-    [StructLayout(LayoutKind.Explicit, Size = 52)]
+    [StructLayout(LayoutKind.Sequential, Size = 52)]
     [NativeCppClass]
     internal struct FlexRayClusterStore
     {
-        [FieldOffset(8)] internal int m_pObjectPoolAccess;
-        [FieldOffset(12)] internal int m_BufferProxy;
-        [FieldOffset(16)] internal int m_BufferFirst;
-        [FieldOffset(20)] internal int m_BufferLast;
-        [FieldOffset(24)] internal int m_BufferEnd;
-        [FieldOffset(32)] internal InternalStorage.PoolObjectRep m_Rep;
-        [FieldOffset(36)] internal int m_pPoolObjectStruct;
     }
 
     // Builder of the InternalStorage.FlexRay.FlexRayNode record (Module1.AllocateFlexRayNodes).
-    [StructLayout(LayoutKind.Explicit, Size = 52)]
+    [StructLayout(LayoutKind.Sequential, Size = 52)]
     [NativeCppClass]
     internal struct FlexRayNodeStorage
     {
-        [FieldOffset(8)] internal int m_pObjectPoolAccess;
-        [FieldOffset(12)] internal int m_BufferProxy;
-        [FieldOffset(16)] internal int m_BufferFirst;
-        [FieldOffset(20)] internal int m_BufferLast;
-        [FieldOffset(24)] internal int m_BufferEnd;
-        [FieldOffset(32)] internal InternalStorage.PoolObjectRep m_Rep;
-        [FieldOffset(36)] internal int m_pPoolObjectStruct;
     }
 
     // Builder of the InternalStorage.FlexRay.FlexRayWakeUp record (Module1.AllocateFlexRayWakeUp).
-    [StructLayout(LayoutKind.Explicit, Size = 52)]
+    [StructLayout(LayoutKind.Sequential, Size = 52)]
     [NativeCppClass]
     internal struct FlexRayWakeUpStore
     {
-        [FieldOffset(8)] internal int m_pObjectPoolAccess;
-        [FieldOffset(12)] internal int m_BufferProxy;
-        [FieldOffset(16)] internal int m_BufferFirst;
-        [FieldOffset(20)] internal int m_BufferLast;
-        [FieldOffset(24)] internal int m_BufferEnd;
-        [FieldOffset(32)] internal InternalStorage.PoolObjectRep m_Rep;
-        [FieldOffset(36)] internal int m_pPoolObjectStruct;
     }
 
     // Builder of the InternalStorage.FlexRay.FlexRayFrame record (Module1.AllocateFlexRayFrames).
-    [StructLayout(LayoutKind.Explicit, Size = 52)]
+    [StructLayout(LayoutKind.Sequential, Size = 52)]
     [NativeCppClass]
     internal struct FrameBuilder
     {
-        [FieldOffset(8)] internal int m_pObjectPoolAccess;
-        [FieldOffset(12)] internal int m_BufferProxy;
-        [FieldOffset(16)] internal int m_BufferFirst;
-        [FieldOffset(20)] internal int m_BufferLast;
-        [FieldOffset(24)] internal int m_BufferEnd;
-        [FieldOffset(32)] internal InternalStorage.PoolObjectRep m_Rep;
-        [FieldOffset(36)] internal int m_pPoolObjectStruct;
     }
 
     // Builder of the InternalStorage.Common.LinearEncoding record (Module1.AllocateLinearEncoding).
-    [StructLayout(LayoutKind.Explicit, Size = 52)]
+    [StructLayout(LayoutKind.Sequential, Size = 52)]
     [NativeCppClass]
     internal struct LinearEncodingStore
     {
-        [FieldOffset(8)] internal int m_pObjectPoolAccess;
-        [FieldOffset(12)] internal int m_BufferProxy;
-        [FieldOffset(16)] internal int m_BufferFirst;
-        [FieldOffset(20)] internal int m_BufferLast;
-        [FieldOffset(24)] internal int m_BufferEnd;
-        [FieldOffset(32)] internal InternalStorage.PoolObjectRep m_Rep;
-        [FieldOffset(36)] internal int m_pPoolObjectStruct;
     }
 
     // Builder of the MappedSignal record (Module1.AllocateMappedSignals).
-    [StructLayout(LayoutKind.Explicit, Size = 52)]
+    [StructLayout(LayoutKind.Sequential, Size = 52)]
     [NativeCppClass]
     internal struct MappedSignalBuilder
     {
-        [FieldOffset(8)] internal int m_pObjectPoolAccess;
-        [FieldOffset(12)] internal int m_BufferProxy;
-        [FieldOffset(16)] internal int m_BufferFirst;
-        [FieldOffset(20)] internal int m_BufferLast;
-        [FieldOffset(24)] internal int m_BufferEnd;
-        [FieldOffset(32)] internal InternalStorage.PoolObjectRep m_Rep;
-        [FieldOffset(36)] internal int m_pPoolObjectStruct;
     }
 
     // Builder of the InternalStorage.Common.NodeRxSignal record (Module1.AllocateNodeRxSignals).
-    [StructLayout(LayoutKind.Explicit, Size = 52)]
+    [StructLayout(LayoutKind.Sequential, Size = 52)]
     [NativeCppClass]
     internal struct NodeRxStorage
     {
-        [FieldOffset(8)] internal int m_pObjectPoolAccess;
-        [FieldOffset(12)] internal int m_BufferProxy;
-        [FieldOffset(16)] internal int m_BufferFirst;
-        [FieldOffset(20)] internal int m_BufferLast;
-        [FieldOffset(24)] internal int m_BufferEnd;
-        [FieldOffset(32)] internal InternalStorage.PoolObjectRep m_Rep;
-        [FieldOffset(36)] internal int m_pPoolObjectStruct;
     }
 
     // Builder of the InternalStorage.Common.NodeTxFrameOrPDU record (Module1.AllocateNodeTxFrames).
-    [StructLayout(LayoutKind.Explicit, Size = 52)]
+    [StructLayout(LayoutKind.Sequential, Size = 52)]
     [NativeCppClass]
     internal struct NodeTxStorage
     {
-        [FieldOffset(8)] internal int m_pObjectPoolAccess;
-        [FieldOffset(12)] internal int m_BufferProxy;
-        [FieldOffset(16)] internal int m_BufferFirst;
-        [FieldOffset(20)] internal int m_BufferLast;
-        [FieldOffset(24)] internal int m_BufferEnd;
-        [FieldOffset(32)] internal InternalStorage.PoolObjectRep m_Rep;
-        [FieldOffset(36)] internal int m_pPoolObjectStruct;
     }
 
     // Builder of the InternalStorage.FlexRay.FlexRayPDU record (Module1.AllocateFlexRayPdus).
-    [StructLayout(LayoutKind.Explicit, Size = 52)]
+    [StructLayout(LayoutKind.Sequential, Size = 52)]
     [NativeCppClass]
     internal struct PduBuilder
     {
-        [FieldOffset(8)] internal int m_pObjectPoolAccess;
-        [FieldOffset(12)] internal int m_BufferProxy;
-        [FieldOffset(16)] internal int m_BufferFirst;
-        [FieldOffset(20)] internal int m_BufferLast;
-        [FieldOffset(24)] internal int m_BufferEnd;
-        [FieldOffset(32)] internal InternalStorage.PoolObjectRep m_Rep;
-        [FieldOffset(36)] internal int m_pPoolObjectStruct;
     }
 
     // Builder of the InternalStorage.FlexRay.RequestControlledTiming record (Module1.AllocateRequestControlledTiming).
-    [StructLayout(LayoutKind.Explicit, Size = 52)]
+    [StructLayout(LayoutKind.Sequential, Size = 52)]
     [NativeCppClass]
     internal struct RequestControlledTimingBuilder
     {
-        [FieldOffset(8)] internal int m_pObjectPoolAccess;
-        [FieldOffset(12)] internal int m_BufferProxy;
-        [FieldOffset(16)] internal int m_BufferFirst;
-        [FieldOffset(20)] internal int m_BufferLast;
-        [FieldOffset(24)] internal int m_BufferEnd;
-        [FieldOffset(32)] internal InternalStorage.PoolObjectRep m_Rep;
-        [FieldOffset(36)] internal int m_pPoolObjectStruct;
     }
 
     // Builder of the InternalStorage.Common.TextualEncoding record (Module1.AllocateTextualEncoding).
-    [StructLayout(LayoutKind.Explicit, Size = 52)]
+    [StructLayout(LayoutKind.Sequential, Size = 52)]
     [NativeCppClass]
     internal struct TextualEncodingStore
     {
-        [FieldOffset(8)] internal int m_pObjectPoolAccess;
-        [FieldOffset(12)] internal int m_BufferProxy;
-        [FieldOffset(16)] internal int m_BufferFirst;
-        [FieldOffset(20)] internal int m_BufferLast;
-        [FieldOffset(24)] internal int m_BufferEnd;
-        [FieldOffset(32)] internal InternalStorage.PoolObjectRep m_Rep;
-        [FieldOffset(36)] internal int m_pPoolObjectStruct;
     }
 
     // Builder of the InternalStorage.FlexRay.FlexRayTimeRange record (Module1.AllocateFlexRayTimeRange).
-    [StructLayout(LayoutKind.Explicit, Size = 52)]
+    [StructLayout(LayoutKind.Sequential, Size = 52)]
     [NativeCppClass]
     internal struct TimeRangeList
     {
-        [FieldOffset(8)] internal int m_pObjectPoolAccess;
-        [FieldOffset(12)] internal int m_BufferProxy;
-        [FieldOffset(16)] internal int m_BufferFirst;
-        [FieldOffset(20)] internal int m_BufferLast;
-        [FieldOffset(24)] internal int m_BufferEnd;
-        [FieldOffset(32)] internal InternalStorage.PoolObjectRep m_Rep;
-        [FieldOffset(36)] internal int m_pPoolObjectStruct;
     }
 
     // Builder of the InternalStorage.FlexRay.XCPECUExtension record (Module1.AllocateXcpEcuExtension).
-    [StructLayout(LayoutKind.Explicit, Size = 52)]
+    [StructLayout(LayoutKind.Sequential, Size = 52)]
     [NativeCppClass]
     internal struct XcpEcuExtensionList
     {
-        [FieldOffset(8)] internal int m_pObjectPoolAccess;
-        [FieldOffset(12)] internal int m_BufferProxy;
-        [FieldOffset(16)] internal int m_BufferFirst;
-        [FieldOffset(20)] internal int m_BufferLast;
-        [FieldOffset(24)] internal int m_BufferEnd;
-        [FieldOffset(32)] internal InternalStorage.PoolObjectRep m_Rep;
-        [FieldOffset(36)] internal int m_pPoolObjectStruct;
     }
 
     // Builder of the InternalStorage.FlexRay.XCPFrameExtension record (Module1.AllocateXcpFrameExtension).
-    [StructLayout(LayoutKind.Explicit, Size = 52)]
+    [StructLayout(LayoutKind.Sequential, Size = 52)]
     [NativeCppClass]
     internal struct XcpFrameExtensionList
     {
-        [FieldOffset(8)] internal int m_pObjectPoolAccess;
-        [FieldOffset(12)] internal int m_BufferProxy;
-        [FieldOffset(16)] internal int m_BufferFirst;
-        [FieldOffset(20)] internal int m_BufferLast;
-        [FieldOffset(24)] internal int m_BufferEnd;
-        [FieldOffset(32)] internal InternalStorage.PoolObjectRep m_Rep;
-        [FieldOffset(36)] internal int m_pPoolObjectStruct;
     }
 
     // Builder of the InternalStorage.FlexRay.XCPLoggingConfiguration record (Module1.AllocateXcpLoggingConfiguration).
-    [StructLayout(LayoutKind.Explicit, Size = 52)]
+    [StructLayout(LayoutKind.Sequential, Size = 52)]
     [NativeCppClass]
     internal struct XcpLoggingConfigurationObject
     {
-        [FieldOffset(8)] internal int m_pObjectPoolAccess;
-        [FieldOffset(12)] internal int m_BufferProxy;
-        [FieldOffset(16)] internal int m_BufferFirst;
-        [FieldOffset(20)] internal int m_BufferLast;
-        [FieldOffset(24)] internal int m_BufferEnd;
-        [FieldOffset(32)] internal InternalStorage.PoolObjectRep m_Rep;
-        [FieldOffset(36)] internal int m_pPoolObjectStruct;
     }
 
     // Allocator of the range copy into a std::vector<uint> (Module1.CopyPoolObjectRange): an empty C++ allocator.

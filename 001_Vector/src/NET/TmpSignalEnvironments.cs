@@ -13,7 +13,7 @@ namespace NET
         double Max { get; }
         double Factor { get; }
         double Offset { get; }
-        // The textual encodings (value table) for the textual conversions; null: none.
+        // The textual encodings (value table) for the textual conversions; null: the signal has none.
         ITextualEncodingAccess TextualEncodingAccess { get; }
     }
 

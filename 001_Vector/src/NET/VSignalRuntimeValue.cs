@@ -10,8 +10,9 @@ namespace NET
     ********************************
     */
     // Reads and writes one mapped signal's value in a frame's data field (ISignalRuntimeValue): the signal's bits are
-    // placed by the signal mask (Intel: from the start bit upwards; Motorola: start bit = MSB, bytes in big-endian order),
-    // integer signals sign-extended, float/double signals as IEEE bits; values are converted by VSignalValueConversion.
+    // placed by the signal mask of Module1.CreateSignalMask (Intel: start bit = LSB, value upwards; Motorola: start bit =
+    // MSB in the sawtooth numbering, value towards higher bytes, LSB byte lsb with the LSB at bit shift), integer signals
+    // sign-extended, float/double signals as IEEE bits; values are converted by VSignalValueConversion.
     internal class VSignalRuntimeValue : ISignalRuntimeValue, IDisposable
     {
         /* public: */
@@ -49,20 +50,19 @@ namespace NET
         }
         public virtual SigvalueResult GetRawValueDouble(byte[] dataField, ref double valueOut)
         {
-            SigvalueResult result = CheckReadAccess(dataField);
+            SigvalueResult result = CheckValueLength();
+            if (result != SigvalueResult.SigvalueOK)
+                return result;
+            result = CheckReadAccess(dataField);
             if (result != SigvalueResult.SigvalueOK)
                 return result;
             ulong bits = ReadBits(dataField);
             switch (m_SignalMask.val_type)
             {
                 case can_db_sigval_t.CAN_DB_SIGVAL_FLOAT:
-                    if (m_SignalMask.bitcount != 32)
-                        return SigvalueResult.SigvalueLengthError;
                     valueOut = (double)BitConverter.ToSingle(BitConverter.GetBytes((uint)bits), 0);
                     return SigvalueResult.SigvalueOK;
                 case can_db_sigval_t.CAN_DB_SIGVAL_DOUBLE:
-                    if (m_SignalMask.bitcount != 64)
-                        return SigvalueResult.SigvalueLengthError;
                     valueOut = BitConverter.Int64BitsToDouble(unchecked((long)bits));
                     return SigvalueResult.SigvalueOK;
                 default:
@@ -75,40 +75,40 @@ namespace NET
         }
         public virtual SigvalueResult GetRawValueInt64(byte[] dataField, ref long valueOut)
         {
-            if (m_SignalMask.val_type != can_db_sigval_t.CAN_DB_SIGVAL_INTEGER)
-                return SigvalueResult.SigvalueTypeError;
-            SigvalueResult result = CheckReadAccess(dataField);
+            SigvalueResult result = m_SignalValueConversion.CheckIntegerRawAccess(64);
+            if (result != SigvalueResult.SigvalueOK)
+                return result;
+            result = CheckReadAccess(dataField);
             if (result != SigvalueResult.SigvalueOK)
                 return result;
             valueOut = m_SignalValueConversion.ExtendRawValue(unchecked((long)ReadBits(dataField)));
             return SigvalueResult.SigvalueOK;
         }
-        // The signal's bits (at most 32).
+        // The signal's bits (not sign-extended).
         public virtual SigvalueResult GetRawValueUInt32(byte[] dataField, ref uint valueOut)
         {
-            if (m_SignalMask.val_type != can_db_sigval_t.CAN_DB_SIGVAL_INTEGER)
-                return SigvalueResult.SigvalueTypeError;
-            if (m_SignalMask.bitcount > 32)
-                return SigvalueResult.SigvalueLengthError;
-            SigvalueResult result = CheckReadAccess(dataField);
+            SigvalueResult result = m_SignalValueConversion.CheckIntegerRawAccess(32);
+            if (result != SigvalueResult.SigvalueOK)
+                return result;
+            result = CheckReadAccess(dataField);
             if (result != SigvalueResult.SigvalueOK)
                 return result;
             valueOut = (uint)ReadBits(dataField);
             return SigvalueResult.SigvalueOK;
         }
-        // The signal's bits, least significant byte first, in (bitcount + 7) / 8 bytes.
+        // The signal's bits in (bitcount + 7) / 8 bytes in the signal's byte order: little-endian (Intel) or big-endian
+        // (Motorola), so that a byte-aligned signal gives its bytes in data field order; any bitcount and value type.
         public virtual SigvalueResult GetRawValueByteArray(byte[] dataField, byte[] byteArrayOut)
         {
-            if ((uint)byteArrayOut.Length < (m_SignalMask.bitcount + 7) / 8)
+            uint byteCount = (m_SignalMask.bitcount + 7) / 8;
+            if ((uint)byteArrayOut.Length < byteCount)
                 return SigvalueResult.SigvalueLengthError;
             SigvalueResult result = CheckReadAccess(dataField);
             if (result != SigvalueResult.SigvalueOK)
                 return result;
-            Array.Clear(byteArrayOut, 0, (int)((m_SignalMask.bitcount + 7) / 8));
-            for (uint i = 0; i < m_SignalMask.bitcount; i++)
+            for (uint j = 0; j < byteCount; j++)
             {
-                if (GetBit(dataField, i))
-                    byteArrayOut[i >> 3] |= (byte)(1 << (int)(i & 7));
+                byteArrayOut[m_SignalMask.ismotorola ? byteCount - 1 - j : j] = ReadSignalByte(dataField, j);
             }
             return SigvalueResult.SigvalueOK;
         }
@@ -138,15 +138,14 @@ namespace NET
         }
         public virtual SigvalueResult SetRawValueDouble(byte[] dataField, double raw)
         {
+            SigvalueResult result = CheckValueLength();
+            if (result != SigvalueResult.SigvalueOK)
+                return result;
             switch (m_SignalMask.val_type)
             {
                 case can_db_sigval_t.CAN_DB_SIGVAL_FLOAT:
-                    if (m_SignalMask.bitcount != 32)
-                        return SigvalueResult.SigvalueLengthError;
                     return WriteBits(dataField, BitConverter.ToUInt32(BitConverter.GetBytes((float)raw), 0));
                 case can_db_sigval_t.CAN_DB_SIGVAL_DOUBLE:
-                    if (m_SignalMask.bitcount != 64)
-                        return SigvalueResult.SigvalueLengthError;
                     return WriteBits(dataField, unchecked((ulong)BitConverter.DoubleToInt64Bits(raw)));
                 default:
                     if (m_SignalMask.issigned)
@@ -156,26 +155,29 @@ namespace NET
         }
         public virtual SigvalueResult SetRawValueInt64(byte[] dataField, long raw)
         {
-            if (m_SignalMask.val_type != can_db_sigval_t.CAN_DB_SIGVAL_INTEGER)
-                return SigvalueResult.SigvalueTypeError;
+            SigvalueResult result = m_SignalValueConversion.CheckIntegerRawAccess(64);
+            if (result != SigvalueResult.SigvalueOK)
+                return result;
             return WriteBits(dataField, unchecked((ulong)raw));
         }
         public virtual SigvalueResult SetRawValueUInt32(byte[] dataField, uint raw)
         {
-            if (m_SignalMask.val_type != can_db_sigval_t.CAN_DB_SIGVAL_INTEGER)
-                return SigvalueResult.SigvalueTypeError;
+            SigvalueResult result = m_SignalValueConversion.CheckIntegerRawAccess(32);
+            if (result != SigvalueResult.SigvalueOK)
+                return result;
             return WriteBits(dataField, raw);
         }
-        // byteArray: the signal's bits, least significant byte first.
+        // byteArray: the signal's bits in the signal's byte order (as GetRawValueByteArray gives them).
         public virtual SigvalueResult SetRawValueByteArray(byte[] dataField, byte[] byteArray)
         {
-            if ((uint)byteArray.Length < (m_SignalMask.bitcount + 7) / 8)
+            uint byteCount = (m_SignalMask.bitcount + 7) / 8;
+            if ((uint)byteArray.Length < byteCount)
                 return SigvalueResult.SigvalueLengthError;
             if (Module1.IsSignalOutOfBounds(m_SignalMask.ismotorola, (int)m_SignalMask.startbit, (int)m_SignalMask.bitcount, (uint)dataField.Length))
                 return SigvalueResult.SigvalueDataFieldTooSmall;
-            for (uint i = 0; i < m_SignalMask.bitcount; i++)
+            for (uint j = 0; j < byteCount; j++)
             {
-                SetBit(dataField, i, (byteArray[i >> 3] & (1 << (int)(i & 7))) != 0);
+                WriteSignalByte(dataField, j, byteArray[m_SignalMask.ismotorola ? byteCount - 1 - j : j]);
             }
             return SigvalueResult.SigvalueOK;
         }
@@ -245,41 +247,72 @@ namespace NET
                 return SigvalueResult.SigvalueModeError;
             return SigvalueResult.SigvalueOK;
         }
-        // Byte and bit of the signal's bit i (0 = LSB): from the LSB byte towards higher bytes (Intel) or lower bytes (Motorola).
-        private bool GetBit(byte[] dataField, uint i)
+        // Values as numbers: float signals have 32 bits, double signals 64, integer signals at most 64.
+        private SigvalueResult CheckValueLength()
         {
-            uint position = m_SignalMask.shift + i;
-            uint byteIndex = m_SignalMask.ismotorola ? m_SignalMask.lsb - (position >> 3) : m_SignalMask.lsb + (position >> 3);
-            return (dataField[byteIndex] & (1 << (int)(position & 7))) != 0;
+            switch (m_SignalMask.val_type)
+            {
+                case can_db_sigval_t.CAN_DB_SIGVAL_FLOAT:
+                    return m_SignalMask.bitcount == 32 ? SigvalueResult.SigvalueOK : SigvalueResult.SigvalueLengthError;
+                case can_db_sigval_t.CAN_DB_SIGVAL_DOUBLE:
+                    return m_SignalMask.bitcount == 64 ? SigvalueResult.SigvalueOK : SigvalueResult.SigvalueLengthError;
+                default:
+                    return m_SignalMask.bitcount <= 64 ? SigvalueResult.SigvalueOK : SigvalueResult.SigvalueLengthError;
+            }
         }
-        private void SetBit(byte[] dataField, uint i, bool value)
+        // Data field index of the signal's k-th byte counted from its LSB byte: upwards (Intel) or downwards (Motorola).
+        private uint GetByteIndex(uint k)
         {
-            uint position = m_SignalMask.shift + i;
-            uint byteIndex = m_SignalMask.ismotorola ? m_SignalMask.lsb - (position >> 3) : m_SignalMask.lsb + (position >> 3);
-            if (value)
-                dataField[byteIndex] |= (byte)(1 << (int)(position & 7));
-            else
-                dataField[byteIndex] &= (byte)~(1 << (int)(position & 7));
+            return m_SignalMask.ismotorola ? m_SignalMask.lsb - k : m_SignalMask.lsb + k;
         }
-        // The signal's (first 64) bits.
+        // Mask of the signal's bits j*8 .. j*8+7 that exist (the last byte may be partial).
+        private byte GetValidBits(uint j)
+        {
+            uint remaining = m_SignalMask.bitcount - j * 8;
+            return remaining >= 8 ? (byte)0xFF : (byte)((1 << (int)remaining) - 1);
+        }
+        // The signal's bits j*8 .. j*8+7: from the k = j-th byte at bit shift upwards, the rest from byte k = j+1.
+        private byte ReadSignalByte(byte[] dataField, uint j)
+        {
+            byte validBits = GetValidBits(j);
+            int shift = (int)m_SignalMask.shift;
+            int value = dataField[GetByteIndex(j)] >> shift;
+            if (shift != 0 && (validBits >> (8 - shift)) != 0)
+                value |= dataField[GetByteIndex(j + 1)] << (8 - shift);
+            return (byte)(value & validBits);
+        }
+        private void WriteSignalByte(byte[] dataField, uint j, byte value)
+        {
+            byte validBits = GetValidBits(j);
+            int shift = (int)m_SignalMask.shift;
+            uint index = GetByteIndex(j);
+            int mask = (validBits << shift) & 0xFF;
+            dataField[index] = (byte)((dataField[index] & ~mask) | ((value << shift) & mask));
+            mask = validBits >> (8 - shift);
+            if (shift != 0 && mask != 0)
+            {
+                index = GetByteIndex(j + 1);
+                dataField[index] = (byte)((dataField[index] & ~mask) | ((value >> (8 - shift)) & mask));
+            }
+        }
+        // The signal's bits (bitcount <= 64) as number.
         private ulong ReadBits(byte[] dataField)
         {
             ulong bits = 0;
-            uint count = m_SignalMask.bitcount < 64 ? m_SignalMask.bitcount : 64;
-            for (uint i = 0; i < count; i++)
+            for (uint j = 0; j * 8 < m_SignalMask.bitcount; j++)
             {
-                if (GetBit(dataField, i))
-                    bits |= 1UL << (int)i;
+                bits |= (ulong)ReadSignalByte(dataField, j) << (int)(j * 8);
             }
             return bits;
         }
+        // Writes the low bitcount (<= 64) bits of bits.
         private SigvalueResult WriteBits(byte[] dataField, ulong bits)
         {
             if (Module1.IsSignalOutOfBounds(m_SignalMask.ismotorola, (int)m_SignalMask.startbit, (int)m_SignalMask.bitcount, (uint)dataField.Length))
                 return SigvalueResult.SigvalueDataFieldTooSmall;
-            for (uint i = 0; i < m_SignalMask.bitcount; i++)
+            for (uint j = 0; j * 8 < m_SignalMask.bitcount; j++)
             {
-                SetBit(dataField, i, i < 64 && (bits & (1UL << (int)i)) != 0);
+                WriteSignalByte(dataField, j, (byte)(bits >> (int)(j * 8)));
             }
             return SigvalueResult.SigvalueOK;
         }

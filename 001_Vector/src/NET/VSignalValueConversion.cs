@@ -44,29 +44,34 @@ namespace NET
         public virtual unsafe SigvalueResult Phys2RawInt64(double phys, ref long rawOut)
         {
             ISignalValueConversionEnv env = m_SignalEnv;
-            if (env.ValueType != SignalValueType.kSigvalInteger)
-                return SigvalueResult.SigvalueTypeError;
+            SigvalueResult accessResult = CheckIntegerRawAccess(64);
+            if (accessResult != SigvalueResult.SigvalueOK)
+                return accessResult;
             long raw = 0;
             InternalSigvalueResult result = Module1.ConvertPhysicalToRawLong(phys, env.Factor, env.Offset, env.Min, env.Max, env.IsSigned, &raw);
             rawOut = raw;
             return ToSigvalueResult(result);
         }
+        // Signed signals give their raw value in two's complement (e.g. -1 as 0xFFFFFFFF).
         public virtual unsafe SigvalueResult Phys2RawUInt32(double phys, ref uint rawOut)
         {
             ISignalValueConversionEnv env = m_SignalEnv;
-            if (env.ValueType != SignalValueType.kSigvalInteger)
-                return SigvalueResult.SigvalueTypeError;
+            SigvalueResult accessResult = CheckIntegerRawAccess(32);
+            if (accessResult != SigvalueResult.SigvalueOK)
+                return accessResult;
             uint raw = 0;
             InternalSigvalueResult result = Module1.ConvertPhysicalToRawUnsigned(phys, env.Factor, env.Offset, env.Min, env.Max, env.IsSigned, &raw);
             rawOut = raw;
             return ToSigvalueResult(result);
         }
+        // Integer signals take the raw value rounded to an integer.
         public virtual unsafe SigvalueResult Raw2PhysDouble(double raw, ref double physOut)
         {
             ISignalValueConversionEnv env = m_SignalEnv;
             if (env.ValueType == SignalValueType.kSigvalInteger)
             {
-                long rawValue = env.IsSigned ? (long)raw : unchecked((long)(ulong)raw);
+                double rounded = Math.Round(raw, 0, MidpointRounding.AwayFromZero);
+                long rawValue = env.IsSigned ? (long)rounded : unchecked((long)(ulong)rounded);
                 return Raw2PhysInt64(rawValue, ref physOut);
             }
             double phys = raw * env.Factor + env.Offset;
@@ -76,6 +81,9 @@ namespace NET
         public virtual unsafe SigvalueResult Raw2PhysInt64(long raw, ref double physOut)
         {
             ISignalValueConversionEnv env = m_SignalEnv;
+            SigvalueResult accessResult = CheckIntegerRawAccess(64);
+            if (accessResult != SigvalueResult.SigvalueOK)
+                return accessResult;
             double phys = 0.0;
             InternalSigvalueResult result = Module1.ConvertRawToPhysical(raw, env.Factor, env.Offset, env.Min, env.Max, env.IsSigned, &phys);
             physOut = phys;
@@ -84,6 +92,9 @@ namespace NET
         // A raw value given as UInt32 holds the signal's bits: signed signals are sign-extended from their bitcount.
         public virtual SigvalueResult Raw2PhysUInt32(uint raw, ref double physOut)
         {
+            SigvalueResult accessResult = CheckIntegerRawAccess(32);
+            if (accessResult != SigvalueResult.SigvalueOK)
+                return accessResult;
             return Raw2PhysInt64(ExtendRawValue(raw), ref physOut);
         }
         public virtual SigvalueResult Raw2PhysDoubleWithExtendedCheck(double raw, uint maxPhysBits, ref double physOut)
@@ -109,6 +120,9 @@ namespace NET
         }
         public virtual SigvalueResult Raw2TextualValueUInt32(uint raw, ref string valueOut)
         {
+            SigvalueResult accessResult = CheckIntegerRawAccess(32);
+            if (accessResult != SigvalueResult.SigvalueOK)
+                return accessResult;
             return Raw2TextualValue(ExtendRawValue(raw), ref valueOut);
         }
         public virtual SigvalueResult TextualValue2RawDouble(string textualValue, ref double rawOut)
@@ -121,6 +135,9 @@ namespace NET
         }
         public virtual SigvalueResult TextualValue2RawInt64(string textualValue, ref long rawOut)
         {
+            SigvalueResult accessResult = CheckIntegerRawAccess(64);
+            if (accessResult != SigvalueResult.SigvalueOK)
+                return accessResult;
             long raw = 0;
             SigvalueResult result = TextualValue2Raw(textualValue, ref raw);
             if (result == SigvalueResult.SigvalueOK)
@@ -129,6 +146,9 @@ namespace NET
         }
         public virtual SigvalueResult TextualValue2RawUInt32(string textualValue, ref uint rawOut)
         {
+            SigvalueResult accessResult = CheckIntegerRawAccess(32);
+            if (accessResult != SigvalueResult.SigvalueOK)
+                return accessResult;
             long raw = 0;
             SigvalueResult result = TextualValue2Raw(textualValue, ref raw);
             if (result == SigvalueResult.SigvalueOK)
@@ -137,27 +157,39 @@ namespace NET
         }
 
         //--- Internal implementation (also used by VSignalRuntimeValue) ----------
-        // Text of the textual encoding (value table entry) that covers the raw value.
+        // The Int64 and UInt32 forms carry integer raw values: only integer signals (else SigvalueTypeError) whose
+        // bitcount fits the form (else SigvalueLengthError).
+        internal SigvalueResult CheckIntegerRawAccess(uint maxBitcount)
+        {
+            if (m_SignalEnv.ValueType != SignalValueType.kSigvalInteger)
+                return SigvalueResult.SigvalueTypeError;
+            if (m_SignalEnv.Bitcount > maxBitcount)
+                return SigvalueResult.SigvalueLengthError;
+            return SigvalueResult.SigvalueOK;
+        }
+        // Text of the textual encoding (value table entry) that covers the raw value. A signal without textual
+        // encodings has no textual values (SigvalueTypeError); a raw value that no encoding covers is out of their
+        // range (SigvalueRangeError).
         internal SigvalueResult Raw2TextualValue(long raw, ref string valueOut)
         {
             ITextualEncodingAccess textualEncodingAccess = m_SignalEnv.TextualEncodingAccess;
             if (textualEncodingAccess == null)
-                return SigvalueResult.SigvalueError;
+                return SigvalueResult.SigvalueTypeError;
             string text = null;
             if (textualEncodingAccess.GetTextualValue(raw, ref text) != EncodingResult.EncodingOK)
-                return SigvalueResult.SigvalueError;
+                return SigvalueResult.SigvalueRangeError;
             valueOut = text;
             return SigvalueResult.SigvalueOK;
         }
-        // Raw value of the textual encoding with this text.
+        // Raw value of the textual encoding with this text (results as Raw2TextualValue).
         internal SigvalueResult TextualValue2Raw(string textualValue, ref long rawOut)
         {
             ITextualEncodingAccess textualEncodingAccess = m_SignalEnv.TextualEncodingAccess;
             if (textualEncodingAccess == null)
-                return SigvalueResult.SigvalueError;
+                return SigvalueResult.SigvalueTypeError;
             long raw = 0;
             if (textualEncodingAccess.GetTextualValueIndex(textualValue, ref raw) != EncodingResult.EncodingOK)
-                return SigvalueResult.SigvalueError;
+                return SigvalueResult.SigvalueRangeError;
             rawOut = raw;
             return SigvalueResult.SigvalueOK;
         }
@@ -174,6 +206,8 @@ namespace NET
             return bits;
         }
 
+        // The min/max check of Module1.ConvertRawToPhysical / ConvertPhysicalToRaw* for float and double signals,
+        // whose raw values are no integers.
         private SigvalueResult CheckMinMax(double phys)
         {
             double min = m_SignalEnv.Min;
@@ -182,8 +216,9 @@ namespace NET
                 return SigvalueResult.SigvalueOK;
             return SigvalueResult.SigvalueRangeError;
         }
-        // Extended check: the physical value must be representable as an integer of maxPhysBits bits
-        // (signed when negative); a fractional value is rounded.
+        // Extended check for a caller that keeps the physical value as an integer of maxPhysBits bits: it must lie in
+        // that integer's range (signed when negative, else unsigned; Module1.GetPhysicalRangeDouble), else
+        // SigvaluePhysValueExceedsMaxBits; a fractional value is rounded and reported as SigvaluePhysValueRounded.
         private SigvalueResult CheckPhysBits(uint maxPhysBits, ref double phys)
         {
             double min = 0.0;

@@ -50,7 +50,7 @@ namespace FileReaders.AUTOSAR
 		{
 			string prefix = "DD21ED9F1AA840b4A972DBA4CE6624E3";
 			char[] separator = new char[1];
-			separator[0] = '\\';
+			separator[0] = Path.DirectorySeparatorChar;
 			string[] array = dbFile.Split(separator);
 			int num = array.Length;
 			string fileName;
@@ -94,7 +94,7 @@ namespace FileReaders.AUTOSAR
 		{
 			string prefix = "DD21ED9F1AA840b4A972DBA4CE6624E3";
 			char[] separator = new char[1];
-			separator[0] = '\\';
+			separator[0] = Path.DirectorySeparatorChar;
 			string[] array = dbFile.Split(separator);
 			int num = array.Length;
 			string fileName;

@@ -24,6 +24,9 @@ namespace FileReaders.AUTOSAR
 
 		private IList<_CacheEntry> m_Cache;
 
+		// The number of converted results kept.
+		private const int MaxCacheEntries = 16;
+
 		public OnlineAUTOSARConverterCache()
 		{
 			this.m_Cache = new List<_CacheEntry>();
@@ -32,16 +35,69 @@ namespace FileReaders.AUTOSAR
 		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual bool GetCachedConvertedFile(string dbFile, string propertyFile, string networkName, ref string convertedFIBEXorDBC, ref string converterFeedback)
 		{
+			ValueType fileTime = null;
+			if (!OnlineAUTOSARConverterCache.GetFileTime(dbFile, ref fileTime))
+			{
+				return false;
+			}
+			for (int index = 0; index < this.m_Cache.Count; index++)
+			{
+				_CacheEntry entry = this.m_Cache[index];
+				if (entry.dbFile == dbFile && entry.networkName == networkName && entry.fileTime.Equals(fileTime))
+				{
+					entry.accessKey = this.GetHighestAccessKey() + 1u;
+					this.m_Cache[index] = entry;
+					convertedFIBEXorDBC = entry.convertedFIBEXorDBC;
+					converterFeedback = entry.converterFeedback;
+					return true;
+				}
+			}
 			return false;
 		}
 
+		// Replaces the entry of the same file and network (an older file time); when the cache is full, the entry used
+		// longest ago (lowest access key) makes room.
 		public virtual void StoreCachedConvertedFile(string dbFile, string propertyFile, string networkName, string convertedFIBEXorDBC, string converterFeedback)
 		{
+			ValueType fileTime = null;
+			if (!OnlineAUTOSARConverterCache.GetFileTime(dbFile, ref fileTime))
+			{
+				return;
+			}
+			for (int index = this.m_Cache.Count - 1; index >= 0; index--)
+			{
+				if (this.m_Cache[index].dbFile == dbFile && this.m_Cache[index].networkName == networkName)
+				{
+					this.m_Cache.RemoveAt(index);
+				}
+			}
+			if (this.m_Cache.Count >= OnlineAUTOSARConverterCache.MaxCacheEntries)
+			{
+				int oldest = 0;
+				for (int index = 1; index < this.m_Cache.Count; index++)
+				{
+					if (this.m_Cache[index].accessKey < this.m_Cache[oldest].accessKey)
+					{
+						oldest = index;
+					}
+				}
+				this.m_Cache.RemoveAt(oldest);
+			}
+			_CacheEntry entry = new _CacheEntry();
+			entry.dbFile = dbFile;
+			entry.networkName = networkName;
+			entry.fileTime = fileTime;
+			entry.accessKey = this.GetHighestAccessKey() + 1u;
+			entry.convertedFIBEXorDBC = convertedFIBEXorDBC;
+			entry.converterFeedback = converterFeedback;
+			this.m_Cache.Add(entry);
 		}
 
+		// The cache is kept in memory: it has no files.
 		public virtual void GetCacheFileNames(string dbFile, string propertyFile, string networkName, ref string contentFileName, ref string feedbackFileName)
 		{
-			throw new NotImplementedException(); // issue 12: online converter cache file names
+			contentFileName = string.Empty;
+			feedbackFileName = string.Empty;
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
