@@ -30,7 +30,10 @@ namespace ShowDatabase
                     Console.WriteLine("  node " + node.Name);
                 foreach (IFrameOrPDU frame in network.FrameOrPDUs)
                 {
-                    Console.WriteLine(string.Format("  frame {0} id=0x{1:X} bytes={2}", frame.Name, frame.ID, frame.Bytecount));
+                    // CAN: bit 31 of the ID marks an extended id.
+                    string id = frame is ICANFrame && (frame.ID & 0x80000000u) != 0 ? string.Format("0x{0:X}x", frame.ID & 0x7FFFFFFFu) : string.Format("0x{0:X}", frame.ID);
+                    string senders = string.Join(",", System.Linq.Enumerable.Select(frame.TxNodes, node => node.Name));
+                    Console.WriteLine(string.Format("  frame {0} id={1} bytes={2} sent by {3}", frame.Name, id, frame.Bytecount, senders));
                     foreach (IMappedSignal mapped in frame.MappedSignals)
                     {
                         ISignal signal = mapped.Signal;

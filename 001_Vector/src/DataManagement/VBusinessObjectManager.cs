@@ -65,7 +65,17 @@ namespace DataManagement
         [FieldOffset(0)] internal IBusinessObjectManager m_IBusinessObjectManager;
         [FieldOffset(4)] internal IBusinessObjectManager.IObjectPoolAccess m_ObjectPool;
         [FieldOffset(20)] internal FileIdentStructure_t m_FileIdent;
+        // +48 the parse errors of the file (IParseErrorManager*), +52 the number of VDBManagerImpl holding the database
+        // (Module1.AddBusinessObjectManagerRef), +56 the handle of the Database record (factory 3).
+        [FieldOffset(48)] internal int m_pParseErrorManager;
+        [FieldOffset(52)] internal int m_RefCount;
+        [FieldOffset(56)] internal InternalStorage.PoolObjectRep m_DatabaseRep;
         [FieldOffset(60)] internal IBusinessObjectLookupCOM m_BusinessObjectLookupCOM;
+        // +64 the CStrings of the pool's records (Module1.CreatePoolString): an array of character pointers, its count
+        // and capacity; released with the pool.
+        [FieldOffset(64)] internal int m_pPoolStrings;
+        [FieldOffset(68)] internal uint m_PoolStringCount;
+        [FieldOffset(72)] internal uint m_PoolStringCapacity;
         [FieldOffset(84)] internal VBusinessObjectLookupNET m_BusinessObjectLookupNET;
         [FieldOffset(108)] internal int m_PendingItemsProxy;
         [FieldOffset(112)] internal int m_PendingItemsFirst;
@@ -95,6 +105,11 @@ namespace DataManagement
         [FieldOffset(0)] internal int m_vftable;
         [FieldOffset(4)] internal int m_ConverterCacheHandle;
         [FieldOffset(8)] internal int m_LastUniqueKey;
+        // +12 the business object managers of the opened databases that can be shared (an array of
+        // VBusinessObjectManager*, its count and capacity; Module1.RegisterOpenedBusinessObjectManager).
+        [FieldOffset(12)] internal int m_pOpenedManagers;
+        [FieldOffset(16)] internal uint m_OpenedManagerCount;
+        [FieldOffset(20)] internal uint m_OpenedManagerCapacity;
         [FieldOffset(72)] internal long m_Key;
     }
 }

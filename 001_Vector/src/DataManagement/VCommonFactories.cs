@@ -6,7 +6,10 @@ namespace DataManagement
 	{
 		public override Vector.COMdbLib.ICOMdbLibObject CreateObject(InternalStorage.PoolObject* poolObject, IDatabaseEnvironmentNET databaseEnvironmentNET, IBusinessObjectLookupNET* boLookup)
 		{
-			throw new NotImplementedException(); // issue 5: NET.VSignal
+			NET.VSignal signalNET = new NET.VSignal();
+			signalNET.InitializeDataLink((Signal*)poolObject);
+			signalNET.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+			return (signalNET);
 		}
 	};
 
@@ -14,7 +17,10 @@ namespace DataManagement
 	{
 		public override Vector.COMdbLib.ICOMdbLibObject CreateObject(InternalStorage.PoolObject* poolObject, IDatabaseEnvironmentNET databaseEnvironmentNET, IBusinessObjectLookupNET* boLookup)
 		{
-			throw new NotImplementedException(); // issue 5: NET.VMappedSignal
+			NET.VMappedSignal mappedSignalNET = new NET.VMappedSignal();
+			mappedSignalNET.InitializeDataLink((MappedSignal*)poolObject);
+			mappedSignalNET.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+			return (mappedSignalNET);
 		}
 	};
 
@@ -30,7 +36,10 @@ namespace DataManagement
 	{
 		public override Vector.COMdbLib.ICOMdbLibObject CreateObject(InternalStorage.PoolObject* poolObject, IDatabaseEnvironmentNET databaseEnvironmentNET, IBusinessObjectLookupNET* boLookup)
 		{
-			throw new NotImplementedException(); // issue 5: NET.VDatabase
+			NET.VDatabase databaseNET = new NET.VDatabase();
+			databaseNET.InitializeDataLink((Database*)poolObject);
+			databaseNET.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+			return (databaseNET);
 		}
 	};
 
@@ -46,7 +55,10 @@ namespace DataManagement
 	{
 		public override Vector.COMdbLib.ICOMdbLibObject CreateObject(InternalStorage.PoolObject* poolObject, IDatabaseEnvironmentNET databaseEnvironmentNET, IBusinessObjectLookupNET* boLookup)
 		{
-			throw new NotImplementedException(); // issue 5: NET.VNodeTxFrameOrPDU
+			NET.VNodeTxFrameOrPDU nodeTxFrameOrPDUNET = new NET.VNodeTxFrameOrPDU();
+			nodeTxFrameOrPDUNET.InitializeDataLink((InternalStorage.Common.NodeTxFrameOrPDU*)poolObject);
+			nodeTxFrameOrPDUNET.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+			return (nodeTxFrameOrPDUNET);
 		}
 	};
 
@@ -54,7 +66,10 @@ namespace DataManagement
 	{
 		public override Vector.COMdbLib.ICOMdbLibObject CreateObject(InternalStorage.PoolObject* poolObject, IDatabaseEnvironmentNET databaseEnvironmentNET, IBusinessObjectLookupNET* boLookup)
 		{
-			throw new NotImplementedException(); // issue 5: NET.VNodeRxSignal
+			NET.VNodeRxSignal nodeRxSignalNET = new NET.VNodeRxSignal();
+			nodeRxSignalNET.InitializeDataLink((InternalStorage.Common.NodeRxSignal*)poolObject);
+			nodeRxSignalNET.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+			return (nodeRxSignalNET);
 		}
 	};
 
@@ -140,7 +155,10 @@ namespace DataManagement
 	{
 		public override Vector.COMdbLib.ICOMdbLibObject CreateObject(InternalStorage.PoolObject* poolObject, IDatabaseEnvironmentNET databaseEnvironmentNET, IBusinessObjectLookupNET* boLookup)
 		{
-			throw new NotImplementedException(); // issue 5: NET.VCANBus
+			NET.VCANBus canBusNET = new NET.VCANBus();
+			canBusNET.InitializeDataLink((InternalStorage.CAN.CANBus*)poolObject);
+			canBusNET.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+			return (canBusNET);
 		}
 	};
 
@@ -148,7 +166,10 @@ namespace DataManagement
 	{
 		public override Vector.COMdbLib.ICOMdbLibObject CreateObject(InternalStorage.PoolObject* poolObject, IDatabaseEnvironmentNET databaseEnvironmentNET, IBusinessObjectLookupNET* boLookup)
 		{
-			throw new NotImplementedException(); // issue 5: NET.VCANFrame
+			NET.VCANFrame canFrameNET = new NET.VCANFrame();
+			canFrameNET.InitializeDataLink((InternalStorage.CAN.CANFrame*)poolObject);
+			canFrameNET.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+			return (canFrameNET);
 		}
 	};
 
@@ -156,7 +177,10 @@ namespace DataManagement
 	{
 		public override Vector.COMdbLib.ICOMdbLibObject CreateObject(InternalStorage.PoolObject* poolObject, IDatabaseEnvironmentNET databaseEnvironmentNET, IBusinessObjectLookupNET* boLookup)
 		{
-			throw new NotImplementedException(); // issue 5: NET.VCANNode
+			NET.VCANNode canNodeNET = new NET.VCANNode();
+			canNodeNET.InitializeDataLink((InternalStorage.CAN.CANNode*)poolObject);
+			canNodeNET.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+			return (canNodeNET);
 		}
 	};
 }

@@ -67,6 +67,16 @@ namespace NET
             return entries;
         }
 
+        // Full fill: the NET objects of the handles in a record's PoolObjectRepList, in list order (the sets that a
+        // wrapper's property returns; ObjectSetTemplate<T>.InitializeFromPoolObjectRepList).
+        protected static unsafe void FillFromPoolObjectRepList<T>(List<T> objects, DataManagement.IBusinessObjectLookupNET* boLookup, InternalStorage.PoolObject* record, InternalStorage.PoolObjectRepList* list) where T : class
+        {
+            uint count = list->count;
+            uint* entries = Module1.GetPoolObjectRepListEntries(record, list);
+            for (uint i = 0; i < count; i++)
+                objects.Add((T)Module1.GetPoolObjectByHandle((DataManagement.VBusinessObjectLookupNET*)boLookup, entries[i]));
+        }
+
         // Sorted view of a set: created once per sort order by copying the set and sorting the copy.
         protected static TSet GetSortedView<TSet>(ref TSet ascendingView, ref TSet descendingView, bool ascending, Func<bool, TSet> createSortedCopy) where TSet : class
         {

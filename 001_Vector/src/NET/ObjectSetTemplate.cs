@@ -504,3 +504,278 @@ namespace NET
         }
     }
 }
+
+namespace NET
+{
+    using System;
+    using System.Collections;
+    using System.Linq;
+    using System.Runtime.CompilerServices;
+    using System.Threading;
+
+    //**************************************************************************
+    // The template as one generic base, for the sets that have no generated set base (ICANFrameSet, INodeSet, ISignalSet
+    // ...): the same fields, indexes, flags and fill API. A concrete set names the keys of its indexes (GetStringKey1/2,
+    // GetNumberKey1; the by-key look-ups and the sorted views use them) and creates its empty copies (CreateEmptySet).
+    // Fill modes: full fill from a record's PoolObjectRepList (InitializeFromPoolObjectRepList), manual fill
+    // (InitializeForManualFill, AddElement..., ManualFillCompleted) and read/write list (InitializeAsReadWriteList).
+    //**************************************************************************
+    internal abstract class ObjectSetTemplate<T> : ObjectSetRoot, IEnumerable, IDisposable where T : class, ICOMdbLibObject
+    {
+        protected List<T> m_refObjects;
+        protected Dictionary<ICOMdbLibObject, int> m_refObjectIndex;
+        protected Dictionary<uint, T> m_refUniqueKeyIndex;
+        protected Dictionary<string, List<T>> m_refStringIndex1;
+        protected Dictionary<string, List<T>> m_refStringIndex2;
+        protected Dictionary<uint, List<T>> m_refNumberIndex1;
+        protected int m_bInitialized;
+        protected int m_bIsManuallyFilled;
+        protected int m_bIsReadWriteList;
+        protected int m_bInitializationInProgress;
+        protected int m_bObjectIndexInitialized;
+        protected int m_bUniqueKeyIndexInitialized;
+        protected int m_bStringIndex1Initialized;
+        protected int m_bStringIndex2Initialized;
+        protected int m_bNumberIndex1Initialized;
+        protected ObjectSetTemplate<T> m_refContainerSortedByStringIndex1Ascending;
+        protected ObjectSetTemplate<T> m_refContainerSortedByStringIndex1Descending;
+        protected ObjectSetTemplate<T> m_refContainerSortedByStringIndex2Ascending;
+        protected ObjectSetTemplate<T> m_refContainerSortedByStringIndex2Descending;
+        protected ObjectSetTemplate<T> m_refContainerSortedByNumberIndex1Ascending;
+        protected ObjectSetTemplate<T> m_refContainerSortedByNumberIndex1Descending;
+
+        protected ObjectSetTemplate()
+        {
+            m_bInitialized = 0;
+            m_bIsManuallyFilled = 0;
+            m_bIsReadWriteList = 0;
+            m_bInitializationInProgress = 0;
+            m_bObjectIndexInitialized = 0;
+            m_bUniqueKeyIndexInitialized = 0;
+            m_bStringIndex1Initialized = 0;
+            m_bStringIndex2Initialized = 0;
+            m_bNumberIndex1Initialized = 0;
+            m_refObjects = new List<T>();
+        }
+
+        //--- ICOMdbLibObjectSet, IEnumerable<T> ------------------------------
+
+        public virtual uint Count
+        {
+            get { return (uint)m_refObjects.Count; }
+        }
+
+        [IndexerName("ObjectAt")]
+        public virtual ICOMdbLibObject this[uint index]
+        {
+            get { return InternalGetObject((int)index); }
+        }
+
+        public virtual bool ContainsObject(ICOMdbLibObject @object)
+        {
+            return InternalContainsObject(@object);
+        }
+
+        public virtual ICOMdbLibObject GetObjectByUniqueKey(uint uniqueKey)
+        {
+            return InternalGetObjectByUniqueKeyIndex(uniqueKey);
+        }
+
+        public virtual IEnumerator<T> GetEnumerator()
+        {
+            return m_refObjects.GetEnumerator();
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return m_refObjects.GetEnumerator();
+        }
+
+        //--- Keys of the indexes (null / 0: no key) and the empty copy --------
+
+        protected virtual string GetStringKey1(T element) { return null; }
+        protected virtual string GetStringKey2(T element) { return null; }
+        protected virtual uint GetNumberKey1(T element) { return 0; }
+        protected abstract ObjectSetTemplate<T> CreateEmptySet();
+
+        // Orders of the sorted views (by the keys unless a set orders otherwise).
+        protected virtual int CompareByStringIndex1(T x, T y) { return string.Compare(GetStringKey1(x), GetStringKey1(y)); }
+        protected virtual int CompareByStringIndex2(T x, T y) { return string.Compare(GetStringKey2(x), GetStringKey2(y)); }
+        protected virtual int CompareByNumberIndex1(T x, T y) { return GetNumberKey1(x).CompareTo(GetNumberKey1(y)); }
+
+        //--- Look-ups ----------------------------------------------------------
+
+        internal T InternalGetObject(int index) { return GetElementAt(m_refObjects, index); }
+        internal override bool InternalContainsObject(ICOMdbLibObject @object) { if (m_bObjectIndexInitialized == 0) BuildObjectIndex(); return m_refObjectIndex.ContainsKey(@object); }
+        internal override ICOMdbLibObject InternalGetObjectByUniqueKeyIndex(uint uniqueKey) { if (m_bUniqueKeyIndexInitialized == 0) BuildUniqueKeyIndex(); return GetUniqueKeyEntry(m_refUniqueKeyIndex, uniqueKey); }
+        internal T InternalGetObjectByStringIndex1(string keyString) { if (m_bStringIndex1Initialized == 0) BuildStringIndex1(); return GetFirstEntry(m_refStringIndex1, keyString); }
+        internal T InternalGetObjectByStringIndex2(string keyString) { if (m_bStringIndex2Initialized == 0) BuildStringIndex2(); return GetFirstEntry(m_refStringIndex2, keyString); }
+        internal T InternalGetObjectByNumberIndex1(uint keyNumber) { if (m_bNumberIndex1Initialized == 0) BuildNumberIndex1(); return GetFirstEntry(m_refNumberIndex1, keyNumber); }
+
+        // A new set with all elements of a key.
+        internal ObjectSetTemplate<T> InternalGetObjectsByStringIndex1(string keyString)
+        {
+            if (m_bStringIndex1Initialized == 0)
+                BuildStringIndex1();
+            return CreateFilledCopy(GetIndexEntries(m_refStringIndex1, keyString));
+        }
+
+        // A new set with the elements that match.
+        internal ObjectSetTemplate<T> InternalGetObjectsWhere(Func<T, bool> match)
+        {
+            return CreateFilledCopy(m_refObjects.Where(match));
+        }
+
+        //--- Fill API ------------------------------------------------------------
+
+        internal unsafe void InitializeFromPoolObjectRepList(DataManagement.IBusinessObjectLookupNET* boLookup, InternalStorage.PoolObject* record, InternalStorage.PoolObjectRepList* list)
+        {
+            m_bInitializationInProgress = 1;
+            FillFromPoolObjectRepList(m_refObjects, boLookup, record, list);
+            ResetIndexes();
+            m_bInitializationInProgress = 0;
+            m_bInitialized = 1;
+        }
+        internal void InitializeForManualFill() { m_bIsManuallyFilled = 1; m_bInitializationInProgress = 1; }
+        internal void AddElement(T element) { m_refObjects.Add(element); ResetIndexes(); }
+        public void ManualFillCompleted() { m_bInitializationInProgress = 0; m_bInitialized = 1; }
+        internal void InitializeAsReadWriteList() { m_bIsReadWriteList = 1; }
+        internal bool RemoveElement(T element) { ResetIndexes(); return m_refObjects.Remove(element); }
+
+        protected bool IsInitialized()
+        {
+            return m_bInitialized != 0 || m_bIsReadWriteList != 0;
+        }
+
+        //--- Sorted views --------------------------------------------------------
+
+        protected ObjectSetTemplate<T> GetSortedByStringIndex1(bool ascending)
+        {
+            return GetSortedView(ref m_refContainerSortedByStringIndex1Ascending, ref m_refContainerSortedByStringIndex1Descending, ascending, asc => CreateSortedCopy(asc, CompareByStringIndex1));
+        }
+
+        protected ObjectSetTemplate<T> GetSortedByStringIndex2(bool ascending)
+        {
+            return GetSortedView(ref m_refContainerSortedByStringIndex2Ascending, ref m_refContainerSortedByStringIndex2Descending, ascending, asc => CreateSortedCopy(asc, CompareByStringIndex2));
+        }
+
+        protected ObjectSetTemplate<T> GetSortedByNumberIndex1(bool ascending)
+        {
+            return GetSortedView(ref m_refContainerSortedByNumberIndex1Ascending, ref m_refContainerSortedByNumberIndex1Descending, ascending, asc => CreateSortedCopy(asc, CompareByNumberIndex1));
+        }
+
+        // A copy sorted by the comparison (elements with equal keys keep their order).
+        private ObjectSetTemplate<T> CreateSortedCopy(bool ascending, Comparison<T> comparison)
+        {
+            List<T> sorted = new List<T>(m_refObjects);
+            List<int> order = Enumerable.Range(0, sorted.Count).ToList();
+            order.Sort((i, j) =>
+            {
+                int result = ascending ? comparison(sorted[i], sorted[j]) : comparison(sorted[j], sorted[i]);
+                return result != 0 ? result : i.CompareTo(j);
+            });
+            return CreateFilledCopy(order.Select(i => sorted[i]));
+        }
+
+        private ObjectSetTemplate<T> CreateFilledCopy(IEnumerable<T> elements)
+        {
+            ObjectSetTemplate<T> copy = CreateEmptySet();
+            copy.InitializeForManualFill();
+            foreach (T element in elements)
+                copy.AddElement(element);
+            copy.ManualFillCompleted();
+            return copy;
+        }
+
+        //--- Indexes -------------------------------------------------------------
+
+        private void ResetIndexes()
+        {
+            m_bObjectIndexInitialized = 0;
+            m_bUniqueKeyIndexInitialized = 0;
+            m_bStringIndex1Initialized = 0;
+            m_bStringIndex2Initialized = 0;
+            m_bNumberIndex1Initialized = 0;
+            m_refContainerSortedByStringIndex1Ascending = null;
+            m_refContainerSortedByStringIndex1Descending = null;
+            m_refContainerSortedByStringIndex2Ascending = null;
+            m_refContainerSortedByStringIndex2Descending = null;
+            m_refContainerSortedByNumberIndex1Ascending = null;
+            m_refContainerSortedByNumberIndex1Descending = null;
+        }
+
+        protected void BuildObjectIndex()
+        {
+            m_refObjectIndex = new Dictionary<ICOMdbLibObject, int>();
+            for (int i = 0; i < m_refObjects.Count; i++)
+                m_refObjectIndex[m_refObjects[i]] = i;
+            Interlocked.Exchange(ref m_bObjectIndexInitialized, 1);
+        }
+
+        protected void BuildUniqueKeyIndex()
+        {
+            m_refUniqueKeyIndex = new Dictionary<uint, T>();
+            foreach (T element in m_refObjects)
+                if (!m_refUniqueKeyIndex.ContainsKey(element.UniqueKey))
+                    m_refUniqueKeyIndex[element.UniqueKey] = element;
+            Interlocked.Exchange(ref m_bUniqueKeyIndexInitialized, 1);
+        }
+
+        protected void BuildStringIndex1()
+        {
+            m_refStringIndex1 = BuildIndex(GetStringKey1);
+            Interlocked.Exchange(ref m_bStringIndex1Initialized, 1);
+        }
+
+        protected void BuildStringIndex2()
+        {
+            m_refStringIndex2 = BuildIndex(GetStringKey2);
+            Interlocked.Exchange(ref m_bStringIndex2Initialized, 1);
+        }
+
+        protected void BuildNumberIndex1()
+        {
+            m_refNumberIndex1 = BuildIndex(GetNumberKey1);
+            Interlocked.Exchange(ref m_bNumberIndex1Initialized, 1);
+        }
+
+        private Dictionary<TKey, List<T>> BuildIndex<TKey>(Func<T, TKey> getKey)
+        {
+            Dictionary<TKey, List<T>> index = new Dictionary<TKey, List<T>>();
+            foreach (T element in m_refObjects)
+            {
+                TKey key = getKey(element);
+                if (key == null)
+                    continue;
+                List<T> entries;
+                if (!index.TryGetValue(key, out entries))
+                {
+                    entries = new List<T>();
+                    index[key] = entries;
+                }
+                entries.Add(element);
+            }
+            return index;
+        }
+
+        private static T GetFirstEntry<TKey>(Dictionary<TKey, List<T>> index, TKey key)
+        {
+            List<T> entries;
+            if (!index.TryGetValue(key, out entries) || entries.Count == 0)
+                return null;
+            return entries[0];
+        }
+
+        //--- IDisposable ---------------------------------------------------------
+
+        protected virtual void Dispose(bool disposing)
+        {
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+}

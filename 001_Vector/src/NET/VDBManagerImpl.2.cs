@@ -1,18 +1,228 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Text;
 
 namespace NET
 {
   partial class VDBManagerImpl
   {
+    // Opens the file with one default network info.
     public virtual Vector.COMdbLib.OpenDatabaseResult OpenDatabase(string dbFile, ref Vector.COMdbLib.IDatabase databaseOut)
     {
-      throw new NotImplementedException(); // issue 5: open a database file with one default network info
+      VNetworkInfo networkInfo = new VNetworkInfo();
+      networkInfo.DatabaseFile = dbFile;
+      return OpenDatabaseByNetworkInfo(networkInfo, ref databaseOut);
     }
 
-    public virtual void CloseDatabase(Vector.COMdbLib.IDatabase database)
+    // The open pipeline of one network of a database file (OpenDatabase; OpenDatabasesByNetworkInfos for each network
+    // info): open infos → file identity → the opened identical file is shared, else the file's reader writes the records
+    // into a new object pool → one NET object per record → late initialisation → the database joins Databases.
+    // FatalOpenError still gives the database (with the errors in GetFormattedErrorString); it is not shared.
+    internal unsafe Vector.COMdbLib.OpenDatabaseResult OpenDatabaseByNetworkInfo(Vector.COMdbLib.INetworkInfo networkInfo, ref Vector.COMdbLib.IDatabase databaseOut)
     {
-      throw new NotImplementedException(); // issue 5: close a database, raise DatabaseClosed, invalidate its objects
+      databaseOut = null;
+      string dbFile = networkInfo.DatabaseFile;
+      if (!File.Exists(dbFile))
+        return Vector.COMdbLib.OpenDatabaseResult.FileNotFound;
+      FileInfo fileInfo = new FileInfo(dbFile);
+
+      DataManagement.DatabaseOpenInfos_InterfaceLevel._EncodingForNETStringConversions encodingForNETStringConversions = (DataManagement.DatabaseOpenInfos_InterfaceLevel._EncodingForNETStringConversions)networkInfo.EncodingForNETStringConversions;
+      DataManagement.VDatabaseEnvironmentNET databaseEnvironmentNET = new DataManagement.VDatabaseEnvironmentNET(encodingForNETStringConversions);
+      Encoding encoding = databaseEnvironmentNET.MustUseMachineDefaultEncodingForStringConversion() ? Encoding.Default : databaseEnvironmentNET.GetEncodingForStringConversion();
+      DataManagement.DatabaseOpenInfos_InterfaceLevel* openInfos = Module1.CreateDatabaseOpenInfos(encoding.GetBytes(fileInfo.FullName), encoding.GetBytes(networkInfo.NetworkName), encoding.GetBytes(networkInfo.LanguageCode),
+        networkInfo.DoNormalization, networkInfo.LDFEditorMode, networkInfo.CalculateUpdateBit, networkInfo.UseLINChannelPostfix, encodingForNETStringConversions);
+      DataManagement.FileIdentStructure_t* fileIdent = Module1.CreateFileIdentStructure(openInfos, (uint)fileInfo.Length, fileInfo.LastWriteTimeUtc.ToFileTimeUtc());
+
+      // An opened identical file (same identity, newest version, same size and time) is shared.
+      DataManagement.VBusinessObjectManager* manager;
+      bool firstOpenHere = false;
+      lock (Module1.GetOpenedManagersLock())
+      {
+        manager = FindOpenedDatabase(fileIdent);
+        if (manager != null && Module1.AddDatabaseRef(m_pMapDatabase2RefCounter, manager) == 1u)
+        {
+          Module1.AddBusinessObjectManagerRef(manager);
+          firstOpenHere = true;
+        }
+      }
+      if (manager != null)
+      {
+        Module1.DestroyFileIdent(fileIdent, 1u);
+        Module1.DestroyDatabaseOpenInfos(openInfos, 1u);
+        databaseEnvironmentNET.Dispose();
+        VDatabase sharedDatabase = (VDatabase)Module1.GetNETObjectList(manager)[(int)manager->m_DatabaseRep.handle];
+        if (firstOpenHere)
+        {
+          m_MyDatabasesOrdered.Add(sharedDatabase);
+          InvalidateCombinedObjectLists();
+        }
+        databaseOut = sharedDatabase;
+        return Vector.COMdbLib.OpenDatabaseResult.OpenSuccess;
+      }
+
+      // Read the file into a new object pool, then create the NET objects.
+      manager = Module1.CreateBusinessObjectManager(fileIdent);
+      Module1.DestroyFileIdent(fileIdent, 1u);
+      DataManagement.VBusinessObjectFactory* factory = (DataManagement.VBusinessObjectFactory*)Module1.@new((uint)sizeof(DataManagement.VBusinessObjectFactory));
+      Module1.InitializeBusinessObjectFactory(factory, manager);
+      bool readSucceeded;
+      VDatabase database;
+      try
+      {
+        DataManagement.RecordBuilder* databaseBuilder = Module1.CreateRecordBuilder(factory, (uint)sizeof(Database), 3);
+        manager->m_DatabaseRep.handle = Module1.GetRecordHandle(databaseBuilder);
+        Database* databaseRecord = (Database*)Module1.GetRecord(databaseBuilder);
+        databaseRecord->FileType = GetDatabaseFileType(fileInfo.FullName);
+        databaseRecord->DatabaseFile = Module1.CreatePoolString(factory, encoding.GetBytes(fileInfo.FullName));
+        readSucceeded = ReadDatabaseFile(databaseRecord->FileType, fileInfo.FullName, factory, openInfos, databaseBuilder, (FileReaders.IParseErrorManager*)manager->m_pParseErrorManager);
+        database = CreateNETObjects(manager, databaseEnvironmentNET, new VLateInitInfos(networkInfo.UseLINChannelPostfix, networkInfo.CalculateUpdateBit));
+      }
+      catch
+      {
+        Module1.DestroyBusinessObjectManager(manager);
+        throw;
+      }
+      finally
+      {
+        Module1.delete((void*)factory);
+        Module1.DestroyDatabaseOpenInfos(openInfos, 1u);
+      }
+
+      if (readSucceeded)
+        Module1.RegisterOpenedBusinessObjectManager(manager);
+      Module1.AddBusinessObjectManagerRef(manager);
+      Module1.AddDatabaseRef(m_pMapDatabase2RefCounter, manager);
+      m_MyDatabasesOrdered.Add(database);
+      InvalidateCombinedObjectLists();
+      databaseOut = database;
+      return readSucceeded ? Vector.COMdbLib.OpenDatabaseResult.OpenSuccess : Vector.COMdbLib.OpenDatabaseResult.FatalOpenError;
+    }
+
+    // The business object manager of the newest opened version of the file identity, if that version is the file on
+    // disk now (same size and time); null otherwise. Called under Module1.GetOpenedManagersLock().
+    private unsafe DataManagement.VBusinessObjectManager* FindOpenedDatabase(DataManagement.FileIdentStructure_t* fileIdent)
+    {
+      List<Vector.COMdbLib.IDatabase> openedVersions = new List<Vector.COMdbLib.IDatabase>();
+      foreach (IntPtr openedManager in Module1.GetOpenedBusinessObjectManagers())
+      {
+        DataManagement.VBusinessObjectManager* candidate = (DataManagement.VBusinessObjectManager*)openedManager;
+        if (Module1.IsSameFileIdent(&candidate->m_FileIdent, fileIdent))
+          openedVersions.Add((Vector.COMdbLib.IDatabase)Module1.GetNETObjectList(candidate)[(int)candidate->m_DatabaseRep.handle]);
+      }
+      List<Vector.COMdbLib.IDatabase> newestVersion = new List<Vector.COMdbLib.IDatabase>();
+      FilterNewDatabaseVersions(openedVersions, newestVersion);
+      if (newestVersion.Count == 0)
+        return null;
+      DataManagement.FileIdentStructure_t* newestIdent = ((DatabaseImplBase)newestVersion[0]).GetFileIdentStructure();
+      if (newestIdent->m_FileSize != fileIdent->m_FileSize || newestIdent->m_FileTimeLow != fileIdent->m_FileTimeLow || newestIdent->m_FileTimeHigh != fileIdent->m_FileTimeHigh)
+        return null;
+      return ((VDatabase)newestVersion[0]).GetBusinessObjectManager();
+    }
+
+    // The file kind by the extension (.dbc, .ldf, .ncf; .xml and .arxml: FIBEX or AUTOSAR, told apart by the reader dispatch).
+    private static Vector.COMdbLib.DatabaseFileType GetDatabaseFileType(string dbFile)
+    {
+      switch (Path.GetExtension(dbFile).ToLowerInvariant())
+      {
+        case ".dbc":
+          return Vector.COMdbLib.DatabaseFileType.kFileTypeDBC;
+        case ".ldf":
+          return Vector.COMdbLib.DatabaseFileType.kFileTypeLDF;
+        case ".ncf":
+          return Vector.COMdbLib.DatabaseFileType.kFileTypeNCF;
+        case ".xml":
+        case ".arxml":
+          return Vector.COMdbLib.DatabaseFileType.kFileTypeXML;
+        default:
+          return Vector.COMdbLib.DatabaseFileType.kFileTypeUnspec;
+      }
+    }
+
+    // The readers of the file kinds. A reader writes the records of its network into the factory's object pool, links the
+    // network to the database record (Database.DBNetwork) and reports what it finds wrong with the line
+    // (Module1.AddParseError); it returns false if the file can't be read or has errors (FatalOpenError).
+    private static unsafe bool ReadDatabaseFile(Vector.COMdbLib.DatabaseFileType fileType, string dbFile, DataManagement.VBusinessObjectFactory* factory, DataManagement.DatabaseOpenInfos_InterfaceLevel* openInfos, DataManagement.RecordBuilder* database, FileReaders.IParseErrorManager* parseErrors)
+    {
+      switch (fileType)
+      {
+        case Vector.COMdbLib.DatabaseFileType.kFileTypeDBC:
+          return FileReaders.DBC.DBCReader.ReadFile(dbFile, factory, openInfos, database, parseErrors);
+        case Vector.COMdbLib.DatabaseFileType.kFileTypeLDF:
+          throw new NotImplementedException(); // issue 7: LDF reader
+        case Vector.COMdbLib.DatabaseFileType.kFileTypeNCF:
+          throw new NotImplementedException(); // issue 8: NCF reader
+        case Vector.COMdbLib.DatabaseFileType.kFileTypeXML:
+          FileReaders.NetworkScanner scanner = new FileReaders.NetworkScanner(new FileInfo(dbFile));
+          if (scanner.GetFileType() == FileReaders.FileScanner._InternalXMLFileType.m_FibexXmlFile)
+            throw new NotImplementedException(); // issue 9: FIBEX reader
+          if (scanner.GetFileType() == FileReaders.FileScanner._InternalXMLFileType.m_AutosarXmlFile)
+            throw new NotImplementedException(); // issue 12: AUTOSAR open (convert, then the DBC reader on the converted text)
+          Module1.AddParseError(parseErrors, 0, "The XML file is neither a FIBEX nor an AUTOSAR file.");
+          return false;
+        default:
+          Module1.AddParseError(parseErrors, 0, "Unknown database file type: " + Path.GetExtension(dbFile));
+          return false;
+      }
+    }
+
+    // One NET object per record (in handle order), then the late initialisation; returns the database object.
+    private static unsafe VDatabase CreateNETObjects(DataManagement.VBusinessObjectManager* manager, DataManagement.IDatabaseEnvironmentNET databaseEnvironmentNET, ILateInitInfos lateInitInfos)
+    {
+      List<Vector.COMdbLib.ICOMdbLibObject> objects = Module1.GetNETObjectList(manager);
+      DataManagement.IBusinessObjectLookupNET* boLookup = Module1.GetBusinessObjectLookupNet(manager);
+      DataManagement.VObjectFactoryNET objectFactory = new DataManagement.VObjectFactoryNET();
+      try
+      {
+        for (uint handle = 1u; handle < manager->m_ObjectPool.m_BuilderCount; handle++)
+        {
+          objects.Add(objectFactory.CreateObject(Module1.GetPoolRecord(manager, handle), databaseEnvironmentNET, boLookup));
+        }
+      }
+      finally
+      {
+        objectFactory.Dispose();
+      }
+      Module1.RunLateInitialization(&manager->m_BusinessObjectLookupNET, lateInitInfos);
+      VDatabase database = (VDatabase)objects[(int)manager->m_DatabaseRep.handle];
+      database.InitializeOpenContext(manager);
+      return database;
+    }
+
+    // One closing of a database of this manager. The last closing here takes it from Databases; when no manager holds it
+    // any more, DatabaseClosed is raised, all its objects become invalid and its object pool is freed.
+    public virtual unsafe void CloseDatabase(Vector.COMdbLib.IDatabase database)
+    {
+      DataManagement.VBusinessObjectManager* manager = GetBOMgrOfDatabase(database);
+      if (Module1.GetDatabaseRefCount(m_pMapDatabase2RefCounter, manager) == 0u)
+        return;
+      if (Module1.ReleaseDatabaseRef(m_pMapDatabase2RefCounter, manager) != 0u)
+        return;
+      m_MyDatabasesOrdered.Remove(database);
+      InvalidateCombinedObjectLists();
+
+      bool lastReference;
+      lock (Module1.GetOpenedManagersLock())
+      {
+        lastReference = Module1.ReleaseBusinessObjectManagerRef(manager) == 0;
+        if (lastReference)
+          Module1.UnregisterOpenedBusinessObjectManager(manager);
+      }
+      if (!lastReference)
+        return;
+
+      VDatabase closedDatabase = (VDatabase)database;
+      closedDatabase.RaiseDatabaseClosed();
+      foreach (Vector.COMdbLib.ICOMdbLibObject poolObject in Module1.GetNETObjectList(manager))
+      {
+        VCOMdbLibObjectImpl objectImpl = poolObject as VCOMdbLibObjectImpl;
+        if (objectImpl != null)
+          objectImpl.SetDatabaseInvalid();
+      }
+      DataManagement.VDatabaseEnvironmentNET databaseEnvironmentNET = (DataManagement.VDatabaseEnvironmentNET)closedDatabase.GetDatabaseEnvironment();
+      databaseEnvironmentNET.SetDatabaseInvalid();
+      databaseEnvironmentNET.Dispose();
+      Module1.DestroyBusinessObjectManager(manager);
     }
 
     // The environment variables of all databases, combined on demand.
@@ -60,7 +270,7 @@ namespace NET
 
     protected unsafe DataManagement.VBusinessObjectManager* GetBOMgrOfDatabase(Vector.COMdbLib.IDatabase database)
     {
-      throw new NotImplementedException(); // issue 10: business object manager of a database (serialization)
+      return ((VDatabase)database).GetBusinessObjectManager();
     }
 
     // Called during init and whenever the manager's databases change: the database set follows m_MyDatabasesOrdered,
@@ -90,7 +300,8 @@ namespace NET
       List<Vector.COMdbLib.IDatabase> databases = new List<Vector.COMdbLib.IDatabase>(m_MyDatabasesOrdered);
       for (int i = databases.Count - 1; i >= 0; --i)
       {
-        CloseDatabase(databases[i]);
+        while (m_MyDatabasesOrdered.Contains(databases[i]))
+          CloseDatabase(databases[i]);
       }
       FinalizeResources();
     }
