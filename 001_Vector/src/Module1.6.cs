@@ -256,6 +256,47 @@ internal partial class Module1 {
       handle.Free();
       *(int*)reference = 0;
     }
+    // The BLOB of a database (NET.VDBManagerImpl.SerializeDatabase; INetworkInfo.SetBLOBForDeserialization): a mark, the
+    // database's file and network name (BinaryWriter strings), the count and the bytes of the file.
+    internal const string DatabaseBLOBMark = "COMdbLib database";
+    internal static byte[] CreateDatabaseBLOB(string databaseFile, string networkName, byte[] fileBytes) {
+      MemoryStream blob = new MemoryStream();
+      BinaryWriter writer = new BinaryWriter(blob);
+      writer.Write(DatabaseBLOBMark);
+      writer.Write(databaseFile);
+      writer.Write(networkName);
+      writer.Write(fileBytes.Length);
+      writer.Write(fileBytes);
+      writer.Flush();
+      return blob.ToArray();
+    }
+    // False if the BLOB is damaged (no mark, too short or too long).
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool ReadDatabaseBLOB(byte[] blob, ref string databaseFile, ref string networkName, ref byte[] fileBytes) {
+      try {
+        BinaryReader reader = new BinaryReader(new MemoryStream(blob, false));
+        if (reader.ReadString() != DatabaseBLOBMark)
+          return false;
+        databaseFile = reader.ReadString();
+        networkName = reader.ReadString();
+        int count = reader.ReadInt32();
+        fileBytes = reader.ReadBytes(count);
+        return fileBytes.Length == count && reader.BaseStream.Position == blob.Length;
+      }
+      catch (EndOfStreamException) {
+        return false;
+      }
+      catch (FormatException) {
+        return false;
+      }
+      catch (ArgumentException) {
+        return false;
+      }
+    }
+    // The BLOB of the manager's database (null if its file could not be read).
+    internal static unsafe byte[] GetDatabaseBLOB(DataManagement.VBusinessObjectManager* manager) {
+      return ((NET.VDatabase)GetNETObjectList(manager)[(int)manager->m_DatabaseRep.handle]).m_DatabaseBLOB;
+    }
     internal static unsafe ComBridge.IXPathQueryHelper* CreateXPathQueryHelper(void* databaseBLOB, uint blobLength) {
       ComBridge.XPathQueryHelper* memory = unchecked((ComBridge.XPathQueryHelper*)@new(8u));
       bool constructed = false;

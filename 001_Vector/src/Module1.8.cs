@@ -499,18 +499,28 @@ internal partial class Module1
 
     // ---------------------------------------------------------------- later issues
 
+    // The XPath helper (+4 the GCHandle of a NET.XPathQueryHelper) on the XML file in a database BLOB (Module1.CreateDatabaseBLOB).
     internal static unsafe ComBridge.XPathQueryHelper* ConstructXPathQueryHelper(ComBridge.XPathQueryHelper* helper, void* databaseBLOB, uint blobLength)
     {
-        throw new NotImplementedException(); // issue 10: XPath helper (navigator, namespaces) built from a database BLOB
+        byte[] blob = new byte[blobLength];
+        Marshal.Copy((IntPtr)databaseBLOB, blob, 0, (int)blobLength);
+        string databaseFile = null, networkName = null;
+        byte[] xml = null;
+        ReadDatabaseBLOB(blob, ref databaseFile, ref networkName, ref xml);
+        *(int*)helper = 0;
+        *(int*)((byte*)helper + 4) = (int)GCHandle.ToIntPtr(GCHandle.Alloc(new NET.XPathQueryHelper(xml)));
+        return helper;
     }
 
+    // The length of the database's BLOB (0 if it has none).
     internal static unsafe uint GetSerializationByteLength(VBusinessObjectManager* manager)
     {
-        throw new NotImplementedException(); // issue 10: serialization
+        byte[] blob = GetDatabaseBLOB(manager);
+        return blob == null ? 0u : (uint)blob.Length;
     }
 
     internal static unsafe void ProcessChannels(FIBEXReader* reader, int channel)
     {
-        throw new NotImplementedException(); // issue 9: FIBEX reader, frames and PDUs of a channel
+        GetScheduleReader(&reader->m_ScheduleReader).ReadChannel(channel);
     }
 }

@@ -28,7 +28,7 @@ namespace COMdbLib.Tests
             record.IsAvailable = 0; // no PID given in the database
             TestRangeSlot slot = new TestRangeSlot(node);
             slot.InitializeDataLink(&record);
-            slot.InitializeEnvironment(null, new TestEnvironment());
+            ((VCOMdbLibObjectImpl)slot).InitializeEnvironment(null, new TestEnvironment());
             slot.InternalDoLateInitialization(null);
 
             Assert.Equal(new byte[] { 0x0A, 0x06, 0xB7, 0x01, 0xC1, 0x42, 0xFF, 0xFF }, slot.GetDataBytes());

@@ -76,6 +76,8 @@ namespace DataManagement
         [FieldOffset(64)] internal int m_pPoolStrings;
         [FieldOffset(68)] internal uint m_PoolStringCount;
         [FieldOffset(72)] internal uint m_PoolStringCapacity;
+        // +80 the open options that only the NET objects see (update bit, LIN postfix, string encoding; NET.VDBManagerImpl).
+        [FieldOffset(80)] internal int m_OpenOptions;
         [FieldOffset(84)] internal VBusinessObjectLookupNET m_BusinessObjectLookupNET;
         [FieldOffset(108)] internal int m_PendingItemsProxy;
         [FieldOffset(112)] internal int m_PendingItemsFirst;

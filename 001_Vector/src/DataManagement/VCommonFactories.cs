@@ -28,7 +28,10 @@ namespace DataManagement
 	{
 		public override Vector.COMdbLib.ICOMdbLibObject CreateObject(InternalStorage.PoolObject* poolObject, IDatabaseEnvironmentNET databaseEnvironmentNET, IBusinessObjectLookupNET* boLookup)
 		{
-			throw new NotImplementedException(); // issue 6: NET.VEnvVar
+			NET.VEnvVar envVarNET = new NET.VEnvVar();
+			envVarNET.InitializeDataLink((InternalStorage.Common.EnvVar*)poolObject);
+			envVarNET.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+			return (envVarNET);
 		}
 	};
 
@@ -47,7 +50,10 @@ namespace DataManagement
 	{
 		public override Vector.COMdbLib.ICOMdbLibObject CreateObject(InternalStorage.PoolObject* poolObject, IDatabaseEnvironmentNET databaseEnvironmentNET, IBusinessObjectLookupNET* boLookup)
 		{
-			throw new NotImplementedException(); // issue 6: NET.VEnvVarNode
+			NET.VEnvVarNode envVarNodeNET = new NET.VEnvVarNode();
+			envVarNodeNET.InitializeDataLink((InternalStorage.Common.EnvVarNode*)poolObject);
+			envVarNodeNET.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+			return (envVarNodeNET);
 		}
 	};
 
@@ -77,7 +83,10 @@ namespace DataManagement
 	{
 		public override Vector.COMdbLib.ICOMdbLibObject CreateObject(InternalStorage.PoolObject* poolObject, IDatabaseEnvironmentNET databaseEnvironmentNET, IBusinessObjectLookupNET* boLookup)
 		{
-			throw new NotImplementedException(); // issue 6: NET.VMappedGroupSignal
+			NET.VMappedGroupSignal mappedGroupSignalNET = new NET.VMappedGroupSignal();
+			mappedGroupSignalNET.InitializeDataLink((MappedGroupSignal*)poolObject);
+			mappedGroupSignalNET.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+			return (mappedGroupSignalNET);
 		}
 	};
 
@@ -85,7 +94,10 @@ namespace DataManagement
 	{
 		public override Vector.COMdbLib.ICOMdbLibObject CreateObject(InternalStorage.PoolObject* poolObject, IDatabaseEnvironmentNET databaseEnvironmentNET, IBusinessObjectLookupNET* boLookup)
 		{
-			throw new NotImplementedException(); // issue 6: NET.VMappedSignalGroup
+			NET.VMappedSignalGroup mappedSignalGroupNET = new NET.VMappedSignalGroup();
+			mappedSignalGroupNET.InitializeDataLink((MappedSignalGroup*)poolObject);
+			mappedSignalGroupNET.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+			return (mappedSignalGroupNET);
 		}
 	};
 
@@ -93,7 +105,10 @@ namespace DataManagement
 	{
 		public override Vector.COMdbLib.ICOMdbLibObject CreateObject(InternalStorage.PoolObject* poolObject, IDatabaseEnvironmentNET databaseEnvironmentNET, IBusinessObjectLookupNET* boLookup)
 		{
-			throw new NotImplementedException(); // issue 6: NET.VSignalGroup
+			NET.VSignalGroup signalGroupNET = new NET.VSignalGroup();
+			signalGroupNET.InitializeDataLink((SignalGroup*)poolObject);
+			signalGroupNET.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+			return (signalGroupNET);
 		}
 	};
 
@@ -101,7 +116,10 @@ namespace DataManagement
 	{
 		public override Vector.COMdbLib.ICOMdbLibObject CreateObject(InternalStorage.PoolObject* poolObject, IDatabaseEnvironmentNET databaseEnvironmentNET, IBusinessObjectLookupNET* boLookup)
 		{
-			throw new NotImplementedException(); // issue 6: NET.VLinearEncoding
+			NET.VLinearEncoding linearEncodingNET = new NET.VLinearEncoding();
+			linearEncodingNET.InitializeDataLink((InternalStorage.Common.LinearEncoding*)poolObject);
+			linearEncodingNET.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+			return (linearEncodingNET);
 		}
 	};
 
@@ -109,7 +127,10 @@ namespace DataManagement
 	{
 		public override Vector.COMdbLib.ICOMdbLibObject CreateObject(InternalStorage.PoolObject* poolObject, IDatabaseEnvironmentNET databaseEnvironmentNET, IBusinessObjectLookupNET* boLookup)
 		{
-			throw new NotImplementedException(); // issue 6: NET.VTextualEncoding
+			NET.VTextualEncoding textualEncodingNET = new NET.VTextualEncoding();
+			textualEncodingNET.InitializeDataLink((InternalStorage.Common.TextualEncoding*)poolObject);
+			textualEncodingNET.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+			return (textualEncodingNET);
 		}
 	};
 
@@ -117,7 +138,10 @@ namespace DataManagement
 	{
 		public override Vector.COMdbLib.ICOMdbLibObject CreateObject(InternalStorage.PoolObject* poolObject, IDatabaseEnvironmentNET databaseEnvironmentNET, IBusinessObjectLookupNET* boLookup)
 		{
-			throw new NotImplementedException(); // issue 6: NET.VMultiplexorValueRange
+			NET.VMultiplexorValueRange multiplexorValueRangeNET = new NET.VMultiplexorValueRange();
+			multiplexorValueRangeNET.InitializeDataLink((MultiplexorValueRange*)poolObject);
+			multiplexorValueRangeNET.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+			return (multiplexorValueRangeNET);
 		}
 	};
 
@@ -147,7 +171,10 @@ namespace DataManagement
 	{
 		public override Vector.COMdbLib.ICOMdbLibObject CreateObject(InternalStorage.PoolObject* poolObject, IDatabaseEnvironmentNET databaseEnvironmentNET, IBusinessObjectLookupNET* boLookup)
 		{
-			throw new NotImplementedException(); // issue 6: NET.VGlobalValueTable
+			NET.VGlobalValueTable globalValueTableNET = new NET.VGlobalValueTable();
+			globalValueTableNET.InitializeDataLink((InternalStorage.Common.GlobalValueTable*)poolObject);
+			globalValueTableNET.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+			return (globalValueTableNET);
 		}
 	};
 

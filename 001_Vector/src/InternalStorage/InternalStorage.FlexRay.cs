@@ -1,16 +1,32 @@
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+using InternalStorage;
 
 namespace InternalStorage.FlexRay
 {
     // Pool record of a FlexRay cluster (factory 19), read by offset in NET/COMdbLib.2.cs (FlexRayClusterBase).
     // OptionalProperties (+240): 1 ProtocolVersion, 2 NumberOfCycles, 4 SampleClockPeriod, 8 NMVectorLength,
     // 16 OffsetCorrectionMax, 32 CasRxLowMax, 64 CasRxLowMin, 128 Bit, 256 Medium.
+    // Strings are CStrings (Module1.CreatePoolString), references handles, PoolObjectRepLists lists of handles; the FIBEX
+    // reader (FileReaders.FIBEX) writes them in the gaps of the block read by offset.
     [StructLayout(LayoutKind.Explicit, Size = 244)]
     [NativeCppClass]
     internal struct FlexRayCluster
     {
         [FieldOffset(0)] internal PoolObject poolObject;
+        [FieldOffset(12)] internal int Name;
+        [FieldOffset(16)] internal int LongName;
+        [FieldOffset(20)] internal int Comment;
+        [FieldOffset(24)] internal PoolObjectRep Database;
+        [FieldOffset(28)] internal PoolObjectRepList Nodes;
+        [FieldOffset(36)] internal PoolObjectRepList Frames;
+        [FieldOffset(44)] internal PoolObjectRepList Signals;
+        [FieldOffset(52)] internal PoolObjectRepList MappedSignals;
+        [FieldOffset(60)] internal PoolObjectRepList PDUs;
+        [FieldOffset(76)] internal PoolObjectRep WakeUp;
+        [FieldOffset(120)] internal int Protocol;
+        [FieldOffset(184)] internal int ProtocolVersion;
+        [FieldOffset(236)] internal int ClusterID;
         [FieldOffset(68)] internal int Speed;
         [FieldOffset(72)] internal byte IsHighLowBitOrder;
         [FieldOffset(73)] internal byte BitCountingPolicy;
@@ -73,6 +89,10 @@ namespace InternalStorage.FlexRay
     internal struct FlexRayController
     {
         [FieldOffset(0)] internal PoolObject poolObject;
+        [FieldOffset(12)] internal int Name;
+        [FieldOffset(80)] internal int VendorName;
+        [FieldOffset(84)] internal int ChipName;
+        [FieldOffset(92)] internal int Transceiver;
         [FieldOffset(16)] internal Vector.COMdbLib.FlexRayKeySlotUsage KeySlotUsage;
         [FieldOffset(20)] internal int MaxDynamicPayloadLength;
         [FieldOffset(24)] internal int ClusterDriftDamping;
@@ -107,17 +127,27 @@ namespace InternalStorage.FlexRay
 
     // Pool record of a FlexRay node (factory 22). The reference lists are filled by the builders
     // (Module1.CreateTxFrameOrPdu, CreateRxMappedSignal, LinkTxFrameToNode ...). OptionalProperties (+84): 1 WakeUpChannel.
-    [StructLayout(LayoutKind.Explicit, Size = 88)]
+    // Tx/RxFrameOrPDUs hold frames and PDUs; Tx/RxSignals the signals of those.
+    [StructLayout(LayoutKind.Explicit, Size = 104)]
     [NativeCppClass]
     internal struct FlexRayNode
     {
         [FieldOffset(0)] internal PoolObject poolObject;
+        [FieldOffset(12)] internal int Name;
+        [FieldOffset(16)] internal int LongName;
+        [FieldOffset(20)] internal int Comment;
+        [FieldOffset(24)] internal PoolObjectRep FlexRayCluster;
         [FieldOffset(28)] internal PoolObjectRepList NodeTxFrameOrPDUs;
         [FieldOffset(36)] internal PoolObjectRepList NodeRxSignals;
+        [FieldOffset(44)] internal PoolObjectRepList RxFrameOrPDUs;
+        [FieldOffset(52)] internal PoolObjectRep FlexRayController;
+        [FieldOffset(56)] internal PoolObjectRep XCPECUExtension;
         [FieldOffset(60)] internal PoolObjectRepList TxFrameOrPDUs;
         [FieldOffset(68)] internal Vector.COMdbLib.FlexRayChannel ChannelMask;
         [FieldOffset(76)] internal Vector.COMdbLib.FlexRayChannel WakeUpChannel;
         [FieldOffset(84)] internal int OptionalProperties;
+        [FieldOffset(88)] internal PoolObjectRepList TxSignals;
+        [FieldOffset(96)] internal PoolObjectRepList RxSignals;
     }
 
     // Pool record of a FlexRay PDU (factory 25); a FlexRayFrame starts with the same part (NET.FlexRayPduBaseImpl reads
@@ -128,38 +158,63 @@ namespace InternalStorage.FlexRay
     internal struct FlexRayPDU
     {
         [FieldOffset(0)] internal PoolObject poolObject;
+        [FieldOffset(12)] internal int Name;
+        [FieldOffset(16)] internal int LongName;
+        [FieldOffset(20)] internal int Comment;
+        [FieldOffset(24)] internal PoolObjectRep FlexRayCluster;
+        [FieldOffset(28)] internal PoolObjectRep XCPFrameExtension;
         [FieldOffset(32)] internal PoolObjectRepList MappedSignalGroups;
+        [FieldOffset(40)] internal Vector.COMdbLib.FlexRayServiceType ServiceType;
         [FieldOffset(44)] internal PoolObjectRepList NodeTxFrameOrPDUs;
+        [FieldOffset(52)] internal PoolObjectRepList MappedSignals;
+        [FieldOffset(60)] internal Vector.COMdbLib.FlexRayChannel ChannelMask;
         [FieldOffset(64)] internal PoolObjectRepList TxNodes;
         [FieldOffset(72)] internal PoolObjectRepList EventControlledTimings;
         [FieldOffset(80)] internal PoolObjectRepList RequestControlledTimings;
         [FieldOffset(88)] internal PoolObjectRepList CyclicTimings;
+        [FieldOffset(96)] internal PoolObjectRepList RxNodes;
         [FieldOffset(108)] internal int ID;
         [FieldOffset(112)] internal int Bitcount;
+        // The MappedFlexRayPDUs: of a frame the PDUs in it, of a PDU the frames it is in.
+        [FieldOffset(116)] internal PoolObjectRepList MappedFlexRayPDUs;
         [FieldOffset(124)] internal int Bytecount;
     }
 
     // Pool record of a FlexRay frame (factory 23): it starts with the part of a FlexRayPDU (same offsets; NET.FlexRayFrameBase
     // passes it to FlexRayPduBaseImpl as FlexRayPDU*), followed by the frame's slot and cycle data.
-    [StructLayout(LayoutKind.Explicit, Size = 152)]
+    [StructLayout(LayoutKind.Explicit, Size = 168)]
     [NativeCppClass]
     internal struct FlexRayFrame
     {
         [FieldOffset(0)] internal PoolObject poolObject;
+        [FieldOffset(12)] internal int Name;
+        [FieldOffset(16)] internal int LongName;
+        [FieldOffset(20)] internal int Comment;
+        [FieldOffset(24)] internal PoolObjectRep FlexRayCluster;
+        [FieldOffset(28)] internal PoolObjectRep XCPFrameExtension;
         [FieldOffset(32)] internal PoolObjectRepList MappedSignalGroups;
+        [FieldOffset(40)] internal Vector.COMdbLib.FlexRayServiceType ServiceType;
         [FieldOffset(44)] internal PoolObjectRepList NodeTxFrameOrPDUs;
+        [FieldOffset(52)] internal PoolObjectRepList MappedSignals;
+        [FieldOffset(60)] internal Vector.COMdbLib.FlexRayChannel ChannelMask;
         [FieldOffset(64)] internal PoolObjectRepList TxNodes;
         [FieldOffset(72)] internal PoolObjectRepList EventControlledTimings;
         [FieldOffset(80)] internal PoolObjectRepList RequestControlledTimings;
         [FieldOffset(88)] internal PoolObjectRepList CyclicTimings;
+        [FieldOffset(96)] internal PoolObjectRepList RxNodes;
         [FieldOffset(108)] internal int ID;
         [FieldOffset(112)] internal int Bitcount;
+        // The MappedFlexRayPDUs: of a frame the PDUs in it, of a PDU the frames it is in.
+        [FieldOffset(116)] internal PoolObjectRepList MappedFlexRayPDUs;
         [FieldOffset(124)] internal int Bytecount;
         [FieldOffset(128)] internal int SlotID;
         [FieldOffset(132)] internal int BaseCycle;
         [FieldOffset(136)] internal int CycleRepetition;
+        // The number of the frame's absolutely scheduled timings if it has more than one, else 0.
         [FieldOffset(140)] internal int AbsolutelyScheduledTimings;
         [FieldOffset(149)] internal byte PayloadPreambleIndicator;
+        [FieldOffset(152)] internal PoolObjectRepList AbsolutelyScheduledTimingList;
+        [FieldOffset(160)] internal PoolObjectRepList OriginalFlexRayFrameNames;
     }
 
     // Pool record of a PDU mapped into a FlexRay frame (factory 24).
@@ -169,46 +224,58 @@ namespace InternalStorage.FlexRay
     {
         internal PoolObject poolObject;
         internal uint Startbit;
+        internal PoolObjectRep FlexRayPDU;
+        internal PoolObjectRep FlexRayFrame;
     }
 
     // Pool record of an event controlled timing (factory 26): +16 FinalRepetitions, +20 the available optional
     // attributes (1: FinalRepetitions), written by Module1.CreateEventControlledTiming*.
-    [StructLayout(LayoutKind.Explicit, Size = 24)]
+    [StructLayout(LayoutKind.Explicit, Size = 32)]
     [NativeCppClass]
     internal struct EventControlledTiming
     {
         [FieldOffset(0)] internal PoolObject poolObject;
+        [FieldOffset(12)] internal PoolObjectRep DebounceTimeRange;
+        [FieldOffset(24)] internal PoolObjectRepList Conditions;
         [FieldOffset(16)] internal int FinalRepetitions;
         [FieldOffset(20)] internal int m_GenerationFlags;
     }
 
     // Pool record of a request controlled timing (factory 27): +16 FinalRepetitions, +20 the available optional
     // attributes (1: FinalRepetitions), written by Module1.CreateRequestControlledTiming*.
-    [StructLayout(LayoutKind.Explicit, Size = 24)]
+    [StructLayout(LayoutKind.Explicit, Size = 32)]
     [NativeCppClass]
     internal struct RequestControlledTiming
     {
         [FieldOffset(0)] internal PoolObject poolObject;
+        [FieldOffset(12)] internal PoolObjectRep ResponseTimeRange;
+        [FieldOffset(24)] internal PoolObjectRepList Conditions;
         [FieldOffset(16)] internal int FinalRepetitions;
         [FieldOffset(20)] internal int m_GenerationFlags;
     }
 
     // Pool record of a FlexRay time range (factory 28).
-    [StructLayout(LayoutKind.Explicit, Size = 20)]
+    // Value and AbsoluteTolerance: the FIBEX durations as written (xs:duration, e.g. "PT0.01S").
+    [StructLayout(LayoutKind.Explicit, Size = 24)]
     [NativeCppClass]
     internal struct FlexRayTimeRange
     {
         [FieldOffset(0)] internal PoolObject poolObject;
+        [FieldOffset(12)] internal int Value;
         [FieldOffset(16)] internal int RelativeTolerance;
+        [FieldOffset(20)] internal int AbsoluteTolerance;
     }
 
     // Pool record of a cyclic timing (factory 29): +20 FinalRepetitions, +24 the available optional attributes
     // (1: FinalRepetitions), written by Module1.CreateCyclicTimingUnderFrame / UnderPdu.
-    [StructLayout(LayoutKind.Explicit, Size = 28)]
+    [StructLayout(LayoutKind.Explicit, Size = 36)]
     [NativeCppClass]
     internal struct CyclicTiming
     {
         [FieldOffset(0)] internal PoolObject poolObject;
+        [FieldOffset(12)] internal PoolObjectRep RepeatingTimeRange;
+        [FieldOffset(16)] internal PoolObjectRep StartingTimeRange;
+        [FieldOffset(28)] internal PoolObjectRepList Conditions;
         [FieldOffset(20)] internal int FinalRepetitions;
         [FieldOffset(24)] internal int m_GenerationFlags;
     }
@@ -222,15 +289,18 @@ namespace InternalStorage.FlexRay
         internal int Cycle;
         internal int Repetition;
         internal int CycleOffset;
+        internal int OriginalFrameName;
     }
 
     // Pool record of a timing condition (factory 32).
-    [StructLayout(LayoutKind.Explicit, Size = 16)]
+    [StructLayout(LayoutKind.Explicit, Size = 28)]
     [NativeCppClass]
     internal struct Condition
     {
         [FieldOffset(0)] internal PoolObject poolObject;
         [FieldOffset(12)] internal Vector.COMdbLib.TimingConditionType ConditionType;
+        [FieldOffset(16)] internal PoolObjectRep SystemTrigger;
+        [FieldOffset(20)] internal PoolObjectRepList SignalTriggers;
     }
 
     // Pool record of a signal trigger (factory 33).
@@ -240,6 +310,7 @@ namespace InternalStorage.FlexRay
     {
         internal PoolObject poolObject;
         internal Vector.COMdbLib.TimingSignalState m_SignalState;
+        internal PoolObjectRep MappedSignal;
     }
 
     // Pool record of a system trigger (factory 34). OptionalProperties (+20): 1 StartStopSend, 2 Active.
@@ -259,6 +330,9 @@ namespace InternalStorage.FlexRay
     internal struct FIBEXSignalType
     {
         internal PoolObject poolObject;
+        internal int Method;
+        internal int Type;
+        internal PoolObjectRepList Attributes;
     }
 
     // Pool record of a FIBEX+ signal type attribute (factory 69).
@@ -267,5 +341,28 @@ namespace InternalStorage.FlexRay
     internal struct FIBEXSignalTypeAttribute
     {
         internal PoolObject poolObject;
+        internal int Name;
+        internal int Value;
     }
+}
+
+// Pool record of an absolutely scheduled timing of a FlexRay frame (factory 30): a slot of the frame's triggerings.
+// CycleCounterType: 0 the cycles are given by BaseCycle and CycleRepetition, 1 by a cycle counter (BaseCycle the cycle,
+// CycleRepetition 64).
+[StructLayout(LayoutKind.Sequential)]
+internal partial struct AbsolutelyScheduledTiming
+{
+    internal PoolObject poolObject;
+    internal int SlotID;
+    internal int CycleCounterType;
+    internal int BaseCycle;
+    internal int CycleRepetition;
+}
+
+// The FIBEX part of the signal record (NET.VSignal.XMLSignalSpecialValues): the signal comes from a FIBEX file, its FIBEX+
+// signal type (0: none).
+internal partial struct Signal
+{
+    [FieldOffset(184)] internal PoolObjectRep FIBEXSignalType;
+    [FieldOffset(188)] internal int IsXMLSignal;
 }

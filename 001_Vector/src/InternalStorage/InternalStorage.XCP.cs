@@ -20,6 +20,8 @@ namespace InternalStorage.FlexRay
     internal struct XCPAssignedFrame
     {
         internal PoolObject poolObject;
+        internal int Type;
+        internal PoolObjectRep Item;
     }
 
     // Pool record of an XCP DAQ configuration (factory 60). m_GenerationFlags: 1 Timeout.
@@ -30,6 +32,8 @@ namespace InternalStorage.FlexRay
         internal PoolObject poolObject;
         internal uint Timeout;
         internal int m_GenerationFlags;
+        internal int PIDType;
+        internal PoolObjectRep DAQTimestamp;
     }
 
     // Pool record of an XCP DAQ timestamp (factory 61). m_GenerationFlags: 1 Size, 2 Ticks, 4 Unit.
@@ -42,6 +46,7 @@ namespace InternalStorage.FlexRay
         internal uint Ticks;
         internal double Unit;
         internal int m_GenerationFlags;
+        internal int Operator;
     }
 
     // Pool record of an XCP ECU extension (factory 62).
@@ -50,6 +55,7 @@ namespace InternalStorage.FlexRay
     internal struct XCPECUExtension
     {
         internal PoolObject poolObject;
+        internal PoolObjectRepList LoggingConfigurations;
     }
 
     // Pool record of an XCP frame extension (factory 63).
@@ -58,6 +64,8 @@ namespace InternalStorage.FlexRay
     internal struct XCPFrameExtension
     {
         internal PoolObject poolObject;
+        internal PoolObjectRep FrameTypeExtension;
+        internal PoolObjectRepList SubFrameExtensions;
     }
 
     // Pool record of an XCP frame type extension (factory 64).
@@ -72,6 +80,7 @@ namespace InternalStorage.FlexRay
         internal int packetCounter;
         internal int isHighLowByteOrder;
         internal eXCPFrameTypeExtensionPropertyMask optionalPropertyMask;
+        internal PoolObjectRep DAQConfiguration;
     }
 
     // Pool record of an XCP logging configuration (factory 65). IsAvailable: 1 PIDOffset, 2 Timeout.
@@ -83,6 +92,15 @@ namespace InternalStorage.FlexRay
         internal uint PIDOffset;
         internal uint Timeout;
         internal int IsAvailable;
+        internal int ID;
+        internal int CmdConnectMeaSeq;
+        internal int CmdPostMeaSeq;
+        internal int CmdPreMeaSeq;
+        internal int CmdStartMeaSeq;
+        internal int CmdStopMeaSeq;
+        internal int CmdDisconnectMeaSeq;
+        internal PoolObjectRepList ProtectedResources;
+        internal PoolObjectRepList AssignedFrames;
     }
 
     // Pool record of an XCP protected resource (factory 66).
@@ -91,6 +109,9 @@ namespace InternalStorage.FlexRay
     internal struct XCPProtectedResource
     {
         internal PoolObject poolObject;
+        internal int ID;
+        internal int Mode;
+        internal int Resource;
     }
 
     // Pool record of an XCP sub frame extension (factory 67). isAvailable: 1 daqNumber, 2 odtNumber, 4 pID.

@@ -13,7 +13,7 @@ namespace NET
     {
       get
       {
-        throw new NotImplementedException(); // issue 9: slot id field of the AbsolutelyScheduledTiming record, written by the FIBEX reader
+        unsafe { return m_pAbsolutelyScheduledTiming->SlotID; }
       }
     }
 
@@ -21,7 +21,7 @@ namespace NET
     {
       get
       {
-        throw new NotImplementedException(); // issue 9: cycle counter type field of the AbsolutelyScheduledTiming record, written by the FIBEX reader
+        unsafe { return m_pAbsolutelyScheduledTiming->CycleCounterType; }
       }
     }
 
@@ -29,7 +29,7 @@ namespace NET
     {
       get
       {
-        throw new NotImplementedException(); // issue 9: base cycle field of the AbsolutelyScheduledTiming record, written by the FIBEX reader
+        unsafe { return m_pAbsolutelyScheduledTiming->BaseCycle; }
       }
     }
 
@@ -37,7 +37,7 @@ namespace NET
     {
       get
       {
-        throw new NotImplementedException(); // issue 9: cycle repetition field of the AbsolutelyScheduledTiming record, written by the FIBEX reader
+        unsafe { return m_pAbsolutelyScheduledTiming->CycleRepetition; }
       }
     }
 

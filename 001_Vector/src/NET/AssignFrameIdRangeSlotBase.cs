@@ -47,7 +47,10 @@ namespace NET
         /// <summary>
         /// LINSlaveNode Read-Only, Auto generated Method
         /// </summary>
-        public virtual Vector.COMdbLib.ILINSlaveNode LINSlaveNode { get; }
+        public virtual Vector.COMdbLib.ILINSlaveNode LINSlaveNode
+        {
+            get { return m_LINSlaveNode.Get(); }
+        }
           
         #endregion // Properties
 
@@ -138,8 +141,9 @@ namespace NET
         /// <summary>
         /// DoLateInitialization
         /// </summary>
-        public void InternalDoLateInitialization(NET.ILateInitInfos lateInitInfos)  //Auto Generated Method
+        public unsafe void InternalDoLateInitialization(NET.ILateInitInfos lateInitInfos)  //Auto Generated Method
         {
+            m_LINSlaveNode.Init((Vector.COMdbLib.ILINSlaveNode)GetPoolObject(m_pAssignFrameIdRangeSlot->LINSlaveNode));
             ScheduleTableSlotDataByteGenerator.FillDataBytes(ObtainIAssignFrameIdRangeSlotRef(), m_DataBytes);
         }
 
@@ -197,6 +201,16 @@ namespace NET
             // save pointer to the "class specific specialization" of the object
             m_pAssignFrameIdRangeSlot = dataStruct;
             
+        }
+
+        //-------------------------------------
+        /// <summary>
+        /// InitializeEnvironment
+        /// </summary>
+        public new unsafe void InitializeEnvironment(DataManagement.IBusinessObjectLookupNET* boLookup, DataManagement.IDatabaseEnvironmentNET databaseEnvironmentNET)
+        {
+            base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+            AddLateInitObject(m_LateInitMediator);
         }
 
         //-------------------------------------

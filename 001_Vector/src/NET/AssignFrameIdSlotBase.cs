@@ -38,12 +38,18 @@ namespace NET
         /// <summary>
         /// FrameToAssign Read-Only, Auto generated Method
         /// </summary>
-        public virtual Vector.COMdbLib.ILINFrame FrameToAssign { get; }
+        public virtual Vector.COMdbLib.ILINFrame FrameToAssign
+        {
+            get { return m_LINFrame.Get(); }
+        }
         //-------------------------------------
         /// <summary>
         /// LINSlaveNode Read-Only, Auto generated Method
         /// </summary>
-        public virtual Vector.COMdbLib.ILINSlaveNode LINSlaveNode { get; }          
+        public virtual Vector.COMdbLib.ILINSlaveNode LINSlaveNode
+        {
+            get { return m_LINSlaveNode.Get(); }
+        }
         #endregion // Properties
 
         #region Methods
@@ -51,8 +57,10 @@ namespace NET
         /// <summary>
         /// DoLateInitialization
         /// </summary>
-        public void InternalDoLateInitialization(NET.ILateInitInfos lateInitInfos)
+        public unsafe void InternalDoLateInitialization(NET.ILateInitInfos lateInitInfos)
         {
+            m_LINSlaveNode.Init((Vector.COMdbLib.ILINSlaveNode)GetPoolObject(m_pAssignFrameIdSlot->LINSlaveNode));
+            m_LINFrame.Init((Vector.COMdbLib.ILINFrame)GetPoolObject(m_pAssignFrameIdSlot->FrameToAssign));
             ScheduleTableSlotDataByteGenerator.FillDataBytes(ObtainIAssignFrameIdRef(), m_DataBytes);
         }
 
@@ -118,6 +126,16 @@ namespace NET
             // save pointer to the "class specific specialization" of the object
             m_pAssignFrameIdSlot = dataStruct;
             
+        }
+
+        //-------------------------------------
+        /// <summary>
+        /// InitializeEnvironment
+        /// </summary>
+        public new unsafe void InitializeEnvironment(DataManagement.IBusinessObjectLookupNET* boLookup, DataManagement.IDatabaseEnvironmentNET databaseEnvironmentNET)
+        {
+            base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+            AddLateInitObject(m_LateInitMediator);
         }
 
         //-------------------------------------

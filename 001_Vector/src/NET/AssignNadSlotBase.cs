@@ -42,7 +42,10 @@ namespace NET
 
         public virtual ILINSlaveNode LINSlaveNode
         {
-            get;
+            get
+            {
+                return m_LINSlaveNode.Get();
+            }
         }
 
         #endregion
@@ -115,8 +118,9 @@ namespace NET
         /// <summary>
         /// Method to finish object initialization. This method must only be called by the late initialization support methods.
         /// </summary>
-        public void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
+        public unsafe void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
         {
+            m_LINSlaveNode.Init((ILINSlaveNode)GetPoolObject(m_pAssignNADSlot->LINSlaveNode));
             ScheduleTableSlotDataByteGenerator.FillDataBytes(ObtainIAssignNADSlotRef(), m_DataBytes);
 
             
@@ -173,6 +177,12 @@ namespace NET
 
             m_pAssignNADSlot = dataStruct;
             
+        }
+
+        public new unsafe void InitializeEnvironment(IBusinessObjectLookupNET* boLookup, IDatabaseEnvironmentNET databaseEnvironmentNET)
+        {
+            base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+            AddLateInitObject(m_LateInitMediator);
         }
 
         #endregion

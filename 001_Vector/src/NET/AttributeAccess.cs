@@ -212,6 +212,14 @@ namespace NET
         public AttributeAccessBase()
         {
         }
+        // The object's values and the definitions of its database; baseObjectType: the object's type of attributes.
+        public void InitializeDataLink(COMdbLibObjectType baseObjectType, IAttributeValueSet attributeValueSet, IAttributeDefinitionSet attributeDefinitionSet, DataManagement.IDatabaseEnvironmentNET databaseEnvironmentNET)
+        {
+            m_BaseObjectType = baseObjectType;
+            m_AttributeValueSet = attributeValueSet;
+            m_AttributeDefinitionSet = attributeDefinitionSet;
+            m_DatabaseEnvironmentNET = databaseEnvironmentNET;
+        }
         private void InternalGetAttribute(string attributeName, ref IAttributeValue refAttributeValue, ref IAttributeDefinition refAttributeDefinition)
         {
             IAttributeValue attribValue;
@@ -246,6 +254,16 @@ namespace NET
     */
     internal class VAttributeAccess : AttributeAccessBase, IDisposable
     {
+        // The attribute access of an object, created on first use (when all objects of the database are initialized).
+        internal static IAttributeAccess Get(ref VAttributeAccess attributes, COMdbLibObjectType baseObjectType, IAttributeValueSet attributeValueSet, IDatabase database, DataManagement.IDatabaseEnvironmentNET databaseEnvironmentNET)
+        {
+            if (attributes == null)
+            {
+                attributes = new VAttributeAccess();
+                attributes.InitializeDataLink(baseObjectType, attributeValueSet, database.AttributeDefinitions, databaseEnvironmentNET);
+            }
+            return attributes;
+        }
         /* protected: */
         protected virtual void Dispose(bool fullDispose)
         {

@@ -20,6 +20,15 @@ namespace NET
             System.Threading.Interlocked.Exchange(ref ret, m_bInitialized);
             return ret;
         }
+        public void Init(IAttributeDefinition refIF)
+        {
+            m_refIF = refIF;
+            System.Threading.Interlocked.Exchange(ref m_bInitialized, 1);
+        }
+        public IAttributeDefinition Get()
+        {
+            return m_refIF;
+        }
         /* protected: */
         protected virtual void Dispose(bool fullDispose)
         {

@@ -248,6 +248,15 @@ namespace NET
 			Interlocked.Exchange(ref this.m_bNumberIndex1Initialized, 1);
 		}
 
+		// Full fill: the NET objects of the handles in a record's PoolObjectRepList.
+		internal unsafe void InitializeFromPoolObjectRepList(DataManagement.IBusinessObjectLookupNET* boLookup, InternalStorage.PoolObject* record, InternalStorage.PoolObjectRepList* list)
+		{
+			m_bInitializationInProgress = 1;
+			FillFromPoolObjectRepList(m_refObjects, boLookup, record, list);
+			ResetIndexes();
+			ManualFillCompleted();
+		}
+
 		protected void SortByStringIndex1([MarshalAs(UnmanagedType.U1)] bool ascending)
 		{
 			this.m_refObjects.Sort(new AttributeDefinitionComparer(ascending));

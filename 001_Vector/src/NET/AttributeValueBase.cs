@@ -13,7 +13,7 @@ namespace NET
         /* public: */ 
         public virtual string StringValue
         {
-            get;
+            get{return m_StringValue;}
         }
         public unsafe virtual double NumberValue
         {
@@ -25,7 +25,7 @@ namespace NET
         }
         public virtual IAttributeDefinition AttributeDefinition
         {
-            get;
+            get{return m_AttributeDefinition.Get();}
         }
         public void Dispose()
         {
@@ -42,14 +42,46 @@ namespace NET
             }
         }
         /* public: */
+        public unsafe AttributeValueBase()
+        {
+            m_pAttributeValue = null;
+            m_AttributeDefinition = new AttributeDefinitionHandle();
+            m_LateInitMediator = new LateInitMediator(this);
+        }
         public unsafe void InitializeDataLink(InternalStorage.Common.AttributeValue* dataStruct)
         {
             base.InitializeDataLink(((PoolObject*)dataStruct));
             m_pAttributeValue = dataStruct;
         }
+        public new unsafe void InitializeEnvironment(DataManagement.IBusinessObjectLookupNET* boLookup, DataManagement.IDatabaseEnvironmentNET databaseEnvironmentNET)
+        {
+            base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+            m_StringValue = GetStringFromCString(m_pAttributeValue->StringValue);
+            AddLateInitObject(m_LateInitMediator);
+        }
+        // All NET objects exist: the definition.
+        public unsafe void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
+        {
+            m_AttributeDefinition.Init((IAttributeDefinition)GetPoolObject(m_pAttributeValue->AttributeDefinition));
+        }
 
         private unsafe InternalStorage.Common.AttributeValue* m_pAttributeValue;
         private readonly AttributeDefinitionHandle m_AttributeDefinition;
         private string m_StringValue;
+        private LateInitMediator m_LateInitMediator;
+
+        private class LateInitMediator : DataManagement.IBusinessObjectLateInitNET
+        {
+            AttributeValueBase m_ObjImpl;
+            public virtual void DoLateInitialization(ILateInitInfos lateInitInfos)
+            {
+                m_ObjImpl.InternalDoLateInitialization(lateInitInfos);
+            }
+
+            public LateInitMediator(AttributeValueBase objImpl)
+            {
+                m_ObjImpl = objImpl;
+            }
+        }
     }
 }

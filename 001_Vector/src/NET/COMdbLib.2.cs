@@ -26,7 +26,7 @@ namespace NET
         {
             get
             {
-                return default;
+                return m_FrameOrPDUSet;
             }
         }
 
@@ -34,7 +34,7 @@ namespace NET
         {
             get
             {
-                return default;
+                return m_FlexRayFrameSet;
             }
         }
 
@@ -42,7 +42,7 @@ namespace NET
         {
             get
             {
-                return default;
+                return m_FlexRayPDUSet;
             }
         }
 
@@ -50,7 +50,7 @@ namespace NET
         {
             get
             {
-                return default;
+                return m_FlexRayNodeSet;
             }
         }
 
@@ -93,7 +93,7 @@ namespace NET
         {
             get
             {
-                return default;
+                return m_Protocol;
             }
         }
 
@@ -181,7 +181,7 @@ namespace NET
         {
             get
             {
-                return default;
+                return m_FlexRayWakeUp.Get();
             }
         }
 
@@ -418,7 +418,7 @@ namespace NET
         {
             get
             {
-                return default;
+                return m_ClusterID;
             }
         }
 
@@ -430,6 +430,38 @@ namespace NET
         {
             base.InitializeDataLink(dataStruct);
             m_pFlexRayCluster = dataStruct;
+        }
+
+        public new unsafe void InitializeEnvironment(DataManagement.IBusinessObjectLookupNET* boLookup, DataManagement.IDatabaseEnvironmentNET databaseEnvironmentNET)
+        {
+            base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+            m_Protocol = GetStringFromCString(m_pFlexRayCluster->Protocol);
+            m_ProtocolVersion = GetStringFromCString(m_pFlexRayCluster->ProtocolVersion);
+            m_ClusterID = GetStringFromCString(m_pFlexRayCluster->ClusterID);
+        }
+
+        // The wake-up, the frames, PDUs and nodes; FrameOrPDUs the frames, then the PDUs.
+        protected override unsafe void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
+        {
+            base.InternalDoLateInitialization(lateInitInfos);
+            m_FlexRayWakeUp.Init((IFlexRayWakeUp)GetPoolObject(m_pFlexRayCluster->WakeUp));
+            VFlexRayFrameSet flexRayFrameSet = new VFlexRayFrameSet();
+            FillSet(flexRayFrameSet, &m_pFlexRayCluster->Frames);
+            m_FlexRayFrameSet = flexRayFrameSet;
+            VFlexRayPDUSet flexRayPDUSet = new VFlexRayPDUSet();
+            FillSet(flexRayPDUSet, &m_pFlexRayCluster->PDUs);
+            m_FlexRayPDUSet = flexRayPDUSet;
+            VFlexRayNodeSet flexRayNodeSet = new VFlexRayNodeSet();
+            FillSet(flexRayNodeSet, &m_pFlexRayCluster->Nodes);
+            m_FlexRayNodeSet = flexRayNodeSet;
+            VFrameOrPDUSet frameOrPDUSet = new VFrameOrPDUSet();
+            frameOrPDUSet.InitializeForManualFill();
+            foreach (IFlexRayFrame frame in flexRayFrameSet)
+                frameOrPDUSet.AddElement(frame);
+            foreach (IFlexRayPDU pdu in flexRayPDUSet)
+                frameOrPDUSet.AddElement(pdu);
+            frameOrPDUSet.ManualFillCompleted();
+            m_FrameOrPDUSet = frameOrPDUSet;
         }
 
         public unsafe FlexRayClusterBase()
@@ -493,7 +525,7 @@ namespace NET
         {
             get
             {
-                return default;
+                return m_Name;
             }
         }
 
@@ -844,6 +876,15 @@ namespace NET
             base.InitializeDataLink((InternalStorage.PoolObject*)dataStruct);
             m_pFlexRayController = dataStruct;
         }
+
+        public new unsafe void InitializeEnvironment(DataManagement.IBusinessObjectLookupNET* boLookup, DataManagement.IDatabaseEnvironmentNET databaseEnvironmentNET)
+        {
+            base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+            m_Name = GetStringFromCString(m_pFlexRayController->Name);
+            m_VendorName = GetStringFromCString(m_pFlexRayController->VendorName);
+            m_ChipName = GetStringFromCString(m_pFlexRayController->ChipName);
+            m_Transceiver = GetStringFromCString(m_pFlexRayController->Transceiver);
+        }
     }
 
     internal class VFlexRayController : FlexRayControllerBase, Vector.COMdbLib.IFlexRayController, System.IDisposable
@@ -918,6 +959,16 @@ namespace NET
             m_bInitialized = 0;
         }
 
+        public void Init(Vector.COMdbLib.IFlexRayController refIF)
+        {
+            ReferenceHolder.Init(ref m_refIF, ref m_bInitialized, refIF);
+        }
+
+        public Vector.COMdbLib.IFlexRayController Get()
+        {
+            return m_refIF;
+        }
+
         public int IsInitialized()
         {
             int initialized = default;
@@ -945,6 +996,16 @@ namespace NET
         public XcpEcuExtensionHandle()
         {
             m_bInitialized = 0;
+        }
+
+        public void Init(Vector.COMdbLib.IXCPECUExtension refIF)
+        {
+            ReferenceHolder.Init(ref m_refIF, ref m_bInitialized, refIF);
+        }
+
+        public Vector.COMdbLib.IXCPECUExtension Get()
+        {
+            return m_refIF;
         }
 
         public int IsInitialized()
@@ -991,7 +1052,7 @@ namespace NET
         {
             get
             {
-                return default;
+                return m_TxFrameOrPDUs;
             }
         }
 
@@ -999,7 +1060,7 @@ namespace NET
         {
             get
             {
-                return default;
+                return m_RxFrameOrPDUs;
             }
         }
 
@@ -1015,7 +1076,7 @@ namespace NET
         {
             get
             {
-                return default;
+                return m_FlexRayCluster.Get();
             }
         }
 
@@ -1023,7 +1084,7 @@ namespace NET
         {
             get
             {
-                return default;
+                return m_FlexRayController.Get();
             }
         }
 
@@ -1031,7 +1092,7 @@ namespace NET
         {
             get
             {
-                return default;
+                return m_TxFlexRayFrames;
             }
         }
 
@@ -1039,7 +1100,7 @@ namespace NET
         {
             get
             {
-                return default;
+                return m_RxFlexRayFrames;
             }
         }
 
@@ -1060,7 +1121,7 @@ namespace NET
         {
             get
             {
-                return default;
+                return m_TxFlexRayPDUs;
             }
         }
 
@@ -1068,7 +1129,7 @@ namespace NET
         {
             get
             {
-                return default;
+                return m_RxFlexRayPDUs;
             }
         }
 
@@ -1076,7 +1137,7 @@ namespace NET
         {
             get
             {
-                return default;
+                return m_XCPECUExtension.Get();
             }
         }
 
@@ -1088,6 +1149,53 @@ namespace NET
         {
             base.InitializeDataLink(dataStruct);
             m_pFlexRayNode = dataStruct;
+        }
+
+        // The cluster, controller and XCP extension; the frames and PDUs the node sends and receives, also split by kind.
+        protected override unsafe void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
+        {
+            base.InternalDoLateInitialization(lateInitInfos);
+            m_FlexRayCluster.Init((IFlexRayCluster)GetPoolObject(m_pFlexRayNode->FlexRayCluster));
+            m_FlexRayController.Init((IFlexRayController)GetPoolObject(m_pFlexRayNode->FlexRayController));
+            m_XCPECUExtension.Init((IXCPECUExtension)GetPoolObject(m_pFlexRayNode->XCPECUExtension));
+            VFrameOrPDUSet txFrameOrPDUs = new VFrameOrPDUSet();
+            FillSet(txFrameOrPDUs, &m_pFlexRayNode->TxFrameOrPDUs);
+            m_TxFrameOrPDUs = txFrameOrPDUs;
+            VFrameOrPDUSet rxFrameOrPDUs = new VFrameOrPDUSet();
+            FillSet(rxFrameOrPDUs, &m_pFlexRayNode->RxFrameOrPDUs);
+            m_RxFrameOrPDUs = rxFrameOrPDUs;
+            m_TxFlexRayFrames = SplitFrames(txFrameOrPDUs);
+            m_RxFlexRayFrames = SplitFrames(rxFrameOrPDUs);
+            m_TxFlexRayPDUs = SplitPDUs(txFrameOrPDUs);
+            m_RxFlexRayPDUs = SplitPDUs(rxFrameOrPDUs);
+        }
+
+        private static VFlexRayFrameSet SplitFrames(VFrameOrPDUSet frameOrPDUs)
+        {
+            VFlexRayFrameSet frames = new VFlexRayFrameSet();
+            frames.InitializeForManualFill();
+            foreach (IFrameOrPDU frameOrPDU in frameOrPDUs)
+            {
+                IFlexRayFrame frame = frameOrPDU as IFlexRayFrame;
+                if (frame != null)
+                    frames.AddElement(frame);
+            }
+            frames.ManualFillCompleted();
+            return frames;
+        }
+
+        private static VFlexRayPDUSet SplitPDUs(VFrameOrPDUSet frameOrPDUs)
+        {
+            VFlexRayPDUSet pdus = new VFlexRayPDUSet();
+            pdus.InitializeForManualFill();
+            foreach (IFrameOrPDU frameOrPDU in frameOrPDUs)
+            {
+                IFlexRayPDU pdu = frameOrPDU as IFlexRayPDU;
+                if (pdu != null)
+                    pdus.AddElement(pdu);
+            }
+            pdus.ManualFillCompleted();
+            return pdus;
         }
 
         public unsafe FlexRayNodeBase()
@@ -1185,7 +1293,7 @@ namespace NET
         {
             get
             {
-                return default;
+                return m_MappedFlexRayPDUSet;
             }
         }
 
@@ -1198,6 +1306,15 @@ namespace NET
         {
             base.InitializeDataLink(dataStruct);
             m_pFlexRayPDU = dataStruct;
+        }
+
+        // The frames the PDU is mapped into.
+        protected override unsafe void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
+        {
+            base.InternalDoLateInitialization(lateInitInfos);
+            VMappedFlexRayPDUSet mappedFlexRayPDUSet = new VMappedFlexRayPDUSet();
+            FillSet(mappedFlexRayPDUSet, &m_pFlexRayPDU->MappedFlexRayPDUs);
+            m_MappedFlexRayPDUSet = mappedFlexRayPDUSet;
         }
     }
 
@@ -1232,7 +1349,7 @@ namespace NET
         {
             get
             {
-                return default;
+                return m_Value;
             }
         }
 
@@ -1248,7 +1365,7 @@ namespace NET
         {
             get
             {
-                return default;
+                return m_AbsoluteTolerance;
             }
         }
 
@@ -1261,6 +1378,13 @@ namespace NET
         {
             base.InitializeDataLink((InternalStorage.PoolObject*)dataStruct);
             m_pFlexRayTimeRange = dataStruct;
+        }
+
+        public new unsafe void InitializeEnvironment(DataManagement.IBusinessObjectLookupNET* boLookup, DataManagement.IDatabaseEnvironmentNET databaseEnvironmentNET)
+        {
+            base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+            m_Value = GetStringFromCString(m_pFlexRayTimeRange->Value);
+            m_AbsoluteTolerance = GetStringFromCString(m_pFlexRayTimeRange->AbsoluteTolerance);
         }
     }
 

@@ -82,6 +82,13 @@ namespace NET
         public SignalOptionalValues()
         {
         }
+
+        // The signal record whose +92..+132 are read and the environment of its database.
+        internal unsafe void InitializeDataLink(Signal* pSignal, IDatabaseEnvironmentNET databaseEnvironmentNET)
+        {
+            m_pSignal = pSignal;
+            m_DatabaseEnvironmentNET = databaseEnvironmentNET;
+        }
     }
 }
 
@@ -184,6 +191,13 @@ namespace NET
             return this.GetEnumeratorBase();
         }
 
+
+        // Full fill: the NET objects of a PoolObjectRepList of a record.
+        internal unsafe void InitializeFromPoolObjectRepList(DataManagement.IBusinessObjectLookupNET* boLookup, InternalStorage.PoolObject* record, InternalStorage.PoolObjectRepList* list)
+        {
+            FillFromPoolObjectRepList(m_refObjects, boLookup, record, list);
+            m_bInitialized = 1;
+        }
 
         protected FibexSignalTypeAttributeSetBase()
         {

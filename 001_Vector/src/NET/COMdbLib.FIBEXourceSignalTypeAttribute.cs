@@ -43,6 +43,22 @@ namespace NET
             m_pFIBEXSignalType = dataStruct;
         }
 
+        public new unsafe void InitializeEnvironment(DataManagement.IBusinessObjectLookupNET* boLookup, DataManagement.IDatabaseEnvironmentNET databaseEnvironmentNET)
+        {
+            base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+            m_Method = GetStringFromCString(m_pFIBEXSignalType->Method);
+            m_Type = GetStringFromCString(m_pFIBEXSignalType->Type);
+            AddLateInitObject(new LateInitForwarder(InternalDoLateInitialization));
+        }
+
+        // All NET objects exist: the attributes.
+        public unsafe void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
+        {
+            VFIBEXSignalTypeAttributeSet attributeSet = new VFIBEXSignalTypeAttributeSet();
+            attributeSet.InitializeFromPoolObjectRepList(m_pBOLookup, m_pPoolObject, &m_pFIBEXSignalType->Attributes);
+            m_FIBEXSignalTypeAttributeSet = attributeSet;
+        }
+
 
         public unsafe FibexSignalTypeBase()
         {

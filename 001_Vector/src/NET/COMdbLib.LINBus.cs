@@ -128,8 +128,35 @@ namespace NET
         }
 
 
-        public void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
+        public unsafe void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
         {
+            // all NET objects exist: the LIN sets and the master node (the bus is the last LIN record: the frames and nodes
+            // are late-initialised before the checksum models are resolved)
+            VLINFrameSet linFrames = new VLINFrameSet();
+            FillSet(linFrames, &m_pLINBus->Frames);
+            m_LINFrameSet = linFrames;
+            VLINUnconditionalFrameSet linUnconditionalFrames = new VLINUnconditionalFrameSet();
+            FillSet(linUnconditionalFrames, &m_pLINBus->UnconditionalFrames);
+            m_LINUnconditionalFrameSet = linUnconditionalFrames;
+            VLINSporadicFrameSet linSporadicFrames = new VLINSporadicFrameSet();
+            FillSet(linSporadicFrames, &m_pLINBus->SporadicFrames);
+            m_LINSporadicFrameSet = linSporadicFrames;
+            VLINEventTriggeredFrameSet linEventTriggeredFrames = new VLINEventTriggeredFrameSet();
+            FillSet(linEventTriggeredFrames, &m_pLINBus->EventTriggeredFrames);
+            m_LINEventTriggeredFrameSet = linEventTriggeredFrames;
+            VLINSlaveNodeSet linSlaveNodes = new VLINSlaveNodeSet();
+            FillSet(linSlaveNodes, &m_pLINBus->SlaveNodes);
+            m_LINSlaveNodeSet = linSlaveNodes;
+            VLINScheduleTableSet linScheduleTables = new VLINScheduleTableSet();
+            FillSet(linScheduleTables, &m_pLINBus->ScheduleTables);
+            m_LINScheduleTableSet = linScheduleTables;
+            VLDFEncodingTypeSet ldfEncodingTypes = new VLDFEncodingTypeSet();
+            FillSet(ldfEncodingTypes, &m_pLINBus->LDFEncodingTypes);
+            m_LDFEncodingTypeSet = ldfEncodingTypes;
+            m_MasterNode.Init((ILINMasterNode)GetPoolObject(m_pLINBus->LINMasterNode));
+            m_bIsLINChannelPostfixActive = lateInitInfos.IsLINChannelPostfixActive != ILateInitInfos.LINChannelPostfixConfiguration.kDisableLINChannelPostfix
+                && m_LINChannelPostfix != null && m_LINChannelPostfix.Length > 0;
+
             ResolveCSModel();
         }
 
@@ -375,6 +402,18 @@ namespace NET
         {
             base.InitializeDataLink((PoolObject*)dataStruct);
             m_pLINBus = dataStruct;
+        }
+
+
+        public new unsafe void InitializeEnvironment(IBusinessObjectLookupNET* boLookup, IDatabaseEnvironmentNET databaseEnvironmentNET)
+        {
+            base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+            m_ProtocolVersion = GetStringFromCString(m_pLINBus->ProtocolVersion);
+            if (m_pLINBus->LINChannelPostfix != 0)
+            {
+                m_LINChannelPostfix = GetStringFromCString(m_pLINBus->LINChannelPostfix);
+            }
+            AddLateInitObject(m_LateInitMediator);
         }
 
 

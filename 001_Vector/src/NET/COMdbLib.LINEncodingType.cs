@@ -51,8 +51,16 @@ namespace NET
             m_LinearEncodingSet;
 
 
-        public void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
+        public unsafe void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
         {
+            m_LINBus.Init((ILINBus)GetPoolObject(m_pLDFEncodingType->LINBus));
+            VTextualEncodingSet textualEncodings = new VTextualEncodingSet();
+            textualEncodings.InitializeFromPoolObjectRepList(m_pBOLookup, m_pPoolObject, &m_pLDFEncodingType->TextualEncodings);
+            m_TextualEncodingSet = textualEncodings;
+            VLinearEncodingSet linearEncodings = new VLinearEncodingSet();
+            FillSet(linearEncodings, &m_pLDFEncodingType->LinearEncodings);
+            m_LinearEncodingSet = linearEncodings;
+
             // modify encoding type name if there is a LIN channel postfix
 
             if(lateInitInfos.IsLINChannelPostfixActive!=0)
@@ -105,6 +113,14 @@ namespace NET
         {
             base.InitializeDataLink((PoolObject*)dataStruct);
             m_pLDFEncodingType = dataStruct;
+        }
+
+
+        public new unsafe void InitializeEnvironment(IBusinessObjectLookupNET* boLookup, IDatabaseEnvironmentNET databaseEnvironmentNET)
+        {
+            base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+            m_Name = GetStringFromCString(m_pLDFEncodingType->Name);
+            AddLateInitObject(m_LateInitMediator);
         }
 
 

@@ -17,6 +17,16 @@ namespace NET
             m_bInitialized = 0;
         }
 
+        public void Init(Vector.COMdbLib.IXCPFrameTypeExtension refIF)
+        {
+            ReferenceHolder.Init(ref m_refIF, ref m_bInitialized, refIF);
+        }
+
+        public Vector.COMdbLib.IXCPFrameTypeExtension Get()
+        {
+            return m_refIF;
+        }
+
         public int IsInitialized()
         {
             int state = 0;
@@ -43,18 +53,33 @@ namespace NET
 
         public virtual Vector.COMdbLib.IXCPFrameTypeExtension FrameTypeExtension
         {
-            get;
+            get { return m_XCPFrameTypeExtension.Get(); }
         }
 
         public virtual Vector.COMdbLib.IXCPSubFrameExtensionSet SubFrameExtensions
         {
-            get;
+            get { return m_XCPSubFrameExtensionSet; }
         }
 
         public void InitializeDataLink(InternalStorage.FlexRay.XCPFrameExtension* dataStruct)
         {
             base.InitializeDataLink((InternalStorage.PoolObject*)dataStruct);
             m_pXCPFrameExtension = dataStruct;
+        }
+
+        public new void InitializeEnvironment(DataManagement.IBusinessObjectLookupNET* boLookup, DataManagement.IDatabaseEnvironmentNET databaseEnvironmentNET)
+        {
+            base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+            AddLateInitObject(new LateInitForwarder(InternalDoLateInitialization));
+        }
+
+        // All NET objects exist: the frame type extension and the sub frame extensions.
+        public void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
+        {
+            m_XCPFrameTypeExtension.Init((Vector.COMdbLib.IXCPFrameTypeExtension)GetPoolObject(m_pXCPFrameExtension->FrameTypeExtension));
+            VXCPSubFrameExtensionSet subFrameExtensionSet = new VXCPSubFrameExtensionSet();
+            subFrameExtensionSet.InitializeFromPoolObjectRepList(m_pBOLookup, m_pPoolObject, &m_pXCPFrameExtension->SubFrameExtensions);
+            m_XCPSubFrameExtensionSet = subFrameExtensionSet;
         }
 
         public FrameExtensionBase()
@@ -108,6 +133,16 @@ namespace NET
             m_bInitialized = 0;
         }
 
+        public void Init(Vector.COMdbLib.IXCPDAQConfiguration refIF)
+        {
+            ReferenceHolder.Init(ref m_refIF, ref m_bInitialized, refIF);
+        }
+
+        public Vector.COMdbLib.IXCPDAQConfiguration Get()
+        {
+            return m_refIF;
+        }
+
         public int IsInitialized()
         {
             int state = 0;
@@ -134,7 +169,7 @@ namespace NET
 
         public virtual Vector.COMdbLib.IXCPDAQConfiguration DAQConfiguration
         {
-            get;
+            get { return m_XCPDAQConfiguration.Get(); }
         }
 
         public virtual unsafe Vector.COMdbLib.IOptionalPropertyResult GetNAX(ref uint valueOut)
@@ -187,6 +222,18 @@ namespace NET
         {
             base.InitializeDataLink((InternalStorage.PoolObject*)dataStruct);
             m_pXCPFrameTypeExtension = dataStruct;
+        }
+
+        public new void InitializeEnvironment(DataManagement.IBusinessObjectLookupNET* boLookup, DataManagement.IDatabaseEnvironmentNET databaseEnvironmentNET)
+        {
+            base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+            AddLateInitObject(new LateInitForwarder(InternalDoLateInitialization));
+        }
+
+        // All NET objects exist: the DAQ configuration.
+        public void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
+        {
+            m_XCPDAQConfiguration.Init((Vector.COMdbLib.IXCPDAQConfiguration)GetPoolObject(m_pXCPFrameTypeExtension->DAQConfiguration));
         }
 
         public FrameTypeExtensionBase()

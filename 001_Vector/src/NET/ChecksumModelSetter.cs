@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using Vector.COMdbLib;
 using DataManagement;
 using InternalStorage;
+using InternalStorage.LIN;
 
 namespace NET
 {
@@ -27,6 +28,27 @@ namespace NET
 
         private LinChecksumModel m_CSModel;
         private bool m_bIsCSModelConflict;
+
+        private string m_Name;
+        private string m_LongName;
+        private string m_Comment;
+        private IDBNetwork m_DBNetwork;
+        private VMappedSignalSet m_MappedSignals;
+        private VNodeTxFrameOrPDUSet m_NodeTxFrameOrPDUs;
+        private VMappedSignalSet m_MultiplexorSignals;
+        private VMappedSignalSet m_MultiplexedSignals;
+        private VMappedSignalGroupSet m_MappedSignalGroups;
+        private VAttributeValueSet m_AttributeValues;
+        private VAttributeAccess m_Attributes;
+        // the sporadic and event-triggered frames set them from their associated frames
+        protected INodeSet m_TxNodes;
+        protected INodeSet m_RxNodes;
+
+        // the common part of the frame's record (every LIN frame record starts with it)
+        private unsafe LINFrame* LINFrameRecord
+        {
+            get { return (LINFrame*)m_pPoolObject; }
+        }
 
         #endregion
 
@@ -63,25 +85,29 @@ namespace NET
 
         #region ILINFrame properties
 
-        public virtual uint Size
+        public virtual unsafe uint Size
         {
             get
             {
-                throw new NotImplementedException(); // issue 7: frame size of the LIN frame record
+                return LINFrameRecord->Size;
             }
         }
 
-        public virtual IOptionalPropertyResult GetFrameSize(ref uint valueOut)
+        // Available: the file gives the size; default: it follows from the frame's kind or ID.
+        public virtual unsafe IOptionalPropertyResult GetFrameSize(ref uint valueOut)
         {
-            throw new NotImplementedException(); // issue 7: optional frame size of the LIN frame record
+            valueOut = Size;
+            if (LINFrameRecord->IsSizeGiven == 0)
+                return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Default();
+            return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available();
         }
 
-        public virtual bool IsDynamicID
+        public virtual unsafe bool IsDynamicID
         {
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                throw new NotImplementedException(); // issue 7: dynamic-ID flag of the LIN frame record
+                return LINFrameRecord->IsDynamicID != 0;
             }
         }
 
@@ -93,7 +119,7 @@ namespace NET
         {
             get
             {
-                throw new NotImplementedException(); // issue 7: name string of the LIN frame record
+                return m_Name;
             }
         }
 
@@ -101,7 +127,7 @@ namespace NET
         {
             get
             {
-                throw new NotImplementedException(); // issue 7: long name string of the LIN frame record
+                return m_LongName;
             }
         }
 
@@ -109,15 +135,15 @@ namespace NET
         {
             get
             {
-                throw new NotImplementedException(); // issue 7: comment string of the LIN frame record
+                return m_Comment;
             }
         }
 
-        public virtual uint ID
+        public virtual unsafe uint ID
         {
             get
             {
-                throw new NotImplementedException(); // issue 7: frame identifier of the LIN frame record
+                return LINFrameRecord->ID;
             }
         }
 
@@ -125,7 +151,7 @@ namespace NET
         {
             get
             {
-                throw new NotImplementedException(); // issue 7: resolve the mapped signal set of the LIN frame record
+                return m_MappedSignals;
             }
         }
 
@@ -133,7 +159,7 @@ namespace NET
         {
             get
             {
-                throw new NotImplementedException(); // issue 7: resolve the mapped signal group set of the LIN frame record
+                return m_MappedSignalGroups;
             }
         }
 
@@ -141,7 +167,7 @@ namespace NET
         {
             get
             {
-                throw new NotImplementedException(); // issue 7: resolve the LIN bus reference of the LIN frame record
+                return m_DBNetwork;
             }
         }
 
@@ -149,7 +175,7 @@ namespace NET
         {
             get
             {
-                throw new NotImplementedException(); // issue 7: resolve the Tx node set of the LIN frame record
+                return m_TxNodes;
             }
         }
 
@@ -157,7 +183,7 @@ namespace NET
         {
             get
             {
-                throw new NotImplementedException(); // issue 7: resolve the Rx node set of the LIN frame record
+                return m_RxNodes;
             }
         }
 
@@ -165,7 +191,7 @@ namespace NET
         {
             get
             {
-                throw new NotImplementedException(); // issue 7: resolve the node Tx frame set of the LIN frame record
+                return m_NodeTxFrameOrPDUs;
             }
         }
 
@@ -173,7 +199,7 @@ namespace NET
         {
             get
             {
-                throw new NotImplementedException(); // issue 7: resolve the multiplexor signal set of the LIN frame record
+                return m_MultiplexorSignals;
             }
         }
 
@@ -181,7 +207,7 @@ namespace NET
         {
             get
             {
-                throw new NotImplementedException(); // issue 7: resolve the multiplexed signal set of the LIN frame record
+                return m_MultiplexedSignals;
             }
         }
 
@@ -189,7 +215,7 @@ namespace NET
         {
             get
             {
-                throw new NotImplementedException(); // issue 7: attribute access of the LIN frame record
+                return VAttributeAccess.Get(ref m_Attributes, COMdbLibObjectType.kObjMessage, m_AttributeValues, m_DBNetwork.Database, m_DatabaseEnvironmentNET);
             }
         }
 
@@ -209,6 +235,55 @@ namespace NET
             {
                 return Size;
             }
+        }
+
+        #endregion
+
+        #region Initialization
+
+        public new unsafe void InitializeEnvironment(IBusinessObjectLookupNET* boLookup, IDatabaseEnvironmentNET databaseEnvironmentNET)
+        {
+            base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+            m_Name = GetStringFromCString(LINFrameRecord->Name);
+            m_LongName = GetStringFromCString(LINFrameRecord->LongName);
+            m_Comment = GetStringFromCString(LINFrameRecord->Comment);
+            AddLateInitObject(new LateInitForwarder(ResolveFrameReferences));
+        }
+
+        // All NET objects exist: resolve the bus and fill the sets. LIN frames have no multiplexed signals.
+        private unsafe void ResolveFrameReferences(ILateInitInfos lateInitInfos)
+        {
+            LINFrame* pLINFrame = LINFrameRecord;
+            m_DBNetwork = (IDBNetwork)GetPoolObject(pLINFrame->LINBus);
+            m_MappedSignals = new VMappedSignalSet();
+            FillSet(m_MappedSignals, &pLINFrame->MappedSignals);
+            m_NodeTxFrameOrPDUs = new VNodeTxFrameOrPDUSet();
+            FillSet(m_NodeTxFrameOrPDUs, &pLINFrame->NodeTxFrameOrPDUs);
+            VNodeSet txNodes = new VNodeSet();
+            FillSet(txNodes, &pLINFrame->TxNodes);
+            m_TxNodes = txNodes;
+            VNodeSet rxNodes = new VNodeSet();
+            FillSet(rxNodes, &pLINFrame->RxNodes);
+            m_RxNodes = rxNodes;
+            m_MultiplexorSignals = new VMappedSignalSet();
+            m_MultiplexorSignals.ManualFillCompleted();
+            m_MultiplexedSignals = new VMappedSignalSet();
+            m_MultiplexedSignals.ManualFillCompleted();
+            m_MappedSignalGroups = new VMappedSignalGroupSet();
+            FillSet(m_MappedSignalGroups, &pLINFrame->MappedSignalGroups);
+            m_AttributeValues = new VAttributeValueSet();
+            m_AttributeValues.InitializeFromPoolObjectRepList(m_pBOLookup, m_pPoolObject, &pLINFrame->AttributeValues);
+        }
+
+        // A node set of the nodes that are keys of the dictionary (Module1.CollectTxNodes / MarkRxNodes).
+        protected static INodeSet CreateNodeSet(System.Collections.Generic.IDictionary<INode, bool> nodes)
+        {
+            VNodeSet nodeSet = new VNodeSet();
+            nodeSet.InitializeForManualFill();
+            foreach (INode node in nodes.Keys)
+                nodeSet.AddElement(node);
+            nodeSet.ManualFillCompleted();
+            return nodeSet;
         }
 
         #endregion

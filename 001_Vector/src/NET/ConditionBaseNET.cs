@@ -14,6 +14,16 @@ namespace NET
     {
     }
 
+    public void Init(VSystemTrigger refIF)
+    {
+        ReferenceHolder.Init(ref m_refIF, ref m_bInitialized, refIF);
+    }
+
+    public VSystemTrigger Get()
+    {
+        return m_refIF;
+    }
+
     public int IsInitialized()
     {
       int dummy = 0;
@@ -48,18 +58,33 @@ namespace NET
 
     public virtual ISignalTriggerSet SignalTriggers
     {
-      get;
+      get { return m_SignalTriggerSet; }
     }
 
     public virtual ISystemTrigger SystemTrigger
     {
-      get;
+      get { return m_SystemTrigger.Get(); }
     }
 
     public unsafe void InitializeDataLink(InternalStorage.FlexRay.Condition* dataStruct)
     {
       base.InitializeDataLink((InternalStorage.PoolObject*) dataStruct);
       m_pCondition = dataStruct;
+    }
+
+    public new unsafe void InitializeEnvironment(DataManagement.IBusinessObjectLookupNET* boLookup, DataManagement.IDatabaseEnvironmentNET databaseEnvironmentNET)
+    {
+      base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+      AddLateInitObject(new LateInitForwarder(InternalDoLateInitialization));
+    }
+
+    // All NET objects exist: the signal triggers and the system trigger.
+    public unsafe void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
+    {
+      VSignalTriggerSet signalTriggerSet = new VSignalTriggerSet();
+      signalTriggerSet.InitializeFromPoolObjectRepList(m_pBOLookup, m_pPoolObject, &m_pCondition->SignalTriggers);
+      m_SignalTriggerSet = signalTriggerSet;
+      m_SystemTrigger.Init((VSystemTrigger)GetPoolObject(m_pCondition->SystemTrigger));
     }
 
     public unsafe ConditionBase()

@@ -120,6 +120,12 @@ namespace NET
             
         }
 
+        public new unsafe void InitializeEnvironment(IBusinessObjectLookupNET* boLookup, IDatabaseEnvironmentNET databaseEnvironmentNET)
+        {
+            base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+            AddLateInitObject(m_LateInitMediator);
+        }
+
         #region Fields and Properties
 
         #endregion

@@ -37,7 +37,10 @@ namespace NET
 
         public virtual ILINFrame LINFrame
         {
-            get;
+            get
+            {
+                return m_LINFrame.Get();
+            }
         }
 
         #endregion
@@ -74,6 +77,18 @@ namespace NET
 
             m_pConfigurableFrame = dataStruct;
             
+        }
+
+        public new unsafe void InitializeEnvironment(IBusinessObjectLookupNET* boLookup, IDatabaseEnvironmentNET databaseEnvironmentNET)
+        {
+            base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+            AddLateInitObject(new LateInitForwarder(InternalDoLateInitialization));
+        }
+
+        // All NET objects exist: the frame.
+        public unsafe void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
+        {
+            m_LINFrame.Init((ILINFrame)GetPoolObject(m_pConfigurableFrame->LINFrame));
         }
 
         protected virtual void Dispose(bool fDisposing)

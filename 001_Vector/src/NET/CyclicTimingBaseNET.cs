@@ -14,6 +14,16 @@ namespace NET
     {
     }
 
+    public void Init(IFlexRayTimeRange refIF)
+    {
+        ReferenceHolder.Init(ref m_refIF, ref m_bInitialized, refIF);
+    }
+
+    public IFlexRayTimeRange Get()
+    {
+        return m_refIF;
+    }
+
     public int IsInitialized()
     {
       int dummy = 0;
@@ -41,12 +51,12 @@ namespace NET
 
     public virtual IFlexRayTimeRange RepeatingTimeRange
     {
-      get;
+      get { return m_RepeatingTimeRange.Get(); }
     }
 
     public virtual IFlexRayTimeRange StartingTimeRange
     {
-      get;
+      get { return m_StartingTimeRange.Get(); }
     }
 
     public virtual unsafe IOptionalPropertyResult GetFinalRepetitions(ref int valueOut)
@@ -60,13 +70,29 @@ namespace NET
 
     public virtual IConditionSet Conditions
     {
-      get;
+      get { return m_ConditionSet; }
     }
 
     public unsafe void InitializeDataLink(InternalStorage.FlexRay.CyclicTiming* dataStruct)
     {
       base.InitializeDataLink((InternalStorage.PoolObject*) dataStruct);
       m_pCyclicTiming = dataStruct;
+    }
+
+    public new unsafe void InitializeEnvironment(DataManagement.IBusinessObjectLookupNET* boLookup, DataManagement.IDatabaseEnvironmentNET databaseEnvironmentNET)
+    {
+      base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+      AddLateInitObject(new LateInitForwarder(InternalDoLateInitialization));
+    }
+
+    // All NET objects exist: the time ranges and the conditions.
+    public unsafe void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
+    {
+      m_RepeatingTimeRange.Init((IFlexRayTimeRange)GetPoolObject(m_pCyclicTiming->RepeatingTimeRange));
+      m_StartingTimeRange.Init((IFlexRayTimeRange)GetPoolObject(m_pCyclicTiming->StartingTimeRange));
+      VConditionSet conditionSet = new VConditionSet();
+      conditionSet.InitializeFromPoolObjectRepList(m_pBOLookup, m_pPoolObject, &m_pCyclicTiming->Conditions);
+      m_ConditionSet = conditionSet;
     }
 
     public unsafe CyclicTimingBase()

@@ -85,7 +85,10 @@ namespace NET
 
         public virtual ILINSlaveNode LINSlaveNode
         {
-            get;
+            get
+            {
+                return m_Node.Get();
+            }
         }
 
         #endregion
@@ -101,8 +104,9 @@ namespace NET
         /// <summary>
         /// Method to finish object initialization. This method must only be called by the late initialization support methods.
         /// </summary>
-        public void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
+        public unsafe void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
         {
+            m_Node.Init((ILINSlaveNode)GetPoolObject(m_pDataDumpSlot->LINSlaveNode));
             ScheduleTableSlotDataByteGenerator.FillDataBytes(ObtainIDataDumpSlotRef(), m_DataBytes);
 
             
@@ -159,6 +163,12 @@ namespace NET
 
             m_pDataDumpSlot = dataStruct;
             
+        }
+
+        public new unsafe void InitializeEnvironment(IBusinessObjectLookupNET* boLookup, IDatabaseEnvironmentNET databaseEnvironmentNET)
+        {
+            base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+            AddLateInitObject(m_LateInitMediator);
         }
 
         #endregion

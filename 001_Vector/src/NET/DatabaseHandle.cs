@@ -22,6 +22,15 @@ namespace NET
             System.Threading.Interlocked.Exchange(ref ret, m_bInitialized);
             return ret;
         }
+        public void Init(IDatabase refIF)
+        {
+            m_refIF = refIF;
+            System.Threading.Interlocked.Exchange(ref m_bInitialized, 1);
+        }
+        public IDatabase Get()
+        {
+            return m_refIF;
+        }
         /* protected: */
         protected virtual void Dispose(bool fullDispose)
         {

@@ -54,7 +54,10 @@ namespace NET
 
         public virtual ILINUnconditionalFrame DiagnosticFrame
         {
-            get;
+            get
+            {
+                return m_DiagnosticFrame.Get();
+            }
         }
 
         #endregion
@@ -70,8 +73,9 @@ namespace NET
         /// <summary>
         /// Method to finish object initialization. This method must only be called by the late initialization support methods.
         /// </summary>
-        public void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
+        public unsafe void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
         {
+            m_DiagnosticFrame.Init((ILINUnconditionalFrame)GetPoolObject(m_pDiagnosticFrameSlot->m_LINScheduleTableSlot.LINFrame));
             ScheduleTableSlotDataByteGenerator.FillDataBytes(ObtainIDiagnosticFrameSlotRef(), m_DataBytes);
 
             
@@ -128,6 +132,12 @@ namespace NET
 
             m_pDiagnosticFrameSlot = dataStruct;
             
+        }
+
+        public new unsafe void InitializeEnvironment(IBusinessObjectLookupNET* boLookup, IDatabaseEnvironmentNET databaseEnvironmentNET)
+        {
+            base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+            AddLateInitObject(m_LateInitMediator);
         }
 
         #endregion

@@ -12,7 +12,7 @@ namespace NET
 
     public virtual IFlexRayTimeRange DebounceTimeRange
     {
-      get;
+      get { return m_DebounceTimeRange.Get(); }
     }
 
     public virtual unsafe IOptionalPropertyResult GetFinalRepetitions(ref int valueOut)
@@ -26,13 +26,28 @@ namespace NET
 
     public virtual IConditionSet Conditions
     {
-      get;
+      get { return m_ConditionSet; }
     }
 
     public unsafe void InitializeDataLink(InternalStorage.FlexRay.EventControlledTiming* dataStruct)
     {
       base.InitializeDataLink((InternalStorage.PoolObject*) dataStruct);
       m_pEventControlledTiming = dataStruct;
+    }
+
+    public new unsafe void InitializeEnvironment(DataManagement.IBusinessObjectLookupNET* boLookup, DataManagement.IDatabaseEnvironmentNET databaseEnvironmentNET)
+    {
+      base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+      AddLateInitObject(new LateInitForwarder(InternalDoLateInitialization));
+    }
+
+    // All NET objects exist: the debounce time range and the conditions.
+    public unsafe void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
+    {
+      m_DebounceTimeRange.Init((IFlexRayTimeRange)GetPoolObject(m_pEventControlledTiming->DebounceTimeRange));
+      VConditionSet conditionSet = new VConditionSet();
+      conditionSet.InitializeFromPoolObjectRepList(m_pBOLookup, m_pPoolObject, &m_pEventControlledTiming->Conditions);
+      m_ConditionSet = conditionSet;
     }
 
     public unsafe EventControlledTimingBase()

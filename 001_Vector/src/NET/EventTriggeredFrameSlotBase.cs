@@ -54,7 +54,10 @@ namespace NET
 
         public virtual ILINEventTriggeredFrame LINEventTriggeredFrame
         {
-            get;
+            get
+            {
+                return m_EventTriggeredFrame.Get();
+            }
         }
 
         #endregion
@@ -70,8 +73,9 @@ namespace NET
         /// <summary>
         /// Method to finish object initialization. This method must only be called by the late initialization support methods.
         /// </summary>
-        public void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
+        public unsafe void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
         {
+            m_EventTriggeredFrame.Init((ILINEventTriggeredFrame)GetPoolObject(m_pEventTriggeredFrameSlot->m_LINScheduleTableSlot.LINFrame));
             ScheduleTableSlotDataByteGenerator.FillDataBytes(ObtainIEventTriggeredFrameSlotRef(), m_DataBytes);
 
             
@@ -128,6 +132,12 @@ namespace NET
 
             m_pEventTriggeredFrameSlot = dataStruct;
             
+        }
+
+        public new unsafe void InitializeEnvironment(IBusinessObjectLookupNET* boLookup, IDatabaseEnvironmentNET databaseEnvironmentNET)
+        {
+            base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+            AddLateInitObject(m_LateInitMediator);
         }
 
         #endregion

@@ -11,18 +11,25 @@ namespace NET
 
     public virtual string Name
     {
-      get;
+      get { return m_Name; }
     }
 
     public virtual string Value
     {
-      get;
+      get { return m_Value; }
     }
 
     public unsafe void InitializeDataLink(InternalStorage.FlexRay.FIBEXSignalTypeAttribute* dataStruct)
     {
       base.InitializeDataLink((InternalStorage.PoolObject*) dataStruct);
       m_pFIBEXSignalTypeAttribute = dataStruct;
+    }
+
+    public new unsafe void InitializeEnvironment(DataManagement.IBusinessObjectLookupNET* boLookup, DataManagement.IDatabaseEnvironmentNET databaseEnvironmentNET)
+    {
+      base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+      m_Name = GetStringFromCString(m_pFIBEXSignalTypeAttribute->Name);
+      m_Value = GetStringFromCString(m_pFIBEXSignalTypeAttribute->Value);
     }
 
     public unsafe FibexSignalTypeAttributeBase()

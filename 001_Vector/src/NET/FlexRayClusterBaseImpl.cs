@@ -107,6 +107,30 @@ namespace NET
             m_pFlexRayClusterImpl = dataStruct;
         }
 
+        public new unsafe void InitializeEnvironment(DataManagement.IBusinessObjectLookupNET* boLookup, DataManagement.IDatabaseEnvironmentNET databaseEnvironmentNET)
+        {
+            base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+            m_Name = GetStringFromCString(m_pFlexRayClusterImpl->Name);
+            m_LongName = GetStringFromCString(m_pFlexRayClusterImpl->LongName);
+            m_Comment = GetStringFromCString(m_pFlexRayClusterImpl->Comment);
+            AddLateInitObject(new LateInitForwarder(InternalDoLateInitialization));
+        }
+
+        // All NET objects exist: resolve the references and fill the sets.
+        protected virtual unsafe void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
+        {
+            m_Database = (IDatabase)GetPoolObject(m_pFlexRayClusterImpl->Database);
+            VSignalSet signalSet = new VSignalSet();
+            FillSet(signalSet, &m_pFlexRayClusterImpl->Signals);
+            m_SignalSet = signalSet;
+            VNodeSet nodeSet = new VNodeSet();
+            FillSet(nodeSet, &m_pFlexRayClusterImpl->Nodes);
+            m_NodeSet = nodeSet;
+            VMappedSignalSet mappedSignalSet = new VMappedSignalSet();
+            FillSet(mappedSignalSet, &m_pFlexRayClusterImpl->MappedSignals);
+            m_MappedSignalSet = mappedSignalSet;
+        }
+
         protected unsafe FlexRayClusterBaseImpl()
         {
             m_pFlexRayClusterImpl = (InternalStorage.FlexRay.FlexRayCluster*)0;

@@ -11,6 +11,16 @@ namespace NET
             m_bInitialized = 0;
         }
 
+        public void Init(Vector.COMdbLib.IFlexRayCluster refIF)
+        {
+            ReferenceHolder.Init(ref m_refIF, ref m_bInitialized, refIF);
+        }
+
+        public Vector.COMdbLib.IFlexRayCluster Get()
+        {
+            return m_refIF;
+        }
+
         public int IsInitialized()
         {
             int initialized = default;

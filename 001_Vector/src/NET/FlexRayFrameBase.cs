@@ -26,12 +26,12 @@ namespace NET
 
         public virtual IAbsolutelyScheduledTimingSet AbsolutelyScheduledTimings
         {
-            get;
+            get { return m_AbsolutelyScheduledTimingSet; }
         }
 
         public virtual IMappedFlexRayPDUSet MappedFlexRayPDUs
         {
-            get;
+            get { return m_MappedFlexRayPDUSet; }
         }
 
         public virtual int SlotID
@@ -71,6 +71,22 @@ namespace NET
         {
             base.InitializeDataLink((FlexRayPDU*)dataStruct);
             m_pFlexRayFrame = dataStruct;
+        }
+
+        // The frame's sets; its MappedFlexRayPDUs before those of the mapped PDUs (created after the frame) calculate
+        // their update bits.
+        protected override unsafe void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
+        {
+            base.InternalDoLateInitialization(lateInitInfos);
+            VAbsolutelyScheduledTimingSet absolutelyScheduledTimingSet = new VAbsolutelyScheduledTimingSet();
+            absolutelyScheduledTimingSet.InitializeFromPoolObjectRepList(m_pBOLookup, m_pPoolObject, &m_pFlexRayFrame->AbsolutelyScheduledTimingList);
+            m_AbsolutelyScheduledTimingSet = absolutelyScheduledTimingSet;
+            VMappedFlexRayPDUSet mappedFlexRayPDUSet = new VMappedFlexRayPDUSet();
+            FillSet(mappedFlexRayPDUSet, &m_pFlexRayFrame->MappedFlexRayPDUs);
+            m_MappedFlexRayPDUSet = mappedFlexRayPDUSet;
+            VOriginalFlexRayFrameNameSet originalFlexRayFrameNames = new VOriginalFlexRayFrameNameSet();
+            originalFlexRayFrameNames.InitializeFromPoolObjectRepList(m_pBOLookup, m_pPoolObject, &m_pFlexRayFrame->OriginalFlexRayFrameNames);
+            m_OriginalFlexRayFrameNames = originalFlexRayFrameNames;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]

@@ -132,6 +132,33 @@ namespace NET
             m_pFlexRayNodeImpl = dataStruct;
         }
 
+        public new unsafe void InitializeEnvironment(DataManagement.IBusinessObjectLookupNET* boLookup, DataManagement.IDatabaseEnvironmentNET databaseEnvironmentNET)
+        {
+            base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+            m_Name = GetStringFromCString(m_pFlexRayNodeImpl->Name);
+            m_LongName = GetStringFromCString(m_pFlexRayNodeImpl->LongName);
+            m_Comment = GetStringFromCString(m_pFlexRayNodeImpl->Comment);
+            AddLateInitObject(new LateInitForwarder(InternalDoLateInitialization));
+        }
+
+        // All NET objects exist: resolve the references and fill the sets.
+        protected virtual unsafe void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
+        {
+            m_DBNetwork = (IDBNetwork)GetPoolObject(m_pFlexRayNodeImpl->FlexRayCluster);
+            VNodeTxFrameOrPDUSet nodeTxFrameOrPDUSet = new VNodeTxFrameOrPDUSet();
+            FillSet(nodeTxFrameOrPDUSet, &m_pFlexRayNodeImpl->NodeTxFrameOrPDUs);
+            m_NodeTxFrameOrPDUSet = nodeTxFrameOrPDUSet;
+            VSignalSet txSignalSet = new VSignalSet();
+            FillSet(txSignalSet, &m_pFlexRayNodeImpl->TxSignals);
+            m_TxSignalSet = txSignalSet;
+            VSignalSet rxSignalSet = new VSignalSet();
+            FillSet(rxSignalSet, &m_pFlexRayNodeImpl->RxSignals);
+            m_RxSignalSet = rxSignalSet;
+            VNodeRxSignalSet nodeRxSignalSet = new VNodeRxSignalSet();
+            FillSet(nodeRxSignalSet, &m_pFlexRayNodeImpl->NodeRxSignals);
+            m_NodeRxSignalSet = nodeRxSignalSet;
+        }
+
         protected unsafe FlexRayNodeBaseImpl()
         {
             m_pFlexRayNodeImpl = (InternalStorage.FlexRay.FlexRayNode*)0;

@@ -193,7 +193,7 @@ namespace NET
         {
             get
             {
-                throw new System.NotImplementedException(); // issue 9: service type field of the frame/PDU record, written by the FIBEX reader
+                unsafe { return m_pFlexRayPduImpl->ServiceType; }
             }
         }
 
@@ -201,7 +201,7 @@ namespace NET
         {
             get
             {
-                throw new System.NotImplementedException(); // issue 9: channel mask field of the frame/PDU record, written by the FIBEX reader
+                unsafe { return m_pFlexRayPduImpl->ChannelMask; }
             }
         }
 
@@ -233,6 +233,51 @@ namespace NET
         {
             base.InitializeDataLink((InternalStorage.PoolObject*)dataStruct);
             m_pFlexRayPduImpl = dataStruct;
+        }
+
+        public new unsafe void InitializeEnvironment(DataManagement.IBusinessObjectLookupNET* boLookup, DataManagement.IDatabaseEnvironmentNET databaseEnvironmentNET)
+        {
+            base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+            m_Name = GetStringFromCString(m_pFlexRayPduImpl->Name);
+            m_LongName = GetStringFromCString(m_pFlexRayPduImpl->LongName);
+            m_Comment = GetStringFromCString(m_pFlexRayPduImpl->Comment);
+            AddLateInitObject(new LateInitForwarder(InternalDoLateInitialization));
+        }
+
+        // All NET objects exist: resolve the references and fill the sets (FIBEX has no multiplexing: those sets stay empty).
+        protected virtual unsafe void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
+        {
+            m_FlexRayCluster = (IFlexRayCluster)GetPoolObject(m_pFlexRayPduImpl->FlexRayCluster);
+            m_XCPFrameExtension = (IXCPFrameExtension)GetPoolObject(m_pFlexRayPduImpl->XCPFrameExtension);
+            VMappedSignalSet mappedSignalSet = new VMappedSignalSet();
+            FillSet(mappedSignalSet, &m_pFlexRayPduImpl->MappedSignals);
+            m_MappedSignalSet = mappedSignalSet;
+            VNodeSet txNodeSet = new VNodeSet();
+            FillSet(txNodeSet, &m_pFlexRayPduImpl->TxNodes);
+            m_TxNodeSet = txNodeSet;
+            VNodeSet rxNodeSet = new VNodeSet();
+            FillSet(rxNodeSet, &m_pFlexRayPduImpl->RxNodes);
+            m_RxNodeSet = rxNodeSet;
+            VFlexRayNodeSet txFlexRayNodeSet = new VFlexRayNodeSet();
+            FillSet(txFlexRayNodeSet, &m_pFlexRayPduImpl->TxNodes);
+            m_TxFlexRayNodeSet = txFlexRayNodeSet;
+            VFlexRayNodeSet rxFlexRayNodeSet = new VFlexRayNodeSet();
+            FillSet(rxFlexRayNodeSet, &m_pFlexRayPduImpl->RxNodes);
+            m_RxFlexRayNodeSet = rxFlexRayNodeSet;
+            VNodeTxFrameOrPDUSet nodeTxFrameOrPDUSet = new VNodeTxFrameOrPDUSet();
+            FillSet(nodeTxFrameOrPDUSet, &m_pFlexRayPduImpl->NodeTxFrameOrPDUs);
+            m_NodeTxFrameOrPDUSet = nodeTxFrameOrPDUSet;
+            m_MultiplexorSignalSet = new VMappedSignalSet();
+            m_MultiplexedSignalSet = new VMappedSignalSet();
+            VEventControlledTimingSet eventControlledTimingSet = new VEventControlledTimingSet();
+            eventControlledTimingSet.InitializeFromPoolObjectRepList(m_pBOLookup, m_pPoolObject, &m_pFlexRayPduImpl->EventControlledTimings);
+            m_EventControlledTimingSet = eventControlledTimingSet;
+            VRequestControlledTimingSet requestControlledTimingSet = new VRequestControlledTimingSet();
+            requestControlledTimingSet.InitializeFromPoolObjectRepList(m_pBOLookup, m_pPoolObject, &m_pFlexRayPduImpl->RequestControlledTimings);
+            m_RequestControlledTimingSet = requestControlledTimingSet;
+            VCyclicTimingSet cyclicTimingSet = new VCyclicTimingSet();
+            cyclicTimingSet.InitializeFromPoolObjectRepList(m_pBOLookup, m_pPoolObject, &m_pFlexRayPduImpl->CyclicTimings);
+            m_CyclicTimingSet = cyclicTimingSet;
         }
 
         protected unsafe FlexRayPduBaseImpl()

@@ -175,6 +175,12 @@ namespace NET
             
         }
 
+        public new unsafe void InitializeEnvironment(IBusinessObjectLookupNET* boLookup, IDatabaseEnvironmentNET databaseEnvironmentNET)
+        {
+            base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+            AddLateInitObject(m_LateInitMediator);
+        }
+
         #endregion
 
         #region Fields and Properties

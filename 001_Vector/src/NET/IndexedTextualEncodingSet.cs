@@ -142,6 +142,15 @@ namespace NET
             }
             System.Threading.Interlocked.Exchange(ref m_bLargeNumberIndex1Initialized, 1);
         }
+        // Full fill: the NET objects of the handles in a record's PoolObjectRepList.
+        internal unsafe void InitializeFromPoolObjectRepList(DataManagement.IBusinessObjectLookupNET* boLookup, InternalStorage.PoolObject* record, InternalStorage.PoolObjectRepList* list)
+        {
+            m_bInitializationInProgress = 1;
+            FillFromPoolObjectRepList(m_refObjects, boLookup, record, list);
+            ResetIndexes();
+            ManualFillCompleted();
+        }
+
         protected void SortByStringIndex1(bool ascending)
         {
             m_refObjects.Sort(new TextualEncodingTextComparer(ascending));

@@ -42,6 +42,15 @@ namespace NET
 
         //-------------------------------------
         /// <summary>
+        /// Get_ILINFrame
+        /// </summary>
+        public Vector.COMdbLib.ILINFrame Get()
+        {
+            return m_refIF;
+        }
+
+        //-------------------------------------
+        /// <summary>
         /// IsInitialized_ILINFrame
         /// </summary>
         public int IsInitialized()

@@ -32,12 +32,22 @@ namespace NET
 
         public override IFrameOrPDUSet TxFrameOrPDUs
         {
-            get;
+            get
+            {
+                if (m_TxFrameOrPDUs == null)
+                    m_TxFrameOrPDUs = CreateFrameOrPDUSet(LINBus, true);
+                return m_TxFrameOrPDUs;
+            }
         }
 
         public override IFrameOrPDUSet RxFrameOrPDUs
         {
-            get;
+            get
+            {
+                if (m_RxFrameOrPDUs == null)
+                    m_RxFrameOrPDUs = CreateFrameOrPDUSet(LINBus, false);
+                return m_RxFrameOrPDUs;
+            }
         }
 
         #endregion
@@ -54,7 +64,10 @@ namespace NET
 
         public virtual ILINBus LINBus
         {
-            get;
+            get
+            {
+                return m_LINBus.Get();
+            }
         }
 
         public virtual unsafe double Timebase
@@ -118,8 +131,10 @@ namespace NET
         /// <summary>
         /// Method to finish object initialization. This method must only be called by the late initialization support methods.
         /// </summary>
-        public void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
+        public unsafe void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
         {
+            m_LINBus.Init((ILINBus)GetPoolObject(m_pLINMasterNode->m_LINNode.LINBus));
+
             // ECU-Name should be overwritten with LinChannelPostfix when specified
             if (lateInitInfos.IsLINChannelPostfixActive == ILateInitInfos.LINChannelPostfixConfiguration.kEnableLINChannelPostfixIncludingMasterNode)
             {
@@ -180,6 +195,12 @@ namespace NET
             base.InitializeDataLink((InternalStorage.PoolObject*)dataStruct);
 
             m_pLINMasterNode = dataStruct;
+        }
+
+        public new unsafe void InitializeEnvironment(IBusinessObjectLookupNET* boLookup, IDatabaseEnvironmentNET databaseEnvironmentNET)
+        {
+            base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+            AddLateInitObject(m_LateInitMediator);
         }
 
         #endregion

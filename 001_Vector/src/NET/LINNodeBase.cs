@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using Vector.COMdbLib;
 using DataManagement;
 using InternalStorage;
+using InternalStorage.LIN;
 
 namespace NET
 {
@@ -23,6 +25,17 @@ namespace NET
         #region Fields and Properties
 
         protected string m_Name;
+        private string m_LongName;
+        private string m_Comment;
+        private IDBNetwork m_DBNetwork;
+        private VNodeTxFrameOrPDUSet m_NodeTxFrameOrPDUs;
+        private VSignalSet m_TxSignals;
+        private VSignalSet m_RxSignals;
+        private VNodeRxSignalSet m_NodeRxSignals;
+        private VEnvVarSet m_EnvVars;
+        private VEnvVarNodeSet m_EnvVarNodes;
+        private VAttributeValueSet m_AttributeValues;
+        private VAttributeAccess m_Attributes;
 
         #endregion
 
@@ -40,7 +53,7 @@ namespace NET
         {
             get
             {
-                throw new NotImplementedException(); // issue 7: long name string of the LIN node record
+                return m_LongName;
             }
         }
 
@@ -48,7 +61,7 @@ namespace NET
         {
             get
             {
-                throw new NotImplementedException(); // issue 7: comment string of the LIN node record
+                return m_Comment;
             }
         }
 
@@ -56,7 +69,7 @@ namespace NET
         {
             get
             {
-                throw new NotImplementedException(); // issue 7: resolve the LIN bus reference of the node record
+                return m_DBNetwork;
             }
         }
 
@@ -74,7 +87,7 @@ namespace NET
         {
             get
             {
-                throw new NotImplementedException(); // issue 7: resolve the node Tx frame set of the LIN node record
+                return m_NodeTxFrameOrPDUs;
             }
         }
 
@@ -82,7 +95,7 @@ namespace NET
         {
             get
             {
-                throw new NotImplementedException(); // issue 7: resolve the Tx signal set of the LIN node record
+                return m_TxSignals;
             }
         }
 
@@ -90,7 +103,7 @@ namespace NET
         {
             get
             {
-                throw new NotImplementedException(); // issue 7: resolve the Rx signal set of the LIN node record
+                return m_RxSignals;
             }
         }
 
@@ -98,7 +111,7 @@ namespace NET
         {
             get
             {
-                throw new NotImplementedException(); // issue 7: resolve the node Rx signal set of the LIN node record
+                return m_NodeRxSignals;
             }
         }
 
@@ -106,7 +119,7 @@ namespace NET
         {
             get
             {
-                throw new NotImplementedException(); // issue 7: resolve the environment variable set of the LIN node record
+                return m_EnvVars;
             }
         }
 
@@ -114,7 +127,7 @@ namespace NET
         {
             get
             {
-                throw new NotImplementedException(); // issue 7: resolve the environment variable node set of the LIN node record
+                return m_EnvVarNodes;
             }
         }
 
@@ -122,8 +135,64 @@ namespace NET
         {
             get
             {
-                throw new NotImplementedException(); // issue 7: attribute access of the LIN node record
+                return VAttributeAccess.Get(ref m_Attributes, COMdbLibObjectType.kObjNode, m_AttributeValues, m_DBNetwork.Database, m_DatabaseEnvironmentNET);
             }
+        }
+
+        #endregion
+
+        #region Initialization
+
+        public new unsafe void InitializeEnvironment(IBusinessObjectLookupNET* boLookup, IDatabaseEnvironmentNET databaseEnvironmentNET)
+        {
+            base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+            LINNode* pLINNode = (LINNode*)m_pPoolObject;
+            m_Name = GetStringFromCString(pLINNode->Name);
+            m_LongName = GetStringFromCString(pLINNode->LongName);
+            m_Comment = GetStringFromCString(pLINNode->Comment);
+            AddLateInitObject(new LateInitForwarder(ResolveNodeReferences));
+        }
+
+        // All NET objects exist: resolve the bus and fill the sets.
+        private unsafe void ResolveNodeReferences(ILateInitInfos lateInitInfos)
+        {
+            LINNode* pLINNode = (LINNode*)m_pPoolObject;
+            m_DBNetwork = (IDBNetwork)GetPoolObject(pLINNode->LINBus);
+            m_NodeTxFrameOrPDUs = new VNodeTxFrameOrPDUSet();
+            FillSet(m_NodeTxFrameOrPDUs, &pLINNode->NodeTxFrameOrPDUs);
+            m_TxSignals = new VSignalSet();
+            FillSet(m_TxSignals, &pLINNode->TxSignals);
+            m_RxSignals = new VSignalSet();
+            FillSet(m_RxSignals, &pLINNode->RxSignals);
+            m_NodeRxSignals = new VNodeRxSignalSet();
+            FillSet(m_NodeRxSignals, &pLINNode->NodeRxSignals);
+            m_EnvVars = new VEnvVarSet();
+            m_EnvVars.InitializeFromPoolObjectRepList(m_pBOLookup, m_pPoolObject, &pLINNode->EnvVars);
+            m_EnvVarNodes = new VEnvVarNodeSet();
+            FillSet(m_EnvVarNodes, &pLINNode->EnvVarNodes);
+            m_AttributeValues = new VAttributeValueSet();
+            m_AttributeValues.InitializeFromPoolObjectRepList(m_pBOLookup, m_pPoolObject, &pLINNode->AttributeValues);
+        }
+
+        // The frames the node sends (tx) or receives, and the event-triggered frames of those among them that are associated
+        // frames (Module1.MarkTxFrames / MarkRxFrames). Built on first use: they need the sets of the bus and of the
+        // event-triggered frames, which are resolved by the late initialisation of those objects.
+        protected unsafe IFrameOrPDUSet CreateFrameOrPDUSet(ILINBus linBus, bool tx)
+        {
+            LINNode* pLINNode = (LINNode*)m_pPoolObject;
+            VFrameOrPDUSet frames = new VFrameOrPDUSet();
+            FillSet(frames, tx ? &pLINNode->TxFrames : &pLINNode->RxFrames);
+            Dictionary<IFrameOrPDU, bool> marked = new Dictionary<IFrameOrPDU, bool>();
+            if (tx)
+                Module1.MarkTxFrames(linBus, frames, marked);
+            else
+                Module1.MarkRxFrames(linBus, frames, marked);
+            VFrameOrPDUSet frameOrPDUs = new VFrameOrPDUSet();
+            frameOrPDUs.InitializeForManualFill();
+            foreach (IFrameOrPDU frame in marked.Keys)
+                frameOrPDUs.AddElement(frame);
+            frameOrPDUs.ManualFillCompleted();
+            return frameOrPDUs;
         }
 
         #endregion

@@ -62,14 +62,19 @@ namespace NET
         {
             get 
             { 
-                return (-1.0);
+                return (m_CycleTime);
             }
         }
 		#endregion
         #region Public methods
 
-        public void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
+        public unsafe void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
         {
+            m_LINBus.Init((ILINBus)GetPoolObject(m_pLINScheduleTable->LINBus));
+            VLINScheduleTableSlotSet slots = new VLINScheduleTableSlotSet();
+            slots.InitializeFromPoolObjectRepList(m_pBOLookup, m_pPoolObject, &m_pLINScheduleTable->Slots);
+            m_LINScheduleTableSlotSet = slots;
+
             DetermineCycleTime();
 
             String strPostfix = null;
@@ -144,6 +149,13 @@ namespace NET
         {
             base.InitializeDataLink((InternalStorage.PoolObject*) dataStruct);
             m_pLINScheduleTable = dataStruct;
+        }
+
+        public new unsafe void InitializeEnvironment(IBusinessObjectLookupNET* boLookup, IDatabaseEnvironmentNET databaseEnvironmentNET)
+        {
+            base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+            m_Name = GetStringFromCString(m_pLINScheduleTable->Name);
+            AddLateInitObject(m_LateInitMediator);
         }
 
         #endregion

@@ -13,7 +13,7 @@ namespace NET
         // Internal data structure pointer
         private unsafe InternalStorage.LIN.LINScheduleTableSlot* m_pLINScheduleTableSlot;
 
-        private readonly VLINScheduleTable m_LINScheduleTable;
+        private VLINScheduleTable m_LINScheduleTable;
         private readonly LINFrameReference m_LINFrame;
         #endregion // Member Variables
 
@@ -38,7 +38,10 @@ namespace NET
         /// <summary>
         /// LINFrame Read-Only
         /// </summary>
-        public virtual Vector.COMdbLib.ILINFrame LINFrame { get; }
+        public virtual Vector.COMdbLib.ILINFrame LINFrame
+        {
+            get { return m_LINFrame.Get(); }
+        }
         
         //-------------------------------------
         /// <summary>
@@ -61,7 +64,10 @@ namespace NET
         /// <summary>
         /// LINScheduleTable Read-Only
         /// </summary>
-        public virtual Vector.COMdbLib.ILINScheduleTable LINScheduleTable { get; }
+        public virtual Vector.COMdbLib.ILINScheduleTable LINScheduleTable
+        {
+            get { return m_LINScheduleTable; }
+        }
 
         //-------------------------------------
         /// <summary>
@@ -126,6 +132,26 @@ namespace NET
             // save pointer to the "class specific specialization" of the object
             m_pLINScheduleTableSlot = dataStruct;
             
+        }
+
+        //-------------------------------------
+        /// <summary>
+        /// InitializeEnvironment
+        /// </summary>
+        public new unsafe void InitializeEnvironment(DataManagement.IBusinessObjectLookupNET* boLookup, DataManagement.IDatabaseEnvironmentNET databaseEnvironmentNET)
+        {
+            base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+            AddLateInitObject(new LateInitForwarder(ResolveSlotReferences));
+        }
+
+        //-------------------------------------
+        /// <summary>
+        /// All NET objects exist: the slot's frame and schedule table
+        /// </summary>
+        private unsafe void ResolveSlotReferences(ILateInitInfos lateInitInfos)
+        {
+            m_LINFrame.Init((Vector.COMdbLib.ILINFrame)GetPoolObject(m_pLINScheduleTableSlot->LINFrame));
+            m_LINScheduleTable = (VLINScheduleTable)GetPoolObject(m_pLINScheduleTableSlot->LINScheduleTable);
         }
 
         #endregion // Internal Methods/Accessors

@@ -37,6 +37,24 @@ namespace NET
 
         //-------------------------------------
         /// <summary>
+        /// Init_ILINSlaveNode
+        /// </summary>
+        public void Init(Vector.COMdbLib.ILINSlaveNode refIF)
+        {
+            ReferenceHolder.Init(ref m_refIF, ref m_bInitialized, refIF);
+        }
+
+        //-------------------------------------
+        /// <summary>
+        /// Get_ILINSlaveNode
+        /// </summary>
+        public Vector.COMdbLib.ILINSlaveNode Get()
+        {
+            return m_refIF;
+        }
+
+        //-------------------------------------
+        /// <summary>
         /// IsInitialized_ILINSlaveNodeBase
         /// </summary>
         public int IsInitialized()

@@ -22,8 +22,7 @@ namespace NET
 
         public void Init(ILINBus refIF)
         {
-            m_refIF = refIF;
-            Interlocked.Exchange(ref m_bInitialized, 1);
+            ReferenceHolder.Init(ref m_refIF, ref m_bInitialized, refIF);
         }
 
 

@@ -4,6 +4,7 @@ namespace NET
     using System.Runtime.InteropServices;
     using DataManagement;
     using InternalStorage;
+    using InternalStorage.LIN;
     using Vector.COMdbLib;
 
     /// <summary>
@@ -11,6 +12,19 @@ namespace NET
     /// </summary>
     internal class LinObjectBase : VCOMdbLibObjectImpl, IDisposable
     {
+        private string m_Name;
+        private string m_LongName;
+        private string m_Comment;
+        private IDatabase m_Database;
+        private VSignalSet m_Signals;
+        private VFrameOrPDUSet m_FrameOrPDUs;
+        private VNodeSet m_Nodes;
+        private VMappedSignalSet m_MappedSignals;
+        private VSignalGroupSet m_SignalGroups;
+        private VAttributeValueSet m_AttributeValues;
+        private VAttributeAccess m_Attributes;
+
+
         public LinObjectBase()
         {
         }
@@ -21,7 +35,7 @@ namespace NET
             [return: MarshalAs(UnmanagedType.BStr)]
             get
             {
-                throw new NotImplementedException(); // issue 7: name string of the LIN bus record
+                return m_Name;
             }
         }
 
@@ -31,7 +45,7 @@ namespace NET
             [return: MarshalAs(UnmanagedType.BStr)]
             get
             {
-                throw new NotImplementedException(); // issue 7: long name string of the LIN bus record
+                return m_LongName;
             }
         }
 
@@ -41,37 +55,62 @@ namespace NET
             [return: MarshalAs(UnmanagedType.BStr)]
             get
             {
-                throw new NotImplementedException(); // issue 7: comment string of the LIN bus record
+                return m_Comment;
             }
         }
 
 
-        public virtual ISignalSet Signals =>
-            throw new NotImplementedException(); // issue 7: resolve the signal set of the LIN bus record
+        public virtual ISignalSet Signals => m_Signals;
 
 
-        public virtual IFrameOrPDUSet FrameOrPDUs =>
-            throw new NotImplementedException(); // issue 7: resolve the frame set of the LIN bus record
+        public virtual IFrameOrPDUSet FrameOrPDUs => m_FrameOrPDUs;
 
 
-        public virtual INodeSet Nodes =>
-            throw new NotImplementedException(); // issue 7: resolve the node set of the LIN bus record
+        public virtual INodeSet Nodes => m_Nodes;
 
 
-        public virtual ISignalGroupSet SignalGroups =>
-            throw new NotImplementedException(); // issue 7: resolve the signal group set of the LIN bus record
+        public virtual ISignalGroupSet SignalGroups => m_SignalGroups;
 
 
-        public virtual IDatabase Database =>
-            throw new NotImplementedException(); // issue 7: resolve the database of the LIN bus record
+        public virtual IDatabase Database => m_Database;
 
 
         public virtual IAttributeAccess Attributes =>
-            throw new NotImplementedException(); // issue 7: attribute access of the LIN bus record
+            VAttributeAccess.Get(ref m_Attributes, COMdbLibObjectType.kObjNetwork, m_AttributeValues, m_Database, m_DatabaseEnvironmentNET);
 
 
-        public virtual IMappedSignalSet MappedSignals =>
-            throw new NotImplementedException(); // issue 7: resolve the mapped signal set of the LIN bus record
+        public virtual IMappedSignalSet MappedSignals => m_MappedSignals;
+
+
+        public new unsafe void InitializeEnvironment(IBusinessObjectLookupNET* boLookup, IDatabaseEnvironmentNET databaseEnvironmentNET)
+        {
+            base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+            LINBus* pLINBus = (LINBus*)m_pPoolObject;
+            m_Name = GetStringFromCString(pLINBus->Name);
+            m_LongName = GetStringFromCString(pLINBus->LongName);
+            m_Comment = GetStringFromCString(pLINBus->Comment);
+            AddLateInitObject(new LateInitForwarder(ResolveNetworkReferences));
+        }
+
+
+        // All NET objects exist: resolve the database and fill the sets.
+        private unsafe void ResolveNetworkReferences(ILateInitInfos lateInitInfos)
+        {
+            LINBus* pLINBus = (LINBus*)m_pPoolObject;
+            m_Database = (IDatabase)GetPoolObject(pLINBus->Database);
+            m_Signals = new VSignalSet();
+            FillSet(m_Signals, &pLINBus->Signals);
+            m_FrameOrPDUs = new VFrameOrPDUSet();
+            FillSet(m_FrameOrPDUs, &pLINBus->Frames);
+            m_Nodes = new VNodeSet();
+            FillSet(m_Nodes, &pLINBus->Nodes);
+            m_MappedSignals = new VMappedSignalSet();
+            FillSet(m_MappedSignals, &pLINBus->MappedSignals);
+            m_SignalGroups = new VSignalGroupSet();
+            FillSet(m_SignalGroups, &pLINBus->SignalGroups);
+            m_AttributeValues = new VAttributeValueSet();
+            m_AttributeValues.InitializeFromPoolObjectRepList(m_pBOLookup, m_pPoolObject, &pLINBus->AttributeValues);
+        }
 
 
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)

@@ -35,28 +35,44 @@ namespace NET
 
 
     /// <summary> Set of frames/PDUs sent by the node</summary>
-    public override IFrameOrPDUSet TxFrameOrPDUs { get; }
+    public override IFrameOrPDUSet TxFrameOrPDUs
+    {
+      get
+      {
+        if (m_TxFrameOrPDUs == null)
+          m_TxFrameOrPDUs = CreateFrameOrPDUSet(LINBus, true);
+        return m_TxFrameOrPDUs;
+      }
+    }
 
     /// <summary> Set of frames/PDUs the node has to receive</summary>
-    public override IFrameOrPDUSet RxFrameOrPDUs { get; }
+    public override IFrameOrPDUSet RxFrameOrPDUs
+    {
+      get
+      {
+        if (m_RxFrameOrPDUs == null)
+          m_RxFrameOrPDUs = CreateFrameOrPDUSet(LINBus, false);
+        return m_RxFrameOrPDUs;
+      }
+    }
 
     /// <summary> A subfield of ConfiguredNAD_Optional</summary>
     public virtual uint ConfiguredNAD => (uint)m_pLINSlaveNode->nad;
 
     /// <summary> LIN bus the node is connected to</summary>
-    public virtual ILINBus LINBus { get; }
+    public virtual ILINBus LINBus => m_LINBus.Get();
 
     /// <summary> LIN Protocol version (only present if base protocol version or Variant is not set)</summary>
-    public virtual string ProtocolVersion { get; }
+    public virtual string ProtocolVersion => m_ProtocolVersion;
 
     /// <summary> Signals representing events in the node, such as response errors</summary>
-    public virtual ISignal ResponseErrorSignal { get; }
+    public virtual ISignal ResponseErrorSignal => m_ResponseErrorSignal.Get();
 
     /// <summary> A subset of the events in the node signaling that some fault has been detected and the node has entered an internal error state</summary>
-    public virtual ISignalSet FaultStateSignals { get; }
+    public virtual ISignalSet FaultStateSignals => m_FaultStateSignals;
 
     /// <summary> Set of configurable frames a slave node has according to its mandatory and optional properties</summary>
-    public virtual IConfigurableFrameSet ConfigurableFrames { get; }
+    public virtual IConfigurableFrameSet ConfigurableFrames => m_ConfigurableFrames;
 
     public virtual INCFSpecialNodeValues NCFSpecialNodeValues {
       get
@@ -241,6 +257,27 @@ namespace NET
     /// <summary> Method to finish object initialization. This method must only be called by the late initialization support methods.</summary>
     public void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
     {
+      m_LINBus.Init((ILINBus)GetPoolObject(m_pLINSlaveNode->m_LINNode.LINBus));
+      m_ResponseErrorSignal.Init((ISignal)GetPoolObject(m_pLINSlaveNode->ResponseErrorSignal));
+      VSignalSet faultStateSignals = new VSignalSet();
+      FillSet(faultStateSignals, &m_pLINSlaveNode->FaultStateSignals);
+      m_FaultStateSignals = faultStateSignals;
+      VConfigurableFrameSet configurableFrames = new VConfigurableFrameSet();
+      configurableFrames.InitializeFromPoolObjectRepList(m_pBOLookup, m_pPoolObject, &m_pLINSlaveNode->ConfigurableFrames);
+      m_ConfigurableFrames = configurableFrames;
+      VNCFBitrateSet bitrates = new VNCFBitrateSet();
+      bitrates.InitializeFromPoolObjectRepList(m_pBOLookup, m_pPoolObject, &m_pLINSlaveNode->Bitrates);
+      m_NCFBitrateSet = bitrates;
+      VNCFSIDSet sids = new VNCFSIDSet();
+      sids.InitializeFromPoolObjectRepList(m_pBOLookup, m_pPoolObject, &m_pLINSlaveNode->SIDs);
+      m_NCFSIDSet = sids;
+      VNCFNADSet nads = new VNCFNADSet();
+      nads.InitializeFromPoolObjectRepList(m_pBOLookup, m_pPoolObject, &m_pLINSlaveNode->NADs);
+      m_NCFNADSet = nads;
+      VNCFSpecialNodeValues specialNodeValues = new VNCFSpecialNodeValues();
+      specialNodeValues.Initialize(m_pLINSlaveNode, m_DatabaseEnvironmentNET, m_NCFBitrateSet, m_NCFSIDSet, m_NCFNADSet);
+      m_NCFSpecialNodeValues = specialNodeValues;
+
       // ECU-Name is extended with the LIN channel postfix when specified
       string linChannelPostfix = null;
       if (lateInitInfos.IsLINChannelPostfixActive != ILateInitInfos.LINChannelPostfixConfiguration.kDisableLINChannelPostfix
@@ -256,6 +293,13 @@ namespace NET
       base.InitializeDataLink((PoolObject*)dataStruct);
 
       m_pLINSlaveNode = dataStruct;
+    }
+
+    public new void InitializeEnvironment(IBusinessObjectLookupNET* boLookup, IDatabaseEnvironmentNET databaseEnvironmentNET)
+    {
+      base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+      m_ProtocolVersion = GetStringFromCString(m_pLINSlaveNode->ProtocolVersion);
+      AddLateInitObject(m_LateInitMediator);
     }
 
     protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)

@@ -22,6 +22,16 @@ namespace NET
          m_bInitialized = 0;
       }
       
+     public void Init(Vector.COMdbLib.IMappedSignal refIF)
+     {
+         ReferenceHolder.Init(ref m_refIF, ref m_bInitialized, refIF);
+     }
+
+     public Vector.COMdbLib.IMappedSignal Get()
+     {
+         return m_refIF;
+     }
+
      //---------------------------------------------------------------------------
      /// <summary>
      /// IsInitialized : declaration of the method IsInitialized of class MappedSignalWrapper

@@ -81,6 +81,16 @@ namespace NET
       return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available();
     }
 
+    // The slave node's record and sets (LinSlaveNodeBase's late initialisation).
+    public void Initialize(InternalStorage.LIN.LINSlaveNode* pLINSlaveNode, IDatabaseEnvironmentNET databaseEnvironmentNET, INCFBitrateSet bitrates, INCFSIDSet sids, INCFNADSet nads)
+    {
+      m_pLINSlaveNode = pLINSlaveNode;
+      m_DatabaseEnvironmentNET = databaseEnvironmentNET;
+      m_NCFBitrateSet = bitrates;
+      m_NCFSIDSet = sids;
+      m_NCFNADSet = nads;
+    }
+
     public virtual IOptionalPropertyResult GetSIDs(ref INCFSIDSet valueOut)
     {
       valueOut = SIDs;

@@ -16,7 +16,7 @@ namespace NET
 
         public virtual string OriginalFrameName
         {
-            get;
+            get { return m_OriginalFrameName; }
         }
 
         public virtual int Repetition
@@ -33,6 +33,12 @@ namespace NET
         {
             base.InitializeDataLink((InternalStorage.PoolObject*)dataStruct);
             m_pOriginalFlexRayFrameName = dataStruct;
+        }
+
+        public new unsafe void InitializeEnvironment(DataManagement.IBusinessObjectLookupNET* boLookup, DataManagement.IDatabaseEnvironmentNET databaseEnvironmentNET)
+        {
+            base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+            m_OriginalFrameName = GetStringFromCString(m_pOriginalFlexRayFrameName->OriginalFrameName);
         }
 
         public unsafe OriginalFlexRayFrameNameBase()

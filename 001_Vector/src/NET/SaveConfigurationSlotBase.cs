@@ -1,4 +1,3 @@
-using System;
 using Vector.Util;
 using Vector.COMdbLib;
 using DataManagement;
@@ -19,6 +18,7 @@ namespace NET
             try
             {
                 // construct objects implemented in NET
+                m_LINSlaveNode = new LINSlaveNodeReference();
                 m_LateInitMediator = new LateInitMediator(this);
 
                 throwingCtor = false;
@@ -37,6 +37,7 @@ namespace NET
         #region Fields and Properties
 
         private unsafe InternalStorage.LIN.SaveConfigurationSlot* m_pSaveConfigurationSlot;
+        private readonly LINSlaveNodeReference m_LINSlaveNode;
         private SaveConfigurationSlotBase.LateInitMediator m_LateInitMediator;
 
         #endregion
@@ -47,7 +48,7 @@ namespace NET
         {
             get
             {
-                throw new NotImplementedException(); // issue 7: resolve the slave node reference of the SaveConfiguration slot record
+                return m_LINSlaveNode.Get();
             }
         }
 
@@ -60,8 +61,9 @@ namespace NET
         /// <summary>
         /// Method to finish object initialization. This method must only be called by the late initialization support methods.
         /// </summary>
-        public void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
+        public unsafe void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
         {
+            m_LINSlaveNode.Init((ILINSlaveNode)GetPoolObject(m_pSaveConfigurationSlot->LINSlaveNode));
             ScheduleTableSlotDataByteGenerator.FillDataBytes(ObtainISaveConfigurationSlotRef(), m_DataBytes);
         }
 
@@ -78,6 +80,12 @@ namespace NET
             base.InitializeDataLink((InternalStorage.LIN.LINScheduleTableSlot*)dataStruct);
 
             m_pSaveConfigurationSlot = dataStruct;
+        }
+
+        public new unsafe void InitializeEnvironment(IBusinessObjectLookupNET* boLookup, IDatabaseEnvironmentNET databaseEnvironmentNET)
+        {
+            base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+            AddLateInitObject(m_LateInitMediator);
         }
 
         #endregion

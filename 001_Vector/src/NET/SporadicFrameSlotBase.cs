@@ -1,4 +1,3 @@
-using System;
 using Vector.Util;
 using Vector.COMdbLib;
 using DataManagement;
@@ -55,7 +54,7 @@ namespace NET
         {
             get
             {
-                throw new NotImplementedException(); // issue 7: resolve the sporadic frame reference of the sporadic frame slot record
+                return (ILINSporadicFrame)base.LINFrame;
             }
         }
 
@@ -86,6 +85,12 @@ namespace NET
             base.InitializeDataLink((InternalStorage.LIN.LINScheduleTableSlot*)dataStruct);
 
             m_pSporadicFrameSlot = dataStruct;
+        }
+
+        public new unsafe void InitializeEnvironment(IBusinessObjectLookupNET* boLookup, IDatabaseEnvironmentNET databaseEnvironmentNET)
+        {
+            base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+            AddLateInitObject(m_LateInitMediator);
         }
 
         #endregion

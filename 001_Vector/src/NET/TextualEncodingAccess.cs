@@ -70,6 +70,12 @@ namespace NET
         public TextualEncodingAccessBase()
         {
         }
+        public void InitializeDataLink(ITextualEncodingSet textualEncodingSet, DataManagement.IDatabaseEnvironmentNET databaseEnvironmentNET)
+        {
+            m_TextualEncodingSet = textualEncodingSet;
+            m_DatabaseEnvironmentNET = databaseEnvironmentNET;
+            m_GeneratedValueTableName = databaseEnvironmentNET.GetEmptyString();
+        }
 
 
         private ITextualEncodingSet m_TextualEncodingSet;
@@ -85,6 +91,15 @@ namespace NET
     */
     internal class VTextualEncodingAccess : TextualEncodingAccessBase, System.IDisposable
     {
+        // The access to the textual encodings of a record's PoolObjectRepList.
+        internal static unsafe VTextualEncodingAccess CreateFromPoolObjectRepList(DataManagement.IBusinessObjectLookupNET* boLookup, InternalStorage.PoolObject* record, InternalStorage.PoolObjectRepList* list, DataManagement.IDatabaseEnvironmentNET databaseEnvironmentNET)
+        {
+            VTextualEncodingSet textualEncodingSet = new VTextualEncodingSet();
+            textualEncodingSet.InitializeFromPoolObjectRepList(boLookup, record, list);
+            VTextualEncodingAccess textualEncodingAccess = new VTextualEncodingAccess();
+            textualEncodingAccess.InitializeDataLink(textualEncodingSet, databaseEnvironmentNET);
+            return textualEncodingAccess;
+        }
         /* protected: */
         protected virtual void Dispose(bool fullDispose)
         {

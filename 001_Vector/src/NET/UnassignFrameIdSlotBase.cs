@@ -1,4 +1,3 @@
-using System;
 using Vector.Util;
 using Vector.COMdbLib;
 using DataManagement;
@@ -19,6 +18,8 @@ namespace NET
             try
             {
                 // construct objects implemented in NET
+                m_LINSlaveNode = new LINSlaveNodeReference();
+                m_LINFrame = new LINFrameReference();
                 m_LateInitMediator = new LateInitMediator(this);
 
                 throwingCtor = false;
@@ -37,6 +38,8 @@ namespace NET
         #region Fields and Properties
 
         private unsafe InternalStorage.LIN.UnassignFrameIdSlot* m_pUnassignFrameIdSlot;
+        private readonly LINSlaveNodeReference m_LINSlaveNode;
+        private readonly LINFrameReference m_LINFrame;
         private UnassignFrameIdSlotBase.LateInitMediator m_LateInitMediator;
 
         #endregion
@@ -47,7 +50,7 @@ namespace NET
         {
             get
             {
-                throw new NotImplementedException(); // issue 7: resolve the frame reference of the UnassignFrameId slot record
+                return m_LINFrame.Get();
             }
         }
 
@@ -55,7 +58,7 @@ namespace NET
         {
             get
             {
-                throw new NotImplementedException(); // issue 7: resolve the slave node reference of the UnassignFrameId slot record
+                return m_LINSlaveNode.Get();
             }
         }
 
@@ -68,8 +71,10 @@ namespace NET
         /// <summary>
         /// Method to finish object initialization. This method must only be called by the late initialization support methods.
         /// </summary>
-        public void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
+        public unsafe void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
         {
+            m_LINSlaveNode.Init((ILINSlaveNode)GetPoolObject(m_pUnassignFrameIdSlot->LINSlaveNode));
+            m_LINFrame.Init((ILINFrame)GetPoolObject(m_pUnassignFrameIdSlot->FrameToUnassign));
             ScheduleTableSlotDataByteGenerator.FillDataBytes(ObtainIUnassignFrameIdSlotRef(), m_DataBytes);
         }
 
@@ -86,6 +91,12 @@ namespace NET
             base.InitializeDataLink((InternalStorage.LIN.LINScheduleTableSlot*)dataStruct);
 
             m_pUnassignFrameIdSlot = dataStruct;
+        }
+
+        public new unsafe void InitializeEnvironment(IBusinessObjectLookupNET* boLookup, IDatabaseEnvironmentNET databaseEnvironmentNET)
+        {
+            base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+            AddLateInitObject(m_LateInitMediator);
         }
 
         #endregion

@@ -30,6 +30,16 @@ namespace NET
 
         #endregion
 
+        public void Init(Vector.COMdbLib.ILINUnconditionalFrame refIF)
+        {
+            ReferenceHolder.Init(ref m_refIF, ref m_bInitialized, refIF);
+        }
+
+        public Vector.COMdbLib.ILINUnconditionalFrame Get()
+        {
+            return m_refIF;
+        }
+
         public int IsInitialized()
         {
             int value1 = 0;

@@ -1,4 +1,3 @@
-using System;
 using Vector.Util;
 using Vector.COMdbLib;
 using DataManagement;
@@ -39,7 +38,7 @@ namespace NET
         {
             get
             {
-                throw new NotImplementedException(); // issue 7: resolve the unconditional frame reference of the unconditional frame slot record
+                return (ILINUnconditionalFrame)base.LINFrame;
             }
         }
 

@@ -29,6 +29,9 @@ namespace NET
         private VMappedSignalSet m_MappedSignals;
         private VCANFrameSet m_CANFrames;
         private VCANNodeSet m_CANNodes;
+        private VSignalGroupSet m_SignalGroups;
+        private VAttributeValueSet m_AttributeValues;
+        private VAttributeAccess m_Attributes;
 
         private LateInitMediator m_LateInitMediator;
 
@@ -76,10 +79,7 @@ namespace NET
 
         public virtual ISignalGroupSet SignalGroups
         {
-            get
-            {
-                throw new NotImplementedException(); // issue 6: signal groups (SIG_GROUP_)
-            }
+            get { return m_SignalGroups; }
         }
 
         public virtual IDatabase Database
@@ -89,10 +89,7 @@ namespace NET
 
         public virtual IAttributeAccess Attributes
         {
-            get
-            {
-                throw new NotImplementedException(); // issue 6: attributes (BA_)
-            }
+            get { return VAttributeAccess.Get(ref m_Attributes, COMdbLibObjectType.kObjNetwork, m_AttributeValues, m_Database, m_DatabaseEnvironmentNET); }
         }
 
         public virtual IMappedSignalSet MappedSignals
@@ -147,6 +144,10 @@ namespace NET
             FillSet(m_CANFrames, &m_pCANBus->Frames);
             m_CANNodes = new VCANNodeSet();
             FillSet(m_CANNodes, &m_pCANBus->Nodes);
+            m_SignalGroups = new VSignalGroupSet();
+            FillSet(m_SignalGroups, &m_pCANBus->SignalGroups);
+            m_AttributeValues = new VAttributeValueSet();
+            m_AttributeValues.InitializeFromPoolObjectRepList(m_pBOLookup, m_pPoolObject, &m_pCANBus->AttributeValues);
         }
 
         #endregion

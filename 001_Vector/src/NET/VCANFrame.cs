@@ -29,6 +29,11 @@ namespace NET
         private VCANNodeSet m_TxCANNodes;
         private VCANNodeSet m_RxCANNodes;
         private VNodeTxFrameOrPDUSet m_NodeTxFrameOrPDUs;
+        private VMappedSignalGroupSet m_MappedSignalGroups;
+        private VMappedSignalSet m_MultiplexorSignals;
+        private VMappedSignalSet m_MultiplexedSignals;
+        private VAttributeValueSet m_AttributeValues;
+        private VAttributeAccess m_Attributes;
 
         private LateInitMediator m_LateInitMediator;
 
@@ -71,10 +76,7 @@ namespace NET
 
         public virtual IMappedSignalGroupSet MappedSignalGroups
         {
-            get
-            {
-                throw new NotImplementedException(); // issue 6: signal groups (SIG_GROUP_)
-            }
+            get { return m_MappedSignalGroups; }
         }
 
         public virtual IDBNetwork DBNetwork
@@ -99,26 +101,17 @@ namespace NET
 
         public virtual IMappedSignalSet MultiplexorSignals
         {
-            get
-            {
-                throw new NotImplementedException(); // issue 6: multiplexing
-            }
+            get { return m_MultiplexorSignals; }
         }
 
         public virtual IMappedSignalSet MultiplexedSignals
         {
-            get
-            {
-                throw new NotImplementedException(); // issue 6: multiplexing
-            }
+            get { return m_MultiplexedSignals; }
         }
 
         public virtual IAttributeAccess Attributes
         {
-            get
-            {
-                throw new NotImplementedException(); // issue 6: attributes (BA_)
-            }
+            get { return VAttributeAccess.Get(ref m_Attributes, COMdbLibObjectType.kObjMessage, m_AttributeValues, m_DBNetwork.Database, m_DatabaseEnvironmentNET); }
         }
 
         public unsafe virtual bool IsHelperMessageVectorIndependentSigMsg
@@ -184,6 +177,13 @@ namespace NET
             FillSet(m_RxCANNodes, &m_pCANFrame->RxNodes);
             m_NodeTxFrameOrPDUs = new VNodeTxFrameOrPDUSet();
             FillSet(m_NodeTxFrameOrPDUs, &m_pCANFrame->NodeTxFrameOrPDUs);
+            m_MappedSignalGroups = new VMappedSignalGroupSet();
+            FillSet(m_MappedSignalGroups, &m_pCANFrame->MappedSignalGroups);
+            // The mapped signals' records tell which are multiplexors and which are multiplexed.
+            m_MultiplexorSignals = (VMappedSignalSet)m_MappedSignals.InternalGetObjectsWhere(mappedSignal => mappedSignal.IsMultiplexor);
+            m_MultiplexedSignals = (VMappedSignalSet)m_MappedSignals.InternalGetObjectsWhere(mappedSignal => mappedSignal.IsMultiplexed);
+            m_AttributeValues = new VAttributeValueSet();
+            m_AttributeValues.InitializeFromPoolObjectRepList(m_pBOLookup, m_pPoolObject, &m_pCANFrame->AttributeValues);
         }
 
         #endregion

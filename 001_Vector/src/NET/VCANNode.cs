@@ -31,6 +31,10 @@ namespace NET
         private VSignalSet m_TxSignals;
         private VSignalSet m_RxSignals;
         private VNodeRxSignalSet m_NodeRxSignals;
+        private VEnvVarSet m_EnvVars;
+        private VEnvVarNodeSet m_EnvVarNodes;
+        private VAttributeValueSet m_AttributeValues;
+        private VAttributeAccess m_Attributes;
 
         private LateInitMediator m_LateInitMediator;
 
@@ -98,26 +102,17 @@ namespace NET
 
         public virtual IEnvVarSet EnvVars
         {
-            get
-            {
-                throw new NotImplementedException(); // issue 6: environment variables (EV_)
-            }
+            get { return m_EnvVars; }
         }
 
         public virtual IEnvVarNodeSet EnvVarNodes
         {
-            get
-            {
-                throw new NotImplementedException(); // issue 6: environment variables (EV_)
-            }
+            get { return m_EnvVarNodes; }
         }
 
         public virtual IAttributeAccess Attributes
         {
-            get
-            {
-                throw new NotImplementedException(); // issue 6: attributes (BA_)
-            }
+            get { return VAttributeAccess.Get(ref m_Attributes, COMdbLibObjectType.kObjNode, m_AttributeValues, m_CANBus.Database, m_DatabaseEnvironmentNET); }
         }
 
         #endregion
@@ -176,6 +171,12 @@ namespace NET
             FillSet(m_RxSignals, &m_pCANNode->RxSignals);
             m_NodeRxSignals = new VNodeRxSignalSet();
             FillSet(m_NodeRxSignals, &m_pCANNode->NodeRxSignals);
+            m_EnvVars = new VEnvVarSet();
+            m_EnvVars.InitializeFromPoolObjectRepList(m_pBOLookup, m_pPoolObject, &m_pCANNode->EnvVars);
+            m_EnvVarNodes = new VEnvVarNodeSet();
+            FillSet(m_EnvVarNodes, &m_pCANNode->EnvVarNodes);
+            m_AttributeValues = new VAttributeValueSet();
+            m_AttributeValues.InitializeFromPoolObjectRepList(m_pBOLookup, m_pPoolObject, &m_pCANNode->AttributeValues);
         }
 
         #endregion

@@ -19,27 +19,69 @@ namespace NET
     // info): open infos → file identity → the opened identical file is shared, else the file's reader writes the records
     // into a new object pool → one NET object per record → late initialisation → the database joins Databases.
     // FatalOpenError still gives the database (with the errors in GetFormattedErrorString); it is not shared.
+    // A database from a BLOB (SerializeDatabase; it names its file and network) or a stream (DatabaseFile names the file
+    // kind) has no file: its bytes reach the reader in a temporary file; it is not shared either.
     internal unsafe Vector.COMdbLib.OpenDatabaseResult OpenDatabaseByNetworkInfo(Vector.COMdbLib.INetworkInfo networkInfo, ref Vector.COMdbLib.IDatabase databaseOut)
     {
       databaseOut = null;
+      VNetworkInfo vNetworkInfo = (VNetworkInfo)networkInfo;
+      byte[] sourceBytes = null;
+      if (vNetworkInfo.m_BLOBForDeserialization != null)
+      {
+        string blobFile = null, blobNetworkName = null;
+        if (!Module1.ReadDatabaseBLOB(vNetworkInfo.m_BLOBForDeserialization, ref blobFile, ref blobNetworkName, ref sourceBytes))
+          return Vector.COMdbLib.OpenDatabaseResult.FatalDeserializationError;
+        networkInfo.DatabaseFile = blobFile;
+        networkInfo.NetworkName = blobNetworkName;
+      }
+      else if (vNetworkInfo.m_InputStream != null)
+      {
+        try
+        {
+          MemoryStream streamBytes = new MemoryStream();
+          vNetworkInfo.m_InputStream.CopyTo(streamBytes);
+          sourceBytes = streamBytes.ToArray();
+        }
+        catch (Exception)
+        {
+          return Vector.COMdbLib.OpenDatabaseResult.FatalInputStreamError;
+        }
+      }
+      bool hasFile = sourceBytes == null;
       string dbFile = networkInfo.DatabaseFile;
-      if (!File.Exists(dbFile))
+      if (hasFile && !File.Exists(dbFile))
         return Vector.COMdbLib.OpenDatabaseResult.FileNotFound;
       FileInfo fileInfo = new FileInfo(dbFile);
+      if (hasFile)
+      {
+        try
+        {
+          sourceBytes = File.ReadAllBytes(fileInfo.FullName);
+        }
+        catch (IOException)
+        {
+        }
+        catch (UnauthorizedAccessException)
+        {
+        }
+      }
 
       DataManagement.DatabaseOpenInfos_InterfaceLevel._EncodingForNETStringConversions encodingForNETStringConversions = (DataManagement.DatabaseOpenInfos_InterfaceLevel._EncodingForNETStringConversions)networkInfo.EncodingForNETStringConversions;
       DataManagement.VDatabaseEnvironmentNET databaseEnvironmentNET = new DataManagement.VDatabaseEnvironmentNET(encodingForNETStringConversions);
       Encoding encoding = databaseEnvironmentNET.MustUseMachineDefaultEncodingForStringConversion() ? Encoding.Default : databaseEnvironmentNET.GetEncodingForStringConversion();
       DataManagement.DatabaseOpenInfos_InterfaceLevel* openInfos = Module1.CreateDatabaseOpenInfos(encoding.GetBytes(fileInfo.FullName), encoding.GetBytes(networkInfo.NetworkName), encoding.GetBytes(networkInfo.LanguageCode),
         networkInfo.DoNormalization, networkInfo.LDFEditorMode, networkInfo.CalculateUpdateBit, networkInfo.UseLINChannelPostfix, encodingForNETStringConversions);
-      DataManagement.FileIdentStructure_t* fileIdent = Module1.CreateFileIdentStructure(openInfos, (uint)fileInfo.Length, fileInfo.LastWriteTimeUtc.ToFileTimeUtc());
+      DataManagement.FileIdentStructure_t* fileIdent = Module1.CreateFileIdentStructure(openInfos, hasFile ? (uint)fileInfo.Length : (uint)sourceBytes.Length, hasFile ? fileInfo.LastWriteTimeUtc.ToFileTimeUtc() : 0L);
+      // The options that only the NET objects see (late initialisation, string encoding): databases share them too.
+      int openOptions = (int)networkInfo.CalculateUpdateBit | (int)networkInfo.UseLINChannelPostfix << 8 | (int)encodingForNETStringConversions << 16;
 
-      // An opened identical file (same identity, newest version, same size and time) is shared.
-      DataManagement.VBusinessObjectManager* manager;
+      // An opened identical file (same identity and options, newest version, same size and time) is shared.
+      DataManagement.VBusinessObjectManager* manager = null;
       bool firstOpenHere = false;
       lock (Module1.GetOpenedManagersLock())
       {
-        manager = FindOpenedDatabase(fileIdent);
+        if (hasFile)
+          manager = FindOpenedDatabase(fileIdent, openOptions);
         if (manager != null && Module1.AddDatabaseRef(m_pMapDatabase2RefCounter, manager) == 1u)
         {
           Module1.AddBusinessObjectManagerRef(manager);
@@ -63,20 +105,26 @@ namespace NET
 
       // Read the file into a new object pool, then create the NET objects.
       manager = Module1.CreateBusinessObjectManager(fileIdent);
+      manager->m_OpenOptions = openOptions;
       Module1.DestroyFileIdent(fileIdent, 1u);
       DataManagement.VBusinessObjectFactory* factory = (DataManagement.VBusinessObjectFactory*)Module1.@new((uint)sizeof(DataManagement.VBusinessObjectFactory));
       Module1.InitializeBusinessObjectFactory(factory, manager);
       bool readSucceeded;
       VDatabase database;
+      string readFile = hasFile ? fileInfo.FullName : Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + fileInfo.Extension);
       try
       {
+        if (!hasFile)
+          File.WriteAllBytes(readFile, sourceBytes);
         DataManagement.RecordBuilder* databaseBuilder = Module1.CreateRecordBuilder(factory, (uint)sizeof(Database), 3);
         manager->m_DatabaseRep.handle = Module1.GetRecordHandle(databaseBuilder);
         Database* databaseRecord = (Database*)Module1.GetRecord(databaseBuilder);
         databaseRecord->FileType = GetDatabaseFileType(fileInfo.FullName);
         databaseRecord->DatabaseFile = Module1.CreatePoolString(factory, encoding.GetBytes(fileInfo.FullName));
-        readSucceeded = ReadDatabaseFile(databaseRecord->FileType, fileInfo.FullName, factory, openInfos, databaseBuilder, (FileReaders.IParseErrorManager*)manager->m_pParseErrorManager);
+        readSucceeded = ReadDatabaseFile(databaseRecord->FileType, readFile, factory, openInfos, databaseBuilder, (FileReaders.IParseErrorManager*)manager->m_pParseErrorManager);
         database = CreateNETObjects(manager, databaseEnvironmentNET, new VLateInitInfos(networkInfo.UseLINChannelPostfix, networkInfo.CalculateUpdateBit));
+        if (sourceBytes != null)
+          database.m_DatabaseBLOB = Module1.CreateDatabaseBLOB(fileInfo.FullName, networkInfo.NetworkName, sourceBytes);
       }
       catch
       {
@@ -87,9 +135,11 @@ namespace NET
       {
         Module1.delete((void*)factory);
         Module1.DestroyDatabaseOpenInfos(openInfos, 1u);
+        if (!hasFile)
+          File.Delete(readFile);
       }
 
-      if (readSucceeded)
+      if (readSucceeded && hasFile)
         Module1.RegisterOpenedBusinessObjectManager(manager);
       Module1.AddBusinessObjectManagerRef(manager);
       Module1.AddDatabaseRef(m_pMapDatabase2RefCounter, manager);
@@ -99,15 +149,15 @@ namespace NET
       return readSucceeded ? Vector.COMdbLib.OpenDatabaseResult.OpenSuccess : Vector.COMdbLib.OpenDatabaseResult.FatalOpenError;
     }
 
-    // The business object manager of the newest opened version of the file identity, if that version is the file on
-    // disk now (same size and time); null otherwise. Called under Module1.GetOpenedManagersLock().
-    private unsafe DataManagement.VBusinessObjectManager* FindOpenedDatabase(DataManagement.FileIdentStructure_t* fileIdent)
+    // The business object manager of the newest opened version of the file identity (opened with the same openOptions),
+    // if that version is the file on disk now (same size and time); null otherwise. Called under Module1.GetOpenedManagersLock().
+    private unsafe DataManagement.VBusinessObjectManager* FindOpenedDatabase(DataManagement.FileIdentStructure_t* fileIdent, int openOptions)
     {
       List<Vector.COMdbLib.IDatabase> openedVersions = new List<Vector.COMdbLib.IDatabase>();
       foreach (IntPtr openedManager in Module1.GetOpenedBusinessObjectManagers())
       {
         DataManagement.VBusinessObjectManager* candidate = (DataManagement.VBusinessObjectManager*)openedManager;
-        if (Module1.IsSameFileIdent(&candidate->m_FileIdent, fileIdent))
+        if (Module1.IsSameFileIdent(&candidate->m_FileIdent, fileIdent) && candidate->m_OpenOptions == openOptions)
           openedVersions.Add((Vector.COMdbLib.IDatabase)Module1.GetNETObjectList(candidate)[(int)candidate->m_DatabaseRep.handle]);
       }
       List<Vector.COMdbLib.IDatabase> newestVersion = new List<Vector.COMdbLib.IDatabase>();
@@ -149,15 +199,15 @@ namespace NET
         case Vector.COMdbLib.DatabaseFileType.kFileTypeDBC:
           return FileReaders.DBC.DBCReader.ReadFile(dbFile, factory, openInfos, database, parseErrors);
         case Vector.COMdbLib.DatabaseFileType.kFileTypeLDF:
-          throw new NotImplementedException(); // issue 7: LDF reader
+          return FileReaders.LDF.LDFReader.ReadFile(dbFile, factory, openInfos, database, parseErrors);
         case Vector.COMdbLib.DatabaseFileType.kFileTypeNCF:
           throw new NotImplementedException(); // issue 8: NCF reader
         case Vector.COMdbLib.DatabaseFileType.kFileTypeXML:
           FileReaders.NetworkScanner scanner = new FileReaders.NetworkScanner(new FileInfo(dbFile));
           if (scanner.GetFileType() == FileReaders.FileScanner._InternalXMLFileType.m_FibexXmlFile)
-            throw new NotImplementedException(); // issue 9: FIBEX reader
+            return FIBEXReader.ReadFile(dbFile, factory, openInfos, database, parseErrors);
           if (scanner.GetFileType() == FileReaders.FileScanner._InternalXMLFileType.m_AutosarXmlFile)
-            throw new NotImplementedException(); // issue 12: AUTOSAR open (convert, then the DBC reader on the converted text)
+            return Module1.ReadAutosarFile(dbFile, factory, openInfos, parseErrors);
           Module1.AddParseError(parseErrors, 0, "The XML file is neither a FIBEX nor an AUTOSAR file.");
           return false;
         default:
@@ -252,20 +302,51 @@ namespace NET
         }
     }
 
+    // One network info per network of the file (none if there is no such file): a DBC, LDF or NCF file has one network,
+    // named after the file; a FIBEX file one per cluster, an AUTOSAR file one per CAN cluster, named as in the file.
     public virtual Vector.COMdbLib.INetworkInfoSet GetNetworkInfosOfDatabaseFile(string dbFile)
     {
-      throw new NotImplementedException(); // issue 10: network infos of a database file
+      VNetworkInfoSet refNetworkInfoSet = new VNetworkInfoSet();
+      refNetworkInfoSet.InitializeAsReadWriteList();
+      FileInfo fileInfo = new FileInfo(dbFile);
+      Vector.COMdbLib.DatabaseFileType fileType = GetDatabaseFileType(dbFile);
+      List<KeyValuePair<string, FileReaders.FileScanner._InternalNetworkType>> networks = new List<KeyValuePair<string, FileReaders.FileScanner._InternalNetworkType>>();
+      if (fileInfo.Exists && fileType == Vector.COMdbLib.DatabaseFileType.kFileTypeXML)
+        networks = new FileReaders.NetworkScanner(fileInfo).ScanNetworks();
+      else if (fileInfo.Exists && fileType != Vector.COMdbLib.DatabaseFileType.kFileTypeUnspec)
+        networks.Add(new KeyValuePair<string, FileReaders.FileScanner._InternalNetworkType>(Path.GetFileNameWithoutExtension(dbFile),
+          fileType == Vector.COMdbLib.DatabaseFileType.kFileTypeDBC ? FileReaders.FileScanner._InternalNetworkType.m_CAN : FileReaders.FileScanner._InternalNetworkType.m_LIN));
+      foreach (KeyValuePair<string, FileReaders.FileScanner._InternalNetworkType> network in networks)
+      {
+        VNetworkInfo networkInfo = (VNetworkInfo)refNetworkInfoSet.CreateAndAddNetworkInfo();
+        networkInfo.DatabaseFile = fileInfo.FullName;
+        networkInfo.NetworkName = network.Key;
+        networkInfo.m_TypeOfNetwork = (Vector.COMdbLib.NetworkType)network.Value;
+      }
+      return refNetworkInfoSet;
     }
 
+    // Opens the network of each info with its options; the result and the database stay in the info. Infos on the same
+    // file and network with the same options get the same (shared) database.
     public virtual void OpenDatabasesByNetworkInfos(Vector.COMdbLib.INetworkInfoSet networkInfos)
     {
-      throw new NotImplementedException(); // issue 10: open databases by network infos
+      foreach (Vector.COMdbLib.INetworkInfo networkInfo in networkInfos)
+      {
+        VNetworkInfo vNetworkInfo = (VNetworkInfo)networkInfo;
+        vNetworkInfo.m_OpenResult = OpenDatabaseByNetworkInfo(vNetworkInfo, ref vNetworkInfo.m_Database);
+      }
     }
 
+    // The database's BLOB (Module1.CreateDatabaseBLOB: its file, network and the file's bytes) into destinationMemory
+    // (GetDatabaseByteLengthForSerialization bytes); false if it does not fit or the database has none.
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    public virtual bool SerializeDatabase(Vector.COMdbLib.IDatabase database, byte[] destinationMemory)
+    public virtual unsafe bool SerializeDatabase(Vector.COMdbLib.IDatabase database, byte[] destinationMemory)
     {
-      throw new NotImplementedException(); // issue 10: serialization
+      byte[] blob = Module1.GetDatabaseBLOB(GetBOMgrOfDatabase(database));
+      if (blob == null || destinationMemory.Length < blob.Length)
+        return false;
+      Buffer.BlockCopy(blob, 0, destinationMemory, 0, blob.Length);
+      return true;
     }
 
     protected unsafe DataManagement.VBusinessObjectManager* GetBOMgrOfDatabase(Vector.COMdbLib.IDatabase database)

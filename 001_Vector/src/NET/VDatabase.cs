@@ -27,8 +27,14 @@ namespace NET
 
         private IDBNetwork m_DBNetwork;
         private FileReaders.ParseErrorList m_ParseErrors;
+        private VAttributeDefinitionSet m_AttributeDefinitions;
+        private VEnvVarSet m_EnvVars;
+        private VGlobalValueTableSet m_GlobalValueTables;
 
         private LateInitMediator m_LateInitMediator;
+
+        // The database's BLOB (Module1.CreateDatabaseBLOB, set by the open pipeline): serialization and XML access.
+        internal byte[] m_DatabaseBLOB;
 
         #endregion
         #region Constructor
@@ -67,18 +73,12 @@ namespace NET
 
         public virtual IAttributeDefinitionSet AttributeDefinitions
         {
-            get
-            {
-                throw new NotImplementedException(); // issue 6: attribute definitions (BA_DEF_)
-            }
+            get { return m_AttributeDefinitions; }
         }
 
         public virtual IEnvVarSet EnvVars
         {
-            get
-            {
-                throw new NotImplementedException(); // issue 6: environment variables (EV_)
-            }
+            get { return m_EnvVars; }
         }
 
         // Only FIBEX files have a FIBEX version.
@@ -88,7 +88,7 @@ namespace NET
             {
                 if (FileType != DatabaseFileType.kFileTypeXML)
                     return null;
-                throw new NotImplementedException(); // issue 9: FIBEX version
+                unsafe { return new VFIBEXVersion(GetStringFromCString(m_pDatabase->Version)); }
             }
         }
 
@@ -116,26 +116,41 @@ namespace NET
             return m_ParseErrors.Format(m_DatabaseFile, countryCode);
         }
 
-        public virtual XMLAccessResult ExecuteXPathQuery(string xpathQuery, ref string queryResult)
+        // The query runs on the XML file in the database's BLOB.
+        public unsafe virtual XMLAccessResult ExecuteXPathQuery(string xpathQuery, ref string queryResult)
         {
             if (FileType != DatabaseFileType.kFileTypeXML)
                 return XMLAccessResult.XMLAccessNoXMLSource;
-            throw new NotImplementedException(); // issue 10: XML access
+            fixed (byte* blob = m_DatabaseBLOB)
+            {
+                ComBridge.XPathQueryHelper* helper = (ComBridge.XPathQueryHelper*)Module1.CreateXPathQueryHelper(blob, (uint)m_DatabaseBLOB.Length);
+                try
+                {
+                    XPathQueryHelper queryHelper = (XPathQueryHelper)GCHandle.FromIntPtr(new IntPtr(*(int*)((byte*)helper + 4))).Target;
+                    return queryHelper.ExecuteXPathQuery(xpathQuery, ref queryResult) ? XMLAccessResult.XMLAccessSuccess : XMLAccessResult.XMLAccessQueryError;
+                }
+                finally
+                {
+                    Module1.DestroyXPathQueryHelper(helper);
+                }
+            }
         }
 
+        // A read-only stream of the XML file in the database's BLOB.
         public virtual XMLAccessResult GetXMLStream(ref Stream xmlStream)
         {
             if (FileType != DatabaseFileType.kFileTypeXML)
                 return XMLAccessResult.XMLAccessNoXMLSource;
-            throw new NotImplementedException(); // issue 10: XML access
+            string databaseFile = null, networkName = null;
+            byte[] xml = null;
+            Module1.ReadDatabaseBLOB(m_DatabaseBLOB, ref databaseFile, ref networkName, ref xml);
+            xmlStream = new MemoryStream(xml, false);
+            return XMLAccessResult.XMLAccessSuccess;
         }
 
         public virtual IGlobalValueTableSet GlobalValueTables
         {
-            get
-            {
-                throw new NotImplementedException(); // issue 6: value tables (VAL_TABLE_)
-            }
+            get { return m_GlobalValueTables; }
         }
 
         #endregion
@@ -197,6 +212,12 @@ namespace NET
         public unsafe void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
         {
             m_DBNetwork = (IDBNetwork)GetPoolObject(m_pDatabase->DBNetwork);
+            m_AttributeDefinitions = new VAttributeDefinitionSet();
+            m_AttributeDefinitions.InitializeFromPoolObjectRepList(m_pBOLookup, m_pPoolObject, &m_pDatabase->AttributeDefinitions);
+            m_EnvVars = new VEnvVarSet();
+            m_EnvVars.InitializeFromPoolObjectRepList(m_pBOLookup, m_pPoolObject, &m_pDatabase->EnvVars);
+            m_GlobalValueTables = new VGlobalValueTableSet();
+            FillSet(m_GlobalValueTables, &m_pDatabase->GlobalValueTables);
         }
 
         #endregion

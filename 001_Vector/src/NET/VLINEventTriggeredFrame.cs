@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using Vector.COMdbLib;
 using DataManagement;
@@ -23,6 +24,8 @@ namespace NET
         #region Fields and Properties
 
         private unsafe InternalStorage.LIN.LINEventTriggeredFrame* m_pLINEventTriggeredFrame;
+        private ILINUnconditionalFrameSet m_AssociatedFrames;
+        private ILINScheduleTable m_CollisionResolvingScheduleTable;
 
         #endregion
 
@@ -50,7 +53,7 @@ namespace NET
         {
             get
             {
-                throw new NotImplementedException(); // issue 7: resolve the associated frame set of the event-triggered frame record
+                return m_AssociatedFrames;
             }
         }
 
@@ -58,7 +61,7 @@ namespace NET
         {
             get
             {
-                throw new NotImplementedException(); // issue 7: resolve the collision resolving schedule table of the event-triggered frame record
+                return m_CollisionResolvingScheduleTable;
             }
         }
 
@@ -73,6 +76,28 @@ namespace NET
             base.InitializeDataLink((InternalStorage.PoolObject*)dataStruct);
 
             m_pLINEventTriggeredFrame = dataStruct;
+        }
+
+        public new unsafe void InitializeEnvironment(IBusinessObjectLookupNET* boLookup, IDatabaseEnvironmentNET databaseEnvironmentNET)
+        {
+            base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+            AddLateInitObject(new LateInitForwarder(InternalDoLateInitialization));
+        }
+
+        // All NET objects exist (the associated frames have their nodes): the associated frames and the collision resolving
+        // schedule table; the frame is sent by the senders of its associated frames and received by their receivers.
+        public unsafe void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
+        {
+            VLINUnconditionalFrameSet associatedFrames = new VLINUnconditionalFrameSet();
+            FillSet(associatedFrames, &m_pLINEventTriggeredFrame->AssociatedFrames);
+            m_AssociatedFrames = associatedFrames;
+            m_CollisionResolvingScheduleTable = (ILINScheduleTable)GetPoolObject(m_pLINEventTriggeredFrame->CollisionResolvingScheduleTable);
+            Dictionary<INode, bool> txNodes = new Dictionary<INode, bool>();
+            Module1.CollectTxNodes(m_AssociatedFrames, txNodes);
+            m_TxNodes = CreateNodeSet(txNodes);
+            Dictionary<INode, bool> rxNodes = new Dictionary<INode, bool>();
+            Module1.MarkRxNodes(m_AssociatedFrames, rxNodes);
+            m_RxNodes = CreateNodeSet(rxNodes);
         }
 
         #endregion

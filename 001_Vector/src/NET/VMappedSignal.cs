@@ -13,7 +13,7 @@ namespace NET
     */
     // A signal in a frame or PDU (IMappedSignal) on its MappedSignal record (factory 1): where the signal lies in the data
     // field (start bit as in the DBC file: Intel the LSB, Motorola the MSB).
-    internal class VMappedSignal : VCOMdbLibObjectImpl, IMappedSignal, IDisposable
+    internal class VMappedSignal : VCOMdbLibObjectImpl, IMappedSignal, ISignalRuntimeValueEnv, IDisposable
     {
         #region Fields
 
@@ -23,6 +23,9 @@ namespace NET
         private IFrameOrPDU m_FrameOrPDU;
         private IMappedSignal m_Multiplexor;
         private VNodeRxSignalSet m_NodeRxSignals;
+        private VMultiplexorValueRangeSet m_MultiplexorValueRanges;
+        private VMappedSignalSet m_MultiplexedSignals;
+        private VSignalRuntimeValue m_SignalRuntimeValue;
 
         private LateInitMediator m_LateInitMediator;
 
@@ -80,32 +83,39 @@ namespace NET
 
         public virtual IMultiplexorValueRangeSet MultiplexorValueRanges
         {
-            get
-            {
-                throw new NotImplementedException(); // issue 6: multiplexing (SG_MUL_VAL_)
-            }
+            get { return m_MultiplexorValueRanges; }
         }
 
+        // The signal's value in a data field, on the signal (ISignalValueConversionEnv) and this mapping
+        // (ISignalRuntimeValueEnv); the multiplexor decides whether the signal is present (CheckSignalModeValue).
         public virtual ISignalRuntimeValue SignalRuntimeValue
         {
             get
             {
-                throw new NotImplementedException(); // issue 6: per-signal SignalRuntimeValue
+                if (m_SignalRuntimeValue == null)
+                {
+                    m_SignalRuntimeValue = new VSignalRuntimeValue();
+                    m_SignalRuntimeValue.InitializeDataLink((ISignalValueConversionEnv)m_Signal, this, this, m_DatabaseEnvironmentNET);
+                }
+                return m_SignalRuntimeValue;
             }
         }
 
         public virtual IMappedSignalSet MultiplexedSignals
         {
-            get
-            {
-                throw new NotImplementedException(); // issue 6: multiplexing
-            }
+            get { return m_MultiplexedSignals; }
         }
 
+        // The multiplexor value val selects this signal: one of its ranges covers it.
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool IsMultiplexedByValue(uint val)
         {
-            throw new NotImplementedException(); // issue 6: multiplexing
+            foreach (IMultiplexorValueRange range in m_MultiplexorValueRanges)
+            {
+                if (val >= range.LowerBound && val <= range.UpperBound)
+                    return true;
+            }
+            return false;
         }
 
         // Whether the signal reaches beyond a data field of dataFieldSize bytes.
@@ -115,10 +125,11 @@ namespace NET
             return Module1.IsSignalOutOfBounds(IsMotorola, (int)Startbit, (int)m_Signal.Bitcount, dataFieldSize);
         }
 
+        // A multiplexor whose value in the data field is valid (see IsValidSignal).
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool IsValidMultiplexorSignal(byte[] dataField, uint dataFieldSize)
         {
-            throw new NotImplementedException(); // issue 6: multiplexing
+            return IsMultiplexor && IsValidSignal(dataField, dataFieldSize);
         }
 
         // The signal lies in the data field and, if multiplexed, the multiplexor's value in the data field selects it.
@@ -155,6 +166,10 @@ namespace NET
             m_Multiplexor = (IMappedSignal)GetPoolObject(m_pMappedSignal->Multiplexor);
             m_NodeRxSignals = new VNodeRxSignalSet();
             FillSet(m_NodeRxSignals, &m_pMappedSignal->NodeRxSignals);
+            m_MultiplexorValueRanges = new VMultiplexorValueRangeSet();
+            FillSet(m_MultiplexorValueRanges, &m_pMappedSignal->MultiplexorValueRanges);
+            m_MultiplexedSignals = new VMappedSignalSet();
+            FillSet(m_MultiplexedSignals, &m_pMappedSignal->MultiplexedSignals);
         }
 
         #endregion

@@ -115,7 +115,8 @@ namespace NET
         private bool m_bDoNormalization;
         private UpdateBitPositionCalculationConfiguration m_CalculateUpdateBit;
         private LINChannelPostfixConfiguration m_UseLINChannelPostfix;
-        // Written by GetNetworkInfosOfDatabaseFile / OpenDatabasesByNetworkInfos (issue 10).
+        // Written by GetNetworkInfosOfDatabaseFile / OpenDatabasesByNetworkInfos; the BLOB or stream is opened instead of
+        // the file (VDBManagerImpl.OpenDatabaseByNetworkInfo; with a stream DatabaseFile still names the file and its kind).
         internal NetworkType m_TypeOfNetwork;
         internal OpenDatabaseResult m_OpenResult;
         internal IDatabase m_Database;

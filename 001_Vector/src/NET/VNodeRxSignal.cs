@@ -20,6 +20,8 @@ namespace NET
 
         private INode m_Node;
         private IMappedSignal m_MappedSignal;
+        private VAttributeValueSet m_AttributeValues;
+        private VAttributeAccess m_Attributes;
 
         private LateInitMediator m_LateInitMediator;
 
@@ -47,10 +49,7 @@ namespace NET
 
         public virtual IAttributeAccess Attributes
         {
-            get
-            {
-                throw new NotImplementedException(); // issue 6: attributes (BA_REL_)
-            }
+            get { return VAttributeAccess.Get(ref m_Attributes, COMdbLibObjectType.kRelNodeRxSig, m_AttributeValues, m_Node.DBNetwork.Database, m_DatabaseEnvironmentNET); }
         }
 
         #endregion
@@ -73,6 +72,8 @@ namespace NET
         {
             m_Node = (INode)GetPoolObject(m_pNodeRxSignal->Node);
             m_MappedSignal = (IMappedSignal)GetPoolObject(m_pNodeRxSignal->MappedSignal);
+            m_AttributeValues = new VAttributeValueSet();
+            m_AttributeValues.InitializeFromPoolObjectRepList(m_pBOLookup, m_pPoolObject, &m_pNodeRxSignal->AttributeValues);
         }
 
         #endregion

@@ -20,6 +20,8 @@ namespace NET
 
         private INode m_Node;
         private IFrameOrPDU m_FrameOrPDU;
+        private VAttributeValueSet m_AttributeValues;
+        private VAttributeAccess m_Attributes;
 
         private LateInitMediator m_LateInitMediator;
 
@@ -47,10 +49,7 @@ namespace NET
 
         public virtual IAttributeAccess Attributes
         {
-            get
-            {
-                throw new NotImplementedException(); // issue 6: attributes (BA_REL_)
-            }
+            get { return VAttributeAccess.Get(ref m_Attributes, COMdbLibObjectType.kRelNodeTxMsg, m_AttributeValues, m_Node.DBNetwork.Database, m_DatabaseEnvironmentNET); }
         }
 
         #endregion
@@ -73,6 +72,8 @@ namespace NET
         {
             m_Node = (INode)GetPoolObject(m_pNodeTxFrameOrPDU->Node);
             m_FrameOrPDU = (IFrameOrPDU)GetPoolObject(m_pNodeTxFrameOrPDU->FrameOrPDU);
+            m_AttributeValues = new VAttributeValueSet();
+            m_AttributeValues.InitializeFromPoolObjectRepList(m_pBOLookup, m_pPoolObject, &m_pNodeTxFrameOrPDU->AttributeValues);
         }
 
         #endregion

@@ -12,7 +12,7 @@ namespace NET
     ********************************
     */
     // A signal (ISignal2) on its Signal record (factory 0).
-    internal class VSignal : VCOMdbLibObjectImpl, ISignal2, IDisposable
+    internal class VSignal : VCOMdbLibObjectImpl, ISignal2, ISignalValueConversionEnv, IDisposable
     {
         #region Fields
 
@@ -26,6 +26,11 @@ namespace NET
         private IDBNetwork m_DBNetwork;
         private VNodeSet m_TxNodes;
         private VNodeSet m_RxNodes;
+        private VTextualEncodingAccess m_TextualEncodingAccess;
+        private VLinearEncodingAccess m_LinearEncodingAccess;
+        private VAttributeValueSet m_AttributeValues;
+        private VAttributeAccess m_Attributes;
+        private VSignalValueConversion m_SignalValueConversion;
 
         private LateInitMediator m_LateInitMediator;
 
@@ -88,18 +93,12 @@ namespace NET
 
         public virtual ITextualEncodingAccess TextualEncodingAccess
         {
-            get
-            {
-                throw new NotImplementedException(); // issue 6: encodings (VAL_)
-            }
+            get { return m_TextualEncodingAccess; }
         }
 
         public virtual ILinearEncodingAccess LinearEncodingAccess
         {
-            get
-            {
-                throw new NotImplementedException(); // issue 6: encodings
-            }
+            get { return m_LinearEncodingAccess; }
         }
 
         public virtual INodeSet RxNodes
@@ -114,17 +113,20 @@ namespace NET
 
         public virtual IAttributeAccess Attributes
         {
-            get
-            {
-                throw new NotImplementedException(); // issue 6: attributes (BA_)
-            }
+            get { return VAttributeAccess.Get(ref m_Attributes, COMdbLibObjectType.kObjSignal, m_AttributeValues, m_DBNetwork.Database, m_DatabaseEnvironmentNET); }
         }
 
+        // The conversion of the signal's values, on the signal itself (ISignalValueConversionEnv).
         public virtual ISignalValueConversion SignalValueConversion
         {
             get
             {
-                throw new NotImplementedException(); // issue 6: per-signal SignalValueConversion
+                if (m_SignalValueConversion == null)
+                {
+                    m_SignalValueConversion = new VSignalValueConversion();
+                    m_SignalValueConversion.InitializeDataLink(this, m_DatabaseEnvironmentNET);
+                }
+                return m_SignalValueConversion;
             }
         }
 
@@ -132,7 +134,7 @@ namespace NET
         {
             get
             {
-                throw new NotImplementedException(); // issue 9: FIBEX signal special values
+                unsafe { return m_pSignal->IsXMLSignal != 0 ? new FibexSignal(m_pSignal, m_DatabaseEnvironmentNET, (IFIBEXSignalType)GetPoolObject(m_pSignal->FIBEXSignalType)) : null; }
             }
         }
 
@@ -140,24 +142,18 @@ namespace NET
         {
             get
             {
-                throw new NotImplementedException(); // issue 7: LDF signal special values
+                unsafe { return m_pSignal->IsLDFSignal != 0 ? new VLDFSignalSpecialValues(m_pSignal, m_DatabaseEnvironmentNET, (ILDFEncodingType)GetPoolObject(m_pSignal->LDFEncodingType), (INode)GetPoolObject(m_pSignal->LDFPublisher)) : null; }
             }
         }
 
         public virtual bool HasTextualEncodings
         {
-            get
-            {
-                throw new NotImplementedException(); // issue 6: encodings (VAL_)
-            }
+            get { return m_TextualEncodingAccess.TextualEncodings.Count != 0; }
         }
 
         public virtual bool HasLinearEncodings
         {
-            get
-            {
-                throw new NotImplementedException(); // issue 6: encodings
-            }
+            get { return m_LinearEncodingAccess.LinearEncodings.Count != 0; }
         }
 
         // The conversion of the signal's raw value (DBC: the factor, offset and unit of SG_).
@@ -183,6 +179,25 @@ namespace NET
             return m_pSignal->ValueType == SignalValueType.kSigvalInteger
                 && m_pSignal->Factor == Math.Floor(m_pSignal->Factor)
                 && m_pSignal->Offset == Math.Floor(m_pSignal->Offset);
+        }
+
+        #endregion
+        #region ISignalValueConversionEnv
+
+        unsafe double ISignalValueConversionEnv.Factor
+        {
+            get { return m_pSignal->Factor; }
+        }
+
+        unsafe double ISignalValueConversionEnv.Offset
+        {
+            get { return m_pSignal->Offset; }
+        }
+
+        // null: the signal has no textual encodings.
+        ITextualEncodingAccess ISignalValueConversionEnv.TextualEncodingAccess
+        {
+            get { return HasTextualEncodings ? m_TextualEncodingAccess : null; }
         }
 
         #endregion
@@ -212,6 +227,12 @@ namespace NET
             FillSet(m_TxNodes, &m_pSignal->TxNodes);
             m_RxNodes = new VNodeSet();
             FillSet(m_RxNodes, &m_pSignal->RxNodes);
+            m_TextualEncodingAccess = VTextualEncodingAccess.CreateFromPoolObjectRepList(m_pBOLookup, m_pPoolObject, &m_pSignal->TextualEncodings, m_DatabaseEnvironmentNET);
+            VLinearEncodingSet linearEncodings = new VLinearEncodingSet();
+            FillSet(linearEncodings, &m_pSignal->LinearEncodings);
+            m_LinearEncodingAccess = new VLinearEncodingAccess(linearEncodings);
+            m_AttributeValues = new VAttributeValueSet();
+            m_AttributeValues.InitializeFromPoolObjectRepList(m_pBOLookup, m_pPoolObject, &m_pSignal->AttributeValues);
         }
 
         #endregion

@@ -21,21 +21,21 @@ class XCPProtectedResourceBase:VCOMdbLibObjectImpl
     /// <summary>
     /// Read Only: Returns a String containing the connection name.
     /// </summary>
-    public virtual String ID {get; } //Auto Generated Method
+    public virtual String ID { get { return m_ID; } } //Auto Generated Method
 
     //-------------------------------------
     /// <summary>
     /// Read Only: Returns a String this XCPProtectedResource underlies.
     /// </summary>
     /// see XCPMode enum for possible value. Also see IXCPMode Read-Only properties for detailed information.
-    public virtual String Mode {get; } //Auto Generated Method
+    public virtual String Mode { get { return m_Mode; } } //Auto Generated Method
 
     //-------------------------------------
     /// <summary>
     /// Read Only: Returns a String this XCPProtectedResource underlies.
     /// see XCPResource enum for possible values. Also see IXCPResource Read-Only properties for detailed information.
     /// </summary>
-    public virtual String Resource {get; } //Auto Generated Method
+    public virtual String Resource { get { return m_Resource; } } //Auto Generated Method
 
     #endregion // Properties
 
@@ -48,6 +48,17 @@ class XCPProtectedResourceBase:VCOMdbLibObjectImpl
     {
         base.InitializeDataLink((InternalStorage.PoolObject*)dataStruct);
         m_pXCPProtectedResource = dataStruct;
+    }
+    //-------------------------------------
+    /// <summary>
+    /// Takes the strings of the record
+    /// </summary>
+    public new unsafe void InitializeEnvironment(DataManagement.IBusinessObjectLookupNET* boLookup, DataManagement.IDatabaseEnvironmentNET databaseEnvironmentNET)
+    {
+        base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+        m_ID = GetStringFromCString(m_pXCPProtectedResource->ID);
+        m_Mode = GetStringFromCString(m_pXCPProtectedResource->Mode);
+        m_Resource = GetStringFromCString(m_pXCPProtectedResource->Resource);
     }
 
     //-------------------------------------

@@ -1,5 +1,7 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
+using System.IO;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Xml;
@@ -12,6 +14,19 @@ namespace NET
 		private XPathNavigator m_XPathNavigator;
 
 		private XmlNamespaceManager m_NSResolver;
+
+		// The queries run on the XML file xml; its root element's namespace prefixes are known to them.
+		public XPathQueryHelper(byte[] xml)
+		{
+			this.m_XPathNavigator = new XPathDocument(new MemoryStream(xml, false)).CreateNavigator();
+			this.m_NSResolver = new XmlNamespaceManager(this.m_XPathNavigator.NameTable);
+			XPathNavigator root = this.m_XPathNavigator.Clone();
+			root.MoveToChild(XPathNodeType.Element);
+			foreach (KeyValuePair<string, string> ns in root.GetNamespacesInScope(XmlNamespaceScope.ExcludeXml))
+			{
+				this.m_NSResolver.AddNamespace(ns.Key, ns.Value);
+			}
+		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public bool ExecuteXPathQuery(string xpathQuery, ref string queryResult)

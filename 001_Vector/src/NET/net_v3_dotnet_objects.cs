@@ -72,6 +72,16 @@ namespace NET
          m_bInitialized = 0;
       }
       
+     public void Init(Vector.COMdbLib.IFlexRayPDU refIF)
+     {
+         ReferenceHolder.Init(ref m_refIF, ref m_bInitialized, refIF);
+     }
+
+     public Vector.COMdbLib.IFlexRayPDU Get()
+     {
+         return m_refIF;
+     }
+
      //---------------------------------------------------------------------------
      /// <summary>
      /// IsInitialized : declaration of the method IsInitialized of class FlexRayPDUWrapper
@@ -136,6 +146,16 @@ namespace NET
          m_bInitialized = 0;
       }
       
+     public void Init(Vector.COMdbLib.IFlexRayFrame refIF)
+     {
+         ReferenceHolder.Init(ref m_refIF, ref m_bInitialized, refIF);
+     }
+
+     public Vector.COMdbLib.IFlexRayFrame Get()
+     {
+         return m_refIF;
+     }
+
      //---------------------------------------------------------------------------
      /// <summary>
      /// IsInitialized : declaration of the method IsInitialized of class FlexRayFrameWrapper
@@ -254,7 +274,7 @@ namespace NET
      { 
           get
           {
-              return  (IFlexRayPDU)m_FlexRayPDU;
+              return  m_FlexRayPDU.Get();
           }   }
 
      /// <summary>
@@ -265,7 +285,7 @@ namespace NET
      { 
           get
           {
-              return  (IFlexRayFrame)m_FlexRayFrame;
+              return  m_FlexRayFrame.Get();
           }   }
 
      //---------------------------------------------------------------------------
@@ -360,14 +380,22 @@ namespace NET
          m_pMappedFlexRayPDU = dataStruct;
      }
 
+     public new unsafe void InitializeEnvironment(DataManagement.IBusinessObjectLookupNET* boLookup, DataManagement.IDatabaseEnvironmentNET databaseEnvironmentNET)
+     {
+         base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+         AddLateInitObject(m_LateInitMediator);
+     }
+
      //---------------------------------------------------------------------------
      /// <summary>
      /// InternalDoLateInitialization : calculates the update bit position when the open options ask for it.
      /// This method must only be called by the late initialization support methods.
      /// </summary>
      //---------------------------------------------------------------------------
-     public void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
+     public unsafe void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
      {
+         m_FlexRayPDU.Init((IFlexRayPDU)GetPoolObject(m_pMappedFlexRayPDU->FlexRayPDU));
+         m_FlexRayFrame.Init((IFlexRayFrame)GetPoolObject(m_pMappedFlexRayPDU->FlexRayFrame));
          if( lateInitInfos.CalculateUpdateBit == ILateInitInfos.UpdateBitPositionCalculationConfiguration.kNoUpdateBitPositionCalculation )
          {
             m_bCalculateUpdateBit = false;
@@ -492,7 +520,7 @@ namespace NET
      { 
           get
           {
-              return  (IFlexRayTimeRange)m_ResponseTimeRange;
+              return  m_ResponseTimeRange.Get();
           }   }
      
      public virtual unsafe IOptionalPropertyResult GetFinalRepetitions( ref System.Int32 valueOut)
@@ -553,6 +581,21 @@ namespace NET
      {
          base.InitializeDataLink((InternalStorage.PoolObject*)dataStruct);
          m_pRequestControlledTiming = dataStruct;
+     }
+
+     public new unsafe void InitializeEnvironment(DataManagement.IBusinessObjectLookupNET* boLookup, DataManagement.IDatabaseEnvironmentNET databaseEnvironmentNET)
+     {
+         base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+         AddLateInitObject(new LateInitForwarder(InternalDoLateInitialization));
+     }
+
+     // All NET objects exist: resolve the references and fill the sets.
+     public unsafe void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
+     {
+         m_ResponseTimeRange.Init((IFlexRayTimeRange)GetPoolObject(m_pRequestControlledTiming->ResponseTimeRange));
+         VConditionSet conditionSet = new VConditionSet();
+         conditionSet.InitializeFromPoolObjectRepList(m_pBOLookup, m_pPoolObject, &m_pRequestControlledTiming->Conditions);
+         m_ConditionSet = conditionSet;
      }
      #endregion // VDB internal methods.
 
@@ -660,7 +703,7 @@ namespace NET
      { 
           get
           {
-              return  (IMappedSignal)m_MappedSignal;
+              return  m_MappedSignal.Get();
           }   }
 
      public virtual unsafe TimingSignalState SignalState
@@ -704,6 +747,18 @@ namespace NET
      {
          base.InitializeDataLink((InternalStorage.PoolObject*)dataStruct);
          m_pSignalTrigger = dataStruct;
+     }
+
+     public new unsafe void InitializeEnvironment(DataManagement.IBusinessObjectLookupNET* boLookup, DataManagement.IDatabaseEnvironmentNET databaseEnvironmentNET)
+     {
+         base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+         AddLateInitObject(new LateInitForwarder(InternalDoLateInitialization));
+     }
+
+     // All NET objects exist: resolve the references and fill the sets.
+     public unsafe void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
+     {
+         m_MappedSignal.Init((IMappedSignal)GetPoolObject(m_pSignalTrigger->MappedSignal));
      }
      #endregion // VDB internal methods.
 
@@ -807,6 +862,16 @@ namespace NET
          m_bInitialized = 0;
       }
       
+     public void Init(Vector.COMdbLib.IFlexRayFrameOrPDU refIF)
+     {
+         ReferenceHolder.Init(ref m_refIF, ref m_bInitialized, refIF);
+     }
+
+     public Vector.COMdbLib.IFlexRayFrameOrPDU Get()
+     {
+         return m_refIF;
+     }
+
      //---------------------------------------------------------------------------
      /// <summary>
      /// IsInitialized : declaration of the method IsInitialized of class FlexRayFrameOrPDUWrapper
@@ -887,7 +952,7 @@ namespace NET
      { 
           get
           {
-              return  (IFlexRayFrameOrPDU)m_FlexRayFrameOrPDU;
+              return  m_FlexRayFrameOrPDU.Get();
           }   }
 
      //---------------------------------------------------------------------------
@@ -920,6 +985,19 @@ namespace NET
      {
          base.InitializeDataLink((InternalStorage.PoolObject*)dataStruct);
          m_pXCPAssignedFrame = dataStruct;
+     }
+
+     public new unsafe void InitializeEnvironment(DataManagement.IBusinessObjectLookupNET* boLookup, DataManagement.IDatabaseEnvironmentNET databaseEnvironmentNET)
+     {
+         base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+         m_Type = GetStringFromCString(m_pXCPAssignedFrame->Type);
+         AddLateInitObject(new LateInitForwarder(InternalDoLateInitialization));
+     }
+
+     // All NET objects exist: resolve the references and fill the sets.
+     public unsafe void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
+     {
+         m_FlexRayFrameOrPDU.Init((IFlexRayFrameOrPDU)GetPoolObject(m_pXCPAssignedFrame->Item));
      }
      #endregion // VDB internal methods.
 
@@ -1023,6 +1101,16 @@ namespace NET
          m_bInitialized = 0;
       }
       
+     public void Init(Vector.COMdbLib.IXCPDAQTimestamp refIF)
+     {
+         ReferenceHolder.Init(ref m_refIF, ref m_bInitialized, refIF);
+     }
+
+     public Vector.COMdbLib.IXCPDAQTimestamp Get()
+     {
+         return m_refIF;
+     }
+
      //---------------------------------------------------------------------------
      /// <summary>
      /// IsInitialized : declaration of the method IsInitialized of class XCPDAQTimestampWrapper
@@ -1103,7 +1191,7 @@ namespace NET
      { 
           get
           {
-              return  (IXCPDAQTimestamp)m_XCPDAQTimestamp;
+              return  m_XCPDAQTimestamp.Get();
           }   }
      
      public virtual unsafe IOptionalPropertyResult GetTimeout( ref System.UInt32 valueOut)
@@ -1153,6 +1241,19 @@ namespace NET
      {
          base.InitializeDataLink((InternalStorage.PoolObject*)dataStruct);
          m_pXCPDAQConfiguration = dataStruct;
+     }
+
+     public new unsafe void InitializeEnvironment(DataManagement.IBusinessObjectLookupNET* boLookup, DataManagement.IDatabaseEnvironmentNET databaseEnvironmentNET)
+     {
+         base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+         m_PIDType = GetStringFromCString(m_pXCPDAQConfiguration->PIDType);
+         AddLateInitObject(new LateInitForwarder(InternalDoLateInitialization));
+     }
+
+     // All NET objects exist: resolve the references and fill the sets.
+     public unsafe void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
+     {
+         m_XCPDAQTimestamp.Init((IXCPDAQTimestamp)GetPoolObject(m_pXCPDAQConfiguration->DAQTimestamp));
      }
      #endregion // VDB internal methods.
 
@@ -1335,6 +1436,12 @@ namespace NET
      {
          base.InitializeDataLink((InternalStorage.PoolObject*)dataStruct);
          m_pXCPDAQTimestamp = dataStruct;
+     }
+
+     public new unsafe void InitializeEnvironment(DataManagement.IBusinessObjectLookupNET* boLookup, DataManagement.IDatabaseEnvironmentNET databaseEnvironmentNET)
+     {
+         base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+         m_Operator = GetStringFromCString(m_pXCPDAQTimestamp->Operator);
      }
      #endregion // VDB internal methods.
       
@@ -1554,6 +1661,12 @@ namespace NET
        return bResult;
    }
 
+     // Full fill: the NET objects of a PoolObjectRepList of a record.
+     internal unsafe void InitializeFromPoolObjectRepList(DataManagement.IBusinessObjectLookupNET* boLookup, InternalStorage.PoolObject* record, InternalStorage.PoolObjectRepList* list)
+     {
+         FillFromPoolObjectRepList(this.m_refObjects, boLookup, record, list);
+         this.m_bInitialized = 1;
+     }
     
      //---------------------------------------------------------------------------
      protected void BuildObjectIndex()
@@ -1714,6 +1827,20 @@ namespace NET
      {
          base.InitializeDataLink((InternalStorage.PoolObject*)dataStruct);
          m_pXCPECUExtension = dataStruct;
+     }
+
+     public new unsafe void InitializeEnvironment(DataManagement.IBusinessObjectLookupNET* boLookup, DataManagement.IDatabaseEnvironmentNET databaseEnvironmentNET)
+     {
+         base.InitializeEnvironment(boLookup, databaseEnvironmentNET);
+         AddLateInitObject(new LateInitForwarder(InternalDoLateInitialization));
+     }
+
+     // All NET objects exist: resolve the references and fill the sets.
+     public unsafe void InternalDoLateInitialization(ILateInitInfos lateInitInfos)
+     {
+         VXCPLoggingConfigurationSet loggingConfigurations = new VXCPLoggingConfigurationSet();
+         loggingConfigurations.InitializeFromPoolObjectRepList(m_pBOLookup, m_pPoolObject, &m_pXCPECUExtension->LoggingConfigurations);
+         m_LoggingConfigurations = loggingConfigurations;
      }
      #endregion // VDB internal methods.
       

@@ -1,6 +1,7 @@
 namespace FileReaders.AUTOSAR
 {
-    // Native AUTOSAR reader: +16 the embedded AUTOSARReaderMock that runs the conversion (Module1.TryConvertToAutosar).
+    // Native AUTOSAR reader (Module1.ReadAutosarFile): +0 the open infos (DatabaseOpenInfos_InterfaceLevel*), +16 the embedded
+    // AUTOSARReaderMock that runs the conversion (Module1.TryConvertToAutosar).
     [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 24)]
     [System.Runtime.CompilerServices.NativeCppClass]
     internal struct AUTOSARReader

@@ -5,6 +5,8 @@ using System.IO;
 using DataManagement;
 using InternalStorage;
 using InternalStorage.CAN;
+using InternalStorage.Common;
+using Vector.COMdbLib;
 
 namespace FileReaders.DBC
 {
@@ -13,9 +15,11 @@ namespace FileReaders.DBC
     // network into the object pool of a VBusinessObjectFactory: CANBus, CANNode, CANFrame, Signal, MappedSignal and the
     // NodeTxFrameOrPDU / NodeRxSignal relations (InternalStorage.CAN.cs), and links the network to the database record.
     //
-    // Sections read: VERSION, NS_, BS_, BU_, BO_ with its SG_ lines, BO_TX_BU_, SIG_VALTYPE_. The sections of issue 6 (CM_,
-    // BA_DEF_, BA_DEF_DEF_, BA_, VAL_TABLE_, VAL_, EV_, SIG_GROUP_, SG_MUL_VAL_, the multiplexor indicators of SG_) plug
-    // into ParseStatement; until then they are skipped like any unknown section (up to its ';').
+    // Sections read: VERSION, NS_, BS_, BU_, BO_ with its SG_ lines (and their multiplexor indicators), BO_TX_BU_,
+    // SIG_VALTYPE_, CM_, BA_DEF_, BA_DEF_REL_, BA_DEF_DEF_, BA_DEF_DEF_REL_, BA_, BA_REL_, VAL_TABLE_, VAL_, EV_,
+    // ENVVAR_DATA_, SIG_GROUP_, SG_MUL_VAL_; the others are skipped (up to their ';'). Besides the records above: the
+    // attribute definitions and values, textual encodings (value tables, VAL_, enum values), the signals' linear
+    // encodings, env vars and their nodes (InternalStorage.Common.cs), signal groups and multiplexor value ranges.
     // Errors (with the line) go to the parse error list; a statement with a syntax error is skipped, reading goes on.
     //**************************************************************************
     internal unsafe class DBCReader
@@ -65,7 +69,7 @@ namespace FileReaders.DBC
         }
 
         // Reads DBC text: the bytes of the text as chars (Latin-1: Module1.s_FileBytesEncoding.GetString(bytes)), the
-        // network name likewise. Returns false if errors were found.
+        // network name likewise. Returns false if syntax errors were found.
         internal static bool ReadText(string text, string networkName, VBusinessObjectFactory* factory, RecordBuilder* database, IParseErrorManager* parseErrors)
         {
             DBCReader reader = new DBCReader(text, factory, database, parseErrors);
@@ -81,6 +85,9 @@ namespace FileReaders.DBC
             internal RecordBuilder* m_pBuilder;
             internal uint m_Handle;
             internal string m_Name;
+            internal List<uint> m_AttributeValues = new List<uint>();
+            // The BA_REL_ values of the node's relation to a frame (BU_BO_REL_), signal (BU_SG_REL_) or env var (BU_EV_REL_).
+            internal Dictionary<object, List<uint>> m_RelationAttributeValues = new Dictionary<object, List<uint>>();
         }
 
         private class FrameInfo
@@ -93,6 +100,7 @@ namespace FileReaders.DBC
             internal List<NodeInfo> m_Transmitters = new List<NodeInfo>();
             internal List<SignalInfo> m_Signals = new List<SignalInfo>();
             internal Dictionary<string, SignalInfo> m_SignalsByName = new Dictionary<string, SignalInfo>();
+            internal List<uint> m_AttributeValues = new List<uint>();
         }
 
         private class SignalInfo
@@ -104,8 +112,39 @@ namespace FileReaders.DBC
             internal string m_Name;
             internal FrameInfo m_Frame;
             internal List<NodeInfo> m_Receivers = new List<NodeInfo>();
-            // The multiplexor indicator of SG_ ("M", "m<value>", "m<value>M"; null: none) for issue 6.
+            // The multiplexor indicator of SG_ ("M", "m<value>", "m<value>M"; null: none), its value and the SG_ line.
             internal string m_MultiplexorIndicator;
+            internal uint m_MultiplexorValue;
+            internal int m_Line;
+            // SG_MUL_VAL_: the multiplexor and the ranges of its values that select the signal.
+            internal SignalInfo m_Multiplexor;
+            internal List<KeyValuePair<uint, uint>> m_MultiplexorValueRanges = new List<KeyValuePair<uint, uint>>();
+            internal List<SignalInfo> m_MultiplexedSignals = new List<SignalInfo>();
+            internal List<uint> m_AttributeValues = new List<uint>();
+        }
+
+        private class EnvVarInfo
+        {
+            internal RecordBuilder* m_pBuilder;
+            internal uint m_Handle;
+            internal List<NodeInfo> m_Nodes = new List<NodeInfo>();
+            internal List<EnvVarNodeInfo> m_EnvVarNodes = new List<EnvVarNodeInfo>();
+            internal List<uint> m_AttributeValues = new List<uint>();
+        }
+
+        private class EnvVarNodeInfo
+        {
+            internal RecordBuilder* m_pBuilder;
+            internal uint m_Handle;
+            internal NodeInfo m_Node;
+        }
+
+        private class AttributeDefinitionInfo
+        {
+            internal RecordBuilder* m_pBuilder;
+            internal uint m_Handle;
+            internal COMdbLibObjectType m_ObjectType;
+            internal COMdbLibDataType m_DataType;
         }
 
         private VBusinessObjectFactory* m_pFactory;
@@ -126,6 +165,15 @@ namespace FileReaders.DBC
         private List<SignalInfo> m_Signals = new List<SignalInfo>();
         // The frame whose SG_ lines follow (the last BO_).
         private FrameInfo m_CurrentFrame;
+        private List<EnvVarInfo> m_EnvVars = new List<EnvVarInfo>();
+        private Dictionary<string, EnvVarInfo> m_EnvVarsByName = new Dictionary<string, EnvVarInfo>();
+        private List<AttributeDefinitionInfo> m_AttributeDefinitions = new List<AttributeDefinitionInfo>();
+        private Dictionary<string, AttributeDefinitionInfo> m_AttributeDefinitionsByName = new Dictionary<string, AttributeDefinitionInfo>();
+        private List<uint> m_NetworkAttributeValues = new List<uint>();
+        private List<uint> m_GlobalValueTables = new List<uint>();
+        private List<uint> m_SignalGroups = new List<uint>();
+        // The network's name from its DBName attribute (BA_ "DBName"), null: none.
+        private string m_DBName;
 
         private DBCReader(string text, VBusinessObjectFactory* factory, RecordBuilder* database, IParseErrorManager* parseErrors)
         {
@@ -154,6 +202,7 @@ namespace FileReaders.DBC
                 }
                 catch (DBCSyntaxException e)
                 {
+                    m_ErrorCount++;
                     AddError(e.Line, e.Message);
                     SkipStatement();
                 }
@@ -191,8 +240,42 @@ namespace FileReaders.DBC
                 case "SIG_VALTYPE_":
                     ParseSignalValueType();
                     break;
-                // issue 6: CM_, BA_DEF_, BA_DEF_DEF_, BA_, VAL_TABLE_, VAL_, EV_, SIG_GROUP_, SG_MUL_VAL_ go here (and the
-                // multiplexor indicators kept in SignalInfo.m_MultiplexorIndicator are evaluated in Finish).
+                case "CM_":
+                    ParseComment();
+                    break;
+                case "BA_DEF_":
+                case "BA_DEF_REL_":
+                    ParseAttributeDefinition(keyword);
+                    break;
+                case "BA_DEF_DEF_":
+                case "BA_DEF_DEF_REL_":
+                    ParseAttributeDefault(keyword);
+                    break;
+                case "BA_":
+                    ParseAttributeValue();
+                    break;
+                case "BA_REL_":
+                    ParseRelationAttributeValue();
+                    break;
+                case "VAL_TABLE_":
+                    ParseValueTable();
+                    break;
+                case "VAL_":
+                    ParseValueDescriptions();
+                    break;
+                case "EV_":
+                    ParseEnvVar();
+                    break;
+                case "ENVVAR_DATA_":
+                case "EV_DATA_":
+                    ParseEnvVarData(keyword);
+                    break;
+                case "SIG_GROUP_":
+                    ParseSignalGroup();
+                    break;
+                case "SG_MUL_VAL_":
+                    ParseMultiplexorValueRanges();
+                    break;
                 default:
                     SkipStatement();
                     break;
@@ -275,6 +358,10 @@ namespace FileReaders.DBC
             string multiplexorIndicator = null;
             if (Peek().Type == TokenType.Identifier && !Peek().FirstOnLine)
                 multiplexorIndicator = Next().Text;
+            uint multiplexorValue = 0;
+            if (multiplexorIndicator != null && multiplexorIndicator != "M" && !(multiplexorIndicator[0] == 'm'
+                && uint.TryParse(multiplexorIndicator.Substring(1).TrimEnd('M'), NumberStyles.None, CultureInfo.InvariantCulture, out multiplexorValue)))
+                throw new DBCSyntaxException(keyword.Line, "expected the multiplexor indicator (M, m<value> or m<value>M), found '" + multiplexorIndicator + "'");
             ExpectSymbol(":", "after the signal name");
             uint startbit = ExpectUnsigned("the start bit");
             ExpectSymbol("|", "after the start bit");
@@ -314,6 +401,8 @@ namespace FileReaders.DBC
                 AddError(keyword.Line, "signal " + name + " is defined twice in message " + frame.m_Name);
             SignalInfo signal = CreateSignal(frame, name, startbit, bitcount, byteOrderValue == 0u, sign.Text == "-", factor, offset, min, max, unit);
             signal.m_MultiplexorIndicator = multiplexorIndicator;
+            signal.m_MultiplexorValue = multiplexorValue;
+            signal.m_Line = keyword.Line;
             foreach (Token receiver in receivers)
             {
                 NodeInfo node = FindNode(receiver.Text, receiver.Line);
@@ -371,6 +460,493 @@ namespace FileReaders.DBC
                 return;
             }
             ((Signal*)Module1.GetRecord(signal.m_pSignalBuilder))->ValueType = (Vector.COMdbLib.SignalValueType)valueType;
+        }
+
+        // CM_ [BU_ <node> | BO_ <id> | SG_ <id> <signal> | EV_ <env var>] "<comment>" ;
+        private void ParseComment()
+        {
+            RecordBuilder* target;
+            List<uint> attributeValues;
+            COMdbLibObjectType objectType = ParseObjectReference(out target, out attributeValues);
+            string comment = ExpectString("the comment");
+            ExpectSymbol(";", "at the end of CM_");
+            if (target == null)
+                return;
+            int text = Module1.CreatePoolString(m_pFactory, comment);
+            switch (objectType)
+            {
+                case COMdbLibObjectType.kObjNetwork:
+                    ((CANBus*)Module1.GetRecord(target))->Comment = text;
+                    break;
+                case COMdbLibObjectType.kObjNode:
+                    ((CANNode*)Module1.GetRecord(target))->Comment = text;
+                    break;
+                case COMdbLibObjectType.kObjMessage:
+                    ((CANFrame*)Module1.GetRecord(target))->Comment = text;
+                    break;
+                case COMdbLibObjectType.kObjSignal:
+                    ((Signal*)Module1.GetRecord(target))->Comment = text;
+                    break;
+                default:
+                    ((EnvVar*)Module1.GetRecord(target))->Comment = text;
+                    break;
+            }
+        }
+
+        // BA_DEF_ [BU_ | BO_ | SG_ | EV_] "<name>" <type> ; and BA_DEF_REL_ <BU_EV_REL_ | BU_BO_REL_ | BU_SG_REL_> "<name>" <type> ;
+        // with the type INT <min> <max>, HEX <min> <max>, FLOAT <min> <max>, STRING or ENUM "<value>" {, "<value>"}.
+        private void ParseAttributeDefinition(Token keyword)
+        {
+            COMdbLibObjectType objectType = COMdbLibObjectType.kObjNetwork;
+            Token objectToken = Peek();
+            if (objectToken.Type == TokenType.Identifier)
+            {
+                int index = Array.IndexOf(keyword.Text == "BA_DEF_" ? new[] { "BU_", "BO_", "SG_", "EV_" } : new[] { "BU_SG_REL_", "BU_BO_REL_", "BU_EV_REL_" }, Next().Text);
+                if (index < 0)
+                    throw new DBCSyntaxException(objectToken.Line, "expected the object type of the attribute, found " + Describe(objectToken));
+                objectType = keyword.Text == "BA_DEF_" ? (COMdbLibObjectType)(index + 1) : (COMdbLibObjectType)(index + 6);
+            }
+            else if (keyword.Text != "BA_DEF_")
+                throw CreateSyntaxError("expected BU_EV_REL_, BU_BO_REL_ or BU_SG_REL_");
+            string name = ExpectString("the attribute name");
+            Token typeToken = Peek();
+            int dataType = Array.IndexOf(new[] { "INT", "FLOAT", "STRING", "ENUM", "HEX" }, ExpectIdentifier("the attribute type"));
+            if (dataType < 0)
+                throw new DBCSyntaxException(typeToken.Line, "expected the attribute type (INT, HEX, FLOAT, STRING or ENUM), found " + Describe(typeToken));
+            double min = 0.0;
+            double max = 0.0;
+            List<string> enumValues = new List<string>();
+            if (dataType == (int)COMdbLibDataType.kDtypInt || dataType == (int)COMdbLibDataType.kDtypFloat || dataType == (int)COMdbLibDataType.kDtypHex)
+            {
+                min = ExpectDouble("the minimum");
+                max = ExpectDouble("the maximum");
+            }
+            else if (dataType == (int)COMdbLibDataType.kDtypEnum)
+            {
+                enumValues.Add(ExpectString("the first enum value"));
+                while (Peek().Text == "," && Peek().Type == TokenType.Symbol)
+                {
+                    Next();
+                    enumValues.Add(ExpectString("the next enum value"));
+                }
+            }
+            ExpectSymbol(";", "at the end of " + keyword.Text);
+            if (m_AttributeDefinitionsByName.ContainsKey(name))
+            {
+                AddError(keyword.Line, "attribute " + name + " is defined twice");
+                return;
+            }
+            AttributeDefinitionInfo definition = new AttributeDefinitionInfo();
+            definition.m_pBuilder = Module1.CreateRecordBuilder(m_pFactory, (uint)sizeof(AttributeDefinition), 13);
+            definition.m_Handle = Module1.GetRecordHandle(definition.m_pBuilder);
+            definition.m_ObjectType = objectType;
+            definition.m_DataType = (COMdbLibDataType)dataType;
+            AttributeDefinition* record = (AttributeDefinition*)Module1.GetRecord(definition.m_pBuilder);
+            record->ObjectType = objectType;
+            record->DataType = (COMdbLibDataType)dataType;
+            record->Min = min;
+            record->Max = max;
+            record->Name = Module1.CreatePoolString(m_pFactory, name);
+            record->Database.handle = Module1.GetRecordHandle(m_pDatabase);
+            for (int i = 0; i < enumValues.Count; i++)
+                Module1.AddToRecordList(definition.m_pBuilder, &((AttributeDefinition*)Module1.GetRecord(definition.m_pBuilder))->TextualEncodings, CreateTextualEncoding(i, enumValues[i]));
+            m_AttributeDefinitions.Add(definition);
+            m_AttributeDefinitionsByName[name] = definition;
+        }
+
+        // BA_DEF_DEF_ "<name>" <default> ; (and BA_DEF_DEF_REL_): a string for STRING and ENUM attributes, else a number.
+        private void ParseAttributeDefault(Token keyword)
+        {
+            Token nameToken = Peek();
+            AttributeDefinitionInfo definition = FindAttributeDefinition(ExpectString("the attribute name"), null, nameToken.Line);
+            Token value = ExpectAttributeValue(definition, true);
+            ExpectSymbol(";", "at the end of " + keyword.Text);
+            if (definition == null)
+                return;
+            AttributeDefinition* record = (AttributeDefinition*)Module1.GetRecord(definition.m_pBuilder);
+            if (value.Type == TokenType.String)
+                record->DefaultString = Module1.CreatePoolString(m_pFactory, value.Text);
+            else
+                record->DefaultNumber = ParseDouble(value);
+        }
+
+        // BA_ "<name>" [BU_ <node> | BO_ <id> | SG_ <id> <signal> | EV_ <env var>] <value> ; (a string for STRING attributes,
+        // else a number; ENUM: the index of the enum value).
+        private void ParseAttributeValue()
+        {
+            Token nameToken = Peek();
+            string name = ExpectString("the attribute name");
+            RecordBuilder* target;
+            List<uint> attributeValues;
+            COMdbLibObjectType objectType = ParseObjectReference(out target, out attributeValues);
+            AttributeDefinitionInfo definition = FindAttributeDefinition(name, objectType, nameToken.Line);
+            Token value = ExpectAttributeValue(definition, false);
+            ExpectSymbol(";", "at the end of BA_");
+            if (definition == null || target == null)
+                return;
+            attributeValues.Add(CreateAttributeValue(definition, value));
+            if (objectType == COMdbLibObjectType.kObjNetwork && name == "DBName" && value.Type == TokenType.String)
+                m_DBName = value.Text;
+        }
+
+        // BA_REL_ "<name>" <BU_EV_REL_ <node> <env var> | BU_BO_REL_ <node> <id> | BU_SG_REL_ <node> SG_ <id> <signal>> <value> ;
+        private void ParseRelationAttributeValue()
+        {
+            Token nameToken = Peek();
+            string name = ExpectString("the attribute name");
+            Token relation = Peek();
+            string relationName = ExpectIdentifier("BU_EV_REL_, BU_BO_REL_ or BU_SG_REL_");
+            NodeInfo node = FindNode(ExpectIdentifier("the node name"), relation.Line);
+            COMdbLibObjectType objectType;
+            object target;
+            bool related;
+            switch (relationName)
+            {
+                case "BU_EV_REL_":
+                    objectType = COMdbLibObjectType.kRelNodeEnvVar;
+                    EnvVarInfo envVar = FindEnvVar(ExpectIdentifier("the environment variable name"), relation.Line);
+                    target = envVar;
+                    related = envVar != null && envVar.m_Nodes.Contains(node);
+                    break;
+                case "BU_BO_REL_":
+                    objectType = COMdbLibObjectType.kRelNodeTxMsg;
+                    FrameInfo frame = FindFrame(ExpectUnsigned("the message id"), relation.Line);
+                    target = frame;
+                    related = frame != null && frame.m_Transmitters.Contains(node);
+                    break;
+                case "BU_SG_REL_":
+                    objectType = COMdbLibObjectType.kRelNodeRxSig;
+                    if (ExpectIdentifier("SG_") != "SG_")
+                        throw new DBCSyntaxException(relation.Line, "expected SG_ after the node name");
+                    SignalInfo signal = ParseSignalReference(relation.Line);
+                    target = signal;
+                    related = signal != null && signal.m_Receivers.Contains(node);
+                    break;
+                default:
+                    throw new DBCSyntaxException(relation.Line, "expected BU_EV_REL_, BU_BO_REL_ or BU_SG_REL_, found " + Describe(relation));
+            }
+            AttributeDefinitionInfo definition = FindAttributeDefinition(name, objectType, nameToken.Line);
+            Token value = ExpectAttributeValue(definition, false);
+            ExpectSymbol(";", "at the end of BA_REL_");
+            if (definition == null || node == null || target == null)
+                return;
+            if (!related)
+            {
+                AddError(relation.Line, "node " + node.m_Name + " has no " + relationName + " relation to the object of attribute " + name);
+                return;
+            }
+            if (!node.m_RelationAttributeValues.ContainsKey(target))
+                node.m_RelationAttributeValues[target] = new List<uint>();
+            node.m_RelationAttributeValues[target].Add(CreateAttributeValue(definition, value));
+        }
+
+        // VAL_TABLE_ <name> {<value> "<text>"} ;
+        private void ParseValueTable()
+        {
+            string name = ExpectIdentifier("the value table name");
+            List<KeyValuePair<long, string>> values = ParseValueTexts("VAL_TABLE_");
+            RecordBuilder* builder = Module1.CreateRecordBuilder(m_pFactory, (uint)sizeof(GlobalValueTable), 15);
+            GlobalValueTable* record = (GlobalValueTable*)Module1.GetRecord(builder);
+            record->Name = Module1.CreatePoolString(m_pFactory, name);
+            record->Database.handle = Module1.GetRecordHandle(m_pDatabase);
+            foreach (KeyValuePair<long, string> value in values)
+                Module1.AddToRecordList(builder, &((GlobalValueTable*)Module1.GetRecord(builder))->TextualEncodings, CreateTextualEncoding(value.Key, value.Value));
+            m_GlobalValueTables.Add(Module1.GetRecordHandle(builder));
+        }
+
+        // VAL_ <id> <signal> {<value> "<text>"} ; or VAL_ <env var> {<value> "<text>"} ;
+        private void ParseValueDescriptions()
+        {
+            Token first = Peek();
+            SignalInfo signal = null;
+            EnvVarInfo envVar = null;
+            if (first.Type == TokenType.Number)
+                signal = ParseSignalReference(first.Line);
+            else
+                envVar = FindEnvVar(ExpectIdentifier("the message id or the environment variable name"), first.Line);
+            List<KeyValuePair<long, string>> values = ParseValueTexts("VAL_");
+            foreach (KeyValuePair<long, string> value in values)
+            {
+                if (signal != null)
+                    Module1.AddToRecordList(signal.m_pSignalBuilder, &((Signal*)Module1.GetRecord(signal.m_pSignalBuilder))->TextualEncodings, CreateTextualEncoding(value.Key, value.Value));
+                else if (envVar != null)
+                    Module1.AddToRecordList(envVar.m_pBuilder, &((EnvVar*)Module1.GetRecord(envVar.m_pBuilder))->TextualEncodings, CreateTextualEncoding(value.Key, value.Value));
+            }
+        }
+
+        // {<value> "<text>"} ;
+        private List<KeyValuePair<long, string>> ParseValueTexts(string statement)
+        {
+            List<KeyValuePair<long, string>> values = new List<KeyValuePair<long, string>>();
+            while (Peek().Type == TokenType.Number)
+            {
+                long value = ExpectLong("the value");
+                values.Add(new KeyValuePair<long, string>(value, ExpectString("the value's text")));
+            }
+            ExpectSymbol(";", "at the end of " + statement);
+            return values;
+        }
+
+        // EV_ <name> : <0 integer, 1 float, 2 string> [<min>|<max>] "<unit>" <initial value> <id> DUMMY_NODE_VECTOR<access, hex>
+        // <access nodes separated by ','> ; The access: bits 0-1 AccessType (3: read and write), bit 15 data (ENVVAR_DATA_).
+        private void ParseEnvVar()
+        {
+            Token nameToken = Peek();
+            string name = ExpectIdentifier("the environment variable name");
+            ExpectSymbol(":", "after the environment variable name");
+            Token typeToken = Peek();
+            uint type = ExpectUnsigned("the type (0, 1 or 2)");
+            if (type > 2u)
+                throw new DBCSyntaxException(typeToken.Line, "expected the type (0, 1 or 2), found " + Describe(typeToken));
+            ExpectSymbol("[", "before the minimum");
+            double min = ExpectDouble("the minimum");
+            ExpectSymbol("|", "after the minimum");
+            double max = ExpectDouble("the maximum");
+            ExpectSymbol("]", "after the maximum");
+            string unit = ExpectString("the unit");
+            double startValue = ExpectDouble("the initial value");
+            ExpectUnsigned("the environment variable id");
+            Token accessToken = Peek();
+            string access = ExpectIdentifier("the access type (DUMMY_NODE_VECTOR<n>)");
+            uint accessValue;
+            if (!access.StartsWith("DUMMY_NODE_VECTOR", StringComparison.Ordinal)
+                || !uint.TryParse(access.Substring(17), NumberStyles.AllowHexSpecifier, CultureInfo.InvariantCulture, out accessValue))
+                throw new DBCSyntaxException(accessToken.Line, "expected the access type (DUMMY_NODE_VECTOR<n>), found " + Describe(accessToken));
+            List<Token> nodeNames = new List<Token>();
+            nodeNames.Add(Peek());
+            ExpectIdentifier("the access node");
+            while (Peek().Text == "," && Peek().Type == TokenType.Symbol)
+            {
+                Next();
+                nodeNames.Add(Peek());
+                ExpectIdentifier("the access node");
+            }
+            ExpectSymbol(";", "at the end of EV_");
+            if (m_EnvVarsByName.ContainsKey(name))
+            {
+                AddError(nameToken.Line, "environment variable " + name + " is defined twice");
+                return;
+            }
+            EnvVarInfo envVar = new EnvVarInfo();
+            envVar.m_pBuilder = Module1.CreateRecordBuilder(m_pFactory, (uint)sizeof(EnvVar), 2);
+            envVar.m_Handle = Module1.GetRecordHandle(envVar.m_pBuilder);
+            EnvVar* record = (EnvVar*)Module1.GetRecord(envVar.m_pBuilder);
+            record->Name = Module1.CreatePoolString(m_pFactory, name);
+            record->Unit = Module1.CreatePoolString(m_pFactory, unit);
+            record->DataType = (accessValue & 0x8000u) != 0 ? EnvVarDataType.kEvTypeData : (EnvVarDataType)type;
+            record->Min = min;
+            record->Max = max;
+            record->StartValue = startValue;
+            record->AccessType = (EnvVarAccessType)(accessValue & 3u);
+            record->Database.handle = Module1.GetRecordHandle(m_pDatabase);
+            foreach (Token nodeName in nodeNames)
+            {
+                NodeInfo node = FindNode(nodeName.Text, nodeName.Line);
+                if (node == null || envVar.m_Nodes.Contains(node))
+                    continue;
+                EnvVarNodeInfo envVarNode = new EnvVarNodeInfo();
+                envVarNode.m_pBuilder = Module1.CreateRecordBuilder(m_pFactory, (uint)sizeof(EnvVarNode), 4);
+                envVarNode.m_Handle = Module1.GetRecordHandle(envVarNode.m_pBuilder);
+                envVarNode.m_Node = node;
+                ((EnvVarNode*)Module1.GetRecord(envVarNode.m_pBuilder))->EnvVar.handle = envVar.m_Handle;
+                ((EnvVarNode*)Module1.GetRecord(envVarNode.m_pBuilder))->Node.handle = node.m_Handle;
+                envVar.m_Nodes.Add(node);
+                envVar.m_EnvVarNodes.Add(envVarNode);
+            }
+            m_EnvVars.Add(envVar);
+            m_EnvVarsByName[name] = envVar;
+        }
+
+        // ENVVAR_DATA_ <env var> : <data length> ; (EV_DATA_ likewise): the env var holds data of that length.
+        private void ParseEnvVarData(Token keyword)
+        {
+            Token nameToken = Peek();
+            EnvVarInfo envVar = FindEnvVar(ExpectIdentifier("the environment variable name"), nameToken.Line);
+            ExpectSymbol(":", "after the environment variable name");
+            uint dataLength = ExpectUnsigned("the data length");
+            ExpectSymbol(";", "at the end of " + keyword.Text);
+            if (envVar == null)
+                return;
+            EnvVar* record = (EnvVar*)Module1.GetRecord(envVar.m_pBuilder);
+            record->DataType = EnvVarDataType.kEvTypeData;
+            record->DataLength = dataLength;
+        }
+
+        // SIG_GROUP_ <id> <name> <repetitions> : {<signal>} ;
+        private void ParseSignalGroup()
+        {
+            Token idToken = Peek();
+            uint id = ExpectUnsigned("the message id");
+            string name = ExpectIdentifier("the signal group name");
+            ExpectUnsigned("the repetitions");
+            ExpectSymbol(":", "after the repetitions");
+            List<Token> signalNames = new List<Token>();
+            while (Peek().Type == TokenType.Identifier)
+                signalNames.Add(Next());
+            ExpectSymbol(";", "at the end of SIG_GROUP_");
+            FrameInfo frame = FindFrame(id, idToken.Line);
+            if (frame == null)
+                return;
+            List<SignalInfo> signals = new List<SignalInfo>();
+            foreach (Token signalName in signalNames)
+            {
+                SignalInfo signal = FindSignal(frame, signalName.Text, signalName.Line);
+                if (signal != null)
+                    signals.Add(signal);
+            }
+            // The group in the frame starts at its lowest signal.
+            uint bitcount = 0;
+            uint startbit = signals.Count != 0 ? uint.MaxValue : 0u;
+            foreach (SignalInfo signal in signals)
+            {
+                bitcount += ((Signal*)Module1.GetRecord(signal.m_pSignalBuilder))->Bitcount;
+                startbit = Math.Min(startbit, ((MappedSignal*)Module1.GetRecord(signal.m_pMappedSignalBuilder))->Startbit);
+            }
+            RecordBuilder* groupBuilder = Module1.CreateRecordBuilder(m_pFactory, (uint)sizeof(SignalGroup), 9);
+            SignalGroup* group = (SignalGroup*)Module1.GetRecord(groupBuilder);
+            group->Name = Module1.CreatePoolString(m_pFactory, name);
+            group->Bitcount = bitcount;
+            group->DBNetwork.handle = Module1.GetRecordHandle(m_pNetwork);
+            MappedSignalGroupBuilder* mappedGroupBuilder = Module1.CreateMappedSignalGroup(m_pFactory, (FrameBuilder*)frame.m_pBuilder, startbit, (SignalGroupBuilder*)groupBuilder);
+            foreach (SignalInfo signal in signals)
+            {
+                RecordBuilder* groupSignalBuilder = Module1.CreateRecordBuilder(m_pFactory, (uint)sizeof(MappedGroupSignal), 7);
+                ((MappedGroupSignal*)Module1.GetRecord(groupSignalBuilder))->SignalGroup.handle = Module1.GetRecordHandle(groupBuilder);
+                ((MappedGroupSignal*)Module1.GetRecord(groupSignalBuilder))->Signal.handle = signal.m_SignalHandle;
+                Module1.AddToRecordList(groupBuilder, &((SignalGroup*)Module1.GetRecord(groupBuilder))->MappedGroupSignals, Module1.GetRecordHandle(groupSignalBuilder));
+                Module1.AppendSignalGroupRep(mappedGroupBuilder, &Module1.GetMappedSignalGroup(mappedGroupBuilder)->MappedSignals, (MappedSignalBuilder*)signal.m_pMappedSignalBuilder);
+            }
+            m_SignalGroups.Add(Module1.GetRecordHandle(groupBuilder));
+        }
+
+        // SG_MUL_VAL_ <id> <multiplexed signal> <multiplexor signal> <from>-<to> {, <from>-<to>} ;
+        private void ParseMultiplexorValueRanges()
+        {
+            Token idToken = Peek();
+            SignalInfo signal = ParseSignalReference(idToken.Line);
+            Token multiplexorToken = Peek();
+            string multiplexorName = ExpectIdentifier("the multiplexor signal name");
+            List<KeyValuePair<uint, uint>> ranges = new List<KeyValuePair<uint, uint>>();
+            do
+            {
+                if (ranges.Count != 0)
+                    Next();
+                uint from = ExpectUnsigned("the lower bound");
+                uint to;
+                // "<from>-<to>" reads as the numbers <from> and -<to>.
+                Token toToken = Peek();
+                if (toToken.Type == TokenType.Number && toToken.Text.StartsWith("-", StringComparison.Ordinal))
+                {
+                    Next();
+                    if (!uint.TryParse(toToken.Text.Substring(1), NumberStyles.None, CultureInfo.InvariantCulture, out to))
+                        throw new DBCSyntaxException(toToken.Line, "expected the upper bound (an unsigned integer), found " + Describe(toToken));
+                }
+                else
+                {
+                    ExpectSymbol("-", "between the bounds");
+                    to = ExpectUnsigned("the upper bound");
+                }
+                ranges.Add(new KeyValuePair<uint, uint>(from, to));
+            }
+            while (Peek().Text == "," && Peek().Type == TokenType.Symbol);
+            ExpectSymbol(";", "at the end of SG_MUL_VAL_");
+            if (signal == null)
+                return;
+            SignalInfo multiplexor = FindSignal(signal.m_Frame, multiplexorName, multiplexorToken.Line);
+            if (multiplexor == null)
+                return;
+            signal.m_Multiplexor = multiplexor;
+            signal.m_MultiplexorValueRanges.AddRange(ranges);
+        }
+
+        // The object of CM_ and BA_: nothing (the network), BU_ <node>, BO_ <id>, SG_ <id> <signal> or EV_ <env var>. Its
+        // type, its record and its attribute values (target null: not found, reported).
+        private COMdbLibObjectType ParseObjectReference(out RecordBuilder* target, out List<uint> attributeValues)
+        {
+            target = null;
+            attributeValues = null;
+            Token token = Peek();
+            if (token.Type != TokenType.Identifier)
+            {
+                target = m_pNetwork;
+                attributeValues = m_NetworkAttributeValues;
+                return COMdbLibObjectType.kObjNetwork;
+            }
+            Next();
+            switch (token.Text)
+            {
+                case "BU_":
+                    NodeInfo node = FindNode(ExpectIdentifier("the node name"), token.Line);
+                    if (node != null)
+                    {
+                        target = node.m_pBuilder;
+                        attributeValues = node.m_AttributeValues;
+                    }
+                    return COMdbLibObjectType.kObjNode;
+                case "BO_":
+                    FrameInfo frame = FindFrame(ExpectUnsigned("the message id"), token.Line);
+                    if (frame != null)
+                    {
+                        target = frame.m_pBuilder;
+                        attributeValues = frame.m_AttributeValues;
+                    }
+                    return COMdbLibObjectType.kObjMessage;
+                case "SG_":
+                    SignalInfo signal = ParseSignalReference(token.Line);
+                    if (signal != null)
+                    {
+                        target = signal.m_pSignalBuilder;
+                        attributeValues = signal.m_AttributeValues;
+                    }
+                    return COMdbLibObjectType.kObjSignal;
+                case "EV_":
+                    EnvVarInfo envVar = FindEnvVar(ExpectIdentifier("the environment variable name"), token.Line);
+                    if (envVar != null)
+                    {
+                        target = envVar.m_pBuilder;
+                        attributeValues = envVar.m_AttributeValues;
+                    }
+                    return COMdbLibObjectType.kObjEnvVar;
+                default:
+                    throw new DBCSyntaxException(token.Line, "expected BU_, BO_, SG_ or EV_, found " + Describe(token));
+            }
+        }
+
+        // <id> <signal>: the signal of a frame (null: not found, reported).
+        private SignalInfo ParseSignalReference(int line)
+        {
+            FrameInfo frame = FindFrame(ExpectUnsigned("the message id"), line);
+            string name = ExpectIdentifier("the signal name");
+            return frame != null ? FindSignal(frame, name, line) : null;
+        }
+
+        // The definition of an attribute for objects of the type (null: any type); an error if there is none.
+        private AttributeDefinitionInfo FindAttributeDefinition(string name, COMdbLibObjectType? objectType, int line)
+        {
+            AttributeDefinitionInfo definition;
+            if (!m_AttributeDefinitionsByName.TryGetValue(name, out definition))
+            {
+                AddError(line, "attribute " + name + " is not defined (BA_DEF_)");
+                return null;
+            }
+            if (objectType != null && definition.m_ObjectType != objectType)
+            {
+                AddError(line, "attribute " + name + " is not defined for " + objectType);
+                return null;
+            }
+            return definition;
+        }
+
+        // The value of an attribute: a string for STRING attributes (and for ENUM if enumAsText), else a number.
+        private Token ExpectAttributeValue(AttributeDefinitionInfo definition, bool enumAsText)
+        {
+            if (definition == null)
+                return Peek().Type == TokenType.String ? Next() : Expect(TokenType.Number, "the attribute value");
+            if (definition.m_DataType == COMdbLibDataType.kDtypString || (enumAsText && definition.m_DataType == COMdbLibDataType.kDtypEnum))
+                return Expect(TokenType.String, "the attribute value (a string)");
+            Token value = Expect(TokenType.Number, "the attribute value (a number)");
+            ParseDouble(value);
+            return value;
         }
 
         // Skips the rest of a statement: up to its ';', or to the next line that starts a statement (a keyword; after a
@@ -457,6 +1033,16 @@ namespace FileReaders.DBC
             signalRecord->Factor = factor;
             signalRecord->Offset = offset;
             signalRecord->Unit = Module1.CreatePoolString(m_pFactory, unit);
+            // The linear encoding of SG_ over the raw values of the signal's bitcount.
+            RecordBuilder* encodingBuilder = Module1.CreateRecordBuilder(m_pFactory, (uint)sizeof(LinearEncoding), 10);
+            LinearEncoding* encoding = (LinearEncoding*)Module1.GetRecord(encodingBuilder);
+            int bits = (int)Math.Min(bitcount, 64u);
+            encoding->LowerBound = isSigned && bits > 0 ? (bits == 64 ? long.MinValue : -(1L << (bits - 1))) : 0L;
+            encoding->UpperBound = bits == 0 ? 0L : isSigned ? -(encoding->LowerBound + 1L) : (bits >= 63 ? long.MaxValue : (1L << bits) - 1L);
+            encoding->Factor = factor;
+            encoding->Offset = offset;
+            encoding->Unit = signalRecord->Unit;
+            Module1.AddToRecordList(signal.m_pSignalBuilder, &((Signal*)Module1.GetRecord(signal.m_pSignalBuilder))->LinearEncodings, Module1.GetRecordHandle(encodingBuilder));
 
             signal.m_pMappedSignalBuilder = Module1.CreateRecordBuilder(m_pFactory, (uint)sizeof(MappedSignal), 1);
             signal.m_MappedSignalHandle = Module1.GetRecordHandle(signal.m_pMappedSignalBuilder);
@@ -474,6 +1060,30 @@ namespace FileReaders.DBC
             return signal;
         }
 
+        // A textual encoding: the text of one raw value. Returns its handle.
+        private uint CreateTextualEncoding(long value, string text)
+        {
+            RecordBuilder* builder = Module1.CreateRecordBuilder(m_pFactory, (uint)sizeof(TextualEncoding), 11);
+            TextualEncoding* record = (TextualEncoding*)Module1.GetRecord(builder);
+            record->LowerBound = value;
+            record->UpperBound = value;
+            record->Text = Module1.CreatePoolString(m_pFactory, text);
+            return Module1.GetRecordHandle(builder);
+        }
+
+        // An attribute value (a string, or a number) of a definition. Returns its handle.
+        private uint CreateAttributeValue(AttributeDefinitionInfo definition, Token value)
+        {
+            RecordBuilder* builder = Module1.CreateRecordBuilder(m_pFactory, (uint)sizeof(AttributeValue), 14);
+            AttributeValue* record = (AttributeValue*)Module1.GetRecord(builder);
+            if (value.Type == TokenType.String)
+                record->StringValue = Module1.CreatePoolString(m_pFactory, value.Text);
+            else
+                record->NumberValue = ParseDouble(value);
+            record->AttributeDefinition.handle = definition.m_Handle;
+            return Module1.GetRecordHandle(builder);
+        }
+
         // The relations, once all statements are read. Each pass appends to one list per record, so that a list's entries
         // stay together in its record's buffer.
         private void Finish()
@@ -481,14 +1091,22 @@ namespace FileReaders.DBC
             // Who sends what: NodeTxFrameOrPDU records (frame +44, node +28), then frame +64 / node +60.
             foreach (FrameInfo frame in m_Frames)
                 foreach (NodeInfo node in frame.m_Transmitters)
-                    Module1.CreateTxFrameOrPdu(m_pFactory, (FlexRayNodeStorage*)node.m_pBuilder, (FrameBuilder*)frame.m_pBuilder);
+                {
+                    RecordBuilder* nodeTx = (RecordBuilder*)Module1.CreateTxFrameOrPdu(m_pFactory, (FlexRayNodeStorage*)node.m_pBuilder, (FrameBuilder*)frame.m_pBuilder);
+                    foreach (uint value in GetRelationAttributeValues(node, frame))
+                        Module1.AddToRecordList(nodeTx, &((NodeTxFrameOrPDU*)Module1.GetRecord(nodeTx))->AttributeValues, value);
+                }
             foreach (FrameInfo frame in m_Frames)
                 foreach (NodeInfo node in frame.m_Transmitters)
                     Module1.LinkTxFrameToNode(m_pFactory, (FrameBuilder*)frame.m_pBuilder, (FlexRayNodeStorage*)node.m_pBuilder);
             // Who receives what: NodeRxSignal records (node +36, mapped signal +28).
             foreach (SignalInfo signal in m_Signals)
                 foreach (NodeInfo node in signal.m_Receivers)
-                    Module1.CreateRxMappedSignal(m_pFactory, (MappedSignalBuilder*)signal.m_pMappedSignalBuilder, (FlexRayNodeStorage*)node.m_pBuilder);
+                {
+                    RecordBuilder* nodeRx = (RecordBuilder*)Module1.CreateRxMappedSignal(m_pFactory, (MappedSignalBuilder*)signal.m_pMappedSignalBuilder, (FlexRayNodeStorage*)node.m_pBuilder);
+                    foreach (uint value in GetRelationAttributeValues(node, signal))
+                        Module1.AddToRecordList(nodeRx, &((NodeRxSignal*)Module1.GetRecord(nodeRx))->AttributeValues, value);
+                }
 
             Dictionary<NodeInfo, List<FrameInfo>> rxFramesOfNode = new Dictionary<NodeInfo, List<FrameInfo>>();
             foreach (FrameInfo frame in m_Frames)
@@ -540,6 +1158,117 @@ namespace FileReaders.DBC
                 Module1.AddToRecordList(m_pNetwork, &((CANBus*)Module1.GetRecord(m_pNetwork))->Signals, signal.m_SignalHandle);
             foreach (SignalInfo signal in m_Signals)
                 Module1.AddToRecordList(m_pNetwork, &((CANBus*)Module1.GetRecord(m_pNetwork))->MappedSignals, signal.m_MappedSignalHandle);
+            foreach (uint signalGroup in m_SignalGroups)
+                Module1.AddToRecordList(m_pNetwork, &((CANBus*)Module1.GetRecord(m_pNetwork))->SignalGroups, signalGroup);
+
+            FinishMultiplexing();
+            FinishEnvVars();
+            FinishAttributes();
+            foreach (uint valueTable in m_GlobalValueTables)
+                Module1.AddToRecordList(m_pDatabase, &((Database*)Module1.GetRecord(m_pDatabase))->GlobalValueTables, valueTable);
+            if (!string.IsNullOrEmpty(m_DBName))
+            {
+                CANBus* network = (CANBus*)Module1.GetRecord(m_pNetwork);
+                network->Name = Module1.CreatePoolString(m_pFactory, m_DBName);
+                network->LongName = network->Name;
+            }
+        }
+
+        // Multiplexing: M (multiplexor), m<value> (multiplexed, by the frame's M signal), m<value>M (both) of SG_; a
+        // multiplexed signal's multiplexor and value ranges from SG_MUL_VAL_ where it has one.
+        private void FinishMultiplexing()
+        {
+            foreach (FrameInfo frame in m_Frames)
+            {
+                SignalInfo frameMultiplexor = frame.m_Signals.Find(signal => signal.m_MultiplexorIndicator == "M");
+                foreach (SignalInfo signal in frame.m_Signals)
+                {
+                    string indicator = signal.m_MultiplexorIndicator;
+                    if (indicator == null)
+                        continue;
+                    ((MappedSignal*)Module1.GetRecord(signal.m_pMappedSignalBuilder))->IsMultiplexor = (byte)(indicator.EndsWith("M", StringComparison.Ordinal) ? 1 : 0);
+                    if (indicator == "M")
+                        continue;
+                    SignalInfo multiplexor = signal.m_Multiplexor ?? frameMultiplexor;
+                    if (multiplexor == null)
+                    {
+                        AddError(signal.m_Line, "message " + frame.m_Name + " has no multiplexor signal (M) for signal " + signal.m_Name);
+                        continue;
+                    }
+                    ((MappedSignal*)Module1.GetRecord(signal.m_pMappedSignalBuilder))->Multiplexor.handle = multiplexor.m_MappedSignalHandle;
+                    if (signal.m_MultiplexorValueRanges.Count == 0)
+                        signal.m_MultiplexorValueRanges.Add(new KeyValuePair<uint, uint>(signal.m_MultiplexorValue, signal.m_MultiplexorValue));
+                    foreach (KeyValuePair<uint, uint> range in signal.m_MultiplexorValueRanges)
+                    {
+                        RecordBuilder* rangeBuilder = Module1.CreateRecordBuilder(m_pFactory, (uint)sizeof(MultiplexorValueRange), 12);
+                        ((MultiplexorValueRange*)Module1.GetRecord(rangeBuilder))->LowerBound = range.Key;
+                        ((MultiplexorValueRange*)Module1.GetRecord(rangeBuilder))->UpperBound = range.Value;
+                        Module1.AddToRecordList(signal.m_pMappedSignalBuilder, &((MappedSignal*)Module1.GetRecord(signal.m_pMappedSignalBuilder))->MultiplexorValueRanges, Module1.GetRecordHandle(rangeBuilder));
+                    }
+                    multiplexor.m_MultiplexedSignals.Add(signal);
+                }
+            }
+            foreach (SignalInfo multiplexor in m_Signals)
+                foreach (SignalInfo signal in multiplexor.m_MultiplexedSignals)
+                    Module1.AddToRecordList(multiplexor.m_pMappedSignalBuilder, &((MappedSignal*)Module1.GetRecord(multiplexor.m_pMappedSignalBuilder))->MultiplexedSignals, signal.m_MappedSignalHandle);
+        }
+
+        // The env vars of the database, their nodes and the nodes' env vars.
+        private void FinishEnvVars()
+        {
+            foreach (EnvVarInfo envVar in m_EnvVars)
+                Module1.AddToRecordList(m_pDatabase, &((Database*)Module1.GetRecord(m_pDatabase))->EnvVars, envVar.m_Handle);
+            foreach (EnvVarInfo envVar in m_EnvVars)
+            {
+                foreach (NodeInfo node in envVar.m_Nodes)
+                    Module1.AddToRecordList(envVar.m_pBuilder, &((EnvVar*)Module1.GetRecord(envVar.m_pBuilder))->Nodes, node.m_Handle);
+                foreach (EnvVarNodeInfo envVarNode in envVar.m_EnvVarNodes)
+                    Module1.AddToRecordList(envVar.m_pBuilder, &((EnvVar*)Module1.GetRecord(envVar.m_pBuilder))->EnvVarNodes, envVarNode.m_Handle);
+            }
+            foreach (NodeInfo node in m_Nodes)
+                foreach (EnvVarInfo envVar in m_EnvVars)
+                    if (envVar.m_Nodes.Contains(node))
+                        Module1.AddToRecordList(node.m_pBuilder, &((CANNode*)Module1.GetRecord(node.m_pBuilder))->EnvVars, envVar.m_Handle);
+            foreach (NodeInfo node in m_Nodes)
+                foreach (EnvVarInfo envVar in m_EnvVars)
+                    foreach (EnvVarNodeInfo envVarNode in envVar.m_EnvVarNodes)
+                        if (envVarNode.m_Node == node)
+                            Module1.AddToRecordList(node.m_pBuilder, &((CANNode*)Module1.GetRecord(node.m_pBuilder))->EnvVarNodes, envVarNode.m_Handle);
+        }
+
+        // The attribute definitions of the database and the attribute values of the objects (BA_REL_: see the relations).
+        private void FinishAttributes()
+        {
+            foreach (AttributeDefinitionInfo definition in m_AttributeDefinitions)
+                Module1.AddToRecordList(m_pDatabase, &((Database*)Module1.GetRecord(m_pDatabase))->AttributeDefinitions, definition.m_Handle);
+            foreach (uint value in m_NetworkAttributeValues)
+                Module1.AddToRecordList(m_pNetwork, &((CANBus*)Module1.GetRecord(m_pNetwork))->AttributeValues, value);
+            foreach (NodeInfo node in m_Nodes)
+                foreach (uint value in node.m_AttributeValues)
+                    Module1.AddToRecordList(node.m_pBuilder, &((CANNode*)Module1.GetRecord(node.m_pBuilder))->AttributeValues, value);
+            foreach (FrameInfo frame in m_Frames)
+                foreach (uint value in frame.m_AttributeValues)
+                    Module1.AddToRecordList(frame.m_pBuilder, &((CANFrame*)Module1.GetRecord(frame.m_pBuilder))->AttributeValues, value);
+            foreach (SignalInfo signal in m_Signals)
+                foreach (uint value in signal.m_AttributeValues)
+                    Module1.AddToRecordList(signal.m_pSignalBuilder, &((Signal*)Module1.GetRecord(signal.m_pSignalBuilder))->AttributeValues, value);
+            foreach (EnvVarInfo envVar in m_EnvVars)
+            {
+                foreach (uint value in envVar.m_AttributeValues)
+                    Module1.AddToRecordList(envVar.m_pBuilder, &((EnvVar*)Module1.GetRecord(envVar.m_pBuilder))->AttributeValues, value);
+                foreach (EnvVarNodeInfo envVarNode in envVar.m_EnvVarNodes)
+                    foreach (uint value in GetRelationAttributeValues(envVarNode.m_Node, envVar))
+                        Module1.AddToRecordList(envVarNode.m_pBuilder, &((EnvVarNode*)Module1.GetRecord(envVarNode.m_pBuilder))->AttributeValues, value);
+            }
+        }
+
+        // The BA_REL_ values of a node's relation to a frame, signal or env var.
+        private static List<uint> GetRelationAttributeValues(NodeInfo node, object target)
+        {
+            List<uint> values;
+            if (!node.m_RelationAttributeValues.TryGetValue(target, out values))
+                return new List<uint>();
+            return values;
         }
 
         // The node of a name (null for Vector__XXX; an error if BU_ has no such node).
@@ -559,6 +1288,22 @@ namespace FileReaders.DBC
             if (!m_FramesByID.TryGetValue(id, out frame))
                 AddError(line, "message id " + id + " is not defined");
             return frame;
+        }
+
+        private SignalInfo FindSignal(FrameInfo frame, string name, int line)
+        {
+            SignalInfo signal;
+            if (!frame.m_SignalsByName.TryGetValue(name, out signal))
+                AddError(line, "message " + frame.m_Name + " has no signal " + name);
+            return signal;
+        }
+
+        private EnvVarInfo FindEnvVar(string name, int line)
+        {
+            EnvVarInfo envVar;
+            if (!m_EnvVarsByName.TryGetValue(name, out envVar))
+                AddError(line, "environment variable " + name + " is not defined (EV_)");
+            return envVar;
         }
 
         // The data length code of a frame of size bytes (CAN FD sizes above 8 bytes: codes 9 to 15).
@@ -581,9 +1326,9 @@ namespace FileReaders.DBC
             return 15;
         }
 
+        // A syntax error makes the open fail (FatalOpenError); a mistake in the content is only reported.
         private void AddError(int line, string message)
         {
-            m_ErrorCount++;
             Module1.AddParseError(m_pParseErrors, line, message);
         }
 
@@ -677,6 +1422,23 @@ namespace FileReaders.DBC
             uint value;
             if (!uint.TryParse(token.Text, NumberStyles.None, CultureInfo.InvariantCulture, out value))
                 throw new DBCSyntaxException(token.Line, "expected " + what + " (an unsigned integer), found " + Describe(token));
+            return value;
+        }
+
+        private long ExpectLong(string what)
+        {
+            Token token = Expect(TokenType.Number, what);
+            long value;
+            if (!long.TryParse(token.Text, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out value))
+                throw new DBCSyntaxException(token.Line, "expected " + what + " (an integer), found " + Describe(token));
+            return value;
+        }
+
+        private double ParseDouble(Token token)
+        {
+            double value;
+            if (!double.TryParse(token.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+                throw new DBCSyntaxException(token.Line, "expected a number, found " + Describe(token));
             return value;
         }
 
