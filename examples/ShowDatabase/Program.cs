@@ -116,10 +116,13 @@ namespace ShowDatabase
                 if (lin != null)
                 {
                     Console.WriteLine(string.Format("LIN {0} (language {1}) {2} bit/s, master {3} time base {4} ms jitter {5} ms", lin.ProtocolVersion,
-                        database.LINLanguageVersion, lin.BaudRate, lin.LINMasterNode.Name, lin.LINMasterNode.Timebase, lin.LINMasterNode.Jitter));
+                        database.LINLanguageVersion, lin.BaudRate, lin.LINMasterNode?.Name, lin.LINMasterNode?.Timebase, lin.LINMasterNode?.Jitter));
+                    uint value = 0;
                     foreach (ILINSlaveNode slave in lin.LINSlaveNodes)
                         Console.WriteLine(string.Format("  slave {0} LIN {1} NAD 0x{2:X} configurable frames {3}", slave.Name, slave.ProtocolVersion,
-                            slave.ConfiguredNAD, string.Join(",", slave.ConfigurableFrames.Select(frame => frame.LINFrame.Name))));
+                            slave.ConfiguredNAD, string.Join(",", slave.ConfigurableFrames.Select(frame => frame.LINFrame.Name)))
+                            + " bitrates " + string.Join(",", slave.NCFSpecialNodeValues.Bitrates.Select(b => b.Min + "-" + b.Max)) + " NADs " + string.Join(",", slave.NCFSpecialNodeValues.NADs.Select(n => n.Min + "-" + n.Max))
+                            + " SIDs " + string.Join(",", slave.NCFSpecialNodeValues.SIDs.Select(s => s.SID.ToString("X"))) + " supplier " + (slave.GetSupplierID(ref value).PropertyNotAvailable ? "-" : value.ToString("X")));
                     foreach (ILINFrame frame in lin.LINFrames)
                         Console.WriteLine("  " + frame.FrameType + " " + frame.Name + " " + frame.CSModel);
                     foreach (ILINScheduleTable table in lin.LINScheduleTables)

@@ -292,7 +292,7 @@ namespace InternalStorage.LIN
         internal PoolObjectRep ResponseErrorSignal;
         internal PoolObjectRepList FaultStateSignals;
         internal PoolObjectRepList ConfigurableFrames;
-        // NCF (issue 8)
+        // NCF: the node's NCFBitrate, NCFSID and NCFNAD records
         internal PoolObjectRepList Bitrates;
         internal PoolObjectRepList SIDs;
         internal PoolObjectRepList NADs;
@@ -350,28 +350,33 @@ namespace InternalStorage.LIN
         internal LINScheduleTableSlot m_LINScheduleTableSlot;
     }
 
-    // Pool record of an NCF bitrate (factory 55).
+    // Pool record of an NCF bitrate (factory 55): a range in bit/s (a fixed or selectable bitrate: Min = Max).
     [StructLayout(LayoutKind.Sequential)]
     [NativeCppClass]
     internal struct NCFBitrate
     {
         internal PoolObject poolObject;
+        internal uint Min;
+        internal uint Max;
     }
 
-    // Pool record of an NCF SID (factory 56).
+    // Pool record of an NCF SID (factory 56): a supported diagnostic service.
     [StructLayout(LayoutKind.Sequential)]
     [NativeCppClass]
     internal struct NCFSID
     {
         internal PoolObject poolObject;
+        internal int SID;
     }
 
-    // Pool record of an NCF NAD (factory 57).
+    // Pool record of an NCF NAD (factory 57): a range of NADs (a NAD of a list: Min = Max).
     [StructLayout(LayoutKind.Sequential)]
     [NativeCppClass]
     internal struct NCFNAD
     {
         internal PoolObject poolObject;
+        internal uint Min;
+        internal uint Max;
     }
 
     // Pool record of an LDF encoding type (factory 58).

@@ -201,7 +201,7 @@ namespace NET
         case Vector.COMdbLib.DatabaseFileType.kFileTypeLDF:
           return FileReaders.LDF.LDFReader.ReadFile(dbFile, factory, openInfos, database, parseErrors);
         case Vector.COMdbLib.DatabaseFileType.kFileTypeNCF:
-          throw new NotImplementedException(); // issue 8: NCF reader
+          return FileReaders.NCF.NCFReader.ReadFile(dbFile, factory, openInfos, database, parseErrors);
         case Vector.COMdbLib.DatabaseFileType.kFileTypeXML:
           FileReaders.NetworkScanner scanner = new FileReaders.NetworkScanner(new FileInfo(dbFile));
           if (scanner.GetFileType() == FileReaders.FileScanner._InternalXMLFileType.m_FibexXmlFile)

@@ -23,7 +23,7 @@ namespace NET
     {
       get
       {
-        throw new NotImplementedException(); // issue 8: minimum bitrate of the NCFBitrate record (laid out by the NCF reader)
+        return m_pNCFBitrate->Min;
       }
     }
 
@@ -31,7 +31,7 @@ namespace NET
     {
       get
       {
-        throw new NotImplementedException(); // issue 8: maximum bitrate of the NCFBitrate record (laid out by the NCF reader)
+        return m_pNCFBitrate->Max;
       }
     }
 

@@ -23,7 +23,7 @@ namespace NET
     {
       get
       {
-        throw new NotImplementedException(); // issue 8: lowest NAD of the NCFNAD record (laid out by the NCF reader)
+        return m_pNCFNAD->Min;
       }
     }
 
@@ -31,7 +31,7 @@ namespace NET
     {
       get
       {
-        throw new NotImplementedException(); // issue 8: highest NAD of the NCFNAD record (laid out by the NCF reader)
+        return m_pNCFNAD->Max;
       }
     }
 

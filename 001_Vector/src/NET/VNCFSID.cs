@@ -23,7 +23,7 @@ namespace NET
     {
       get
       {
-        throw new NotImplementedException(); // issue 8: supplier ID extension of the NCFSID record (laid out by the NCF reader)
+        return m_pNCFSID->SID;
       }
     }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using DataManagement;
 using InternalStorage;
 using InternalStorage.CAN;
@@ -22,7 +21,7 @@ namespace FileReaders.DBC
     // encodings, env vars and their nodes (InternalStorage.Common.cs), signal groups and multiplexor value ranges.
     // Errors (with the line) go to the parse error list; a statement with a syntax error is skipped, reading goes on.
     //**************************************************************************
-    internal unsafe class DBCReader
+    internal unsafe class DBCReader : TextFileReaderBase
     {
         // The DBC name of "no node" (transmitter or receiver).
         private const string NoNodeName = "Vector__XXX";
@@ -44,37 +43,14 @@ namespace FileReaders.DBC
         // Reads a DBC file (OpenDatabase). The network is named after the file.
         internal static bool ReadFile(string dbFile, VBusinessObjectFactory* factory, DatabaseOpenInfos_InterfaceLevel* openInfos, RecordBuilder* database, IParseErrorManager* parseErrors)
         {
-            byte[] bytes;
-            try
-            {
-                bytes = File.ReadAllBytes(dbFile);
-            }
-            catch (IOException e)
-            {
-                Module1.AddParseError(parseErrors, 0, "The file can't be read: " + e.Message);
-                return false;
-            }
-            catch (UnauthorizedAccessException e)
-            {
-                Module1.AddParseError(parseErrors, 0, "The file can't be read: " + e.Message);
-                return false;
-            }
-            // Each char one byte of the file (a UTF-8 byte order mark left out).
-            int start = bytes.Length >= 3 && bytes[0] == 0xEF && bytes[1] == 0xBB && bytes[2] == 0xBF ? 3 : 0;
-            string text = Module1.s_FileBytesEncoding.GetString(bytes, start, bytes.Length - start);
-            // The network's name: the file's name, its bytes as in the open infos' path (the database's encoding).
-            int path = openInfos->m_PoolLevel.m_strDatabaseFile;
-            string pathBytes = new string((sbyte*)path, 0, ((ATL.CStringData*)(path - 16))->nDataLength, Module1.s_FileBytesEncoding);
-            return ReadText(text, Path.GetFileNameWithoutExtension(pathBytes), factory, database, parseErrors);
+            return ReadFile(dbFile, openInfos, new DBCReader(factory, database, parseErrors));
         }
 
         // Reads DBC text: the bytes of the text as chars (Latin-1: Module1.s_FileBytesEncoding.GetString(bytes)), the
         // network name likewise. Returns false if syntax errors were found.
         internal static bool ReadText(string text, string networkName, VBusinessObjectFactory* factory, RecordBuilder* database, IParseErrorManager* parseErrors)
         {
-            DBCReader reader = new DBCReader(text, factory, database, parseErrors);
-            reader.Read(networkName);
-            return reader.m_ErrorCount == 0;
+            return new DBCReader(factory, database, parseErrors).ReadText(text, networkName);
         }
 
         #endregion
@@ -147,16 +123,7 @@ namespace FileReaders.DBC
             internal COMdbLibDataType m_DataType;
         }
 
-        private VBusinessObjectFactory* m_pFactory;
-        private RecordBuilder* m_pDatabase;
         private RecordBuilder* m_pNetwork;
-        private IParseErrorManager* m_pParseErrors;
-        private int m_ErrorCount;
-
-        private List<Token> m_Tokens;
-        private int m_Position;
-        // The statement being read is one line (BO_, SG_): its tokens must not go on in the next line.
-        private bool m_bLineBound;
 
         private List<NodeInfo> m_Nodes = new List<NodeInfo>();
         private Dictionary<string, NodeInfo> m_NodesByName = new Dictionary<string, NodeInfo>();
@@ -175,42 +142,22 @@ namespace FileReaders.DBC
         // The network's name from its DBName attribute (BA_ "DBName"), null: none.
         private string m_DBName;
 
-        private DBCReader(string text, VBusinessObjectFactory* factory, RecordBuilder* database, IParseErrorManager* parseErrors)
+        private DBCReader(VBusinessObjectFactory* factory, RecordBuilder* database, IParseErrorManager* parseErrors)
+            : base(factory, database, parseErrors, false)
         {
-            m_pFactory = factory;
-            m_pDatabase = database;
-            m_pParseErrors = parseErrors;
-            m_Tokens = Tokenize(text);
-            m_Position = 0;
         }
 
         #endregion
         #region Statements
 
-        private void Read(string networkName)
+        protected override void Read(string networkName)
         {
             CreateNetwork(networkName);
-            while (Peek().Type != TokenType.End)
-            {
-                Token keyword = Next();
-                m_bLineBound = false;
-                try
-                {
-                    if (keyword.Type != TokenType.Identifier)
-                        throw new DBCSyntaxException(keyword.Line, "unexpected " + Describe(keyword) + " at the start of a statement");
-                    ParseStatement(keyword);
-                }
-                catch (DBCSyntaxException e)
-                {
-                    m_ErrorCount++;
-                    AddError(e.Line, e.Message);
-                    SkipStatement();
-                }
-            }
+            ReadStatements();
             Finish();
         }
 
-        private void ParseStatement(Token keyword)
+        protected override void ParseStatement(Token keyword)
         {
             if (keyword.Text != "BO_" && keyword.Text != "SG_")
                 m_CurrentFrame = null;
@@ -353,7 +300,7 @@ namespace FileReaders.DBC
             m_bLineBound = true;
             FrameInfo frame = m_CurrentFrame;
             if (frame == null)
-                throw new DBCSyntaxException(keyword.Line, "SG_ outside of a message (BO_)");
+                throw new SyntaxException(keyword.Line, "SG_ outside of a message (BO_)");
             string name = ExpectIdentifier("the signal name");
             string multiplexorIndicator = null;
             if (Peek().Type == TokenType.Identifier && !Peek().FirstOnLine)
@@ -361,7 +308,7 @@ namespace FileReaders.DBC
             uint multiplexorValue = 0;
             if (multiplexorIndicator != null && multiplexorIndicator != "M" && !(multiplexorIndicator[0] == 'm'
                 && uint.TryParse(multiplexorIndicator.Substring(1).TrimEnd('M'), NumberStyles.None, CultureInfo.InvariantCulture, out multiplexorValue)))
-                throw new DBCSyntaxException(keyword.Line, "expected the multiplexor indicator (M, m<value> or m<value>M), found '" + multiplexorIndicator + "'");
+                throw new SyntaxException(keyword.Line, "expected the multiplexor indicator (M, m<value> or m<value>M), found '" + multiplexorIndicator + "'");
             ExpectSymbol(":", "after the signal name");
             uint startbit = ExpectUnsigned("the start bit");
             ExpectSymbol("|", "after the start bit");
@@ -370,7 +317,7 @@ namespace FileReaders.DBC
             Token byteOrder = Peek();
             uint byteOrderValue = ExpectUnsigned("the byte order (0 or 1)");
             if (byteOrderValue > 1u)
-                throw new DBCSyntaxException(byteOrder.Line, "expected the byte order (0 or 1), found " + Describe(byteOrder));
+                throw new SyntaxException(byteOrder.Line, "expected the byte order (0 or 1), found " + Describe(byteOrder));
             Token sign = Peek();
             if (sign.Type != TokenType.Symbol || (sign.Text != "+" && sign.Text != "-") || sign.FirstOnLine)
                 throw CreateSyntaxError("expected the value type (+ or -)");
@@ -449,7 +396,7 @@ namespace FileReaders.DBC
             uint valueType = ExpectUnsigned("the value type (0, 1 or 2)");
             ExpectSymbol(";", "at the end of SIG_VALTYPE_");
             if (valueType > 2u)
-                throw new DBCSyntaxException(typeToken.Line, "expected the value type (0, 1 or 2), found " + Describe(typeToken));
+                throw new SyntaxException(typeToken.Line, "expected the value type (0, 1 or 2), found " + Describe(typeToken));
             FrameInfo frame = FindFrame(id, idToken.Line);
             if (frame == null)
                 return;
@@ -503,7 +450,7 @@ namespace FileReaders.DBC
             {
                 int index = Array.IndexOf(keyword.Text == "BA_DEF_" ? new[] { "BU_", "BO_", "SG_", "EV_" } : new[] { "BU_SG_REL_", "BU_BO_REL_", "BU_EV_REL_" }, Next().Text);
                 if (index < 0)
-                    throw new DBCSyntaxException(objectToken.Line, "expected the object type of the attribute, found " + Describe(objectToken));
+                    throw new SyntaxException(objectToken.Line, "expected the object type of the attribute, found " + Describe(objectToken));
                 objectType = keyword.Text == "BA_DEF_" ? (COMdbLibObjectType)(index + 1) : (COMdbLibObjectType)(index + 6);
             }
             else if (keyword.Text != "BA_DEF_")
@@ -512,7 +459,7 @@ namespace FileReaders.DBC
             Token typeToken = Peek();
             int dataType = Array.IndexOf(new[] { "INT", "FLOAT", "STRING", "ENUM", "HEX" }, ExpectIdentifier("the attribute type"));
             if (dataType < 0)
-                throw new DBCSyntaxException(typeToken.Line, "expected the attribute type (INT, HEX, FLOAT, STRING or ENUM), found " + Describe(typeToken));
+                throw new SyntaxException(typeToken.Line, "expected the attribute type (INT, HEX, FLOAT, STRING or ENUM), found " + Describe(typeToken));
             double min = 0.0;
             double max = 0.0;
             List<string> enumValues = new List<string>();
@@ -617,13 +564,13 @@ namespace FileReaders.DBC
                 case "BU_SG_REL_":
                     objectType = COMdbLibObjectType.kRelNodeRxSig;
                     if (ExpectIdentifier("SG_") != "SG_")
-                        throw new DBCSyntaxException(relation.Line, "expected SG_ after the node name");
+                        throw new SyntaxException(relation.Line, "expected SG_ after the node name");
                     SignalInfo signal = ParseSignalReference(relation.Line);
                     target = signal;
                     related = signal != null && signal.m_Receivers.Contains(node);
                     break;
                 default:
-                    throw new DBCSyntaxException(relation.Line, "expected BU_EV_REL_, BU_BO_REL_ or BU_SG_REL_, found " + Describe(relation));
+                    throw new SyntaxException(relation.Line, "expected BU_EV_REL_, BU_BO_REL_ or BU_SG_REL_, found " + Describe(relation));
             }
             AttributeDefinitionInfo definition = FindAttributeDefinition(name, objectType, nameToken.Line);
             Token value = ExpectAttributeValue(definition, false);
@@ -697,7 +644,7 @@ namespace FileReaders.DBC
             Token typeToken = Peek();
             uint type = ExpectUnsigned("the type (0, 1 or 2)");
             if (type > 2u)
-                throw new DBCSyntaxException(typeToken.Line, "expected the type (0, 1 or 2), found " + Describe(typeToken));
+                throw new SyntaxException(typeToken.Line, "expected the type (0, 1 or 2), found " + Describe(typeToken));
             ExpectSymbol("[", "before the minimum");
             double min = ExpectDouble("the minimum");
             ExpectSymbol("|", "after the minimum");
@@ -711,7 +658,7 @@ namespace FileReaders.DBC
             uint accessValue;
             if (!access.StartsWith("DUMMY_NODE_VECTOR", StringComparison.Ordinal)
                 || !uint.TryParse(access.Substring(17), NumberStyles.AllowHexSpecifier, CultureInfo.InvariantCulture, out accessValue))
-                throw new DBCSyntaxException(accessToken.Line, "expected the access type (DUMMY_NODE_VECTOR<n>), found " + Describe(accessToken));
+                throw new SyntaxException(accessToken.Line, "expected the access type (DUMMY_NODE_VECTOR<n>), found " + Describe(accessToken));
             List<Token> nodeNames = new List<Token>();
             nodeNames.Add(Peek());
             ExpectIdentifier("the access node");
@@ -839,7 +786,7 @@ namespace FileReaders.DBC
                 {
                     Next();
                     if (!uint.TryParse(toToken.Text.Substring(1), NumberStyles.None, CultureInfo.InvariantCulture, out to))
-                        throw new DBCSyntaxException(toToken.Line, "expected the upper bound (an unsigned integer), found " + Describe(toToken));
+                        throw new SyntaxException(toToken.Line, "expected the upper bound (an unsigned integer), found " + Describe(toToken));
                 }
                 else
                 {
@@ -908,7 +855,7 @@ namespace FileReaders.DBC
                     }
                     return COMdbLibObjectType.kObjEnvVar;
                 default:
-                    throw new DBCSyntaxException(token.Line, "expected BU_, BO_, SG_ or EV_, found " + Describe(token));
+                    throw new SyntaxException(token.Line, "expected BU_, BO_, SG_ or EV_, found " + Describe(token));
             }
         }
 
@@ -951,7 +898,7 @@ namespace FileReaders.DBC
 
         // Skips the rest of a statement: up to its ';', or to the next line that starts a statement (a keyword; after a
         // one-line statement any next line).
-        private void SkipStatement()
+        protected override void SkipStatement()
         {
             while (Peek().Type != TokenType.End)
             {
@@ -1326,111 +1273,15 @@ namespace FileReaders.DBC
             return 15;
         }
 
-        // A syntax error makes the open fail (FatalOpenError); a mistake in the content is only reported.
-        private void AddError(int line, string message)
-        {
-            Module1.AddParseError(m_pParseErrors, line, message);
-        }
-
         #endregion
         #region Tokens
-
-        private enum TokenType
-        {
-            End,
-            Identifier,
-            Number,
-            String,
-            Symbol
-        }
-
-        private struct Token
-        {
-            internal TokenType Type;
-            internal string Text;
-            internal int Line;
-            // The token is the first of its line / its line starts with white space.
-            internal bool FirstOnLine;
-            internal bool LineIndented;
-        }
-
-        private class DBCSyntaxException : Exception
-        {
-            internal int Line;
-
-            internal DBCSyntaxException(int line, string message) : base(message)
-            {
-                Line = line;
-            }
-        }
-
-        private Token Peek()
-        {
-            return m_Tokens[m_Position];
-        }
-
-        private Token Next()
-        {
-            Token token = m_Tokens[m_Position];
-            if (token.Type != TokenType.End)
-                m_Position++;
-            return token;
-        }
-
-        // The next token if it is of the type (and, in a one-line statement, on the same line); else a syntax error.
-        private Token Expect(TokenType type, string what)
-        {
-            Token token = Peek();
-            if (token.Type != type || (m_bLineBound && token.FirstOnLine))
-                throw CreateSyntaxError("expected " + what);
-            return Next();
-        }
-
-        private void ExpectSymbol(string symbol, string where)
-        {
-            if (Expect(TokenType.Symbol, "'" + symbol + "' " + where).Text != symbol)
-            {
-                m_Position--;
-                throw CreateSyntaxError("expected '" + symbol + "' " + where);
-            }
-        }
-
-        // "<expected>, found <the next token>" at the next token's line (at the end of a line or of the file: at the line
-        // of the token before).
-        private DBCSyntaxException CreateSyntaxError(string expected)
-        {
-            Token token = Peek();
-            int line = token.Line;
-            if ((token.Type == TokenType.End || (m_bLineBound && token.FirstOnLine)) && m_Position > 0)
-                line = m_Tokens[m_Position - 1].Line;
-            return new DBCSyntaxException(line, expected + ", found " + Describe(token));
-        }
-
-        private string ExpectIdentifier(string what)
-        {
-            return Expect(TokenType.Identifier, what).Text;
-        }
-
-        private string ExpectString(string what)
-        {
-            return Expect(TokenType.String, what).Text;
-        }
-
-        private uint ExpectUnsigned(string what)
-        {
-            Token token = Expect(TokenType.Number, what);
-            uint value;
-            if (!uint.TryParse(token.Text, NumberStyles.None, CultureInfo.InvariantCulture, out value))
-                throw new DBCSyntaxException(token.Line, "expected " + what + " (an unsigned integer), found " + Describe(token));
-            return value;
-        }
 
         private long ExpectLong(string what)
         {
             Token token = Expect(TokenType.Number, what);
             long value;
             if (!long.TryParse(token.Text, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out value))
-                throw new DBCSyntaxException(token.Line, "expected " + what + " (an integer), found " + Describe(token));
+                throw new SyntaxException(token.Line, "expected " + what + " (an integer), found " + Describe(token));
             return value;
         }
 
@@ -1438,148 +1289,8 @@ namespace FileReaders.DBC
         {
             double value;
             if (!double.TryParse(token.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
-                throw new DBCSyntaxException(token.Line, "expected a number, found " + Describe(token));
+                throw new SyntaxException(token.Line, "expected a number, found " + Describe(token));
             return value;
-        }
-
-        private double ExpectDouble(string what)
-        {
-            Token token = Expect(TokenType.Number, what);
-            double value;
-            if (!double.TryParse(token.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
-                throw new DBCSyntaxException(token.Line, "expected " + what + " (a number), found " + Describe(token));
-            return value;
-        }
-
-        private string Describe(Token token)
-        {
-            if (token.Type == TokenType.End)
-                return "the end of the file";
-            if (m_bLineBound && token.FirstOnLine)
-                return "the end of the line";
-            if (token.Type == TokenType.String)
-                return "\"" + token.Text + "\"";
-            return "'" + token.Text + "'";
-        }
-
-        // Identifiers (letters, digits, '_'), numbers (sign, digits, fraction, exponent), "strings" (\" and \\ inside),
-        // and every other char as a symbol; the list ends with an End token.
-        private List<Token> Tokenize(string text)
-        {
-            List<Token> tokens = new List<Token>();
-            int line = 1;
-            bool atLineStart = true;
-            bool lineIndented = false;
-            int i = 0;
-            while (i < text.Length)
-            {
-                char c = text[i];
-                if (c == '\n')
-                {
-                    line++;
-                    atLineStart = true;
-                    lineIndented = false;
-                    i++;
-                    continue;
-                }
-                if (char.IsWhiteSpace(c))
-                {
-                    if (atLineStart && c != '\r')
-                        lineIndented = true;
-                    i++;
-                    continue;
-                }
-                Token token = new Token();
-                token.Line = line;
-                token.FirstOnLine = atLineStart;
-                token.LineIndented = lineIndented;
-                atLineStart = false;
-                int start = i;
-                if (IsIdentifierStart(c))
-                {
-                    while (i < text.Length && IsIdentifierPart(text[i]))
-                        i++;
-                    token.Type = TokenType.Identifier;
-                    token.Text = text.Substring(start, i - start);
-                }
-                else if (IsNumberStart(text, i))
-                {
-                    if (c == '+' || c == '-')
-                        i++;
-                    while (i < text.Length && char.IsDigit(text[i]))
-                        i++;
-                    if (i < text.Length && text[i] == '.')
-                    {
-                        i++;
-                        while (i < text.Length && char.IsDigit(text[i]))
-                            i++;
-                    }
-                    if (i + 1 < text.Length && (text[i] == 'e' || text[i] == 'E')
-                        && (char.IsDigit(text[i + 1]) || ((text[i + 1] == '+' || text[i + 1] == '-') && i + 2 < text.Length && char.IsDigit(text[i + 2]))))
-                    {
-                        i += 2;
-                        while (i < text.Length && char.IsDigit(text[i]))
-                            i++;
-                    }
-                    token.Type = TokenType.Number;
-                    token.Text = text.Substring(start, i - start);
-                }
-                else if (c == '"')
-                {
-                    System.Text.StringBuilder value = new System.Text.StringBuilder();
-                    i++;
-                    while (i < text.Length && text[i] != '"')
-                    {
-                        if (text[i] == '\\' && i + 1 < text.Length && (text[i + 1] == '"' || text[i + 1] == '\\'))
-                            i++;
-                        if (text[i] == '\n')
-                            line++;
-                        value.Append(text[i]);
-                        i++;
-                    }
-                    if (i >= text.Length)
-                        AddError(token.Line, "the string that starts here has no closing '\"'");
-                    i++;
-                    token.Type = TokenType.String;
-                    token.Text = value.ToString();
-                }
-                else
-                {
-                    i++;
-                    token.Type = TokenType.Symbol;
-                    token.Text = c.ToString();
-                }
-                tokens.Add(token);
-            }
-            Token end = new Token();
-            end.Type = TokenType.End;
-            end.Text = string.Empty;
-            end.Line = line;
-            end.FirstOnLine = true;
-            tokens.Add(end);
-            return tokens;
-        }
-
-        private static bool IsIdentifierStart(char c)
-        {
-            return (c >= 'A' && c <= 'Z') || (c >= 'a' && c <= 'z') || c == '_';
-        }
-
-        private static bool IsIdentifierPart(char c)
-        {
-            return IsIdentifierStart(c) || (c >= '0' && c <= '9');
-        }
-
-        private static bool IsNumberStart(string text, int i)
-        {
-            char c = text[i];
-            if (char.IsDigit(c))
-                return true;
-            if (c == '.')
-                return i + 1 < text.Length && char.IsDigit(text[i + 1]);
-            if (c == '+' || c == '-')
-                return i + 1 < text.Length && (char.IsDigit(text[i + 1]) || (text[i + 1] == '.' && i + 2 < text.Length && char.IsDigit(text[i + 2])));
-            return false;
         }
 
         #endregion

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
-using System.IO;
 using DataManagement;
 using InternalStorage;
 using InternalStorage.LIN;
@@ -18,8 +16,8 @@ namespace FileReaders.LDF
     // Sections read: LIN_protocol_version, LIN_language_version, LIN_speed, Channel_name, Nodes, Signals,
     // Diagnostic_signals, Frames, Sporadic_frames, Event_triggered_frames, Diagnostic_frames, Node_attributes,
     // Schedule_tables, Signal_encoding_types, Signal_representation; other sections are skipped.
-    // Errors (with the line) go to the parse error list: a statement with a syntax error is skipped, a name that names
-    // nothing is left out; reading goes on.
+    // Errors (with the line) go to the parse error list: a statement with a syntax error is skipped (the open fails), a
+    // name that names nothing is left out (only reported); reading goes on.
     //
     // Record order = handle order = order of the late initialisation of the NET objects: nodes, signals, unconditional
     // frames (each with its mapped signals), sporadic and event-triggered frames, configurable frames, encoding types,
@@ -27,7 +25,7 @@ namespace FileReaders.LDF
     // configurable frames, the event-triggered frames the nodes of their associated frames, and the bus's checksum model
     // resolution (NET.LinBusBase.ResolveCSModel) the sets of all of them.
     //**************************************************************************
-    internal unsafe class LDFReader
+    internal unsafe class LDFReader : TextFileReaderBase
     {
         // The frame identifiers of the diagnostic frames.
         private const uint MasterReqID = 0x3C;
@@ -38,36 +36,13 @@ namespace FileReaders.LDF
         // Reads an LDF file (OpenDatabase). The bus is named after the file.
         internal static bool ReadFile(string dbFile, VBusinessObjectFactory* factory, DatabaseOpenInfos_InterfaceLevel* openInfos, RecordBuilder* database, IParseErrorManager* parseErrors)
         {
-            byte[] bytes;
-            try
-            {
-                bytes = File.ReadAllBytes(dbFile);
-            }
-            catch (IOException e)
-            {
-                Module1.AddParseError(parseErrors, 0, "The file can't be read: " + e.Message);
-                return false;
-            }
-            catch (UnauthorizedAccessException e)
-            {
-                Module1.AddParseError(parseErrors, 0, "The file can't be read: " + e.Message);
-                return false;
-            }
-            // Each char one byte of the file (a UTF-8 byte order mark left out).
-            int start = bytes.Length >= 3 && bytes[0] == 0xEF && bytes[1] == 0xBB && bytes[2] == 0xBF ? 3 : 0;
-            string text = Module1.s_FileBytesEncoding.GetString(bytes, start, bytes.Length - start);
-            // The bus's name: the file's name, its bytes as in the open infos' path (the database's encoding).
-            int path = openInfos->m_PoolLevel.m_strDatabaseFile;
-            string pathBytes = new string((sbyte*)path, 0, ((ATL.CStringData*)(path - 16))->nDataLength, Module1.s_FileBytesEncoding);
-            LDFReader reader = new LDFReader(text, factory, database, parseErrors);
-            reader.Read(Path.GetFileNameWithoutExtension(pathBytes));
-            return reader.m_ErrorCount == 0;
+            return ReadFile(dbFile, openInfos, new LDFReader(factory, database, parseErrors));
         }
 
         #endregion
         #region Reader state
 
-        private class NodeInfo
+        protected class NodeInfo
         {
             internal string m_Name;
             internal bool m_IsMaster;
@@ -95,14 +70,14 @@ namespace FileReaders.LDF
             internal bool m_HasAttributes;
         }
 
-        private class ConfigurableFrameInfo
+        protected class ConfigurableFrameInfo
         {
             internal Token m_Frame;
             internal bool m_HasMessageID;
             internal uint m_MessageID;
         }
 
-        private class SignalInfo
+        protected class SignalInfo
         {
             internal string m_Name;
             internal uint m_Size;
@@ -116,7 +91,7 @@ namespace FileReaders.LDF
             internal List<MappedSignalInfo> m_MappedSignals = new List<MappedSignalInfo>();
         }
 
-        private class MappedSignalInfo
+        protected class MappedSignalInfo
         {
             internal SignalInfo m_Signal;
             internal uint m_Offset;
@@ -124,14 +99,14 @@ namespace FileReaders.LDF
             internal uint m_Handle;
         }
 
-        private enum FrameKind
+        protected enum FrameKind
         {
             Unconditional,
             Sporadic,
             EventTriggered
         }
 
-        private class FrameInfo
+        protected class FrameInfo
         {
             internal string m_Name;
             internal FrameKind m_Kind;
@@ -148,7 +123,7 @@ namespace FileReaders.LDF
             internal uint m_Handle;
         }
 
-        private class EncodingInfo
+        protected class EncodingInfo
         {
             internal string m_Name;
             internal List<KeyValuePair<long, string>> m_LogicalValues = new List<KeyValuePair<long, string>>();
@@ -159,7 +134,7 @@ namespace FileReaders.LDF
             internal List<uint> m_LinearEncodingHandles = new List<uint>();
         }
 
-        private class PhysicalValueInfo
+        protected class PhysicalValueInfo
         {
             internal long m_Min;
             internal long m_Max;
@@ -186,70 +161,49 @@ namespace FileReaders.LDF
             internal double m_Delay;
         }
 
-        private VBusinessObjectFactory* m_pFactory;
-        private RecordBuilder* m_pDatabase;
-        private IParseErrorManager* m_pParseErrors;
-        private int m_ErrorCount;
-
-        private List<Token> m_Tokens;
-        private int m_Position;
-
-        private string m_ProtocolVersion = string.Empty;
-        private string m_LanguageVersion;
-        private double m_BaudRate;
+        protected string m_ProtocolVersion = string.Empty;
+        protected string m_LanguageVersion;
+        protected double m_BaudRate;
         private string m_ChannelName;
 
         private NodeInfo m_Master;
-        private List<NodeInfo> m_Slaves = new List<NodeInfo>();
+        protected List<NodeInfo> m_Slaves = new List<NodeInfo>();
         private Dictionary<string, NodeInfo> m_NodesByName = new Dictionary<string, NodeInfo>();
-        private List<SignalInfo> m_Signals = new List<SignalInfo>();
-        private Dictionary<string, SignalInfo> m_SignalsByName = new Dictionary<string, SignalInfo>();
-        private List<FrameInfo> m_Frames = new List<FrameInfo>();
+        protected List<SignalInfo> m_Signals = new List<SignalInfo>();
+        protected Dictionary<string, SignalInfo> m_SignalsByName = new Dictionary<string, SignalInfo>();
+        protected List<FrameInfo> m_Frames = new List<FrameInfo>();
         private List<FrameInfo> m_DiagnosticFrames = new List<FrameInfo>();
         private List<FrameInfo> m_SporadicFrames = new List<FrameInfo>();
-        private List<FrameInfo> m_EventTriggeredFrames = new List<FrameInfo>();
-        private Dictionary<string, FrameInfo> m_FramesByName = new Dictionary<string, FrameInfo>();
+        protected List<FrameInfo> m_EventTriggeredFrames = new List<FrameInfo>();
+        protected Dictionary<string, FrameInfo> m_FramesByName = new Dictionary<string, FrameInfo>();
         private List<EncodingInfo> m_Encodings = new List<EncodingInfo>();
         private Dictionary<string, EncodingInfo> m_EncodingsByName = new Dictionary<string, EncodingInfo>();
         private List<ScheduleTableInfo> m_ScheduleTables = new List<ScheduleTableInfo>();
         private Dictionary<string, ScheduleTableInfo> m_ScheduleTablesByName = new Dictionary<string, ScheduleTableInfo>();
-        private List<KeyValuePair<Token, List<Token>>> m_SignalRepresentations = new List<KeyValuePair<Token, List<Token>>>();
+        protected List<KeyValuePair<Token, List<Token>>> m_SignalRepresentations = new List<KeyValuePair<Token, List<Token>>>();
         private List<KeyValuePair<Token, NodeInfo>> m_NodeAttributes = new List<KeyValuePair<Token, NodeInfo>>();
 
-        private LDFReader(string text, VBusinessObjectFactory* factory, RecordBuilder* database, IParseErrorManager* parseErrors)
+        protected LDFReader(VBusinessObjectFactory* factory, RecordBuilder* database, IParseErrorManager* parseErrors)
+            : base(factory, database, parseErrors, true)
         {
-            m_pFactory = factory;
-            m_pDatabase = database;
-            m_pParseErrors = parseErrors;
-            m_Tokens = Tokenize(text);
-            m_Position = 0;
         }
 
         #endregion
         #region Sections
 
-        private void Read(string networkName)
+        protected override void Read(string networkName)
         {
-            while (Peek().Type != TokenType.End)
-            {
-                Token keyword = Next();
-                try
-                {
-                    if (keyword.Type != TokenType.Identifier)
-                        throw new LDFSyntaxException(keyword.Line, "unexpected " + Describe(keyword) + " at the start of a statement");
-                    ParseStatement(keyword);
-                }
-                catch (LDFSyntaxException e)
-                {
-                    AddError(e.Line, e.Message);
-                    SkipEntry();
-                }
-            }
+            ReadStatements();
             ResolveNames();
             WriteRecords(networkName);
         }
 
-        private void ParseStatement(Token keyword)
+        protected override void SkipStatement()
+        {
+            SkipEntry();
+        }
+
+        protected override void ParseStatement(Token keyword)
         {
             switch (keyword.Text)
             {
@@ -311,7 +265,7 @@ namespace FileReaders.LDF
         }
 
         // <keyword> = "<text>" ;
-        private string ParseStringAssignment(Token keyword)
+        protected string ParseStringAssignment(Token keyword)
         {
             ExpectSymbol("=", "after " + keyword.Text);
             string value = ExpectString("the " + keyword.Text);
@@ -320,7 +274,7 @@ namespace FileReaders.LDF
         }
 
         // { <entry> ... } : an entry with a syntax error is skipped (up to its ';' or its block).
-        private void ParseBlock(Action parseEntry)
+        protected void ParseBlock(Action parseEntry)
         {
             ExpectSymbol("{", "at the start of the block");
             while (!IsSymbol(Peek(), "}"))
@@ -331,9 +285,9 @@ namespace FileReaders.LDF
                 {
                     parseEntry();
                 }
-                catch (LDFSyntaxException e)
+                catch (SyntaxException e)
                 {
-                    AddError(e.Line, e.Message);
+                    ReportSyntaxError(e);
                     SkipEntry();
                 }
             }
@@ -378,11 +332,11 @@ namespace FileReaders.LDF
             }
             else
             {
-                throw new LDFSyntaxException(kind.Line, "expected Master or Slaves, found " + Describe(kind));
+                throw new SyntaxException(kind.Line, "expected Master or Slaves, found " + Describe(kind));
             }
         }
 
-        private bool AddNode(NodeInfo node, Token name)
+        protected bool AddNode(NodeInfo node, Token name)
         {
             if (m_NodesByName.ContainsKey(node.m_Name))
             {
@@ -404,22 +358,7 @@ namespace FileReaders.LDF
             ExpectSymbol(":", "after the signal name");
             signal.m_Size = ExpectUnsigned("the signal size");
             ExpectSymbol(",", "after the signal size");
-            if (IsSymbol(Peek(), "{"))
-            {
-                Next();
-                List<byte> initBytes = new List<byte>();
-                do
-                {
-                    initBytes.Add((byte)ExpectUnsigned("a byte of the init value"));
-                }
-                while (SkipSymbol(","));
-                ExpectSymbol("}", "at the end of the init value");
-                signal.m_InitBytes = initBytes.ToArray();
-            }
-            else
-            {
-                signal.m_InitValue = ExpectUnsigned("the init value");
-            }
+            ParseInitValue(signal);
             List<Token> nodes = new List<Token>();
             if (!isDiagnostic)
             {
@@ -440,6 +379,27 @@ namespace FileReaders.LDF
             }
             m_Signals.Add(signal);
             m_SignalsByName[signal.m_Name] = signal;
+        }
+
+        // A number or a byte array { <byte> {, <byte>} }.
+        protected void ParseInitValue(SignalInfo signal)
+        {
+            if (IsSymbol(Peek(), "{"))
+            {
+                Next();
+                List<byte> initBytes = new List<byte>();
+                do
+                {
+                    initBytes.Add((byte)ExpectUnsigned("a byte of the init value"));
+                }
+                while (SkipSymbol(","));
+                ExpectSymbol("}", "at the end of the init value");
+                signal.m_InitBytes = initBytes.ToArray();
+            }
+            else
+            {
+                signal.m_InitValue = ExpectUnsigned("the init value");
+            }
         }
 
         // Frames: <name> : <id> , <publisher> [, <size>] { <signal> , <offset> ; ... }
@@ -542,15 +502,16 @@ namespace FileReaders.LDF
             AddFrame(frame, name, m_EventTriggeredFrames);
         }
 
-        private void AddFrame(FrameInfo frame, Token name, List<FrameInfo> frames)
+        protected bool AddFrame(FrameInfo frame, Token name, List<FrameInfo> frames)
         {
             if (m_FramesByName.ContainsKey(frame.m_Name))
             {
                 AddError(name.Line, "frame " + frame.m_Name + " is defined twice");
-                return;
+                return false;
             }
             frames.Add(frame);
             m_FramesByName[frame.m_Name] = frame;
+            return true;
         }
 
         // <node> { <attribute> = <value> ; ... configurable_frames { <frame> [= <message id>] ; ... } }
@@ -563,7 +524,7 @@ namespace FileReaders.LDF
             m_NodeAttributes.Add(new KeyValuePair<Token, NodeInfo>(name, node));
         }
 
-        private void ParseNodeAttribute(NodeInfo node)
+        protected void ParseNodeAttribute(NodeInfo node)
         {
             Token attribute = Peek();
             ExpectIdentifier("a node attribute");
@@ -683,7 +644,7 @@ namespace FileReaders.LDF
 
         // <name> { logical_value , <value> [, "<text>"] ; physical_value , <min> , <max> , <scale> , <offset> [, "<unit>"] ;
         //          bcd_value ; ascii_value ; }
-        private void ParseEncodingType()
+        protected void ParseEncodingType()
         {
             Token name = Peek();
             EncodingInfo encoding = new EncodingInfo();
@@ -728,7 +689,7 @@ namespace FileReaders.LDF
                     // no encoding object of their own
                     break;
                 default:
-                    throw new LDFSyntaxException(kind.Line, "expected logical_value, physical_value, bcd_value or ascii_value, found " + Describe(kind));
+                    throw new SyntaxException(kind.Line, "expected logical_value, physical_value, bcd_value or ascii_value, found " + Describe(kind));
             }
             ExpectSymbol(";", "at the end of " + kind.Text);
         }
@@ -1443,96 +1404,14 @@ namespace FileReaders.LDF
             return bus;
         }
 
-        private void AddError(int line, string message)
-        {
-            m_ErrorCount++;
-            Module1.AddParseError(m_pParseErrors, line, message);
-        }
-
         #endregion
         #region Tokens
 
-        private enum TokenType
-        {
-            End,
-            Identifier,
-            Number,
-            String,
-            Symbol
-        }
-
-        private class Token
-        {
-            internal TokenType Type;
-            internal string Text;
-            internal int Line;
-        }
-
-        private class LDFSyntaxException : Exception
-        {
-            internal int Line;
-
-            internal LDFSyntaxException(int line, string message) : base(message)
-            {
-                Line = line;
-            }
-        }
-
-        private Token Peek()
-        {
-            return m_Tokens[m_Position];
-        }
-
-        private Token Next()
-        {
-            Token token = m_Tokens[m_Position];
-            if (token.Type != TokenType.End)
-                m_Position++;
-            return token;
-        }
-
-        private static bool IsSymbol(Token token, string symbol)
-        {
-            return token.Type == TokenType.Symbol && token.Text == symbol;
-        }
-
-        // Takes the symbol if it is the next token.
-        private bool SkipSymbol(string symbol)
-        {
-            if (!IsSymbol(Peek(), symbol))
-                return false;
-            Next();
-            return true;
-        }
-
-        private Token Expect(TokenType type, string what)
-        {
-            if (Peek().Type != type)
-                throw CreateSyntaxError("expected " + what);
-            return Next();
-        }
-
-        private void ExpectSymbol(string symbol, string where)
-        {
-            if (!SkipSymbol(symbol))
-                throw CreateSyntaxError("expected '" + symbol + "' " + where);
-        }
-
-        private void ExpectKeyword(string keyword, string where)
+        protected void ExpectKeyword(string keyword, string where)
         {
             if (Peek().Type != TokenType.Identifier || Peek().Text != keyword)
                 throw CreateSyntaxError("expected " + keyword + " " + where);
             Next();
-        }
-
-        private string ExpectIdentifier(string what)
-        {
-            return Expect(TokenType.Identifier, what).Text;
-        }
-
-        private string ExpectString(string what)
-        {
-            return Expect(TokenType.String, what).Text;
         }
 
         // <name> {, <name>}
@@ -1547,30 +1426,8 @@ namespace FileReaders.LDF
             return names;
         }
 
-        // A decimal or hexadecimal (0x) integer.
-        private uint ExpectUnsigned(string what)
-        {
-            Token token = Expect(TokenType.Number, what);
-            uint value;
-            bool ok = token.Text.StartsWith("0x", StringComparison.OrdinalIgnoreCase)
-                ? uint.TryParse(token.Text.Substring(2), NumberStyles.AllowHexSpecifier, CultureInfo.InvariantCulture, out value)
-                : uint.TryParse(token.Text, NumberStyles.None, CultureInfo.InvariantCulture, out value);
-            if (!ok)
-                throw new LDFSyntaxException(token.Line, "expected " + what + " (an unsigned integer), found " + Describe(token));
-            return value;
-        }
-
-        private double ExpectDouble(string what)
-        {
-            Token token = Expect(TokenType.Number, what);
-            double value;
-            if (!double.TryParse(token.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
-                throw new LDFSyntaxException(token.Line, "expected " + what + " (a number), found " + Describe(token));
-            return value;
-        }
-
         // <time> ms
-        private double ExpectMilliseconds(string what)
+        protected double ExpectMilliseconds(string what)
         {
             double value = ExpectDouble(what);
             ExpectKeyword("ms", "after " + what);
@@ -1579,7 +1436,7 @@ namespace FileReaders.LDF
 
         // Skips the rest of an entry: up to its ';' at this nesting level (taken), or to the '}' that ends the enclosing
         // block (left), or over a '{ ... }' block that ends the entry.
-        private void SkipEntry()
+        protected void SkipEntry()
         {
             int depth = 0;
             while (Peek().Type != TokenType.End)
@@ -1605,169 +1462,11 @@ namespace FileReaders.LDF
         }
 
         // Skips to the end of a statement whose rest is not read (the ';' taken).
-        private void SkipToSemicolon()
+        protected void SkipToSemicolon()
         {
             while (Peek().Type != TokenType.End && !IsSymbol(Peek(), ";") && !IsSymbol(Peek(), "}"))
                 Next();
             ExpectSymbol(";", "at the end of the entry");
-        }
-
-        // "<expected>, found <the next token>" at the next token's line (at the end of the file: at the line of the token
-        // before).
-        private LDFSyntaxException CreateSyntaxError(string expected)
-        {
-            Token token = Peek();
-            int line = token.Line;
-            if (token.Type == TokenType.End && m_Position > 0)
-                line = m_Tokens[m_Position - 1].Line;
-            return new LDFSyntaxException(line, expected + ", found " + Describe(token));
-        }
-
-        private static string Describe(Token token)
-        {
-            if (token.Type == TokenType.End)
-                return "the end of the file";
-            if (token.Type == TokenType.String)
-                return "\"" + token.Text + "\"";
-            return "'" + token.Text + "'";
-        }
-
-        // Identifiers (letters, digits, '_'), numbers (sign, decimal with fraction and exponent, or 0x hexadecimal),
-        // "strings", and every other char as a symbol; // and /* */ comments are left out; the list ends with an End token.
-        private List<Token> Tokenize(string text)
-        {
-            List<Token> tokens = new List<Token>();
-            int line = 1;
-            int i = 0;
-            while (i < text.Length)
-            {
-                char c = text[i];
-                if (c == '\n')
-                {
-                    line++;
-                    i++;
-                    continue;
-                }
-                if (char.IsWhiteSpace(c))
-                {
-                    i++;
-                    continue;
-                }
-                if (c == '/' && i + 1 < text.Length && text[i + 1] == '/')
-                {
-                    while (i < text.Length && text[i] != '\n')
-                        i++;
-                    continue;
-                }
-                if (c == '/' && i + 1 < text.Length && text[i + 1] == '*')
-                {
-                    int commentLine = line;
-                    i += 2;
-                    while (i < text.Length && !(text[i] == '*' && i + 1 < text.Length && text[i + 1] == '/'))
-                    {
-                        if (text[i] == '\n')
-                            line++;
-                        i++;
-                    }
-                    if (i >= text.Length)
-                        AddError(commentLine, "the comment that starts here has no closing '*/'");
-                    i += 2;
-                    continue;
-                }
-                Token token = new Token();
-                token.Line = line;
-                int start = i;
-                if (IsIdentifierStart(c))
-                {
-                    while (i < text.Length && IsIdentifierPart(text[i]))
-                        i++;
-                    token.Type = TokenType.Identifier;
-                }
-                else if (IsNumberStart(text, i))
-                {
-                    if (c == '+' || c == '-')
-                        i++;
-                    if (text[i] == '0' && i + 2 < text.Length && (text[i + 1] == 'x' || text[i + 1] == 'X') && Uri.IsHexDigit(text[i + 2]))
-                    {
-                        i += 2;
-                        while (i < text.Length && Uri.IsHexDigit(text[i]))
-                            i++;
-                    }
-                    else
-                    {
-                        while (i < text.Length && char.IsDigit(text[i]))
-                            i++;
-                        if (i < text.Length && text[i] == '.')
-                        {
-                            i++;
-                            while (i < text.Length && char.IsDigit(text[i]))
-                                i++;
-                        }
-                        if (i + 1 < text.Length && (text[i] == 'e' || text[i] == 'E')
-                            && (char.IsDigit(text[i + 1]) || ((text[i + 1] == '+' || text[i + 1] == '-') && i + 2 < text.Length && char.IsDigit(text[i + 2]))))
-                        {
-                            i += 2;
-                            while (i < text.Length && char.IsDigit(text[i]))
-                                i++;
-                        }
-                    }
-                    token.Type = TokenType.Number;
-                }
-                else if (c == '"')
-                {
-                    System.Text.StringBuilder value = new System.Text.StringBuilder();
-                    i++;
-                    while (i < text.Length && text[i] != '"')
-                    {
-                        if (text[i] == '\n')
-                            line++;
-                        value.Append(text[i]);
-                        i++;
-                    }
-                    if (i >= text.Length)
-                        AddError(token.Line, "the string that starts here has no closing '\"'");
-                    i++;
-                    token.Type = TokenType.String;
-                    token.Text = value.ToString();
-                    tokens.Add(token);
-                    continue;
-                }
-                else
-                {
-                    i++;
-                    token.Type = TokenType.Symbol;
-                }
-                token.Text = text.Substring(start, i - start);
-                tokens.Add(token);
-            }
-            Token end = new Token();
-            end.Type = TokenType.End;
-            end.Text = string.Empty;
-            end.Line = line;
-            tokens.Add(end);
-            return tokens;
-        }
-
-        private static bool IsIdentifierStart(char c)
-        {
-            return (c >= 'A' && c <= 'Z') || (c >= 'a' && c <= 'z') || c == '_';
-        }
-
-        private static bool IsIdentifierPart(char c)
-        {
-            return IsIdentifierStart(c) || (c >= '0' && c <= '9');
-        }
-
-        private static bool IsNumberStart(string text, int i)
-        {
-            char c = text[i];
-            if (char.IsDigit(c))
-                return true;
-            if (c == '.')
-                return i + 1 < text.Length && char.IsDigit(text[i + 1]);
-            if (c == '+' || c == '-')
-                return i + 1 < text.Length && (char.IsDigit(text[i + 1]) || (text[i + 1] == '.' && i + 2 < text.Length && char.IsDigit(text[i + 2])));
-            return false;
         }
 
         #endregion
