@@ -17,6 +17,47 @@ namespace NET
         }
     }
 
+    // The holders that the first commit names but does not contain (FlexRayClusterHandle, FlexRayWakeUpHandle,
+    // MappedSignalWrapper, LinMasterNodeBase, xx): the same template as LinBusHolder, once.
+    internal class ReferenceHolder<T> : IDisposable where T : class
+    {
+        private int m_bInitialized;
+        private T m_refIF;
+
+        public void Init(T refIF)
+        {
+            ReferenceHolder.Init(ref m_refIF, ref m_bInitialized, refIF);
+        }
+
+        public T Get()
+        {
+            return m_refIF;
+        }
+
+        public int IsInitialized()
+        {
+            int initialized = 0;
+            Interlocked.Exchange(ref initialized, m_bInitialized);
+            return initialized;
+        }
+
+        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+        {
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+
+    internal class FlexRayClusterHandle : ReferenceHolder<Vector.COMdbLib.IFlexRayCluster> { }
+    internal class FlexRayWakeUpHandle : ReferenceHolder<Vector.COMdbLib.IFlexRayWakeUp> { }
+    internal class MappedSignalWrapper : ReferenceHolder<Vector.COMdbLib.IMappedSignal> { }
+    internal class LinMasterNodeBase : ReferenceHolder<Vector.COMdbLib.ILINMasterNode> { }
+    internal class xx : ReferenceHolder<Vector.COMdbLib.ISignal> { }
+
     // Late initialisation of a wrapper without a LateInitMediator of its own: forwards to the wrapper's
     // InternalDoLateInitialization (registered in its InitializeEnvironment with AddLateInitObject).
     internal class LateInitForwarder : IBusinessObjectLateInitNET
