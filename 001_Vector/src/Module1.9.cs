@@ -44,7 +44,8 @@ internal partial class Module1
             }
         }
         CStringHandle file, network;
-        file.m_pszData = AllocateCString(encoding.GetBytes(dbFile));
+        // The path in the system code page: ConvertWithCache reads it so (new string(sbyte*)).
+        file.m_pszData = AllocateCString(Encoding.Default.GetBytes(dbFile));
         network.m_pszData = AllocateCString(encoding.GetBytes(networkName));
         AUTOSARReader* reader = (AUTOSARReader*)calloc(1u, (uint)sizeof(AUTOSARReader));
         try

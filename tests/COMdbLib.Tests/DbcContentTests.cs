@@ -22,6 +22,7 @@ BO_ 200 Command: 2 Gateway
  SG_ Level : 1|7@1+ (1,0) [0|100] ""%"" Engine
 EV_ EngineTemp: 1 [-40|150] ""degC"" 20 1 DUMMY_NODE_VECTOR1 Engine,Gateway;
 EV_ Blob: 0 [0|0] """" 0 2 DUMMY_NODE_VECTOR8003 Gateway;
+EV_ Label: 0 [0|0] """" 0 3 DUMMY_NODE_VECTOR8000 VECTOR__XXX;
 ENVVAR_DATA_ Blob: 16;
 CM_ ""Net"";
 CM_ BU_ Engine ""Node"";
@@ -215,7 +216,12 @@ SG_MUL_VAL_ 100 Gear Mode 2-3, 5 - 5;
             Assert.Equal(EnvVarDataType.kEvTypeData, blob.DataType);
             Assert.Equal(16u, blob.DataLength);
             Assert.Equal((EnvVarAccessType)3, blob.AccessType);
-            Assert.Equal(new[] { "Blob", "EngineTemp" }, m_Manager.EnvVars.GetEnvVarsSortedByName(true).Select(e => e.Name));
+            // Access 0x8000: a string (ENVVAR_DATA_ makes it data); VECTOR__XXX: no node.
+            IEnvVar label = database.EnvVars.GetEnvVarByName("Label");
+            Assert.Equal(EnvVarDataType.kEvTypeString, label.DataType);
+            Assert.Equal(0u, label.Nodes.Count);
+            Assert.Equal("", database.GetFormattedErrorString(0));
+            Assert.Equal(new[] { "Blob", "EngineTemp", "Label" }, m_Manager.EnvVars.GetEnvVarsSortedByName(true).Select(e => e.Name));
             INode gateway = database.DBNetwork.Nodes.GetNodeByName("Gateway");
             Assert.Equal(new[] { "EngineTemp", "Blob" }, gateway.EnvVars.Select(e => e.Name));
             Assert.Equal(new[] { "Blob", "EngineTemp" }, gateway.EnvVarNodes.GetEnvVarNodesSortedByEnvVarName(true).Select(e => e.EnvVar.Name));

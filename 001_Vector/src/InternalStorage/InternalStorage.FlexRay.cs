@@ -217,7 +217,8 @@ namespace InternalStorage.FlexRay
         [FieldOffset(160)] internal PoolObjectRepList OriginalFlexRayFrameNames;
     }
 
-    // Pool record of a PDU mapped into a FlexRay frame (factory 24).
+    // Pool record of a PDU mapped into a FlexRay frame (factory 24). UpdateBitPosition: the file's PDU-UPDATE-BIT-POSITION
+    // (HasUpdateBitPosition 1), shown when the open does not calculate the update bits.
     [StructLayout(LayoutKind.Sequential)]
     [NativeCppClass]
     internal struct MappedFlexRayPDU
@@ -226,6 +227,8 @@ namespace InternalStorage.FlexRay
         internal uint Startbit;
         internal PoolObjectRep FlexRayPDU;
         internal PoolObjectRep FlexRayFrame;
+        internal int UpdateBitPosition;
+        internal int HasUpdateBitPosition;
     }
 
     // Pool record of an event controlled timing (factory 26): +16 FinalRepetitions, +20 the available optional

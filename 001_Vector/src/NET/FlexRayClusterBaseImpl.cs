@@ -129,6 +129,9 @@ namespace NET
             VMappedSignalSet mappedSignalSet = new VMappedSignalSet();
             FillSet(mappedSignalSet, &m_pFlexRayClusterImpl->MappedSignals);
             m_MappedSignalSet = mappedSignalSet;
+            m_SignalGroupSet = new VSignalGroupSet();
+            VAttributeAccess attributes = null;
+            m_Attributes = VAttributeAccess.Get(ref attributes, COMdbLibObjectType.kObjNetwork, new VAttributeValueSet(), m_Database, m_DatabaseEnvironmentNET);
         }
 
         protected unsafe FlexRayClusterBaseImpl()

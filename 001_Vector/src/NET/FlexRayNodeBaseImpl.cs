@@ -157,6 +157,10 @@ namespace NET
             VNodeRxSignalSet nodeRxSignalSet = new VNodeRxSignalSet();
             FillSet(nodeRxSignalSet, &m_pFlexRayNodeImpl->NodeRxSignals);
             m_NodeRxSignalSet = nodeRxSignalSet;
+            m_EnvVarSet = new VEnvVarSet();
+            m_EnvVarNodeSet = new VEnvVarNodeSet();
+            VAttributeAccess attributes = null;
+            m_Attributes = VAttributeAccess.Get(ref attributes, COMdbLibObjectType.kObjNode, new VAttributeValueSet(), ((IFlexRayCluster)m_DBNetwork).Database, m_DatabaseEnvironmentNET);
         }
 
         protected unsafe FlexRayNodeBaseImpl()

@@ -269,6 +269,11 @@ namespace NET
             m_NodeTxFrameOrPDUSet = nodeTxFrameOrPDUSet;
             m_MultiplexorSignalSet = new VMappedSignalSet();
             m_MultiplexedSignalSet = new VMappedSignalSet();
+            VMappedSignalGroupSet mappedSignalGroupSet = new VMappedSignalGroupSet();
+            FillSet(mappedSignalGroupSet, &m_pFlexRayPduImpl->MappedSignalGroups);
+            m_MappedSignalGroupSet = mappedSignalGroupSet;
+            VAttributeAccess attributes = null;
+            m_Attributes = VAttributeAccess.Get(ref attributes, COMdbLibObjectType.kObjMessage, new VAttributeValueSet(), m_FlexRayCluster.Database, m_DatabaseEnvironmentNET);
             VEventControlledTimingSet eventControlledTimingSet = new VEventControlledTimingSet();
             eventControlledTimingSet.InitializeFromPoolObjectRepList(m_pBOLookup, m_pPoolObject, &m_pFlexRayPduImpl->EventControlledTimings);
             m_EventControlledTimingSet = eventControlledTimingSet;

@@ -38,7 +38,7 @@ namespace NET
             uint pgn = (j1939Flags & (uint)J1939Flags.kJ1939FormatMask) == (uint)J1939Flags.kJ1939PGNFormat ? ID : GetJ1939PGN(ID);
             foreach (ICANFrame frame in m_refObjects)
             {
-                if ((frame.ID & 0x80000000u) != 0 && GetJ1939PGN(frame.ID) == pgn)
+                if ((frame.ID & 0x80000000u) != 0 && !frame.IsHelperMessageVectorIndependentSigMsg && GetJ1939PGN(frame.ID) == pgn)
                     return frame;
             }
             return null;

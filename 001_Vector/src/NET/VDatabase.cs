@@ -86,7 +86,7 @@ namespace NET
         {
             get
             {
-                if (FileType != DatabaseFileType.kFileTypeXML)
+                if (FileType != DatabaseFileType.kFileTypeXML || IsConvertedASRFile())
                     return null;
                 unsafe { return new VFIBEXVersion(GetStringFromCString(m_pDatabase->Version)); }
             }

@@ -328,13 +328,16 @@ namespace NET
      /// </summary>
      /// <returns>value of the method</returns>
      //---------------------------------------------------------------------------
-     public virtual IOptionalPropertyResult GetUpdateBitPosition( ref System.Int32 valueOut)
+     public virtual unsafe IOptionalPropertyResult GetUpdateBitPosition( ref System.Int32 valueOut)
      {
          unchecked
          {
          if( !m_bCalculateUpdateBit )
          {
-            return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_NotAvailable();
+            if( m_pMappedFlexRayPDU->HasUpdateBitPosition == 0 )
+               return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_NotAvailable();
+            valueOut = m_pMappedFlexRayPDU->UpdateBitPosition;
+            return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available();
          }
          else
          {

@@ -71,7 +71,6 @@ namespace FileReaders.DBC
             internal RecordBuilder* m_pBuilder;
             internal uint m_Handle;
             internal string m_Name;
-            internal uint m_ID;
             // The BO_ transmitter, then those of BO_TX_BU_.
             internal List<NodeInfo> m_Transmitters = new List<NodeInfo>();
             internal List<SignalInfo> m_Signals = new List<SignalInfo>();
@@ -385,13 +384,13 @@ namespace FileReaders.DBC
             }
         }
 
-        // SIG_VALTYPE_ <id> <signal> : <0 integer, 1 float, 2 double> ;
+        // SIG_VALTYPE_ <id> <signal> [:] <0 integer, 1 float, 2 double> ; (the format description has no ':', the tools write one)
         private void ParseSignalValueType()
         {
             Token idToken = Peek();
             uint id = ExpectUnsigned("the message id");
             string signalName = ExpectIdentifier("the signal name");
-            ExpectSymbol(":", "after the signal name");
+            SkipSymbol(":");
             Token typeToken = Peek();
             uint valueType = ExpectUnsigned("the value type (0, 1 or 2)");
             ExpectSymbol(";", "at the end of SIG_VALTYPE_");
@@ -635,7 +634,7 @@ namespace FileReaders.DBC
         }
 
         // EV_ <name> : <0 integer, 1 float, 2 string> [<min>|<max>] "<unit>" <initial value> <id> DUMMY_NODE_VECTOR<access, hex>
-        // <access nodes separated by ','> ; The access: bits 0-1 AccessType (3: read and write), bit 15 data (ENVVAR_DATA_).
+        // <access nodes separated by ','> ; The access: bits 0-1 AccessType (3: read and write), bit 15 string.
         private void ParseEnvVar()
         {
             Token nameToken = Peek();
@@ -680,7 +679,7 @@ namespace FileReaders.DBC
             EnvVar* record = (EnvVar*)Module1.GetRecord(envVar.m_pBuilder);
             record->Name = Module1.CreatePoolString(m_pFactory, name);
             record->Unit = Module1.CreatePoolString(m_pFactory, unit);
-            record->DataType = (accessValue & 0x8000u) != 0 ? EnvVarDataType.kEvTypeData : (EnvVarDataType)type;
+            record->DataType = (accessValue & 0x8000u) != 0 ? EnvVarDataType.kEvTypeString : (EnvVarDataType)type;
             record->Min = min;
             record->Max = max;
             record->StartValue = startValue;
@@ -945,7 +944,6 @@ namespace FileReaders.DBC
             frame.m_pBuilder = Module1.CreateRecordBuilder(m_pFactory, (uint)sizeof(CANFrame), 17);
             frame.m_Handle = Module1.GetRecordHandle(frame.m_pBuilder);
             frame.m_Name = name;
-            frame.m_ID = id;
             CANFrame* record = (CANFrame*)Module1.GetRecord(frame.m_pBuilder);
             record->Name = Module1.CreatePoolString(m_pFactory, name);
             record->LongName = record->Name;
@@ -1218,10 +1216,10 @@ namespace FileReaders.DBC
             return values;
         }
 
-        // The node of a name (null for Vector__XXX; an error if BU_ has no such node).
+        // The node of a name (null for Vector__XXX, in EV_ also VECTOR__XXX; an error if BU_ has no such node).
         private NodeInfo FindNode(string name, int line)
         {
-            if (name == NoNodeName)
+            if (name == NoNodeName || name == "VECTOR__XXX")
                 return null;
             NodeInfo node;
             if (!m_NodesByName.TryGetValue(name, out node))

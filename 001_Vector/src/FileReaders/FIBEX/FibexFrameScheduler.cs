@@ -6,7 +6,7 @@ namespace FileReaders.FIBEX
 {
     // Collects the absolutely scheduled timings of the frames over the channels and writes the frames' scheduling at the
     // end: the number of timings of a frame with more than one, the list of its timings and, unless its timings are every
-    // cycle (Module1.IsEveryCycleTiming), its original name per timing (cycle = base cycle).
+    // cycle (Module1.IsEveryCycleTiming), its original name per cycle (0..63) in which a timing sends.
     internal class FibexFrameScheduler
     {
         internal struct FrameTimingKey
@@ -57,14 +57,16 @@ namespace FileReaders.FIBEX
                 if (Module1.IsEveryCycleTiming(timings.m_Keys))
                     continue;
                 List<uint> names = new List<uint>();
+                int originalFrameName = FIBEXReader.CreateString(factory, document, FIBEXDocument.ShortName(frame.m_Element));
                 foreach (FrameTimingKey key in timings.m_Keys.Keys)
+                for (int cycle = key.mCycleOffset; cycle < 64; cycle += System.Math.Max(key.mCycleRep, 1))
                 {
                     RecordBuilder* builder = FIBEXReader.CreateRecord(factory, (uint)sizeof(OriginalFlexRayFrameName), 31);
                     OriginalFlexRayFrameName* name = (OriginalFlexRayFrameName*)Module1.GetRecord(builder);
-                    name->Cycle = key.mCycleOffset;
+                    name->Cycle = cycle;
                     name->Repetition = key.mCycleRep;
                     name->CycleOffset = key.mCycleOffset;
-                    name->OriginalFrameName = FIBEXReader.CreateString(factory, document, FIBEXDocument.ShortName(frame.m_Element));
+                    name->OriginalFrameName = originalFrameName;
                     names.Add(Module1.GetRecordHandle(builder));
                 }
                 FIBEXReader.AddToList(frame.m_pBuilder, (int)&((FlexRayFrame*)0)->OriginalFlexRayFrameNames, names);

@@ -189,10 +189,16 @@ namespace FileReaders.FIBEX
             mapped->FlexRayPDU.handle = pdu.m_Handle;
             mapped->FlexRayFrame.handle = frame.m_Handle;
             int updateBitPosition = 0;
-            if (m_Document.ReadInt(instance, "PDU-UPDATE-BIT-POSITION", ref updateBitPosition) && (updateBitPosition < 0 || updateBitPosition >= frame.m_ByteLength * 8))
+            bool hasUpdateBitPosition = m_Document.ReadInt(instance, "PDU-UPDATE-BIT-POSITION", ref updateBitPosition);
+            if (hasUpdateBitPosition && (updateBitPosition < 0 || updateBitPosition >= frame.m_ByteLength * 8))
             {
                 m_Document.AddError(FIBEXDocument.Child(instance, "PDU-UPDATE-BIT-POSITION"), string.Format("PDU-UPDATE-BIT-POSITION {0} of PDU '{1}' lies outside of frame '{2}' ({3} bytes).",
                     updateBitPosition, FIBEXDocument.ShortName(pdu.m_Element), FIBEXDocument.ShortName(frame.m_Element), frame.m_ByteLength));
+            }
+            else if (hasUpdateBitPosition)
+            {
+                mapped->UpdateBitPosition = updateBitPosition;
+                mapped->HasUpdateBitPosition = 1;
             }
             uint handle = Module1.GetRecordHandle(builder);
             frame.m_MappedFlexRayPDUs.Add(handle);

@@ -281,6 +281,7 @@ namespace FileReaders.LDF
             {
                 if (Peek().Type == TokenType.End)
                     throw CreateSyntaxError("expected '}' at the end of the block");
+                int entryStart = m_Position;
                 try
                 {
                     parseEntry();
@@ -288,6 +289,8 @@ namespace FileReaders.LDF
                 catch (SyntaxException e)
                 {
                     ReportSyntaxError(e);
+                    // skipped from its start: the error may be inside its arguments { ... }
+                    m_Position = entryStart;
                     SkipEntry();
                 }
             }
@@ -1448,8 +1451,8 @@ namespace FileReaders.LDF
                         return;
                     depth--;
                     Next();
-                    // a block that ends the entry (a schedule table command's arguments are followed by its delay)
-                    if (depth == 0 && !IsSymbol(Peek(), ";") && Peek().Text != "delay")
+                    // a block that ends the entry (a schedule table command's arguments are followed by its delay, an init value array by a ,)
+                    if (depth == 0 && !IsSymbol(Peek(), ";") && !IsSymbol(Peek(), ",") && Peek().Text != "delay")
                         return;
                     continue;
                 }
