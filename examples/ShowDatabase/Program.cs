@@ -50,7 +50,7 @@ namespace ShowDatabase
             {
                 Console.WriteLine(string.Format("  pdu {0} bytes={1} {2}", pdu.Name, pdu.Bytecount, timings(pdu)));
                 foreach (IMappedSignal mapped in pdu.MappedSignals)
-                    Console.WriteLine(string.Format("    signal {0} start={1} length={2} factor={3}", mapped.Signal.Name, mapped.Startbit, mapped.Signal.Bitcount, mapped.Signal.GetHeuristicalFactor()));
+                    Console.WriteLine(string.Format("    signal {0} start={1} length={2} factor={3}{4}", mapped.Signal.Name, mapped.Startbit, mapped.Signal.Bitcount, mapped.Signal.GetHeuristicalFactor(), Texts(mapped.Signal.TextualEncodingAccess)));
             }
         }
 

@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Xml.XPath;
 using DataManagement;
 using InternalStorage;
+using InternalStorage.Common;
 using InternalStorage.FlexRay;
 using Vector.COMdbLib;
 
@@ -11,7 +12,8 @@ namespace FileReaders.FIBEX
 {
     //**************************************************************************
     // Reads the signals that the PDUs and frames of the cluster map (on first use): the coding (ho:CODED-TYPE: bit length,
-    // signed, float; a LINEAR ho:COMPU-METHOD: factor and offset; ho:PHYS-CONSTRS: min and max; the unit), the special
+    // signed, float; a LINEAR ho:COMPU-METHOD: factor and offset, and a linear encoding per scale; the scales of a
+    // TEXTTABLE one: the textual encodings; ho:PHYS-CONSTRS: min and max; the unit), the special
     // values (fx:DEFAULT-VALUE; the NOT-VALID ho:SCALE-CONSTR of ho:INTERNAL-CONSTRS: the not valid value limits) and the
     // FIBEX+ signal type (a SIGNAL-TYPE element with METHOD, TYPE and its ATTRIBUTEs with NAME and value, in the signal's
     // fx:MANUFACTURER-EXTENSION).
@@ -68,25 +70,30 @@ namespace FileReaders.FIBEX
             signal->IsXMLSignal = 1;
             signal->FIBEXSignalType.handle = signalTypeHandle;
             signal->Factor = 1.0;
-            ReadCoding(m_Document.ResolveChild(element, "CODING-REF", "CODING"), signal);
+            List<uint> textualEncodings = new List<uint>();
+            List<uint> linearEncodings = new List<uint>();
+            ReadCoding(m_Document.ResolveChild(element, "CODING-REF", "CODING"), signal, textualEncodings, linearEncodings);
             long value = 0;
             if (ReadLong(element, "DEFAULT-VALUE", ref value))
             {
                 signal->DefaultValue = value;
                 signal->OptionalValueFlags |= 1;
             }
+            FIBEXReader.AddToList(info.m_pBuilder, (int)&((Signal*)0)->TextualEncodings, textualEncodings);
+            FIBEXReader.AddToList(info.m_pBuilder, (int)&((Signal*)0)->LinearEncodings, linearEncodings);
             m_SignalsByID[id] = info;
             m_Signals.Add(info);
             return info;
         }
 
-        private void ReadCoding(XPathNavigator coding, Signal* signal)
+        // The coding into the signal's record; the handles of the encoding records it makes into the two lists.
+        private void ReadCoding(XPathNavigator coding, Signal* signal, List<uint> textualEncodings, List<uint> linearEncodings)
         {
             if (coding == null)
                 return;
             XPathNavigator codedType = FIBEXDocument.Child(coding, "CODED-TYPE");
             int bitLength = 0;
-            m_Document.ReadInt(codedType, "LENGTH", ref bitLength);
+            m_Document.ReadInt(codedType, "BIT-LENGTH", ref bitLength);
             signal->Bitcount = (uint)bitLength;
             if (codedType != null)
             {
@@ -100,21 +107,7 @@ namespace FileReaders.FIBEX
                 else if (baseType == "A_FLOAT64")
                     signal->ValueType = SignalValueType.kSigvalDouble;
             }
-            XPathNavigator numerator = FIBEXDocument.Descendant(coding, "COMPU-NUMERATOR");
-            if (numerator != null)
-            {
-                List<XPathNavigator> values = FIBEXDocument.Children(numerator, "V");
-                double divisor = 1.0;
-                XPathNavigator denominator = FIBEXDocument.Descendant(coding, "COMPU-DENOMINATOR");
-                if (denominator != null)
-                    ParseDouble(FIBEXDocument.Child(denominator, "V"), ref divisor);
-                if (values.Count > 0)
-                    ParseDouble(values[0], ref signal->Offset);
-                if (values.Count > 1)
-                    ParseDouble(values[1], ref signal->Factor);
-                signal->Offset /= divisor;
-                signal->Factor /= divisor;
-            }
+            ReadCoefficients(coding, ref signal->Factor, ref signal->Offset);
             // The physical range: the constraints, else the one of the coded values.
             bool isSigned = signal->IsSigned != 0;
             double min = 0, max = 0;
@@ -140,6 +133,59 @@ namespace FileReaders.FIBEX
             XPathNavigator unit = m_Document.ResolveChild(FIBEXDocument.Descendant(coding, "COMPU-METHOD"), "UNIT-REF", "UNIT");
             if (unit != null)
                 signal->Unit = FIBEXReader.CreateString(m_pFactory, m_Document, FIBEXDocument.ChildText(unit, "DISPLAY-NAME"));
+            // The scales of the compu methods, over the coded values where a limit is missing (a text's upper one: its lower one).
+            foreach (XPathNavigator method in FIBEXDocument.Descendants(coding, "COMPU-METHOD"))
+            {
+                string category = FIBEXDocument.ChildText(method, "CATEGORY");
+                foreach (XPathNavigator scale in FIBEXDocument.Descendants(method, "COMPU-SCALE"))
+                {
+                    long lower = 0, upper = 0;
+                    Module1.GetPhysicalRangeLong(isSigned, bitLength, ref lower, ref upper);
+                    ReadLong(scale, "LOWER-LIMIT", ref lower);
+                    if (category == "TEXTTABLE")
+                    {
+                        upper = lower;
+                        ReadLong(scale, "UPPER-LIMIT", ref upper);
+                        RecordBuilder* builder = FIBEXReader.CreateRecord(m_pFactory, (uint)sizeof(TextualEncoding), 11);
+                        TextualEncoding* text = (TextualEncoding*)Module1.GetRecord(builder);
+                        text->LowerBound = lower;
+                        text->UpperBound = upper;
+                        text->Text = FIBEXReader.CreateString(m_pFactory, m_Document, FIBEXDocument.ChildText(FIBEXDocument.Child(scale, "COMPU-CONST"), "VT"));
+                        textualEncodings.Add(Module1.GetRecordHandle(builder));
+                    }
+                    else if (category == "LINEAR")
+                    {
+                        ReadLong(scale, "UPPER-LIMIT", ref upper);
+                        RecordBuilder* builder = FIBEXReader.CreateRecord(m_pFactory, (uint)sizeof(LinearEncoding), 10);
+                        LinearEncoding* linear = (LinearEncoding*)Module1.GetRecord(builder);
+                        linear->LowerBound = lower;
+                        linear->UpperBound = upper;
+                        linear->Factor = 1.0;
+                        ReadCoefficients(scale, ref linear->Factor, ref linear->Offset);
+                        linear->Unit = signal->Unit;
+                        linearEncodings.Add(Module1.GetRecordHandle(builder));
+                    }
+                }
+            }
+        }
+
+        // Factor and offset of the first ho:COMPU-RATIONAL-COEFFS below the node: numerator (offset, factor) / denominator.
+        private void ReadCoefficients(XPathNavigator node, ref double factor, ref double offset)
+        {
+            XPathNavigator numerator = FIBEXDocument.Descendant(node, "COMPU-NUMERATOR");
+            if (numerator == null)
+                return;
+            List<XPathNavigator> values = FIBEXDocument.Children(numerator, "V");
+            double divisor = 1.0;
+            XPathNavigator denominator = FIBEXDocument.Descendant(node, "COMPU-DENOMINATOR");
+            if (denominator != null)
+                ParseDouble(FIBEXDocument.Child(denominator, "V"), ref divisor);
+            if (values.Count > 0)
+                ParseDouble(values[0], ref offset);
+            if (values.Count > 1)
+                ParseDouble(values[1], ref factor);
+            offset /= divisor;
+            factor /= divisor;
         }
 
         private void ParseDouble(XPathNavigator node, ref double value)
