@@ -14,6 +14,11 @@ namespace VecConvExec
         // (level, format, location, AUTOSAR location, text; tab-separated).
         private static int Main(string[] args)
         {
+            if (args.Length < 5)
+            {
+                Console.Error.WriteLine("usage: VecConvExec \"<db>\" \"<network>\" \"<content file>\" \"<feedback file>\" <mode> [\"<property file>\"]");
+                return 2;
+            }
             FeedbackChannel feedback = new FeedbackChannel();
             Encoding encoding = new UTF8Encoding(false);
             string content = "";

@@ -242,14 +242,11 @@ public static partial class SystemTemplate2DBC {
         XPathNavigator unit = compuMethod == null ? null : Dereference(runtime, FirstOf(SelectElements(runtime, compuMethod, 36)), position, last, namespaces);
         string name = ElementValue(runtime, signal, 5);
 
-        // START-POSITION is the bit of the least significant bit; DBC's start bit of a Motorola signal is its most significant bit.
+        // START-POSITION is the bit of the least significant bit (MOST-SIGNIFICANT-BYTE-LAST) or of the most significant one
+        // (MOST-SIGNIFICANT-BYTE-FIRST), numbered as in DBC (byte * 8 + bit in byte): DBC's start bit in both byte orders.
         double length = XsltConvert.ToDouble(ElementValue(runtime, systemSignal, 29));
         double startBit = offset + XsltConvert.ToDouble(ElementValue(runtime, current, 21));
         bool motorola = ElementValue(runtime, current, 25) == "MOST-SIGNIFICANT-BYTE-FIRST";
-        if (motorola) {
-            double msb = 8d * Math.Floor(startBit / 8d) + 7d - startBit % 8d - (length - 1d);
-            startBit = 8d * Math.Floor(msb / 8d) + 7d - msb % 8d;
-        }
 
         // COMPU-RATIONAL-COEFFS: phys = (V0 + V1 * raw) / D0; COMPU-CONST/VT: the value table
         double factor = 1d;

@@ -58,9 +58,10 @@ namespace Framework.Tests
         }
 
         [Fact]
-        public void UnknownClusterFailsWithTheErrorInTheFeedbackFile()
+        public void MissingArgumentsFailAndAnUnknownClusterFailsWithTheErrorInTheFeedbackFile()
         {
             string content = Path.GetTempFileName(), feedback = Path.GetTempFileName();
+            Assert.Equal(2, (int)Assembly.Load("VecConvExec").EntryPoint.Invoke(null, new object[] { new string[0] }));
             int exitCode = (int)Assembly.Load("VecConvExec").EntryPoint.Invoke(null, new object[] { new[] { Sample, "Chassis", content, feedback, "SystemTempalte302DBC" } });
 
             Assert.NotEqual(1, exitCode);
