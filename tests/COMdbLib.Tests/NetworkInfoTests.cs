@@ -68,7 +68,7 @@ namespace COMdbLib.Tests
             Assert.Equal("demo", info.NetworkName);
             Assert.Equal(file, info.DatabaseFile);
             Assert.Equal(NetworkType.kNetworkTypeCAN, info.TypeOfNetwork);
-            Assert.Equal(0u, m_Manager.GetNetworkInfosOfDatabaseFile(Path.Combine(m_Folder, "none.dbc")).Count);
+            Assert.Equal(new[] { 0u, 0u, 0u }, new[] { Path.Combine(m_Folder, "none.dbc"), null, "" }.Select(f => m_Manager.GetNetworkInfosOfDatabaseFile(f).Count));
 
             INetworkInfo same = infos.CreateAndAddNetworkInfo();
             same.DatabaseFile = file;
@@ -106,6 +106,8 @@ namespace COMdbLib.Tests
             string result = null;
             Assert.Equal(XMLAccessResult.XMLAccessSuccess, infos[1].Database.ExecuteXPathQuery("//fx:CLUSTER/ho:SHORT-NAME", ref result));
             Assert.Equal("Chassis" + Environment.NewLine + "Body" + Environment.NewLine, result);
+            Assert.Equal(XMLAccessResult.XMLAccessSuccess, infos[1].Database.ExecuteXPathQuery("string(//fx:CLUSTER/ho:SHORT-NAME)", ref result));
+            Assert.Equal("Chassis", result);
             Assert.Equal(XMLAccessResult.XMLAccessQueryError, infos[1].Database.ExecuteXPathQuery("//fx:CLUSTER[", ref result));
             Stream xml = null;
             Assert.Equal(XMLAccessResult.XMLAccessSuccess, infos[1].Database.GetXMLStream(ref xml));

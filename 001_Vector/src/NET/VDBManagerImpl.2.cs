@@ -308,6 +308,8 @@ namespace NET
     {
       VNetworkInfoSet refNetworkInfoSet = new VNetworkInfoSet();
       refNetworkInfoSet.InitializeAsReadWriteList();
+      if (string.IsNullOrEmpty(dbFile))
+        return refNetworkInfoSet;
       FileInfo fileInfo = new FileInfo(dbFile);
       Vector.COMdbLib.DatabaseFileType fileType = GetDatabaseFileType(dbFile);
       List<KeyValuePair<string, FileReaders.FileScanner._InternalNetworkType>> networks = new List<KeyValuePair<string, FileReaders.FileScanner._InternalNetworkType>>();

@@ -89,16 +89,7 @@ namespace NET
 		[return: MarshalAs(UnmanagedType.U1)]
 		public bool QueryNavigator(XPathExpression expr, ref string queryResult)
 		{
-			XPathNavigator xpathNavigator = this.m_XPathNavigator.SelectSingleNode(expr);
-			bool flag = xpathNavigator != null;
-			if (flag)
-			{
-				queryResult = xpathNavigator.ToString();
-			}
-			else
-			{
-				queryResult = string.Empty;
-			}
+			queryResult = (string)this.m_XPathNavigator.Evaluate(expr);
 			return true;
 		}
 	}
