@@ -642,7 +642,7 @@ internal partial class Module1
 	internal unsafe static bool OkIteratorEquals(std.HandleTree.SourceIterator* left, std.HandleTree.SourceIterator* _Right)
 	{
 		byte b;
-		if (*(int*)left != *(int*)_Right)
+		if (*(int*)left == *(int*)_Right)
 		{
 			b = 1;
 		}

@@ -200,23 +200,39 @@ internal partial class Module1 {
       startInfo.RedirectStandardOutput = true;
       startInfo.CreateNoWindow = true;
       process = new Process();
-      process.StartInfo = startInfo;
-      process.Start();
-      if (!process.HasExited) {
-        do {
-          Thread.Sleep(100);
+      try {
+        process.StartInfo = startInfo;
+        process.Start();
+        // the converter's output is read (and dropped), so that it never blocks on a full pipe
+        process.BeginOutputReadLine();
+        process.BeginErrorReadLine();
+        if (!process.HasExited) {
+          do {
+            Thread.Sleep(100);
+          }
+          while (!process.HasExited);
         }
-        while (!process.HasExited);
+        contentReader = new BinaryReader(new FileStream(contentTempFile, FileMode.Open));
+        try {
+          contentFile = contentReader.ReadString();
+        }
+        finally {
+          contentReader.Close();
+        }
+        feedbackReader = new BinaryReader(new FileStream(feedbackTempFile, FileMode.Open));
+        try {
+          feedbackFile = feedbackReader.ReadString();
+        }
+        finally {
+          feedbackReader.Close();
+        }
+        return process.ExitCode == 1;
       }
-      contentReader = new BinaryReader(new FileStream(contentTempFile, FileMode.Open));
-      contentFile = contentReader.ReadString();
-      contentReader.Close();
-      feedbackReader = new BinaryReader(new FileStream(feedbackTempFile, FileMode.Open));
-      feedbackFile = feedbackReader.ReadString();
-      feedbackReader.Close();
-      File.Delete(contentTempFile);
-      File.Delete(feedbackTempFile);
-      return process.ExitCode == 1;
+      finally {
+        process.Dispose();
+        File.Delete(contentTempFile);
+        File.Delete(feedbackTempFile);
+      }
     }
     internal static unsafe long GetConfiguration(ComBridge.VInternalDBManager* manager) {
       return GetHolderKey(GetManagerHolder());
@@ -724,7 +740,7 @@ internal partial class Module1 {
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool AreUIntIteratorsEqual(UIntIterator* iterator, UIntIterator* _Right) {
-      return *(int*)iterator != *(int*)_Right;
+      return *(int*)iterator == *(int*)_Right;
     }
     internal static void CollectTxNodes(Vector.COMdbLib.ILINUnconditionalFrameSet associatedFrames, IDictionary<INode, bool> txNodes) {
       IEnumerator<INode> nodes;

@@ -84,7 +84,7 @@ namespace NET
 
         protected void BuildObjectIndex()
         {
-            m_refObjectIndex = new Dictionary<ICOMdbLibObject, int>();
+            Dictionary<ICOMdbLibObject, int> objectIndex = new Dictionary<ICOMdbLibObject, int>();
 
             IEnumerator<IAbsolutelyScheduledTiming> iterator = m_refObjects.GetEnumerator();
 
@@ -92,17 +92,18 @@ namespace NET
             {
                 do
                 {
-                    m_refObjectIndex[iterator.Current] = 0;
+                    objectIndex[iterator.Current] = 0;
                 }
                 while (iterator.MoveNext());
             }
 
+            m_refObjectIndex = objectIndex;
             Interlocked.Exchange(ref m_bObjectIndexInitialized, 1);
         }
 
         protected void BuildUniqueKeyIndex()
         {
-            m_refUniqueKeyIndex = new Dictionary<uint, IAbsolutelyScheduledTiming>();
+            Dictionary<uint, IAbsolutelyScheduledTiming> uniqueKeyIndex = new Dictionary<uint, IAbsolutelyScheduledTiming>();
 
             IEnumerator<IAbsolutelyScheduledTiming> iterator = m_refObjects.GetEnumerator();
 
@@ -110,11 +111,12 @@ namespace NET
             {
                 do
                 {
-                    m_refUniqueKeyIndex[iterator.Current.UniqueKey] = iterator.Current;
+                    uniqueKeyIndex[iterator.Current.UniqueKey] = iterator.Current;
                 }
                 while (iterator.MoveNext());
             }
 
+            m_refUniqueKeyIndex = uniqueKeyIndex;
             Interlocked.Exchange(ref m_bUniqueKeyIndexInitialized, 1);
         }
 

@@ -186,13 +186,14 @@ namespace NET
         protected void BuildObjectIndex() //Standard Method
         {
             // build index
-            m_refObjectIndex = new Dictionary<Vector.COMdbLib.ICOMdbLibObject,Int32>();
+            Dictionary<Vector.COMdbLib.ICOMdbLibObject,Int32> objectIndex = new Dictionary<Vector.COMdbLib.ICOMdbLibObject,Int32>();
             foreach (Vector.COMdbLib.IXCPAssignedFrame current in m_refObjects)
             {
-                m_refObjectIndex[current] = 0;
+                objectIndex[current] = 0;
             }
 
             // mark initialized
+            m_refObjectIndex = objectIndex;
             Interlocked.Exchange(ref m_bObjectIndexInitialized,1);
         }
 
@@ -202,12 +203,13 @@ namespace NET
         protected void BuildUniqueKeyIndex() //StandardMethod
         {
             // build index
-            m_refUniqueKeyIndex = new Dictionary<UInt32, Vector.COMdbLib.IXCPAssignedFrame>();
+            Dictionary<UInt32, Vector.COMdbLib.IXCPAssignedFrame> uniqueKeyIndex = new Dictionary<UInt32, Vector.COMdbLib.IXCPAssignedFrame>();
             foreach (Vector.COMdbLib.IXCPAssignedFrame current in m_refObjects)
             {
-                m_refUniqueKeyIndex[current.UniqueKey] = current;
+                uniqueKeyIndex[current.UniqueKey] = current;
 
             }
+            m_refUniqueKeyIndex = uniqueKeyIndex;
             Interlocked.Exchange( ref m_bUniqueKeyIndexInitialized,1);
         }
 

@@ -164,33 +164,35 @@ namespace NET
 
 		protected void BuildObjectIndex()
 		{
-			this.m_refObjectIndex = new Dictionary<ICOMdbLibObject, int>();
+			Dictionary<ICOMdbLibObject, int> objectIndex = new Dictionary<ICOMdbLibObject, int>();
 			IEnumerator<IAttributeDefinition> enumerator = this.m_refObjects.GetEnumerator();
 			bool flag = enumerator.MoveNext();
 			if (flag)
 			{
 				do
 				{
-					this.m_refObjectIndex[(ICOMdbLibObject)enumerator.Current] = 0;
+					objectIndex[(ICOMdbLibObject)enumerator.Current] = 0;
 				}
 				while (enumerator.MoveNext());
 			}
+			this.m_refObjectIndex = objectIndex;
 			Interlocked.Exchange(ref this.m_bObjectIndexInitialized, 1);
 		}
 
 		protected void BuildUniqueKeyIndex()
 		{
-			this.m_refUniqueKeyIndex = new Dictionary<uint, IAttributeDefinition>();
+			Dictionary<uint, IAttributeDefinition> uniqueKeyIndex = new Dictionary<uint, IAttributeDefinition>();
 			IEnumerator<IAttributeDefinition> enumerator = this.m_refObjects.GetEnumerator();
 			bool flag = enumerator.MoveNext();
 			if (flag)
 			{
 				do
 				{
-					this.m_refUniqueKeyIndex[enumerator.Current.UniqueKey] = enumerator.Current;
+					uniqueKeyIndex[enumerator.Current.UniqueKey] = enumerator.Current;
 				}
 				while (enumerator.MoveNext());
 			}
+			this.m_refUniqueKeyIndex = uniqueKeyIndex;
 			Interlocked.Exchange(ref this.m_bUniqueKeyIndexInitialized, 1);
 		}
 
@@ -206,7 +208,7 @@ namespace NET
 
 		protected void BuildStringIndex1()
 		{
-			this.m_refStringIndex1 = new Dictionary<string, List<IAttributeDefinition>>();
+			Dictionary<string, List<IAttributeDefinition>> stringIndex1 = new Dictionary<string, List<IAttributeDefinition>>();
 			IEnumerator<IAttributeDefinition> enumerator = this.m_refObjects.GetEnumerator();
 			bool flag = enumerator.MoveNext();
 			if (flag)
@@ -214,21 +216,22 @@ namespace NET
 				do
 				{
 					string name = enumerator.Current.Name;
-					bool flag2 = !this.m_refStringIndex1.ContainsKey(name);
+					bool flag2 = !stringIndex1.ContainsKey(name);
 					if (flag2)
 					{
-						this.m_refStringIndex1[name] = new List<IAttributeDefinition>();
+						stringIndex1[name] = new List<IAttributeDefinition>();
 					}
-					this.m_refStringIndex1[name].Add(enumerator.Current);
+					stringIndex1[name].Add(enumerator.Current);
 				}
 				while (enumerator.MoveNext());
 			}
+			this.m_refStringIndex1 = stringIndex1;
 			Interlocked.Exchange(ref this.m_bStringIndex1Initialized, 1);
 		}
 
 		protected void BuildNumberIndex1()
 		{
-			this.m_refNumberIndex1 = new Dictionary<uint, List<IAttributeDefinition>>();
+			Dictionary<uint, List<IAttributeDefinition>> numberIndex1 = new Dictionary<uint, List<IAttributeDefinition>>();
 			IEnumerator<IAttributeDefinition> enumerator = this.m_refObjects.GetEnumerator();
 			bool flag = enumerator.MoveNext();
 			if (flag)
@@ -236,15 +239,16 @@ namespace NET
 				do
 				{
 					uint objectType = (uint)enumerator.Current.ObjectType;
-					bool flag2 = !this.m_refNumberIndex1.ContainsKey(objectType);
+					bool flag2 = !numberIndex1.ContainsKey(objectType);
 					if (flag2)
 					{
-						this.m_refNumberIndex1[objectType] = new List<IAttributeDefinition>();
+						numberIndex1[objectType] = new List<IAttributeDefinition>();
 					}
-					this.m_refNumberIndex1[objectType].Add(enumerator.Current);
+					numberIndex1[objectType].Add(enumerator.Current);
 				}
 				while (enumerator.MoveNext());
 			}
+			this.m_refNumberIndex1 = numberIndex1;
 			Interlocked.Exchange(ref this.m_bNumberIndex1Initialized, 1);
 		}
 

@@ -164,33 +164,35 @@ namespace NET
 
 		protected void BuildObjectIndex()
 		{
-			this.m_refObjectIndex = new Dictionary<ICOMdbLibObject, int>();
+			Dictionary<ICOMdbLibObject, int> objectIndex = new Dictionary<ICOMdbLibObject, int>();
 			IEnumerator<IAttributeValue> enumerator = this.m_refObjects.GetEnumerator();
 			bool flag = enumerator.MoveNext();
 			if (flag)
 			{
 				do
 				{
-					this.m_refObjectIndex[(ICOMdbLibObject)enumerator.Current] = 0;
+					objectIndex[(ICOMdbLibObject)enumerator.Current] = 0;
 				}
 				while (enumerator.MoveNext());
 			}
+			this.m_refObjectIndex = objectIndex;
 			Interlocked.Exchange(ref this.m_bObjectIndexInitialized, 1);
 		}
 
 		protected void BuildUniqueKeyIndex()
 		{
-			this.m_refUniqueKeyIndex = new Dictionary<uint, IAttributeValue>();
+			Dictionary<uint, IAttributeValue> uniqueKeyIndex = new Dictionary<uint, IAttributeValue>();
 			IEnumerator<IAttributeValue> enumerator = this.m_refObjects.GetEnumerator();
 			bool flag = enumerator.MoveNext();
 			if (flag)
 			{
 				do
 				{
-					this.m_refUniqueKeyIndex[enumerator.Current.UniqueKey] = enumerator.Current;
+					uniqueKeyIndex[enumerator.Current.UniqueKey] = enumerator.Current;
 				}
 				while (enumerator.MoveNext());
 			}
+			this.m_refUniqueKeyIndex = uniqueKeyIndex;
 			Interlocked.Exchange(ref this.m_bUniqueKeyIndexInitialized, 1);
 		}
 
@@ -206,7 +208,7 @@ namespace NET
 
 		protected void BuildStringIndex1()
 		{
-			this.m_refStringIndex1 = new Dictionary<string, List<IAttributeValue>>();
+			Dictionary<string, List<IAttributeValue>> stringIndex1 = new Dictionary<string, List<IAttributeValue>>();
 			IEnumerator<IAttributeValue> enumerator = this.m_refObjects.GetEnumerator();
 			bool flag = enumerator.MoveNext();
 			if (flag)
@@ -214,15 +216,16 @@ namespace NET
 				do
 				{
 					string name = enumerator.Current.AttributeDefinition.Name;
-					bool flag2 = !this.m_refStringIndex1.ContainsKey(name);
+					bool flag2 = !stringIndex1.ContainsKey(name);
 					if (flag2)
 					{
-						this.m_refStringIndex1[name] = new List<IAttributeValue>();
+						stringIndex1[name] = new List<IAttributeValue>();
 					}
-					this.m_refStringIndex1[name].Add(enumerator.Current);
+					stringIndex1[name].Add(enumerator.Current);
 				}
 				while (enumerator.MoveNext());
 			}
+			this.m_refStringIndex1 = stringIndex1;
 			Interlocked.Exchange(ref this.m_bStringIndex1Initialized, 1);
 		}
 

@@ -227,7 +227,7 @@ namespace NET
 
         protected void BuildObjectIndex()
         {
-            m_refObjectIndex = new Dictionary<ICOMdbLibObject, int>();
+            Dictionary<ICOMdbLibObject, int> objectIndex = new Dictionary<ICOMdbLibObject, int>();
             IEnumerator<IFIBEXSignalTypeAttribute> objectEnumerator =
                 (IEnumerator<IFIBEXSignalTypeAttribute>)m_refObjects.GetEnumerator();
             
@@ -235,18 +235,19 @@ namespace NET
             {
                 do
                 {
-                    m_refObjectIndex[(ICOMdbLibObject)objectEnumerator.Current] = 0;
+                    objectIndex[(ICOMdbLibObject)objectEnumerator.Current] = 0;
                 }
                 while(objectEnumerator.MoveNext());
             }
 
+            m_refObjectIndex = objectIndex;
             Interlocked.Exchange(ref m_bObjectIndexInitialized, 1);
         }
 
 
         protected void BuildUniqueKeyIndex()
         {
-            m_refUniqueKeyIndex = new Dictionary<uint, IFIBEXSignalTypeAttribute>();
+            Dictionary<uint, IFIBEXSignalTypeAttribute> uniqueKeyIndex = new Dictionary<uint, IFIBEXSignalTypeAttribute>();
             IEnumerator<IFIBEXSignalTypeAttribute> objectEnumerator =
                 (IEnumerator<IFIBEXSignalTypeAttribute>)m_refObjects.GetEnumerator();
             
@@ -254,11 +255,12 @@ namespace NET
             {
                 do
                 {
-                    m_refUniqueKeyIndex[objectEnumerator.Current.UniqueKey] = objectEnumerator.Current;
+                    uniqueKeyIndex[objectEnumerator.Current.UniqueKey] = objectEnumerator.Current;
                 }
                 while(objectEnumerator.MoveNext());
             }
 
+            m_refUniqueKeyIndex = uniqueKeyIndex;
             Interlocked.Exchange(ref m_bUniqueKeyIndexInitialized, 1);
         }
 

@@ -116,17 +116,19 @@ namespace NET
 
         protected void BuildObjectIndex()
         {
-            m_refObjectIndex = new Dictionary<ICOMdbLibObject, int>();
+            Dictionary<ICOMdbLibObject, int> objectIndex = new Dictionary<ICOMdbLibObject, int>();
             foreach (IDBNetwork network in m_refObjects)
-                m_refObjectIndex[network] = 0;
+                objectIndex[network] = 0;
+            m_refObjectIndex = objectIndex;
             Interlocked.Exchange(ref m_bObjectIndexInitialized, 1);
         }
 
         protected void BuildUniqueKeyIndex()
         {
-            m_refUniqueKeyIndex = new Dictionary<uint, IDBNetwork>();
+            Dictionary<uint, IDBNetwork> uniqueKeyIndex = new Dictionary<uint, IDBNetwork>();
             foreach (IDBNetwork network in m_refObjects)
-                m_refUniqueKeyIndex[network.UniqueKey] = network;
+                uniqueKeyIndex[network.UniqueKey] = network;
+            m_refUniqueKeyIndex = uniqueKeyIndex;
             Interlocked.Exchange(ref m_bUniqueKeyIndexInitialized, 1);
         }
 
@@ -148,14 +150,15 @@ namespace NET
 
         protected void BuildStringIndex1()
         {
-            m_refStringIndex1 = new Dictionary<string, List<IDBNetwork>>();
+            Dictionary<string, List<IDBNetwork>> stringIndex1 = new Dictionary<string, List<IDBNetwork>>();
             foreach (IDBNetwork network in m_refObjects)
             {
                 string key = network.Name;
-                if (!m_refStringIndex1.ContainsKey(key))
-                    m_refStringIndex1[key] = new List<IDBNetwork>();
-                m_refStringIndex1[key].Add(network);
+                if (!stringIndex1.ContainsKey(key))
+                    stringIndex1[key] = new List<IDBNetwork>();
+                stringIndex1[key].Add(network);
             }
+            m_refStringIndex1 = stringIndex1;
             Interlocked.Exchange(ref m_bStringIndex1Initialized, 1);
         }
 

@@ -116,17 +116,19 @@ namespace NET
 
         protected void BuildObjectIndex()
         {
-            m_refObjectIndex = new Dictionary<ICOMdbLibObject, int>();
+            Dictionary<ICOMdbLibObject, int> objectIndex = new Dictionary<ICOMdbLibObject, int>();
             foreach (IDatabase database in m_refObjects)
-                m_refObjectIndex[database] = 0;
+                objectIndex[database] = 0;
+            m_refObjectIndex = objectIndex;
             Interlocked.Exchange(ref m_bObjectIndexInitialized, 1);
         }
 
         protected void BuildUniqueKeyIndex()
         {
-            m_refUniqueKeyIndex = new Dictionary<uint, IDatabase>();
+            Dictionary<uint, IDatabase> uniqueKeyIndex = new Dictionary<uint, IDatabase>();
             foreach (IDatabase database in m_refObjects)
-                m_refUniqueKeyIndex[database.UniqueKey] = database;
+                uniqueKeyIndex[database.UniqueKey] = database;
+            m_refUniqueKeyIndex = uniqueKeyIndex;
             Interlocked.Exchange(ref m_bUniqueKeyIndexInitialized, 1);
         }
 
@@ -148,14 +150,15 @@ namespace NET
 
         protected void BuildStringIndex1()
         {
-            m_refStringIndex1 = new Dictionary<string, List<IDatabase>>();
+            Dictionary<string, List<IDatabase>> stringIndex1 = new Dictionary<string, List<IDatabase>>();
             foreach (IDatabase database in m_refObjects)
             {
                 string key = database.DatabaseFile;
-                if (!m_refStringIndex1.ContainsKey(key))
-                    m_refStringIndex1[key] = new List<IDatabase>();
-                m_refStringIndex1[key].Add(database);
+                if (!stringIndex1.ContainsKey(key))
+                    stringIndex1[key] = new List<IDatabase>();
+                stringIndex1[key].Add(database);
             }
+            m_refStringIndex1 = stringIndex1;
             Interlocked.Exchange(ref m_bStringIndex1Initialized, 1);
         }
 

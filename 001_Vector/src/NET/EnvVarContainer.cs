@@ -138,7 +138,7 @@ namespace NET
     protected void BuildObjectIndex()
     {
       // 1. Create empty map
-      m_refObjectIndex = new Dictionary<Vector.COMdbLib.ICOMdbLibObject, int>();
+      Dictionary<Vector.COMdbLib.ICOMdbLibObject, int> objectIndex = new Dictionary<Vector.COMdbLib.ICOMdbLibObject, int>();
 
       // 2. Iterate over objects
       System.Collections.Generic.IEnumerator<Vector.COMdbLib.IEnvVar> enumerator = (System.Collections.Generic.IEnumerator<Vector.COMdbLib.IEnvVar>) m_refObjects.GetEnumerator();
@@ -147,12 +147,13 @@ namespace NET
         {
           {
             // 2.a Insert into map with dummy value
-            m_refObjectIndex[(Vector.COMdbLib.ICOMdbLibObject)enumerator.Current] = 0;
+            objectIndex[(Vector.COMdbLib.ICOMdbLibObject)enumerator.Current] = 0;
           }
         }
         while (enumerator.MoveNext());
 
       // 3. Mark index as initialized
+      m_refObjectIndex = objectIndex;
       System.Threading.Interlocked.Exchange(ref m_bObjectIndexInitialized, 1);
     }
 
@@ -160,7 +161,7 @@ namespace NET
     protected void BuildUniqueKeyIndex()
     {
       // 1. Create empty map
-      m_refUniqueKeyIndex = new Dictionary<uint, Vector.COMdbLib.IEnvVar>();
+      Dictionary<uint, Vector.COMdbLib.IEnvVar> uniqueKeyIndex = new Dictionary<uint, Vector.COMdbLib.IEnvVar>();
 
       // 2. Iterate over objects
       System.Collections.Generic.IEnumerator<Vector.COMdbLib.IEnvVar> enumerator = (System.Collections.Generic.IEnumerator<Vector.COMdbLib.IEnvVar>) m_refObjects.GetEnumerator();
@@ -169,12 +170,13 @@ namespace NET
         {
           {
             // 2.a Insert into map
-            m_refUniqueKeyIndex[enumerator.Current.UniqueKey] = enumerator.Current;
+            uniqueKeyIndex[enumerator.Current.UniqueKey] = enumerator.Current;
           }
         }
         while (enumerator.MoveNext());
 
       // 3. Mark index as initialized
+      m_refUniqueKeyIndex = uniqueKeyIndex;
       System.Threading.Interlocked.Exchange(ref m_bUniqueKeyIndexInitialized, 1);
     }
 
@@ -210,7 +212,7 @@ namespace NET
     protected void BuildStringIndex1()
     {
       // 1. Create empty map
-      m_refStringIndex1 = new Dictionary<string, List<Vector.COMdbLib.IEnvVar>>();
+      Dictionary<string, List<Vector.COMdbLib.IEnvVar>> stringIndex1 = new Dictionary<string, List<Vector.COMdbLib.IEnvVar>>();
 
       // 2. iterate over objects
       System.Collections.Generic.IEnumerator<Vector.COMdbLib.IEnvVar> enumerator = (System.Collections.Generic.IEnumerator<Vector.COMdbLib.IEnvVar>)m_refObjects.GetEnumerator();
@@ -219,17 +221,18 @@ namespace NET
         {
           {
             string envVarName = enumerator.Current.Name;
-            if (!m_refStringIndex1.ContainsKey(envVarName))
+            if (!stringIndex1.ContainsKey(envVarName))
             {
-                m_refStringIndex1[envVarName] = new System.Collections.Generic.List<Vector.COMdbLib.IEnvVar>();
+                stringIndex1[envVarName] = new System.Collections.Generic.List<Vector.COMdbLib.IEnvVar>();
             }
             //  Insert into map
-            m_refStringIndex1[envVarName].Add(enumerator.Current);
+            stringIndex1[envVarName].Add(enumerator.Current);
           }
         }
         while (enumerator.MoveNext());
 
       // 3. Mark index as initialized
+      m_refStringIndex1 = stringIndex1;
       System.Threading.Interlocked.Exchange(ref m_bStringIndex1Initialized, 1);
     }
 

@@ -74,37 +74,39 @@ namespace NET
         }
         protected void BuildObjectIndex()
         {
-            m_refObjectIndex = new Dictionary<ICOMdbLibObject, int>();
+            Dictionary<ICOMdbLibObject, int> objectIndex = new Dictionary<ICOMdbLibObject, int>();
             {
                 IEnumerator<ITextualEncoding> it = m_refObjects.GetEnumerator();
                 if (it.MoveNext())
                 {
                     do
                     {
-                        m_refObjectIndex[it.Current] = 0;
+                        objectIndex[it.Current] = 0;
                     } while (it.MoveNext());
                 }
             }
+            m_refObjectIndex = objectIndex;
             System.Threading.Interlocked.Exchange(ref m_bObjectIndexInitialized, 1);
         }
         protected void BuildUniqueKeyIndex()
         {
-            m_refUniqueKeyIndex = new Dictionary<uint, ITextualEncoding>();
+            Dictionary<uint, ITextualEncoding> uniqueKeyIndex = new Dictionary<uint, ITextualEncoding>();
             {
                 IEnumerator<ITextualEncoding> it = m_refObjects.GetEnumerator();
                 if (it.MoveNext())
                 {
                     do
                     {
-                        m_refUniqueKeyIndex[it.Current.UniqueKey] = it.Current;
+                        uniqueKeyIndex[it.Current.UniqueKey] = it.Current;
                     } while (it.MoveNext());
                 }
             }
+            m_refUniqueKeyIndex = uniqueKeyIndex;
             System.Threading.Interlocked.Exchange(ref m_bUniqueKeyIndexInitialized, 1);
         }
         protected void BuildStringIndex1()
         {
-            m_refStringIndex1 = new Dictionary<string, List<ITextualEncoding>>();
+            Dictionary<string, List<ITextualEncoding>> stringIndex1 = new Dictionary<string, List<ITextualEncoding>>();
             {
                 IEnumerator<ITextualEncoding> it = m_refObjects.GetEnumerator();
                 if (it.MoveNext())
@@ -112,19 +114,20 @@ namespace NET
                     do
                     {
                         string strText = it.Current.Text;
-                        if (!m_refStringIndex1.ContainsKey(strText))
+                        if (!stringIndex1.ContainsKey(strText))
                         {
-                            m_refStringIndex1[strText] = new List<ITextualEncoding>();
+                            stringIndex1[strText] = new List<ITextualEncoding>();
                         }
-                        m_refStringIndex1[strText].Add(it.Current);
+                        stringIndex1[strText].Add(it.Current);
                     } while (it.MoveNext());
                 }
             }
+            m_refStringIndex1 = stringIndex1;
             System.Threading.Interlocked.Exchange(ref m_bStringIndex1Initialized, 1);
         }
         protected void BuildLargeNumberIndex1()
         {
-            m_refLargeNumberIndex1 = new Dictionary<long, List<ITextualEncoding>>();
+            Dictionary<long, List<ITextualEncoding>> largeNumberIndex1 = new Dictionary<long, List<ITextualEncoding>>();
             {
                 IEnumerator<ITextualEncoding> it = m_refObjects.GetEnumerator();
                 if (it.MoveNext())
@@ -132,14 +135,15 @@ namespace NET
                     do
                     {
                         long lowerBound = it.Current.LowerBound;
-                        if (!m_refLargeNumberIndex1.ContainsKey(lowerBound))
+                        if (!largeNumberIndex1.ContainsKey(lowerBound))
                         {
-                            m_refLargeNumberIndex1[lowerBound] = new List<ITextualEncoding>();
+                            largeNumberIndex1[lowerBound] = new List<ITextualEncoding>();
                         }
-                        m_refLargeNumberIndex1[lowerBound].Add(it.Current);
+                        largeNumberIndex1[lowerBound].Add(it.Current);
                     } while (it.MoveNext());
                 }
             }
+            m_refLargeNumberIndex1 = largeNumberIndex1;
             System.Threading.Interlocked.Exchange(ref m_bLargeNumberIndex1Initialized, 1);
         }
         // Full fill: the NET objects of the handles in a record's PoolObjectRepList.

@@ -149,31 +149,33 @@ namespace NET
 
         protected void BuildObjectIndex()
         {
-            m_refObjectIndex = new Dictionary<ICOMdbLibObject, Int32>();
+            Dictionary<ICOMdbLibObject, Int32> objectIndex = new Dictionary<ICOMdbLibObject, Int32>();
             IEnumerator<INCFBitrate> refEnum = m_refObjects.GetEnumerator();
             if (refEnum.MoveNext())
             {
                 do
                 {
-                    m_refObjectIndex[(ICOMdbLibObject) (refEnum.Current)] = (Int32)0;
+                    objectIndex[(ICOMdbLibObject) (refEnum.Current)] = (Int32)0;
                 } while (refEnum.MoveNext());
             }
+            m_refObjectIndex = objectIndex;
             System.Threading.Interlocked.Exchange(ref m_bObjectIndexInitialized, 1);
 
         }
 
         protected void BuildUniqueKeyIndex()
         {
-            m_refUniqueKeyIndex = new Dictionary<UInt32, INCFBitrate>();
+            Dictionary<UInt32, INCFBitrate> uniqueKeyIndex = new Dictionary<UInt32, INCFBitrate>();
             IEnumerator<INCFBitrate> refEnum = m_refObjects.GetEnumerator();
             if (refEnum.MoveNext())
             {
                 do
                 {
-                    m_refUniqueKeyIndex[(UInt32)(refEnum.Current.UniqueKey)] = refEnum.Current;
+                    uniqueKeyIndex[(UInt32)(refEnum.Current.UniqueKey)] = refEnum.Current;
                 } while (refEnum.MoveNext());
             }
 
+            m_refUniqueKeyIndex = uniqueKeyIndex;
             System.Threading.Interlocked.Exchange(ref m_bUniqueKeyIndexInitialized, 1);
 
         }

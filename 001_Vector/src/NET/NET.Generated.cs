@@ -124,31 +124,33 @@ namespace NET
 
 		protected void BuildObjectIndex()
 		{
-			m_refObjectIndex = new Dictionary<Vector.COMdbLib.ICOMdbLibObject, int>();
+			Dictionary<Vector.COMdbLib.ICOMdbLibObject, int> objectIndex = new Dictionary<Vector.COMdbLib.ICOMdbLibObject, int>();
 			IEnumerator<Vector.COMdbLib.IXCPSubFrameExtension> refIterator = m_refObjects.GetEnumerator();
 			if (refIterator.MoveNext() == true)
 			{
 				do
 				{
-					m_refObjectIndex[refIterator.Current] = 0;
+					objectIndex[refIterator.Current] = 0;
 				}
 				while(refIterator.MoveNext() == true);
 			}
+			m_refObjectIndex = objectIndex;
 			System.Threading.Interlocked.Exchange(ref m_bObjectIndexInitialized, 1);
 		}
 
 		protected void BuildUniqueKeyIndex()
 		{
-			m_refUniqueKeyIndex = new Dictionary<uint, Vector.COMdbLib.IXCPSubFrameExtension>();
+			Dictionary<uint, Vector.COMdbLib.IXCPSubFrameExtension> uniqueKeyIndex = new Dictionary<uint, Vector.COMdbLib.IXCPSubFrameExtension>();
 			IEnumerator<Vector.COMdbLib.IXCPSubFrameExtension> refIterator = m_refObjects.GetEnumerator();
 			if (refIterator.MoveNext() == true)
 			{
 				do
 				{
-					m_refUniqueKeyIndex[refIterator.Current.UniqueKey] = refIterator.Current;
+					uniqueKeyIndex[refIterator.Current.UniqueKey] = refIterator.Current;
 				}
 				while(refIterator.MoveNext() == true);
 			}
+			m_refUniqueKeyIndex = uniqueKeyIndex;
 			System.Threading.Interlocked.Exchange(ref m_bUniqueKeyIndexInitialized, 1);
 		}
 
@@ -284,31 +286,33 @@ namespace NET
 
 		protected void BuildObjectIndex()
 		{
-			m_refObjectIndex = new Dictionary<Vector.COMdbLib.ICOMdbLibObject, int>();
+			Dictionary<Vector.COMdbLib.ICOMdbLibObject, int> objectIndex = new Dictionary<Vector.COMdbLib.ICOMdbLibObject, int>();
 			IEnumerator<Vector.COMdbLib.IXCPProtectedResource> refIterator = m_refObjects.GetEnumerator();
 			if (refIterator.MoveNext() == true)
 			{
 				do
 				{
-					m_refObjectIndex[refIterator.Current] = 0;
+					objectIndex[refIterator.Current] = 0;
 				}
 				while(refIterator.MoveNext() == true);
 			}
+			m_refObjectIndex = objectIndex;
 			System.Threading.Interlocked.Exchange(ref m_bObjectIndexInitialized, 1);
 		}
 
 		protected void BuildUniqueKeyIndex()
 		{
-			m_refUniqueKeyIndex = new Dictionary<uint, Vector.COMdbLib.IXCPProtectedResource>();
+			Dictionary<uint, Vector.COMdbLib.IXCPProtectedResource> uniqueKeyIndex = new Dictionary<uint, Vector.COMdbLib.IXCPProtectedResource>();
 			IEnumerator<Vector.COMdbLib.IXCPProtectedResource> refIterator = m_refObjects.GetEnumerator();
 			if (refIterator.MoveNext() == true)
 			{
 				do
 				{
-					m_refUniqueKeyIndex[refIterator.Current.UniqueKey] = refIterator.Current;
+					uniqueKeyIndex[refIterator.Current.UniqueKey] = refIterator.Current;
 				}
 				while(refIterator.MoveNext() == true);
 			}
+			m_refUniqueKeyIndex = uniqueKeyIndex;
 			System.Threading.Interlocked.Exchange(ref m_bUniqueKeyIndexInitialized, 1);
 		}
 

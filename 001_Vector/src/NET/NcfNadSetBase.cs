@@ -129,33 +129,35 @@ namespace NET
 
     protected void BuildObjectIndex()
     {
-      m_refObjectIndex = new System.Collections.Generic.Dictionary<ICOMdbLibObject, int>();
+      System.Collections.Generic.Dictionary<ICOMdbLibObject, int> objectIndex = new System.Collections.Generic.Dictionary<ICOMdbLibObject, int>();
       IEnumerator<INCFNAD> it = m_refObjects.GetEnumerator();
 
       if (it.MoveNext())
       {
         do
         {
-          m_refObjectIndex[it.Current] = 0;
+          objectIndex[it.Current] = 0;
         } while (it.MoveNext());
       }
 
+      m_refObjectIndex = objectIndex;
       Interlocked.Exchange(ref m_bObjectIndexInitialized, 1);
     }
 
     protected void BuildUniqueKeyIndex()
     {
-      m_refUniqueKeyIndex = new Dictionary<uint, INCFNAD>();
+      Dictionary<uint, INCFNAD> uniqueKeyIndex = new Dictionary<uint, INCFNAD>();
       System.Collections.Generic.IEnumerator<INCFNAD> it = m_refObjects.GetEnumerator();
 
       if (it.MoveNext())
       {
         do
         {
-          m_refUniqueKeyIndex[it.Current.UniqueKey] = it.Current;
+          uniqueKeyIndex[it.Current.UniqueKey] = it.Current;
         } while (it.MoveNext());
       }
 
+      m_refUniqueKeyIndex = uniqueKeyIndex;
       Interlocked.Exchange(ref m_bUniqueKeyIndexInitialized, 1);
     }
 

@@ -147,7 +147,7 @@ namespace NET
     protected void BuildObjectIndex()
     {
       // 1. Create empty map
-      m_refObjectIndex = new Dictionary<Vector.COMdbLib.ICOMdbLibObject,int>();
+      Dictionary<Vector.COMdbLib.ICOMdbLibObject,int> objectIndex = new Dictionary<Vector.COMdbLib.ICOMdbLibObject,int>();
 
       // 2. Iterate over objects
       System.Collections.Generic.IEnumerator<Vector.COMdbLib.INetworkInfo> enumerator = (System.Collections.Generic.IEnumerator<Vector.COMdbLib.INetworkInfo>)m_refObjects.GetEnumerator();
@@ -156,12 +156,13 @@ namespace NET
         {
           {
             // 2.a Insert into map with dummy value
-            m_refObjectIndex[(Vector.COMdbLib.ICOMdbLibObject)enumerator.Current] = 0;
+            objectIndex[(Vector.COMdbLib.ICOMdbLibObject)enumerator.Current] = 0;
           }
         }
         while (enumerator.MoveNext());
 
       // 3. Mark index as initialized
+      m_refObjectIndex = objectIndex;
       System.Threading.Interlocked.Exchange(ref m_bObjectIndexInitialized, 1);
     }
 
@@ -169,7 +170,7 @@ namespace NET
     protected void BuildUniqueKeyIndex()
     {
       // 1. Create empty map
-      m_refUniqueKeyIndex = new Dictionary<uint, Vector.COMdbLib.INetworkInfo>();
+      Dictionary<uint, Vector.COMdbLib.INetworkInfo> uniqueKeyIndex = new Dictionary<uint, Vector.COMdbLib.INetworkInfo>();
 
       // 2. Iterate over objects
       System.Collections.Generic.IEnumerator<Vector.COMdbLib.INetworkInfo> enumerator = (System.Collections.Generic.IEnumerator<Vector.COMdbLib.INetworkInfo>)m_refObjects.GetEnumerator();
@@ -178,12 +179,13 @@ namespace NET
         {
           {
             // 2.a Insert into map
-            m_refUniqueKeyIndex[enumerator.Current.UniqueKey] = enumerator.Current;
+            uniqueKeyIndex[enumerator.Current.UniqueKey] = enumerator.Current;
           }
         }
         while (enumerator.MoveNext());
 
       // 3. Mark index as initialized
+      m_refUniqueKeyIndex = uniqueKeyIndex;
       System.Threading.Interlocked.Exchange(ref m_bUniqueKeyIndexInitialized, 1);
     }
 

@@ -453,14 +453,15 @@ namespace NET
         // Build string index 1 (keyed by name)
         protected void BuildStringIndex1()
         {
-            m_refStringIndex1 = new Dictionary<string, List<IFIBEXSignalTypeAttribute>>();
+            Dictionary<string, List<IFIBEXSignalTypeAttribute>> stringIndex1 = new Dictionary<string, List<IFIBEXSignalTypeAttribute>>();
             foreach (IFIBEXSignalTypeAttribute attribute in m_refObjects)
             {
                 string key = attribute.Name;
-                if (!m_refStringIndex1.ContainsKey(key))
-                    m_refStringIndex1[key] = new List<IFIBEXSignalTypeAttribute>();
-                m_refStringIndex1[key].Add(attribute);
+                if (!stringIndex1.ContainsKey(key))
+                    stringIndex1[key] = new List<IFIBEXSignalTypeAttribute>();
+                stringIndex1[key].Add(attribute);
             }
+            m_refStringIndex1 = stringIndex1;
             Interlocked.Exchange(ref m_bStringIndex1Initialized, 1);
         }
 
@@ -591,7 +592,7 @@ namespace NET
             return m_refObjects.GetEnumerator();
         }
 
-        //--- Keys of the indexes (null / 0: no key) and the empty copy --------
+        //--- Keys of the indexes (null: no key) and the empty copy --------
 
         protected virtual string GetStringKey1(T element) { return null; }
         protected virtual string GetStringKey2(T element) { return null; }
@@ -706,18 +707,20 @@ namespace NET
 
         protected void BuildObjectIndex()
         {
-            m_refObjectIndex = new Dictionary<ICOMdbLibObject, int>();
+            Dictionary<ICOMdbLibObject, int> objectIndex = new Dictionary<ICOMdbLibObject, int>();
             for (int i = 0; i < m_refObjects.Count; i++)
-                m_refObjectIndex[m_refObjects[i]] = i;
+                objectIndex[m_refObjects[i]] = i;
+            m_refObjectIndex = objectIndex;
             Interlocked.Exchange(ref m_bObjectIndexInitialized, 1);
         }
 
         protected void BuildUniqueKeyIndex()
         {
-            m_refUniqueKeyIndex = new Dictionary<uint, T>();
+            Dictionary<uint, T> uniqueKeyIndex = new Dictionary<uint, T>();
             foreach (T element in m_refObjects)
-                if (!m_refUniqueKeyIndex.ContainsKey(element.UniqueKey))
-                    m_refUniqueKeyIndex[element.UniqueKey] = element;
+                if (!uniqueKeyIndex.ContainsKey(element.UniqueKey))
+                    uniqueKeyIndex[element.UniqueKey] = element;
+            m_refUniqueKeyIndex = uniqueKeyIndex;
             Interlocked.Exchange(ref m_bUniqueKeyIndexInitialized, 1);
         }
 

@@ -84,7 +84,7 @@ namespace NET
 
         protected void BuildObjectIndex()
         {
-            m_refObjectIndex = new Dictionary<ICOMdbLibObject, int>();
+            Dictionary<ICOMdbLibObject, int> objectIndex = new Dictionary<ICOMdbLibObject, int>();
 
             IEnumerator<IOriginalFlexRayFrameName> iterator = m_refObjects.GetEnumerator();
 
@@ -92,17 +92,18 @@ namespace NET
             {
                 do
                 {
-                    m_refObjectIndex[iterator.Current] = 0;
+                    objectIndex[iterator.Current] = 0;
                 }
                 while (iterator.MoveNext());
             }
 
+            m_refObjectIndex = objectIndex;
             Interlocked.Exchange(ref m_bObjectIndexInitialized, 1);
         }
 
         protected void BuildUniqueKeyIndex()
         {
-            m_refUniqueKeyIndex = new Dictionary<uint, IOriginalFlexRayFrameName>();
+            Dictionary<uint, IOriginalFlexRayFrameName> uniqueKeyIndex = new Dictionary<uint, IOriginalFlexRayFrameName>();
 
             IEnumerator<IOriginalFlexRayFrameName> iterator = m_refObjects.GetEnumerator();
 
@@ -110,11 +111,12 @@ namespace NET
             {
                 do
                 {
-                    m_refUniqueKeyIndex[iterator.Current.UniqueKey] = iterator.Current;
+                    uniqueKeyIndex[iterator.Current.UniqueKey] = iterator.Current;
                 }
                 while (iterator.MoveNext());
             }
 
+            m_refUniqueKeyIndex = uniqueKeyIndex;
             Interlocked.Exchange(ref m_bUniqueKeyIndexInitialized, 1);
         }
 
@@ -130,7 +132,7 @@ namespace NET
 
         protected void BuildNumberIndex1()
         {
-            m_refNumberIndex1 = new Dictionary<uint, List<IOriginalFlexRayFrameName>>();
+            Dictionary<uint, List<IOriginalFlexRayFrameName>> numberIndex1 = new Dictionary<uint, List<IOriginalFlexRayFrameName>>();
 
             IEnumerator<IOriginalFlexRayFrameName> iterator = m_refObjects.GetEnumerator();
 
@@ -138,12 +140,13 @@ namespace NET
             {
                 uint keyNumber = (uint)iterator.Current.Cycle;
 
-                if (!m_refNumberIndex1.ContainsKey(keyNumber))
-                    m_refNumberIndex1[keyNumber] = new List<IOriginalFlexRayFrameName>();
+                if (!numberIndex1.ContainsKey(keyNumber))
+                    numberIndex1[keyNumber] = new List<IOriginalFlexRayFrameName>();
 
-                m_refNumberIndex1[keyNumber].Add(iterator.Current);
+                numberIndex1[keyNumber].Add(iterator.Current);
             }
 
+            m_refNumberIndex1 = numberIndex1;
             Interlocked.Exchange(ref m_bNumberIndex1Initialized, 1);
         }
 

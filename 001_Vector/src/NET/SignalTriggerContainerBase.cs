@@ -108,17 +108,19 @@ namespace NET
 
     protected void BuildObjectIndex()
     {
-      m_refObjectIndex = new Dictionary<ICOMdbLibObject, int>();
+      Dictionary<ICOMdbLibObject, int> objectIndex = new Dictionary<ICOMdbLibObject, int>();
       foreach (ICOMdbLibObject mRefObject in m_refObjects)
-        m_refObjectIndex[mRefObject] = 0;
+        objectIndex[mRefObject] = 0;
+      m_refObjectIndex = objectIndex;
       Interlocked.Exchange(ref m_bObjectIndexInitialized, 1);
     }
 
     protected void BuildUniqueKeyIndex()
     {
-      m_refUniqueKeyIndex = new Dictionary<uint, ISignalTrigger>();
+      Dictionary<uint, ISignalTrigger> uniqueKeyIndex = new Dictionary<uint, ISignalTrigger>();
       foreach (ISignalTrigger mRefObject in m_refObjects)
-        m_refUniqueKeyIndex[mRefObject.UniqueKey] = mRefObject;
+        uniqueKeyIndex[mRefObject.UniqueKey] = mRefObject;
+      m_refUniqueKeyIndex = uniqueKeyIndex;
       Interlocked.Exchange(ref m_bUniqueKeyIndexInitialized, 1);
     }
 

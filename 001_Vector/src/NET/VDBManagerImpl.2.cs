@@ -129,6 +129,7 @@ namespace NET
       catch
       {
         Module1.DestroyBusinessObjectManager(manager);
+        databaseEnvironmentNET.Dispose();
         throw;
       }
       finally

@@ -121,31 +121,33 @@ namespace NET
 
 		protected void BuildObjectIndex()
 		{
-			m_refObjectIndex = new Dictionary<ICOMdbLibObject, int>();
+			Dictionary<ICOMdbLibObject, int> objectIndex = new Dictionary<ICOMdbLibObject, int>();
 			IEnumerator<IRequestControlledTiming> enumerator = m_refObjects.GetEnumerator();
 			if (enumerator.MoveNext())
 			{
 				do
 				{
-					m_refObjectIndex[enumerator.Current] = 0;
+					objectIndex[enumerator.Current] = 0;
 				}
 				while (enumerator.MoveNext());
 			}
+			m_refObjectIndex = objectIndex;
 			Interlocked.Exchange(ref m_bObjectIndexInitialized, 1);
 		}
 
 		protected void BuildUniqueKeyIndex()
 		{
-			m_refUniqueKeyIndex = new Dictionary<uint, IRequestControlledTiming>();
+			Dictionary<uint, IRequestControlledTiming> uniqueKeyIndex = new Dictionary<uint, IRequestControlledTiming>();
 			IEnumerator<IRequestControlledTiming> enumerator = m_refObjects.GetEnumerator();
 			if (enumerator.MoveNext())
 			{
 				do
 				{
-					m_refUniqueKeyIndex[enumerator.Current.UniqueKey] = enumerator.Current;
+					uniqueKeyIndex[enumerator.Current.UniqueKey] = enumerator.Current;
 				}
 				while (enumerator.MoveNext());
 			}
+			m_refUniqueKeyIndex = uniqueKeyIndex;
 			Interlocked.Exchange(ref m_bUniqueKeyIndexInitialized, 1);
 		}
 

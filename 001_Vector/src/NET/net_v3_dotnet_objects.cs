@@ -1675,18 +1675,19 @@ namespace NET
      protected void BuildObjectIndex()
      //---------------------------------------------------------------------------
      {
-         this.m_refObjectIndex = new Dictionary<ICOMdbLibObject, int>();
+         Dictionary<ICOMdbLibObject, int> objectIndex = new Dictionary<ICOMdbLibObject, int>();
          
          System.Collections.Generic.IEnumerator<IXCPLoggingConfiguration> enumerator = this.m_refObjects.GetEnumerator();
           if( enumerator.MoveNext() == true)
           {
             do
             {
-             this.m_refObjectIndex[(ICOMdbLibObject)enumerator.Current] = 0 ;
+             objectIndex[(ICOMdbLibObject)enumerator.Current] = 0 ;
           }
             while( enumerator.MoveNext() == true );
            }
            
+         this.m_refObjectIndex = objectIndex;
          System.Threading.Interlocked.Exchange(ref this.m_bObjectIndexInitialized, 1);
      }
       
@@ -1694,18 +1695,19 @@ namespace NET
      protected void BuildUniqueKeyIndex()
      //---------------------------------------------------------------------------
      {
-         this.m_refUniqueKeyIndex = new Dictionary<System.UInt32, IXCPLoggingConfiguration>();
+         Dictionary<System.UInt32, IXCPLoggingConfiguration> uniqueKeyIndex = new Dictionary<System.UInt32, IXCPLoggingConfiguration>();
          
          System.Collections.Generic.IEnumerator<IXCPLoggingConfiguration> enumerator = this.m_refObjects.GetEnumerator();
           if( enumerator.MoveNext() == true)
           {
             do
             {
-             this.m_refUniqueKeyIndex[enumerator.Current.UniqueKey] = enumerator.Current;
+             uniqueKeyIndex[enumerator.Current.UniqueKey] = enumerator.Current;
           }
             while( enumerator.MoveNext() == true );
            }
            
+         this.m_refUniqueKeyIndex = uniqueKeyIndex;
          System.Threading.Interlocked.Exchange(ref this.m_bUniqueKeyIndexInitialized, 1);
      }
      #endregion // VDB internal methods.

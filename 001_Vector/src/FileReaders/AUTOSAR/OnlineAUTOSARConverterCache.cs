@@ -106,8 +106,8 @@ namespace FileReaders.AUTOSAR
 			try
 			{
 				FileInfo fileInfo = new FileInfo(fileName);
-				DateTime creationTime = fileInfo.CreationTime;
-				fileTimeOut = creationTime;
+				DateTime lastWriteTime = fileInfo.LastWriteTime;
+				fileTimeOut = lastWriteTime;
 				return true;
 			}
 			catch (Exception)

@@ -113,8 +113,8 @@ namespace FileReaders.FIBEX
             double min = 0, max = 0;
             if (bitLength > 0)
                 Module1.GetPhysicalRangeDouble(isSigned, bitLength, ref min, ref max);
-            signal->Min = min * signal->Factor + signal->Offset;
-            signal->Max = max * signal->Factor + signal->Offset;
+            signal->Min = (signal->Factor < 0 ? max : min) * signal->Factor + signal->Offset;
+            signal->Max = (signal->Factor < 0 ? min : max) * signal->Factor + signal->Offset;
             XPathNavigator physConstraint = FIBEXDocument.Descendant(FIBEXDocument.Descendant(coding, "PHYS-CONSTRS"), "SCALE-CONSTR");
             if (physConstraint != null)
             {
