@@ -41,7 +41,8 @@ static public partial class SystemTemplate2DBC {
     for (int i = 0; i < node.Count; i++) {
       eNodeCopy.AddClone(node[i]);
     }
-    es(runtime, current, position, last, fj(runtime));
+    // the path of $node when it is a node, else of the current node
+    es(runtime, eNodeCopy.Count != 0 && eNodeCopy[0].IsNode ? (XPathNavigator)eNodeCopy[0] : current, position, last, fj(runtime));
     eMethod.AddClone(runtime.EndRtfConstruction(out output));
     
     // <xsl:variable name="aMethod">
@@ -53,7 +54,8 @@ static public partial class SystemTemplate2DBC {
     for (int i = 0; i < node.Count; i++) {
       aNodeCopy.AddClone(node[i]);
     }
-    et(runtime, current, position, last, fj(runtime));
+    // the path of $node when it is a node, else of the current node
+    et(runtime, aNodeCopy.Count != 0 && aNodeCopy[0].IsNode ? (XPathNavigator)aNodeCopy[0] : current, position, last, fj(runtime));
     aMethod.AddClone(runtime.EndRtfConstruction(out output));
     
     // <xsl:variable name="LogPrefix">
