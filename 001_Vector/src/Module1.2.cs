@@ -17,7 +17,7 @@ internal unsafe static partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool TreeIteratorsNotEqual(std.TreeContainer.const_iterator* _This, std.TreeContainer.const_iterator* _Right)
 	{
-		return (sbyte)((*(int*)_This == *(int*)_Right) ? 1 : 0) == 0;
+		return *(int*)_This != *(int*)_Right;
 	}
 
 	internal static ComBridge.IDatabase** CopyDatabasePointers(std.DatabaseAllocator* _This, ComBridge.IDatabase** _Ptr, uint _Count, ComBridge.IDatabase** _Val)
@@ -50,7 +50,7 @@ internal unsafe static partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool TreeIteratorsEqual(std.TreeContainer.const_iterator* _This, std.TreeContainer.const_iterator* _Right)
 	{
-		return (byte)((*(int*)_This == *(int*)_Right) ? 1 : 0) != 0;
+		return *(int*)_This == *(int*)_Right;
 	}
 
 	internal static std.io._Node** GetNodeLeftLink(std.io._Node* _Pnode)
@@ -127,7 +127,7 @@ internal unsafe static partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool ImPairsEqual(boost.ImPair* lhs, boost.ImPair* rhs)
 	{
-		return (byte)((*((int*)lhs + 1) != *((int*)rhs + 1)) ? 0u : ((uint)(*(int*)lhs == *(int*)rhs ? 1 : 0))) != 0;
+		return *((int*)lhs + 1) == *((int*)rhs + 1) && *(int*)lhs == *(int*)rhs;
 	}
 
 	internal static ComBridge.IDatabase** CopyDatabaseRange(std.DatabaseAllocator* _This, ComBridge.IDatabase** _First, ComBridge.IDatabase** _Last, ComBridge.IDatabase** _Ptr)
@@ -181,7 +181,7 @@ internal unsafe static partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool HashIteratorsNotEqual(std.HashStorage.const_iterator* _This, std.HashStorage.const_iterator* _Right)
 	{
-		return (sbyte)((*(int*)_This == *(int*)_Right) ? 1 : 0) == 0;
+		return *(int*)_This != *(int*)_Right;
 	}
 
 	internal static std.IdentityHolder* IdentityPointer(std.IdentityHolder* _This)
@@ -657,13 +657,13 @@ internal unsafe static partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool LxNotEqual(std.LxValue* _This, std.LxValue* _Right)
 	{
-		return (byte)((*(int*)_This == *(int*)_Right) ? 1 : 0) == 0;
+		return *(int*)_This != *(int*)_Right;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool PointerVectorIteratorsEqual(std.PointerVector.const_iterator* _This, std.PointerVector.const_iterator* _Right)
 	{
-		return (byte)((*(int*)_This == *(int*)_Right) ? 1 : 0) != 0;
+		return *(int*)_This == *(int*)_Right;
 	}
 
 	internal static std.mw._Node** GetMwParentLink(std.mw._Node* _Pnode)
@@ -700,7 +700,7 @@ internal unsafe static partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool MzNotEqual(std.MzValue* _This, std.MzValue* _Right)
 	{
-		return (sbyte)((*(int*)_This == *(int*)_Right) ? 1 : 0) == 0;
+		return *(int*)_This != *(int*)_Right;
 	}
 
 	internal static byte* CopyByteRange(std.ByteVectorStorage* _This, byte* _First, byte* _Last, byte* _Ptr)
@@ -821,7 +821,7 @@ internal unsafe static partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool LyNotEqual(std.LyValue* _This, std.LyValue* _Right)
 	{
-		return (byte)((*(int*)_This == *(int*)_Right) ? 1 : 0) == 0;
+		return *(int*)_This != *(int*)_Right;
 	}
 
 	internal static uint GetLinearEncodingCapacity(DataManagement.LinearEncodingStore* _This)
@@ -996,7 +996,7 @@ internal unsafe static partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool NeValuesNotEqual(std.NeValue* _This, std.NeValue* _Right)
 	{
-		return (byte)((*(int*)_This != *(int*)_Right) ? 1 : 0) != 0;
+		return *(int*)_This != *(int*)_Right;
 	}
 
 	internal static void GetPhysicalRangeDouble([MarshalAs(UnmanagedType.U1)] bool isSigned, int bitCount, ref double min, ref double max)

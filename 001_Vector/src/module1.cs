@@ -47,7 +47,7 @@ unsafe internal partial class Module1
         {
             cdu(-2147467259);
         }
-        if((byte)(_mbscmp((byte*)(*(int*)self), (byte*)otherNameLess) < 0 ? 1 : 0) != 0 )
+        if(_mbscmp((byte*)(*(int*)self), (byte*)otherNameLess) < 0)
         {
             return true;
         }
@@ -56,7 +56,7 @@ unsafe internal partial class Module1
         {
             cdu(-2147467259);
         }
-        if((byte)(_mbscmp((byte*)(*(int*)self), (byte*)otherNameGreater) > 0 ? 1 : 0) != 0 )
+        if(_mbscmp((byte*)(*(int*)self), (byte*)otherNameGreater) > 0)
         {
             return false;
         }
@@ -66,7 +66,7 @@ unsafe internal partial class Module1
         {
             cdu(-2147467259);
         }
-        if((byte)(_mbscmp((byte*)(*(int*)self), (byte*)otherNameEqual) == 0 ? 1 : 0) != 0 )
+        if(_mbscmp((byte*)(*(int*)self), (byte*)otherNameEqual) == 0)
         {
             FileIdentStructure_t* otherSecondText;
             FileIdentStructure_t* selfSecondText;
@@ -163,7 +163,7 @@ unsafe internal partial class Module1
                                     {
                                         selfAt26 = *(byte*)((nint)self + 26);
                                         otherAt26 = *(byte*)((nint)other + 26);
-                                        return (byte)((uint)selfAt26 < (uint)otherAt26 ? 1 : 0) != 0;
+                                        return (uint)selfAt26 < (uint)otherAt26;
                                     }
                                 }
                             }
@@ -203,7 +203,7 @@ unsafe internal partial class Module1
         {
             cdu(-2147467259);
         }
-        return (byte)(_mbscmp((byte*)(*(int*)str1), (byte*)otherText) == 0 ? 1 : 0) != 0;
+        return _mbscmp((byte*)(*(int*)str1), (byte*)otherText) == 0;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -236,7 +236,7 @@ unsafe internal partial class Module1
         {
             cdu(-2147467259);
         }
-        return (byte)(_mbscmp((byte*)(*(int*)str1), (byte*)otherText) < 0 ? 1 : 0) != 0;
+        return _mbscmp((byte*)(*(int*)str1), (byte*)otherText) < 0;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -248,7 +248,7 @@ unsafe internal partial class Module1
         {
             cdu(-2147467259);
         }
-        return (byte)(_mbscmp((byte*)(*(int*)str1), (byte*)otherText) > 0 ? 1 : 0) != 0;
+        return _mbscmp((byte*)(*(int*)str1), (byte*)otherText) > 0;
     }
 
     internal static ep._Node** GetLeftLinkSlot(ep._Node* _Pnode)
@@ -283,7 +283,7 @@ unsafe internal partial class Module1
         {
             nLength = currentLength;
         }
-        if((byte)((*(int*)((nint)data + 12) > 1) ? 1 : 0) != 0)
+        if(*(int*)((nint)data + 12) > 1)
         {
             bpk(self, nLength);
         }
@@ -343,7 +343,7 @@ unsafe internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsInterfaceType3(ew* self, COMdbLibInterface interfaceEnum)
     {
-        return (byte)((interfaceEnum == (COMdbLibInterface)3) ? 1 : 0) != 0;
+        return interfaceEnum == (COMdbLibInterface)3;
     }
 
     internal static void ClearVectorBuffer(DatabaseAllocator* self)
@@ -479,13 +479,13 @@ unsafe internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool AreIteratorsEqual(TreeBase.const_iterator* self, TreeBase.const_iterator* _Right)
     {
-        return (byte)(*(int*)self == *(int*)_Right ? 1 : 0) != 0;
+        return *(int*)self == *(int*)_Right;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool AreIteratorsNotEqual(TreeBase.const_iterator* self, TreeBase.const_iterator* _Right)
     {
-        return (byte)((byte)(*(int*)self == *(int*)_Right ? 1 : 0) == 0 ? 1 : 0) != 0;
+        return *(int*)self != *(int*)_Right;
     }
 
     internal static dr* GetIteratorNode(IntMap.iterator* self)
@@ -496,7 +496,7 @@ unsafe internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool AreConstIteratorsEqual(IntMap.const_iterator* self, IntMap.const_iterator* _Right)
     {
-        return (byte)(*(int*)self == *(int*)_Right ? 1 : 0) != 0;
+        return *(int*)self == *(int*)_Right;
     }
 
     internal static ds* GetMapIteratorNode(MapBase.iterator* self)
@@ -507,7 +507,7 @@ unsafe internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool AreMapConstIteratorsEqual(MapBase.const_iterator* self, MapBase.const_iterator* _Right)
     {
-        return (byte)(*(int*)self == *(int*)_Right ? 1 : 0) != 0;
+        return *(int*)self == *(int*)_Right;
     }
 
     internal static void DeallocateDatabaseArray(BufferHolder* self, IDatabase** _Ptr, uint count)
@@ -594,7 +594,7 @@ unsafe internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool AreMapIteratorsNotEqual(MapStorage.db* self, MapStorage.db* _Right)
     {
-        return (byte)((byte)(*(int*)self == *(int*)_Right ? 1 : 0) == 0 ? 1 : 0) != 0;
+        return *(int*)self != *(int*)_Right;
     }
 
     internal static hc._Node** GetTreeLeftLink(hc._Node* _Pnode)
@@ -630,7 +630,7 @@ unsafe internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool AreMapIteratorsEqual(MapStorage.db* self, MapStorage.db* _Right)
     {
-        return (byte)(*(int*)self == *(int*)_Right ? 1 : 0) != 0;
+        return *(int*)self == *(int*)_Right;
     }
 
     internal static sbyte* GetTreeNodeColorPointer(hc._Node* _Pnode)
@@ -773,7 +773,7 @@ unsafe internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool AreHashConstIteratorsEqual(HashStorage.const_iterator* self, HashStorage.const_iterator* _Right)
     {
-        return (byte)(*(int*)self == *(int*)_Right ? 1 : 0) != 0;
+        return *(int*)self == *(int*)_Right;
     }
 
     internal static hl* ClearDequeStorage(hl* self)
@@ -813,7 +813,7 @@ unsafe internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool AreDequeConstIteratorsNotEqual(DequeStorage.const_iterator* self, DequeStorage.const_iterator* _Right)
     {
-        return (byte)((byte)(*(int*)self == *(int*)_Right ? 1 : 0) == 0 ? 1 : 0) != 0;
+        return *(int*)self != *(int*)_Right;
     }
 
     internal static sbyte* GetListNodeValuePointer(hp._Node* _Pnode)
@@ -849,7 +849,7 @@ unsafe internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsLessUint(du* self, uint* _Left, uint* _Right)
     {
-        return (byte)((uint)(*(int*)_Left) < (uint)(*(int*)_Right) ? 1 : 0) != 0;
+        return (uint)(*(int*)_Left) < (uint)(*(int*)_Right);
     }
 
     internal static HashStorage.iterator* AdvanceHashIterator(HashStorage.iterator* self)
@@ -861,7 +861,7 @@ unsafe internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool AreDequeConstIteratorsEqual(DequeStorage.const_iterator* self, DequeStorage.const_iterator* _Right)
     {
-        return (byte)(*(int*)self == *(int*)_Right ? 1 : 0) != 0;
+        return *(int*)self == *(int*)_Right;
     }
 
     internal static hs._Node** GetSetNodeLeftLink(hs._Node* _Pnode)
@@ -955,13 +955,13 @@ unsafe internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool AreSetIteratorsNotEqual(hg* self, hg* _Right)
     {
-        return (byte)((byte)(*(int*)self == *(int*)_Right ? 1 : 0) == 0 ? 1 : 0) != 0;
+        return *(int*)self != *(int*)_Right;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool AreRawIteratorsNotEqual(hh* self, hh* _Right)
     {
-        return (byte)((byte)(*(int*)self == *(int*)_Right ? 1 : 0) == 0 ? 1 : 0) != 0;
+        return *(int*)self != *(int*)_Right;
     }
 
     internal static HashStorage.iterator* ResetHashIterator(HashStorage.iterator* self)
