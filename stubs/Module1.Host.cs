@@ -253,7 +253,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>AtlThrow(hr) (second instance).</summary>
-    internal static void cdu(int hr)
+    internal static void AtlThrow(int hr)
     {
         ThrowComError(hr);
     }
@@ -264,13 +264,13 @@ internal unsafe partial class Module1
     internal static __enative_startup_state __native_startup_state;
 
     /// <summary>InitializedPerProcess.</summary>
-    internal static bool blh;
+    internal static bool InitializedPerProcess;
     /// <summary>InitializedNative.</summary>
-    internal static bool blj;
+    internal static bool InitializedNative;
     /// <summary>The number of initialized app domains.</summary>
-    internal static int blk;
+    internal static int AllDomainsCount;
     /// <summary>InitializedNativeFromCCTOR.</summary>
-    internal static bool bln;
+    internal static bool InitializedNativeFromCCTOR;
     internal static int ProgressCount;
     internal static bool ProgressFlag;
     internal static int ProgressIndex;
@@ -280,32 +280,32 @@ internal unsafe partial class Module1
     internal static c.Progress.State ProgressStateD;
 
     /// <summary>DefaultDomain::HasPerProcess: this module has no per-process initializers.</summary>
-    internal static bool dub()
+    internal static bool DefaultDomainHasPerProcess()
     {
         return false;
     }
 
     /// <summary>DefaultDomain::HasNative: this module has no native initializers.</summary>
-    internal static bool duc()
+    internal static bool DefaultDomainHasNative()
     {
         return false;
     }
 
     /// <summary>DefaultDomain::Initialize, run in this process's (default) domain.</summary>
-    internal static void due()
+    internal static void InitializeDefaultDomain()
     {
-        if (duc())
+        if (DefaultDomainHasNative())
         {
-            blj = true;
+            InitializedNative = true;
         }
-        if (dub())
+        if (DefaultDomainHasPerProcess())
         {
-            blh = true;
+            InitializedPerProcess = true;
         }
     }
 
     /// <summary>LanguageSupport::_Initialize: default-domain initialization if needed, then the unload handler.</summary>
-    internal static void dus(c.LanguageSupport* self)
+    internal static void InitializeLanguageSupport(c.LanguageSupport* self)
     {
         if (ShouldRunExitCleanup())
         {
@@ -315,7 +315,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>LanguageSupport::UninitializeDefaultDomain.</summary>
-    internal static void duv()
+    internal static void UninitializeDefaultDomain()
     {
         OnProcessExit(null);
     }
@@ -323,9 +323,9 @@ internal unsafe partial class Module1
     // ------------------------------------------------------------------ C runtime: managed atexit lists (msvcm)
     /// <summary>The managed atexit list: begin, end (arrays of function pointers) and its size in 32-bit slots (see _initatexit_m).</summary>
     /// <remarks>Kept as void*: Mono cannot lay out a static field whose type is a pointer to a function pointer.</remarks>
-    internal static void* blu;
-    internal static void* blv;
-    internal static uint blt;
+    internal static void* __onexitbegin_m;
+    internal static void* __onexitend_m;
+    internal static uint __exit_list_size;
     internal static void* __onexitbegin_app_domain;
     internal static void* __onexitend_app_domain;
     internal static uint __exit_list_size_app_domain;
@@ -334,13 +334,13 @@ internal unsafe partial class Module1
     private static int s_AtExitLockReferences;
 
     /// <summary>AtExitLock::IsInitialized.</summary>
-    internal static bool dvh()
+    internal static bool IsAtExitLockInitialized()
     {
         return s_AtExitLock != null;
     }
 
     /// <summary>AtExitLock::AddRef.</summary>
-    internal static void dvg()
+    internal static void AddRefAtExitLock()
     {
         if (s_AtExitLock == null)
         {
@@ -351,7 +351,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>__dealloc_global_lock: AtExitLock::RemoveRef.</summary>
-    internal static void dvj()
+    internal static void __dealloc_global_lock()
     {
         if (--s_AtExitLockReferences == 0)
         {
@@ -416,11 +416,11 @@ internal unsafe partial class Module1
     /// <summary>_atexit_m: registers a function to run at process exit.</summary>
     internal static int _atexit_m(delegate*<void> function)
     {
-        if (blu == null)
+        if (__onexitbegin_m == null)
         {
             _initatexit_m();
         }
-        return AppendExitFunction(ref blu, ref blv, ref blt, function);
+        return AppendExitFunction(ref __onexitbegin_m, ref __onexitend_m, ref __exit_list_size, function);
     }
 
     /// <summary>_atexit_m_appdomain: registers a function to run when the app domain unloads.</summary>
@@ -436,7 +436,7 @@ internal unsafe partial class Module1
     /// <summary>_exit_callback: runs the process atexit list.</summary>
     internal static void _exit_callback()
     {
-        RunExitFunctions(ref blu, ref blv, ref blt);
+        RunExitFunctions(ref __onexitbegin_m, ref __onexitend_m, ref __exit_list_size);
     }
 
     /// <summary>_app_exit_callback: runs the app-domain atexit list.</summary>
@@ -456,7 +456,7 @@ internal unsafe partial class Module1
     private static readonly List<EventHandler> s_ModuleUninitializers = new List<EventHandler>();
 
     /// <summary>ModuleUninitializer::AddHandler: the handlers run in reverse order at domain unload or process exit.</summary>
-    internal static void eat(EventHandler handler)
+    internal static void AddModuleUninitializer(EventHandler handler)
     {
         lock (s_ModuleUninitializers)
         {
@@ -484,13 +484,13 @@ internal unsafe partial class Module1
     }
 
     /// <summary>ThrowModuleLoadException.</summary>
-    internal static void eaq(string errorMessage, Exception innerException)
+    internal static void ThrowModuleLoadException(string errorMessage, Exception innerException)
     {
         throw new c.ModuleLoadException(errorMessage, innerException);
     }
 
     /// <summary>ThrowNestedModuleLoadException.</summary>
-    internal static void eas(Exception innerException, Exception nestedException)
+    internal static void ThrowNestedModuleLoadException(Exception innerException, Exception nestedException)
     {
         throw new c.ModuleLoadException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
     }

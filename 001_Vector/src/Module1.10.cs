@@ -21,7 +21,7 @@ internal partial class Module1
         CStringData* data = AllocateStringData(bytes.Length);
         if (data == null)
         {
-            cdu(-2147024882);
+            AtlThrow(-2147024882);
         }
         data->pStringMgr = 0;
         data->nDataLength = bytes.Length;
@@ -69,9 +69,9 @@ internal partial class Module1
 
     // ---------------------------------------------------------------- record builders
 
-    // Creates the builder of a new record of recordSize bytes (zeroed) and type atx in the factory's object pool: the
-    // record gets its PoolObject header (atx, a new unique key, its handle) and the next handle of the pool.
-    internal static unsafe RecordBuilder* CreateRecordBuilder(VBusinessObjectFactory* factory, uint recordSize, int atx)
+    // Creates the builder of a new record of recordSize bytes (zeroed) and type factoryIndex in the factory's object pool: the
+    // record gets its PoolObject header (factoryIndex, a new unique key, its handle) and the next handle of the pool.
+    internal static unsafe RecordBuilder* CreateRecordBuilder(VBusinessObjectFactory* factory, uint recordSize, int factoryIndex)
     {
         RecordBuilder* builder = (RecordBuilder*)AllocateFromPool(CreateFastBuilderPool(), 52u);
         InitializeBuilder(builder, factory->m_pObjectPoolAccess);
@@ -79,7 +79,7 @@ internal partial class Module1
         ReserveByteVector(buffer, recordSize);
         ResizeByteVector(buffer, recordSize, 0);
         builder->m_pPoolObjectStruct = builder->m_BufferFirst;
-        RegisterPoolObject(builder, (PoolObject*)builder->m_pPoolObjectStruct, atx);
+        RegisterPoolObject(builder, (PoolObject*)builder->m_pPoolObjectStruct, factoryIndex);
         return builder;
     }
 
@@ -130,9 +130,9 @@ internal partial class Module1
     internal static unsafe FileIdentStructure_t* CreateFileIdentStructure(DatabaseOpenInfos_InterfaceLevel* openInfos, uint fileSize, long fileTime)
     {
         FileIdentStructure_t* ident = (FileIdentStructure_t*)@new((uint)sizeof(FileIdentStructure_t));
-        ident->m_strDatabaseFile = (int)(bpa((CStringData*)(openInfos->m_PoolLevel.m_strDatabaseFile - 16)) + 1);
-        ident->m_strNetworkName = (int)(bpa((CStringData*)(openInfos->m_PoolLevel.m_strNetworkName - 16)) + 1);
-        ident->m_strLanguageCode = (int)(bpa((CStringData*)(openInfos->m_PoolLevel.m_strLanguageCode - 16)) + 1);
+        ident->m_strDatabaseFile = (int)(ShareOrCopyStringData((CStringData*)(openInfos->m_PoolLevel.m_strDatabaseFile - 16)) + 1);
+        ident->m_strNetworkName = (int)(ShareOrCopyStringData((CStringData*)(openInfos->m_PoolLevel.m_strNetworkName - 16)) + 1);
+        ident->m_strLanguageCode = (int)(ShareOrCopyStringData((CStringData*)(openInfos->m_PoolLevel.m_strLanguageCode - 16)) + 1);
         ident->m_FileSize = fileSize;
         ident->m_FileTimeLow = (uint)fileTime;
         ident->m_FileTimeHigh = (uint)(fileTime >> 32);
@@ -160,7 +160,7 @@ internal partial class Module1
         {
             bytes[i] = 0;
         }
-        dvu((std.NativeValue*)&manager->m_FileIdent, (std.NativeValue*)ident);
+        CopyConstructNativeValue((std.NativeValue*)&manager->m_FileIdent, (std.NativeValue*)ident);
         List<Vector.COMdbLib.ICOMdbLibObject> objects = new List<Vector.COMdbLib.ICOMdbLibObject>();
         objects.Add(null);
         manager->m_BusinessObjectLookupNET.m_ObjectListHandle = (int)GCHandle.ToIntPtr(GCHandle.Alloc(objects));

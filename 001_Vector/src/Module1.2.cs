@@ -8,9 +8,9 @@ internal unsafe static partial class Module1
 		return (std.NodeIdentHolder*)((int*)(void*)(*(int*)_This) + 3);
 	}
 
-	internal static std.TreeContainer.iterator* NormalizeTreeIterator(std.TreeContainer.iterator* _This)
+	internal static std.TreeContainer.iterator* DecrementTreeContainerIterator(std.TreeContainer.iterator* _This)
 	{
-		cbl((std.TreeContainer.const_iterator*)_This);
+		DecrementTreeContainerConstIterator((std.TreeContainer.const_iterator*)_This);
 		return _This;
 	}
 
@@ -90,7 +90,7 @@ internal unsafe static partial class Module1
 		{
 			EraseSubtree(_This, (std.io._Node*)*(int*)((byte*)node + 8));
 			node = (std.io._Node*)*(int*)node;
-			brm((DataManagement.FileIdentStructure_t*)((byte*)_Rootnode + 12));
+			DestroyFileIdentStrings((DataManagement.FileIdentStructure_t*)((byte*)_Rootnode + 12));
 			delete((void*)_Rootnode);
 			_Rootnode = node;
 		}
@@ -98,12 +98,12 @@ internal unsafe static partial class Module1
 
 	internal static void DestroyNodeValue(std.NodeAllocator* _This, std.io._Node* _Ptr)
 	{
-		brm((DataManagement.FileIdentStructure_t*)((byte*)_Ptr + 12));
+		DestroyFileIdentStrings((DataManagement.FileIdentStructure_t*)((byte*)_Ptr + 12));
 	}
 
 	internal static std.TreeContainer.iterator* IncrementTreeIterator(std.TreeContainer.iterator* _This)
 	{
-		cbx((std.TreeContainer.const_iterator*)_This);
+		IncrementTreeContainerConstIterator((std.TreeContainer.const_iterator*)_This);
 		return _This;
 	}
 
@@ -270,27 +270,27 @@ internal unsafe static partial class Module1
 		{
 			num = (lastError & 0xFFFF) | 0x80070000u;
 		}
-		cdu((int)num);
+		AtlThrow((int)num);
 	}
 
 	internal static void RegisterExitCallback()
 	{
-		_atexit_m(&ceb);
+		_atexit_m(&DestroyAtlModuleAtExit);
 	}
 
 	internal static void EnsureFixedBuffer(sbyte** ppBuff, int nLength, sbyte* pszFixedBuffer, int nFixedBufferLength)
 	{
 		if (ppBuff == null)
 		{
-			cdu(-2147024809);
+			AtlThrow(-2147024809);
 		}
 		if (nLength < 0)
 		{
-			cdu(-2147024809);
+			AtlThrow(-2147024809);
 		}
 		if (pszFixedBuffer == null)
 		{
-			cdu(-2147024809);
+			AtlThrow(-2147024809);
 		}
 		uint num = (uint)(*(int*)ppBuff);
 		int num3;
@@ -301,7 +301,7 @@ internal unsafe static partial class Module1
 				sbyte* ptr = (sbyte*)_recalloc((void*)num, (uint)nLength, 1u);
 				if (ptr == null)
 				{
-					cdu(-2147024882);
+					AtlThrow(-2147024882);
 				}
 				*(int*)ppBuff = (int)ptr;
 			}
@@ -323,13 +323,13 @@ internal unsafe static partial class Module1
 		}
 		if (*(int*)ppBuff == 0)
 		{
-			cdu(-2147024882);
+			AtlThrow(-2147024882);
 		}
 	}
 
 	internal static void ReleaseStringConverter(FileReaders.FIBEX.NETStringConverter* _This)
 	{
-		cfm((std.BufferStorage*)_This);
+		ClearBufferStorage((std.BufferStorage*)_This);
 		int* field = (int*)_This + 1;
 		delete((void*)(uint)(*field));
 		*field = 0;
@@ -365,7 +365,7 @@ internal unsafe static partial class Module1
 
 	internal static void ReleaseBufferStorage(std.BufferStorage* _This)
 	{
-		cfm(_This);
+		ClearBufferStorage(_This);
 		int* ptr = (int*)((int*)_This + 1);
 		delete((void*)(uint)(*(int*)ptr));
 		*(int*)ptr = 0;
@@ -425,9 +425,9 @@ internal unsafe static partial class Module1
 		}
 		if (153391689u < _Capacity)
 		{
-			cey();
+			ThrowVectorTooLong();
 		}
-		int num = (int)cfa((std.RecordAllocator*)_This, _Capacity);
+		int num = (int)AllocateNativeValues((std.RecordAllocator*)_This, _Capacity);
 		*(int*)((int*)_This + 1) = num;
 		*(int*)((int*)_This + 2) = num;
 		*(int*)((int*)_This + 3) = (int)_Capacity * 28 + num;
@@ -441,7 +441,7 @@ internal unsafe static partial class Module1
 		{
 			do
 			{
-				dvy(ptr);
+				DestroyNativeValue(ptr);
 				ptr = (std.NativeValue*)((byte*)ptr + 28);
 			}
 			while (ptr != _Last);
@@ -460,7 +460,7 @@ internal unsafe static partial class Module1
 			{
 				do
 				{
-					dvy(current);
+					DestroyNativeValue(current);
 					current = (std.NativeValue*)((byte*)current + 28);
 				}
 				while (current != end);
@@ -550,10 +550,10 @@ internal unsafe static partial class Module1
 		}
 		if ((uint)num7 < num5)
 		{
-			cfv((std.ByteVector*)((int*)_This + 3), num5 << 1);
+			ReserveRecordBuffer((std.ByteVector*)((int*)_This + 3), num5 << 1);
 		}
 		std.ByteVector* ptr3 = (std.ByteVector*)((int*)_This + 3);
-		cga(ptr3, num5, 0);
+		ResizeRecordBuffer(ptr3, num5, 0);
 		int num10 = *(int*)((int*)_This + 4);
 		*(int*)((int*)_This + 9) = num10;
 		*(int*)pPoolObjectStruct = num10;
@@ -561,7 +561,7 @@ internal unsafe static partial class Module1
 
 	internal static std.PointerVector.iterator* AdvancePointerVectorIterator(std.PointerVector.iterator* _This)
 	{
-		cgd((std.PointerVector.const_iterator*)_This);
+		IncrementPointerVectorConstIterator((std.PointerVector.const_iterator*)_This);
 		return _This;
 	}
 
@@ -592,7 +592,7 @@ internal unsafe static partial class Module1
 				flag = true;
 				return;
 			}
-			cgt(_Ptr, _Val);
+			CopyConstructByteVector(_Ptr, _Val);
 			flag = true;
 		}
 		finally
@@ -642,7 +642,7 @@ internal unsafe static partial class Module1
 				flag = true;
 				return;
 			}
-			cgu(_Ptr, _Val);
+			CopyConstructNativeValueVector(_Ptr, _Val);
 			flag = true;
 		}
 		finally
@@ -735,7 +735,7 @@ internal unsafe static partial class Module1
 			{
 				ptr2 = (std.NativeValue*)((byte*)ptr2 - 28);
 				ptr = (std.NativeValue*)((byte*)ptr - 28);
-				AssignString(ptr, ptr2);
+				AssignNativeValue(ptr, ptr2);
 			}
 			while (ptr2 != _First);
 		}
@@ -744,7 +744,7 @@ internal unsafe static partial class Module1
 
 	internal static byte* CopyWideRangeToBuffer(std.ByteVector* _This, std.WideRange _First, std.WideRange _Last, byte* _Ptr)
 	{
-		return cgz(_First, _Last, _Ptr, (DataManagement.RangeSource*)_This);
+		return CopyWideRangeUninitialized(_First, _Last, _Ptr, (DataManagement.RangeSource*)_This);
 	}
 
 	internal static byte* CopyByteRangeForward(std.ByteVector* _This, byte* _First, byte* _Last, byte* _Ptr)
@@ -785,10 +785,10 @@ internal unsafe static partial class Module1
 		}
 		if ((uint)num7 < num5)
 		{
-			cfv((std.ByteVector*)((int*)_This + 3), num5 << 1);
+			ReserveRecordBuffer((std.ByteVector*)((int*)_This + 3), num5 << 1);
 		}
 		std.ByteVector* ptr3 = (std.ByteVector*)((int*)_This + 3);
-		cga(ptr3, num5, 0);
+		ResizeRecordBuffer(ptr3, num5, 0);
 		int num10 = *(int*)((int*)_This + 4);
 		*(int*)((int*)_This + 9) = num10;
 		*(int*)pPoolObjectStruct = num10;
@@ -806,7 +806,7 @@ internal unsafe static partial class Module1
 				flag = true;
 				return;
 			}
-			dvu(_Ptr, _Val);
+			CopyConstructNativeValue(_Ptr, _Val);
 			flag = true;
 		}
 		finally
@@ -826,12 +826,12 @@ internal unsafe static partial class Module1
 
 	internal static uint GetLinearEncodingCapacity(DataManagement.LinearEncodingStore* _This)
 	{
-		return chl(_This);
+		return GetLinearEncodingByteCount(_This);
 	}
 
 	internal static uint GetTextualEncodingCapacity(DataManagement.TextualEncodingStore* _This)
 	{
-		return chm(_This);
+		return GetTextualEncodingByteCount(_This);
 	}
 
 	internal static void AllocateLinearEncoding(DataManagement.LinearEncodingStore* _This, uint additionalSpace, InternalStorage.Common.LinearEncoding** pPoolObjectStruct)
@@ -861,10 +861,10 @@ internal unsafe static partial class Module1
 		}
 		if ((uint)num7 < num5)
 		{
-			cfv((std.ByteVector*)((int*)_This + 3), num5 << 1);
+			ReserveRecordBuffer((std.ByteVector*)((int*)_This + 3), num5 << 1);
 		}
 		std.ByteVector* ptr3 = (std.ByteVector*)((int*)_This + 3);
-		cga(ptr3, num5, 0);
+		ResizeRecordBuffer(ptr3, num5, 0);
 		int num10 = *(int*)((int*)_This + 4);
 		*(int*)((int*)_This + 9) = num10;
 		*(int*)pPoolObjectStruct = num10;
@@ -897,10 +897,10 @@ internal unsafe static partial class Module1
 		}
 		if ((uint)num7 < num5)
 		{
-			cfv((std.ByteVector*)((int*)_This + 3), num5 << 1);
+			ReserveRecordBuffer((std.ByteVector*)((int*)_This + 3), num5 << 1);
 		}
 		std.ByteVector* ptr3 = (std.ByteVector*)((int*)_This + 3);
-		cga(ptr3, num5, 0);
+		ResizeRecordBuffer(ptr3, num5, 0);
 		int num10 = *(int*)((int*)_This + 4);
 		*(int*)((int*)_This + 9) = num10;
 		*(int*)pPoolObjectStruct = num10;
@@ -950,9 +950,9 @@ internal unsafe static partial class Module1
 		return (uint*)_Val;
 	}
 
-	internal static std.PointerVector.iterator* NormalizePointerVectorIterator(std.PointerVector.iterator* _This)
+	internal static std.PointerVector.iterator* DecrementPointerVectorIterator(std.PointerVector.iterator* _This)
 	{
-		cja((std.PointerVector.const_iterator*)_This);
+		DecrementPointerVectorConstIterator((std.PointerVector.const_iterator*)_This);
 		return _This;
 	}
 
@@ -968,10 +968,10 @@ internal unsafe static partial class Module1
 		}
 		if (0x3FFFFFFF < _Capacity)
 		{
-			cik();
+			ThrowUintVectorTooLong();
 		}
 		_Capacity <<= 2;
-		int num = (int)ced(CreateFastBuilderPool(), _Capacity);
+		int num = (int)AllocatePoolMemory(CreateFastBuilderPool(), _Capacity);
 		*(int*)((int*)_This + 1) = num;
 		*(int*)((int*)_This + 2) = num;
 		*(int*)((int*)_This + 3) = (int)_Capacity + num;
@@ -990,7 +990,7 @@ internal unsafe static partial class Module1
 
 	internal static InternalStorage.PoolObjectRep* CopyPoolObjectRange(std.UintVector* _This, std.PoolRangeIterator _First, std.PoolRangeIterator _Last, InternalStorage.PoolObjectRep* _Ptr)
 	{
-		return cjg(_First, _Last, _Ptr, (DataManagement.PoolRangeSource*)_This);
+		return CopyPoolObjectRepRangeUninitialized(_First, _Last, _Ptr, (DataManagement.PoolRangeSource*)_This);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]

@@ -9,11 +9,11 @@ internal partial class Module1
 	internal unsafe static EventControlledTimingBuilder* CreateEventControlledTiming(VBusinessObjectFactory* factory, FrameBuilder* pParentBuilder, int finalRepetitions, uint _AvailableOptionalAttributes)
 	{
 		EventControlledTimingBuilder* ptr;
-		EventControlledTimingBuilder* ptr2 = (EventControlledTimingBuilder*)ced(CreateFastBuilderPool(), 52u);
+		EventControlledTimingBuilder* ptr2 = (EventControlledTimingBuilder*)AllocatePoolMemory(CreateFastBuilderPool(), 52u);
 		bool constructed = false;
 		try
 		{
-			ptr = ptr2 != null ? dbs(ptr2, *(int*)((byte*)factory + 8)) : null;
+			ptr = ptr2 != null ? ConstructEventControlledTimingBuilderForFrame(ptr2, *(int*)((byte*)factory + 8)) : null;
 			constructed = true;
 		}
 		finally
@@ -26,18 +26,18 @@ internal partial class Module1
 		EventControlledTiming* timing = (EventControlledTiming*)*(int*)((byte*)ptr + 36);
 		*(int*)((byte*)timing + 16) = finalRepetitions;
 		*(int*)((byte*)timing + 20) = (int)_AvailableOptionalAttributes;
-		dak(pParentBuilder, *(int*)((byte*)pParentBuilder + 36) + 72, (uint)(*(int*)((byte*)ptr + 32)));
+		AppendToFrameList(pParentBuilder, *(int*)((byte*)pParentBuilder + 36) + 72, (uint)(*(int*)((byte*)ptr + 32)));
 		return ptr;
 	}
 
 	internal unsafe static RequestControlledTimingBuilder* CreateRequestControlledTiming(VBusinessObjectFactory* factory, FrameBuilder* pParentBuilder, int finalRepetitions, uint _AvailableOptionalAttributes)
 	{
 		RequestControlledTimingBuilder* ptr;
-		RequestControlledTimingBuilder* ptr2 = (RequestControlledTimingBuilder*)ced(CreateFastBuilderPool(), 52u);
+		RequestControlledTimingBuilder* ptr2 = (RequestControlledTimingBuilder*)AllocatePoolMemory(CreateFastBuilderPool(), 52u);
 		bool constructed = false;
 		try
 		{
-			ptr = ptr2 != null ? dbt(ptr2, *(int*)((byte*)factory + 8)) : null;
+			ptr = ptr2 != null ? ConstructRequestControlledTimingBuilderForFrame(ptr2, *(int*)((byte*)factory + 8)) : null;
 			constructed = true;
 		}
 		finally
@@ -50,13 +50,13 @@ internal partial class Module1
 		RequestControlledTiming* timing = (RequestControlledTiming*)*(int*)((byte*)ptr + 36);
 		*(int*)((byte*)timing + 16) = finalRepetitions;
 		*(int*)((byte*)timing + 20) = (int)_AvailableOptionalAttributes;
-		dak(pParentBuilder, *(int*)((byte*)pParentBuilder + 36) + 80, (uint)(*(int*)((byte*)ptr + 32)));
+		AppendToFrameList(pParentBuilder, *(int*)((byte*)pParentBuilder + 36) + 80, (uint)(*(int*)((byte*)ptr + 32)));
 		return ptr;
 	}
 
 	internal unsafe static uint GetBufferCount(ObjectBufferBuilder* builder)
 	{
-		return dcf(builder);
+		return GetObjectBufferByteCount(builder);
 	}
 
 	internal unsafe static void AllocateAbsolutelyScheduledTiming(AbsolutelyScheduledTimingBuilder* builder, uint additionalSpace, AbsolutelyScheduledTiming** pPoolObjectStruct)
@@ -67,9 +67,9 @@ internal partial class Module1
 		uint capacity = (uint)(first != 0 ? *(int*)((byte*)buffer + 12) - first : 0);
 		if (capacity < num)
 		{
-			cfv(buffer, num << 1);
+			ReserveRecordBuffer(buffer, num << 1);
 		}
-		cga(buffer, num, 0);
+		ResizeRecordBuffer(buffer, num, 0);
 		int result = *(int*)((byte*)builder + 16);
 		*(int*)((byte*)builder + 36) = result;
 		*(int*)pPoolObjectStruct = result;
@@ -83,9 +83,9 @@ internal partial class Module1
 		uint capacity = (uint)(first != 0 ? *(int*)((byte*)buffer + 12) - first : 0);
 		if (capacity < num)
 		{
-			cfv(buffer, num << 1);
+			ReserveRecordBuffer(buffer, num << 1);
 		}
-		cga(buffer, num, 0);
+		ResizeRecordBuffer(buffer, num, 0);
 		int result = *(int*)((byte*)builder + 16);
 		*(int*)((byte*)builder + 36) = result;
 		*(int*)pPoolObjectStruct = result;
@@ -109,9 +109,9 @@ internal partial class Module1
 		uint capacity = (uint)(first != 0 ? *(int*)((byte*)buffer + 12) - first : 0);
 		if (capacity < num)
 		{
-			cfv(buffer, num << 1);
+			ReserveRecordBuffer(buffer, num << 1);
 		}
-		cga(buffer, num, 0);
+		ResizeRecordBuffer(buffer, num, 0);
 		int result = *(int*)((byte*)builder + 16);
 		*(int*)((byte*)builder + 36) = result;
 		*(int*)pPoolObjectStruct = result;
@@ -125,9 +125,9 @@ internal partial class Module1
 		uint capacity = (uint)(first != 0 ? *(int*)((byte*)buffer + 12) - first : 0);
 		if (capacity < num)
 		{
-			cfv(buffer, num << 1);
+			ReserveRecordBuffer(buffer, num << 1);
 		}
-		cga(buffer, num, 0);
+		ResizeRecordBuffer(buffer, num, 0);
 		int result = *(int*)((byte*)builder + 16);
 		*(int*)((byte*)builder + 36) = result;
 		*(int*)pPoolObjectStruct = result;
@@ -141,9 +141,9 @@ internal partial class Module1
 		uint capacity = (uint)(first != 0 ? *(int*)((byte*)buffer + 12) - first : 0);
 		if (capacity < num)
 		{
-			cfv(buffer, num << 1);
+			ReserveRecordBuffer(buffer, num << 1);
 		}
-		cga(buffer, num, 0);
+		ResizeRecordBuffer(buffer, num, 0);
 		int result = *(int*)((byte*)builder + 16);
 		*(int*)((byte*)builder + 36) = result;
 		*(int*)pPoolObjectStruct = result;
@@ -216,7 +216,7 @@ internal partial class Module1
 
 	internal unsafe static std.TreeStore.const_iterator* IncrementTreeConstIterator(std.TreeStore.const_iterator* iterator)
 	{
-		dez(iterator);
+		IncrementTreeStoreConstIterator(iterator);
 		return iterator;
 	}
 
@@ -228,7 +228,7 @@ internal partial class Module1
 
 	internal unsafe static uint GetSignalGroupCount(MappedSignalGroupBuilder* builder)
 	{
-		return dfb(builder);
+		return GetMappedSignalGroupByteCount(builder);
 	}
 
 	internal unsafe static MappedSignalGroup* GetMappedSignalGroup(MappedSignalGroupBuilder* builder)
@@ -319,9 +319,9 @@ internal partial class Module1
 		uint capacity = (uint)(first != 0 ? *(int*)((byte*)buffer + 12) - first : 0);
 		if (capacity < num)
 		{
-			cfv(buffer, num << 1);
+			ReserveRecordBuffer(buffer, num << 1);
 		}
-		cga(buffer, num, 0);
+		ResizeRecordBuffer(buffer, num, 0);
 		int result = *(int*)((byte*)builder + 16);
 		*(int*)((byte*)builder + 36) = result;
 		*(int*)pPoolObjectStruct = result;
@@ -335,9 +335,9 @@ internal partial class Module1
 		uint capacity = (uint)(first != 0 ? *(int*)((byte*)buffer + 12) - first : 0);
 		if (capacity < num)
 		{
-			cfv(buffer, num << 1);
+			ReserveRecordBuffer(buffer, num << 1);
 		}
-		cga(buffer, num, 0);
+		ResizeRecordBuffer(buffer, num, 0);
 		int result = *(int*)((byte*)builder + 16);
 		*(int*)((byte*)builder + 36) = result;
 		*(int*)pPoolObjectStruct = result;
@@ -415,7 +415,7 @@ internal partial class Module1
 
 	internal unsafe static std.ListStore.iterator* IncrementListIterator(std.ListStore.iterator* iterator)
 	{
-		dhp((std.ListStore.const_iterator*)iterator);
+		IncrementListStoreConstIterator((std.ListStore.const_iterator*)iterator);
 		return iterator;
 	}
 
@@ -432,9 +432,9 @@ internal partial class Module1
 		uint capacity = (uint)(first != 0 ? *(int*)((byte*)buffer + 12) - first : 0);
 		if (capacity < num)
 		{
-			cfv(buffer, num << 1);
+			ReserveRecordBuffer(buffer, num << 1);
 		}
-		cga(buffer, num, 0);
+		ResizeRecordBuffer(buffer, num, 0);
 		int result = *(int*)((byte*)builder + 16);
 		*(int*)((byte*)builder + 36) = result;
 		*(int*)pPoolObjectStruct = result;
@@ -448,9 +448,9 @@ internal partial class Module1
 		uint capacity = (uint)(first != 0 ? *(int*)((byte*)buffer + 12) - first : 0);
 		if (capacity < num)
 		{
-			cfv(buffer, num << 1);
+			ReserveRecordBuffer(buffer, num << 1);
 		}
-		cga(buffer, num, 0);
+		ResizeRecordBuffer(buffer, num, 0);
 		int result = *(int*)((byte*)builder + 16);
 		*(int*)((byte*)builder + 36) = result;
 		*(int*)pPoolObjectStruct = result;
@@ -464,9 +464,9 @@ internal partial class Module1
 		uint capacity = (uint)(first != 0 ? *(int*)((byte*)buffer + 12) - first : 0);
 		if (capacity < num)
 		{
-			cfv(buffer, num << 1);
+			ReserveRecordBuffer(buffer, num << 1);
 		}
-		cga(buffer, num, 0);
+		ResizeRecordBuffer(buffer, num, 0);
 		int result = *(int*)((byte*)builder + 16);
 		*(int*)((byte*)builder + 36) = result;
 		*(int*)pPoolObjectStruct = result;
@@ -474,19 +474,19 @@ internal partial class Module1
 
 	internal unsafe static std.PkSequence.iterator* IncrementTreeMapIterator(std.PkSequence.iterator* iterator)
 	{
-		dhs((std.PkSequence.const_iterator*)iterator);
+		IncrementTreeMapConstIterator((std.PkSequence.const_iterator*)iterator);
 		return iterator;
 	}
 
 	internal unsafe static std.TreeStore.iterator* IncrementTreeIterator2(std.TreeStore.iterator* iterator)
 	{
-		dez((std.TreeStore.const_iterator*)iterator);
+		IncrementTreeStoreConstIterator((std.TreeStore.const_iterator*)iterator);
 		return iterator;
 	}
 
 	internal unsafe static std.TreeStore.iterator* DecrementTreeIterator(std.TreeStore.iterator* iterator)
 	{
-		dhr((std.TreeStore.const_iterator*)iterator);
+		DecrementTreeStoreConstIterator((std.TreeStore.const_iterator*)iterator);
 		return iterator;
 	}
 
@@ -540,11 +540,11 @@ internal partial class Module1
 	internal unsafe static MappedSignalGroupBuilder* CreateMappedSignalGroup(VBusinessObjectFactory* factory, FrameBuilder* pFrameBuilder, uint startbit, SignalGroupBuilder* pSignalGroupBuilder)
 	{
 		MappedSignalGroupBuilder* ptr;
-		MappedSignalGroupBuilder* ptr2 = (MappedSignalGroupBuilder*)ced(CreateFastBuilderPool(), 52u);
+		MappedSignalGroupBuilder* ptr2 = (MappedSignalGroupBuilder*)AllocatePoolMemory(CreateFastBuilderPool(), 52u);
 		bool constructed = false;
 		try
 		{
-			ptr = ptr2 != null ? diu(ptr2, *(int*)((byte*)factory + 8)) : null;
+			ptr = ptr2 != null ? ConstructMappedSignalGroupBuilder(ptr2, *(int*)((byte*)factory + 8)) : null;
 			constructed = true;
 		}
 		finally
@@ -558,24 +558,24 @@ internal partial class Module1
 		*(int*)((byte*)ptr3 + 12) = (int)startbit;
 		*(int*)((byte*)ptr3 + 16) = pFrameBuilder != null ? *(int*)((byte*)pFrameBuilder + 32) : 0;
 		*(int*)((byte*)ptr3 + 20) = pSignalGroupBuilder != null ? *(int*)((byte*)pSignalGroupBuilder + 32) : 0;
-		dak(pFrameBuilder, *(int*)((byte*)pFrameBuilder + 36) + 32, (uint)(*(int*)((byte*)ptr + 32)));
+		AppendToFrameList(pFrameBuilder, *(int*)((byte*)pFrameBuilder + 36) + 32, (uint)(*(int*)((byte*)ptr + 32)));
 		return ptr;
 	}
 
 	internal unsafe static uint AppendSignalGroupRep(MappedSignalGroupBuilder* builder, InternalStorage.PoolObjectRepList* poolObjectRepList, MappedSignalBuilder* pObjectBuilder)
 	{
 		uint key = (uint)(*(int*)((byte*)pObjectBuilder + 32));
-		return din(builder, poolObjectRepList, key);
+		return AppendMappedSignalGroupRep(builder, poolObjectRepList, key);
 	}
 
 	internal unsafe static MappedSignalGroupBuilder* CreateMappedSignalGroupForFrame(VBusinessObjectFactory* factory, PduBuilder* pFrameBuilder, uint startbit, SignalGroupBuilder* pSignalGroupBuilder)
 	{
 		MappedSignalGroupBuilder* ptr;
-		MappedSignalGroupBuilder* ptr2 = (MappedSignalGroupBuilder*)ced(CreateFastBuilderPool(), 52u);
+		MappedSignalGroupBuilder* ptr2 = (MappedSignalGroupBuilder*)AllocatePoolMemory(CreateFastBuilderPool(), 52u);
 		bool constructed = false;
 		try
 		{
-			ptr = ptr2 != null ? diu(ptr2, *(int*)((byte*)factory + 8)) : null;
+			ptr = ptr2 != null ? ConstructMappedSignalGroupBuilder(ptr2, *(int*)((byte*)factory + 8)) : null;
 			constructed = true;
 		}
 		finally
@@ -589,7 +589,7 @@ internal partial class Module1
 		*(int*)((byte*)ptr3 + 12) = (int)startbit;
 		*(int*)((byte*)ptr3 + 16) = pFrameBuilder != null ? *(int*)((byte*)pFrameBuilder + 32) : 0;
 		*(int*)((byte*)ptr3 + 20) = pSignalGroupBuilder != null ? *(int*)((byte*)pSignalGroupBuilder + 32) : 0;
-		daj(pFrameBuilder, *(int*)((byte*)pFrameBuilder + 36) + 32, (uint)(*(int*)((byte*)ptr + 32)));
+		AppendToPduList(pFrameBuilder, *(int*)((byte*)pFrameBuilder + 36) + 32, (uint)(*(int*)((byte*)ptr + 32)));
 		return ptr;
 	}
 
@@ -620,11 +620,11 @@ internal partial class Module1
 	internal unsafe static NbBuilder* CreateNbObject(VBusinessObjectFactory* factory)
 	{
 		NbBuilder* result;
-		NbBuilder* ptr = (NbBuilder*)ced(CreateFastBuilderPool(), 52u);
+		NbBuilder* ptr = (NbBuilder*)AllocatePoolMemory(CreateFastBuilderPool(), 52u);
 		bool constructed = false;
 		try
 		{
-			result = ptr != null ? dit(ptr, *(int*)((byte*)factory + 8)) : null;
+			result = ptr != null ? ConstructSignalBuilder(ptr, *(int*)((byte*)factory + 8)) : null;
 			constructed = true;
 		}
 		finally
@@ -651,9 +651,9 @@ internal partial class Module1
 		uint capacity = (uint)(first != 0 ? *(int*)((byte*)buffer + 12) - first : 0);
 		if (capacity < num)
 		{
-			cfv(buffer, num << 1);
+			ReserveRecordBuffer(buffer, num << 1);
 		}
-		cga(buffer, num, 0);
+		ResizeRecordBuffer(buffer, num, 0);
 		int result = *(int*)((byte*)builder + 16);
 		*(int*)((byte*)builder + 36) = result;
 		*(int*)pPoolObjectStruct = result;
@@ -667,9 +667,9 @@ internal partial class Module1
 		uint capacity = (uint)(first != 0 ? *(int*)((byte*)buffer + 12) - first : 0);
 		if (capacity < num)
 		{
-			cfv(buffer, num << 1);
+			ReserveRecordBuffer(buffer, num << 1);
 		}
-		cga(buffer, num, 0);
+		ResizeRecordBuffer(buffer, num, 0);
 		int result = *(int*)((byte*)builder + 16);
 		*(int*)((byte*)builder + 36) = result;
 		*(int*)pPoolObjectStruct = result;
@@ -683,9 +683,9 @@ internal partial class Module1
 		uint capacity = (uint)(first != 0 ? *(int*)((byte*)buffer + 12) - first : 0);
 		if (capacity < num)
 		{
-			cfv(buffer, num << 1);
+			ReserveRecordBuffer(buffer, num << 1);
 		}
-		cga(buffer, num, 0);
+		ResizeRecordBuffer(buffer, num, 0);
 		int result = *(int*)((byte*)builder + 16);
 		*(int*)((byte*)builder + 36) = result;
 		*(int*)pPoolObjectStruct = result;

@@ -232,13 +232,13 @@ internal unsafe partial class Module1
     // =====================================================================================================
 
     /// <summary>vector::_Xlen of vector&lt;NativeValue&gt;.</summary>
-    internal static void cey()
+    internal static void ThrowVectorTooLong()
     {
         throw new ArgumentOutOfRangeException("_Count", "vector<T> too long");
     }
 
     /// <summary>vector::_Xlen of vector&lt;unsigned int&gt;.</summary>
-    internal static void cik()
+    internal static void ThrowUintVectorTooLong()
     {
         throw new ArgumentOutOfRangeException("_Count", "vector<T> too long");
     }
@@ -248,7 +248,7 @@ internal unsafe partial class Module1
     {
         if ((uint)int.MaxValue / elementSize < count)
         {
-            cey();
+            ThrowVectorTooLong();
         }
         int first = vector[1];
         uint capacity = first == 0 ? 0u : (uint)(vector[3] - first) / elementSize;
@@ -281,7 +281,7 @@ internal unsafe partial class Module1
             uint maxSize = (uint)int.MaxValue / elementSize;
             if (maxSize - size < newSize - size)
             {
-                cey();
+                ThrowVectorTooLong();
             }
             if (capacity < newSize)
             {
@@ -341,35 +341,35 @@ internal unsafe partial class Module1
     }
 
     /// <summary>vector&lt;unsigned char&gt;::reserve (the other builder instance).</summary>
-    internal static void cfv(ByteVector* _This, uint _Count)
+    internal static void ReserveRecordBuffer(ByteVector* _This, uint _Count)
     {
         ReserveVector((int*)_This, _Count, 1u);
     }
 
     /// <summary>vector&lt;unsigned char&gt;::resize (the other builder instance).</summary>
-    internal static void cga(ByteVector* _This, uint _Newsize, byte _Val)
+    internal static void ResizeRecordBuffer(ByteVector* _This, uint _Newsize, byte _Val)
     {
         ResizeVector((int*)_This, _Newsize, 1u, _Val);
     }
 
     /// <summary>vector&lt;ICOMdbLibObject*&gt;::resize.</summary>
-    internal static void dro(afm* _This, uint _Newsize, int _Val)
+    internal static void ResizeObjectVector(afm* _This, uint _Newsize, int _Val)
     {
         ResizeVector((int*)_This, _Newsize, 4u, _Val);
     }
 
     /// <summary>allocator&lt;NativeValue&gt;::allocate: storage for <paramref name="_Count"/> 28-byte records.</summary>
-    internal static NativeValue* cfa(RecordAllocator* _This, uint _Count)
+    internal static NativeValue* AllocateNativeValues(RecordAllocator* _This, uint _Count)
     {
         if (153391689u < _Count)
         {
-            cey();
+            ThrowVectorTooLong();
         }
         return (NativeValue*)@new(_Count * 28);
     }
 
     /// <summary>vector&lt;unsigned char&gt; copy constructor.</summary>
-    internal static void cgt(ByteVectorStorage* _Ptr, ByteVectorStorage* _Val)
+    internal static void CopyConstructByteVector(ByteVectorStorage* _Ptr, ByteVectorStorage* _Val)
     {
         int first = *(int*)((byte*)_Val + 4);
         uint count = first == 0 ? 0u : (uint)(*(int*)((byte*)_Val + 8) - first);
@@ -392,7 +392,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>vector&lt;NativeValue&gt; copy constructor.</summary>
-    internal static void cgu(RecordVector* _Ptr, RecordVector* _Val)
+    internal static void CopyConstructNativeValueVector(RecordVector* _Ptr, RecordVector* _Val)
     {
         int first = *(int*)((byte*)_Val + 4);
         uint count = first == 0 ? 0u : (uint)(*(int*)((byte*)_Val + 8) - first) / 28;
@@ -401,7 +401,7 @@ internal unsafe partial class Module1
             NativeValue* target = (NativeValue*)(*(int*)((byte*)_Ptr + 4));
             for (NativeValue* source = (NativeValue*)first; source != (NativeValue*)(first + (int)count * 28); source = (NativeValue*)((byte*)source + 28))
             {
-                dvu(target, source);
+                CopyConstructNativeValue(target, source);
                 target = (NativeValue*)((byte*)target + 28);
             }
             *(int*)((byte*)_Ptr + 8) = (int)target;
@@ -409,7 +409,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>_Uninitialized_copy of a vector&lt;unsigned char&gt; const_iterator range into bytes.</summary>
-    internal static byte* cgz(WideRange _First, WideRange _Last, byte* _Dest, DataManagement.RangeSource* _Al)
+    internal static byte* CopyWideRangeUninitialized(WideRange _First, WideRange _Last, byte* _Dest, DataManagement.RangeSource* _Al)
     {
         for (; _First._Ptr != _Last._Ptr; _First._Ptr++)
         {
@@ -420,7 +420,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>_Uninitialized_copy of a vector&lt;unsigned char&gt; const_iterator range into bytes.</summary>
-    internal static byte* dsj(lv _First, lv _Last, byte* _Dest, ByteAllocator* _Al)
+    internal static byte* CopyByteRangeUninitialized(lv _First, lv _Last, byte* _Dest, ByteAllocator* _Al)
     {
         for (; _First._Ptr != _Last._Ptr; _First._Ptr++)
         {
@@ -431,7 +431,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>_Uninitialized_copy of a vector&lt;PoolObjectRep&gt; const_iterator range.</summary>
-    internal static InternalStorage.PoolObjectRep* cjg(PoolRangeIterator _First, PoolRangeIterator _Last, InternalStorage.PoolObjectRep* _Dest, DataManagement.PoolRangeSource* _Al)
+    internal static InternalStorage.PoolObjectRep* CopyPoolObjectRepRangeUninitialized(PoolRangeIterator _First, PoolRangeIterator _Last, InternalStorage.PoolObjectRep* _Dest, DataManagement.PoolRangeSource* _Al)
     {
         for (; _First._Ptr != _Last._Ptr; _First._Ptr += 4)
         {
@@ -453,7 +453,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>_Uninitialized_copy of a vector&lt;IDatabase*&gt; const_iterator range.</summary>
-    internal static ComBridge.IDatabase** bys(cu _First, cu _Last, ComBridge.IDatabase** _Dest, BufferHolder* _Al)
+    internal static ComBridge.IDatabase** CopyDatabaseRangeUninitialized(cu _First, cu _Last, ComBridge.IDatabase** _Dest, BufferHolder* _Al)
     {
         for (; _First._Ptr != _Last._Ptr; _First._Ptr += 4)
         {
@@ -464,7 +464,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>_Uninitialized_copy of a vector&lt;IDBNetwork*&gt; const_iterator range.</summary>
-    internal static ComBridge.IDBNetwork** byt(cx _First, cx _Last, ComBridge.IDBNetwork** _Dest, MemoryBlock* _Al)
+    internal static ComBridge.IDBNetwork** CopyNetworkRangeUninitialized(cx _First, cx _Last, ComBridge.IDBNetwork** _Dest, MemoryBlock* _Al)
     {
         for (; _First._Ptr != _Last._Ptr; _First._Ptr += 4)
         {
@@ -571,7 +571,7 @@ internal unsafe partial class Module1
         return BuyListHeadNode();
     }
 
-    internal static void* buf(MapStorage* _This)
+    internal static void* BuyMapStorageHead(MapStorage* _This)
     {
         return BuyListHeadNode();
     }
@@ -591,12 +591,12 @@ internal unsafe partial class Module1
         TidyList((int*)a);
     }
 
-    internal static void bug(MapStorage* _This)
+    internal static void TidyMapStorage(MapStorage* _This)
     {
         TidyList((int*)_This);
     }
 
-    internal static void cfm(BufferStorage* _This)
+    internal static void ClearBufferStorage(BufferStorage* _This)
     {
         ClearList((int*)_This);
     }
@@ -720,30 +720,30 @@ internal unsafe partial class Module1
     internal static void IncrementPiConstIterator(FlatMapStore.const_iterator* position) => StepTreeIteratorForward((int*)position, 21);
     internal static void IncrementPjConstIterator(PjSequence.const_iterator* position) => StepTreeIteratorForward((int*)position, 21);
     internal static void IncrementPkConstIterator(PkSequence.const_iterator* position) => StepTreeIteratorForward((int*)position, 21);
-    internal static void dhs(PkSequence.const_iterator* iterator) => StepTreeIteratorForward((int*)iterator, 21);
-    internal static void dez(TreeStore.const_iterator* iterator) => StepTreeIteratorForward((int*)iterator, 33);
-    internal static void dhr(TreeStore.const_iterator* iterator) => StepTreeIteratorBackward((int*)iterator, 33);
-    internal static void dhp(ListStore.const_iterator* iterator) => StepTreeIteratorForward((int*)iterator, 29);
+    internal static void IncrementTreeMapConstIterator(PkSequence.const_iterator* iterator) => StepTreeIteratorForward((int*)iterator, 21);
+    internal static void IncrementTreeStoreConstIterator(TreeStore.const_iterator* iterator) => StepTreeIteratorForward((int*)iterator, 33);
+    internal static void DecrementTreeStoreConstIterator(TreeStore.const_iterator* iterator) => StepTreeIteratorBackward((int*)iterator, 33);
+    internal static void IncrementListStoreConstIterator(ListStore.const_iterator* iterator) => StepTreeIteratorForward((int*)iterator, 29);
     internal static void IncrementConstIteratorD(ContainerD.const_iterator* iterator) => StepTreeIteratorForward((int*)iterator, 45);
     internal static void IncrementConstIteratorG(ContainerG.const_iterator* iterator) => StepTreeIteratorForward((int*)iterator, 49);
-    internal static void but(TreeBase.const_iterator* _This) => StepTreeIteratorForward((int*)_This, 45);
-    internal static void bxt(DequeStorage.const_iterator* _This) => StepTreeIteratorForward((int*)_This, 45);
-    internal static void byi(DequeStorage.const_iterator* _This) => StepTreeIteratorBackward((int*)_This, 45);
-    internal static void bxw(HashStorage.const_iterator* _This) => StepTreeIteratorForward((int*)_This, 49);
-    internal static void cbx(TreeContainer.const_iterator* _This) => StepTreeIteratorForward((int*)_This, 49);
-    internal static void cbl(TreeContainer.const_iterator* _This) => StepTreeIteratorBackward((int*)_This, 49);
-    internal static void cgd(PointerVector.const_iterator* _This) => StepTreeIteratorForward((int*)_This, 33);
-    internal static void cja(PointerVector.const_iterator* _This) => StepTreeIteratorBackward((int*)_This, 33);
+    internal static void IncrementTreeBaseConstIterator(TreeBase.const_iterator* _This) => StepTreeIteratorForward((int*)_This, 45);
+    internal static void IncrementDequeConstIterator(DequeStorage.const_iterator* _This) => StepTreeIteratorForward((int*)_This, 45);
+    internal static void DecrementDequeConstIterator(DequeStorage.const_iterator* _This) => StepTreeIteratorBackward((int*)_This, 45);
+    internal static void IncrementHashConstIterator(HashStorage.const_iterator* _This) => StepTreeIteratorForward((int*)_This, 49);
+    internal static void IncrementTreeContainerConstIterator(TreeContainer.const_iterator* _This) => StepTreeIteratorForward((int*)_This, 49);
+    internal static void DecrementTreeContainerConstIterator(TreeContainer.const_iterator* _This) => StepTreeIteratorBackward((int*)_This, 49);
+    internal static void IncrementPointerVectorConstIterator(PointerVector.const_iterator* _This) => StepTreeIteratorForward((int*)_This, 33);
+    internal static void DecrementPointerVectorConstIterator(PointerVector.const_iterator* _This) => StepTreeIteratorBackward((int*)_This, 33);
 
     /// <summary>Tree of FileIdent values (48-byte nodes, isnil at +45): constructor.</summary>
-    internal static void bxr(DequeStorage* _This)
+    internal static void InitializeDequeStorage(DequeStorage* _This)
     {
         *(int*)((byte*)_This + 4) = BuyTreeHeadNode(48u, 44);
         *(int*)((byte*)_This + 8) = 0;
     }
 
     /// <summary>Tree of FileIdent values (48-byte nodes): destructor.</summary>
-    internal static void bxk(DequeStorage* _This)
+    internal static void TidyDequeStorage(DequeStorage* _This)
     {
         int head = *(int*)((byte*)_This + 4);
         FreeDequeSubtree(_This, (hs._Node*)(*(int*)(head + 4)));
@@ -751,14 +751,14 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Tree of 36-byte values (52-byte nodes, isnil at +49): constructor.</summary>
-    internal static void cbj(TreeContainer* _This)
+    internal static void InitializeTreeContainer(TreeContainer* _This)
     {
         *(int*)((byte*)_This + 4) = BuyTreeHeadNode(52u, 48);
         *(int*)((byte*)_This + 8) = 0;
     }
 
     /// <summary>Tree of 36-byte values (52-byte nodes): destructor.</summary>
-    internal static void cbb(TreeContainer* _This)
+    internal static void TidyTreeContainer(TreeContainer* _This)
     {
         int head = *(int*)((byte*)_This + 4);
         EraseSubtree(_This, (io._Node*)(*(int*)(head + 4)));
@@ -770,7 +770,7 @@ internal unsafe partial class Module1
     // =====================================================================================================
 
     /// <summary>~shared_ptr: releases the shared count at +4 (sp_counted_impl_p: +4 use count, +8 weak count, +12 pointee).</summary>
-    internal static void brl(gf* _This)
+    internal static void ReleaseSharedPointer(gf* _This)
     {
         int counter = *(int*)((byte*)_This + 4);
         if (counter != 0 && InterlockedDecrement((int*)(counter + 4)) == 0)
@@ -845,7 +845,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CSimpleStringT::CloneData: shares the data (AddRef) unless it is locked.</summary>
-    internal static CStringData* bpa(CStringData* pData)
+    internal static CStringData* ShareOrCopyStringData(CStringData* pData)
     {
         if (pData->nRefs >= 0)
         {
@@ -855,7 +855,7 @@ internal unsafe partial class Module1
         CStringData* newData = AllocateStringData(pData->nDataLength);
         if (newData == null)
         {
-            cdu(-2147024882);
+            AtlThrow(-2147024882);
         }
         newData->nDataLength = pData->nDataLength;
         memmove_s(newData + 1, (uint)(pData->nDataLength + 1), pData + 1, (uint)(pData->nDataLength + 1));
@@ -865,18 +865,18 @@ internal unsafe partial class Module1
     /// <summary>CSimpleStringT::CloneData (second instance).</summary>
     internal static CStringData* CloneStringData(CStringData* pData)
     {
-        return bpa(pData);
+        return ShareOrCopyStringData(pData);
     }
 
     /// <summary>CSimpleStringT::Fork: an unshared copy with room for <paramref name="nLength"/> characters.</summary>
-    internal static void bpk(ElementDescriptor* _This, int nLength)
+    internal static void ForkString(ElementDescriptor* _This, int nLength)
     {
         CStringData* oldData = (CStringData*)(*(int*)_This - 16);
         int oldLength = oldData->nDataLength;
         CStringData* newData = AllocateStringData(nLength);
         if (newData == null)
         {
-            cdu(-2147024882);
+            AtlThrow(-2147024882);
         }
         int charsToCopy = (oldLength < nLength ? oldLength : nLength) + 1;
         memmove_s(newData + 1, (uint)charsToCopy, oldData + 1, (uint)charsToCopy);
@@ -886,18 +886,18 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CSimpleStringT::Reallocate: grows the buffer to <paramref name="nLength"/> characters.</summary>
-    internal static void bpl(ElementDescriptor* _This, int nLength)
+    internal static void ReallocateString(ElementDescriptor* _This, int nLength)
     {
         CStringData* oldData = (CStringData*)(*(int*)_This - 16);
         if (oldData->nAllocLength >= nLength || nLength <= 0)
         {
-            cdu(-2147024882);
+            AtlThrow(-2147024882);
             return;
         }
         CStringData* newData = ReallocateStringData(oldData, nLength);
         if (newData == null)
         {
-            cdu(-2147024882);
+            AtlThrow(-2147024882);
         }
         *(int*)_This = (int)(newData + 1);
     }
@@ -950,7 +950,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CSimpleStringT::operator=(const CSimpleStringT&amp;).</summary>
-    internal static void boy(ElementDescriptor* _This, ElementDescriptor* strSrc)
+    internal static void AssignCString(ElementDescriptor* _This, ElementDescriptor* strSrc)
     {
         CStringData* srcData = (CStringData*)(*(int*)strSrc - 16);
         CStringData* oldData = (CStringData*)(*(int*)_This - 16);
@@ -964,7 +964,7 @@ internal unsafe partial class Module1
         }
         else
         {
-            CStringData* newData = bpa(srcData);
+            CStringData* newData = ShareOrCopyStringData(srcData);
             ReleaseStringData(oldData);
             *(int*)_This = (int)(newData + 1);
         }
@@ -973,15 +973,15 @@ internal unsafe partial class Module1
     /// <summary>CSimpleStringT::operator= (second instance).</summary>
     internal static void AssignElementDescriptor(ElementDescriptor* _This, ElementDescriptor* strSrc)
     {
-        boy(_This, strSrc);
+        AssignCString(_This, strSrc);
     }
 
     /// <summary>Copy constructor of a 28-byte record (FileIdentStructure_t: three CStrings, then 16 bytes of values).</summary>
-    internal static void dvu(NativeValue* _This, NativeValue* _Val)
+    internal static void CopyConstructNativeValue(NativeValue* _This, NativeValue* _Val)
     {
         for (int offset = 0; offset < 12; offset += 4)
         {
-            CStringData* data = bpa((CStringData*)(*(int*)((byte*)_Val + offset) - 16));
+            CStringData* data = ShareOrCopyStringData((CStringData*)(*(int*)((byte*)_Val + offset) - 16));
             *(int*)((byte*)_This + offset) = (int)(data + 1);
         }
         for (int offset = 12; offset < 28; offset += 4)
@@ -991,7 +991,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Destructor of a 28-byte record: releases its three CStrings.</summary>
-    internal static void dvy(NativeValue* _This)
+    internal static void DestroyNativeValue(NativeValue* _This)
     {
         for (int offset = 8; offset >= 0; offset -= 4)
         {
@@ -1000,11 +1000,11 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Assignment of a 28-byte record.</summary>
-    internal static void AssignString(NativeValue* _This, NativeValue* _Right)
+    internal static void AssignNativeValue(NativeValue* _This, NativeValue* _Right)
     {
         for (int offset = 0; offset < 12; offset += 4)
         {
-            boy((ElementDescriptor*)((byte*)_This + offset), (ElementDescriptor*)((byte*)_Right + offset));
+            AssignCString((ElementDescriptor*)((byte*)_This + offset), (ElementDescriptor*)((byte*)_Right + offset));
         }
         for (int offset = 12; offset < 28; offset += 4)
         {
@@ -1020,7 +1020,7 @@ internal unsafe partial class Module1
     internal static int _AtlModule;
 
     /// <summary>CAtlModule::Term (from the module destructor): runs the term functions and deletes the critical section.</summary>
-    internal static void bos(StringBuffer* _This)
+    internal static void TermAtlModule(StringBuffer* _This)
     {
         byte* module = (byte*)_This;
         if (*(int*)(module + 4) == 0)
@@ -1041,7 +1041,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>The atexit destructor of the ATL module object.</summary>
-    internal static void ceb()
+    internal static void DestroyAtlModuleAtExit()
     {
         if (_AtlModule != 0)
         {

@@ -36,7 +36,7 @@ internal partial class Module1
         return (void*)@new(size);
     }
 
-    internal static unsafe void* ced(FastBuilderPool* pool, uint size)
+    internal static unsafe void* AllocatePoolMemory(FastBuilderPool* pool, uint size)
     {
         return AllocateFromPool(pool, size);
     }
@@ -54,9 +54,9 @@ internal partial class Module1
         *(int*)((byte*)builder + 8) = objectPoolAccess;
     }
 
-    // Gives the builder's freshly allocated record its header (type index atx, a new unique key) and registers the
+    // Gives the builder's freshly allocated record its header (type index factoryIndex, a new unique key) and registers the
     // builder in its object pool: the handle goes to the builder (+32) and the record.
-    private static unsafe void RegisterPoolObject(void* builder, PoolObject* record, int atx)
+    private static unsafe void RegisterPoolObject(void* builder, PoolObject* record, int factoryIndex)
     {
         IBusinessObjectManager.IObjectPoolAccess* pool = (IBusinessObjectManager.IObjectPoolAccess*)(*(int*)((byte*)builder + 8));
         uint count = pool->m_BuilderCount;
@@ -80,7 +80,7 @@ internal partial class Module1
         ((int*)pool->m_pBuilders)[handle] = (int)builder;
         pool->m_BuilderCount = handle + 1u;
         VBusinessObjectManagerHolder* holder = GetManagerHolderInstance();
-        record->atx = atx;
+        record->factoryIndex = factoryIndex;
         record->vKey = (uint)Interlocked.Increment(ref holder->m_LastUniqueKey);
         record->rep.handle = handle;
         *(int*)((byte*)builder + 32) = (int)handle;
@@ -122,7 +122,7 @@ internal partial class Module1
         return timingObject;
     }
 
-    internal static unsafe EventControlledTimingBuilder* dbs(EventControlledTimingBuilder* timingObject, int objectPoolAccess)
+    internal static unsafe EventControlledTimingBuilder* ConstructEventControlledTimingBuilderForFrame(EventControlledTimingBuilder* timingObject, int objectPoolAccess)
     {
         return ConstructEventControlledTimingBuilder(timingObject, objectPoolAccess);
     }
@@ -136,13 +136,13 @@ internal partial class Module1
         return timingObject;
     }
 
-    internal static unsafe RequestControlledTimingBuilder* dbt(RequestControlledTimingBuilder* timingObject, int objectPoolAccess)
+    internal static unsafe RequestControlledTimingBuilder* ConstructRequestControlledTimingBuilderForFrame(RequestControlledTimingBuilder* timingObject, int objectPoolAccess)
     {
         return ConstructRequestControlledTimingBuilder(timingObject, objectPoolAccess);
     }
 
     // Builder of a mapped signal group (factory 8).
-    internal static unsafe MappedSignalGroupBuilder* diu(MappedSignalGroupBuilder* builder, int objectPoolAccess)
+    internal static unsafe MappedSignalGroupBuilder* ConstructMappedSignalGroupBuilder(MappedSignalGroupBuilder* builder, int objectPoolAccess)
     {
         InitializeBuilder(builder, objectPoolAccess);
         MappedSignalGroup* record = null;
@@ -152,7 +152,7 @@ internal partial class Module1
     }
 
     // Builder of a signal (factory 0).
-    internal static unsafe NbBuilder* dit(NbBuilder* builder, int objectPoolAccess)
+    internal static unsafe NbBuilder* ConstructSignalBuilder(NbBuilder* builder, int objectPoolAccess)
     {
         InitializeBuilder(builder, objectPoolAccess);
         Signal* record = null;
@@ -204,7 +204,7 @@ internal partial class Module1
         AppendPoolObjectRep(builder, listAddress, handle);
     }
 
-    internal static unsafe void dak(FrameBuilder* builder, int listAddress, uint handle)
+    internal static unsafe void AppendToFrameList(FrameBuilder* builder, int listAddress, uint handle)
     {
         AppendPoolObjectRep(builder, listAddress, handle);
     }
@@ -214,7 +214,7 @@ internal partial class Module1
         AppendPoolObjectRep(builder, listAddress, handle);
     }
 
-    internal static unsafe void daj(PduBuilder* builder, int listAddress, uint handle)
+    internal static unsafe void AppendToPduList(PduBuilder* builder, int listAddress, uint handle)
     {
         AppendPoolObjectRep(builder, listAddress, handle);
     }
@@ -229,7 +229,7 @@ internal partial class Module1
         AppendPoolObjectRep(builder, listAddress, handle);
     }
 
-    internal static unsafe uint din(MappedSignalGroupBuilder* builder, PoolObjectRepList* poolObjectRepList, uint key)
+    internal static unsafe uint AppendMappedSignalGroupRep(MappedSignalGroupBuilder* builder, PoolObjectRepList* poolObjectRepList, uint key)
     {
         return AppendPoolObjectRep(builder, (int)poolObjectRepList, key);
     }
@@ -248,22 +248,22 @@ internal partial class Module1
         return GetBuilderByteCount(list);
     }
 
-    internal static unsafe uint chl(LinearEncodingStore* store)
+    internal static unsafe uint GetLinearEncodingByteCount(LinearEncodingStore* store)
     {
         return GetBuilderByteCount(store);
     }
 
-    internal static unsafe uint chm(TextualEncodingStore* store)
+    internal static unsafe uint GetTextualEncodingByteCount(TextualEncodingStore* store)
     {
         return GetBuilderByteCount(store);
     }
 
-    internal static unsafe uint dcf(ObjectBufferBuilder* builder)
+    internal static unsafe uint GetObjectBufferByteCount(ObjectBufferBuilder* builder)
     {
         return GetBuilderByteCount(builder);
     }
 
-    internal static unsafe uint dfb(MappedSignalGroupBuilder* builder)
+    internal static unsafe uint GetMappedSignalGroupByteCount(MappedSignalGroupBuilder* builder)
     {
         return GetBuilderByteCount(builder);
     }
@@ -480,7 +480,7 @@ internal partial class Module1
         ReleaseCString(&ident->m_strDatabaseFile);
     }
 
-    internal static unsafe void brm(FileIdentStructure_t* ident)
+    internal static unsafe void DestroyFileIdentStrings(FileIdentStructure_t* ident)
     {
         DestroyFileIdentStructure(ident);
     }
@@ -492,7 +492,7 @@ internal partial class Module1
         ReleaseCString(&infos->m_strDatabaseFile);
     }
 
-    internal static unsafe void bni(DatabaseOpenInfos_PoolLevel* infos)
+    internal static unsafe void DestroyPoolLevelInfos(DatabaseOpenInfos_PoolLevel* infos)
     {
         DestroyDatabaseOpenInfosPool(infos);
     }

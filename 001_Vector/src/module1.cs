@@ -13,16 +13,16 @@ unsafe internal partial class Module1
     => LeaveCriticalSection((_RTL_CRITICAL_SECTION*)(*(int*)self));
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsPoolFlagAt12(DatabaseOpenInfos_PoolLevel* self)
+    internal static bool IsDoNormalizationSet(DatabaseOpenInfos_PoolLevel* self)
     => *(byte*)((nint)self + 12) != 0;
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsPoolFlagAt14(DatabaseOpenInfos_PoolLevel* self)
+    internal static bool IsLDFEditorModeSet(DatabaseOpenInfos_PoolLevel* self)
     => *(byte*)((nint)self + 14) != 0;
 
-    internal static void ReadInterfacePoolLevel(DatabaseOpenInfos_InterfaceLevel* self)
+    internal static void DestroyInterfaceLevelInfos(DatabaseOpenInfos_InterfaceLevel* self)
     {
-        bni((DatabaseOpenInfos_PoolLevel*)self);
+        DestroyPoolLevelInfos((DatabaseOpenInfos_PoolLevel*)self);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -45,7 +45,7 @@ unsafe internal partial class Module1
         otherNameLess = (sbyte*)(*(int*)other);
         if(otherNameLess == null)
         {
-            cdu(-2147467259);
+            AtlThrow(-2147467259);
         }
         if(_mbscmp((byte*)(*(int*)self), (byte*)otherNameLess) < 0)
         {
@@ -54,7 +54,7 @@ unsafe internal partial class Module1
         otherNameGreater = (sbyte*)(*(int*)other);
         if(otherNameGreater == null)
         {
-            cdu(-2147467259);
+            AtlThrow(-2147467259);
         }
         if(_mbscmp((byte*)(*(int*)self), (byte*)otherNameGreater) > 0)
         {
@@ -64,7 +64,7 @@ unsafe internal partial class Module1
         otherNameEqual = (sbyte*)(*(int*)other);
         if(otherNameEqual == null)
         {
-            cdu(-2147467259);
+            AtlThrow(-2147467259);
         }
         if(_mbscmp((byte*)(*(int*)self), (byte*)otherNameEqual) == 0)
         {
@@ -177,20 +177,20 @@ unsafe internal partial class Module1
 
     internal static void DisposeModuleStrings(CCOMdbLibModule* self)
     {
-        bos((StringBuffer*)self);
+        TermAtlModule((StringBuffer*)self);
     }
 
     internal static CStringHandle* AssignStringPointer(CStringHandle* self, CStringHandle* strSrc)
     {
         CStringData* data;
-        data = bpa((CStringData*)(*(int*)strSrc -16));
+        data = ShareOrCopyStringData((CStringData*)(*(int*)strSrc -16));
         *(int*)self = (int)((nint)data + 16);
         return self;
     }
 
     internal static CStringHandle* AssignStringSlot(CStringHandle* self, CStringHandle* strSrc)
     {
-        boy((ElementDescriptor*)self, (ElementDescriptor*)strSrc);
+        AssignCString((ElementDescriptor*)self, (ElementDescriptor*)strSrc);
         return self;
     }
 
@@ -201,7 +201,7 @@ unsafe internal partial class Module1
         otherText = (sbyte*)(*(int*)str2);
         if(otherText == null)
         {
-            cdu(-2147467259);
+            AtlThrow(-2147467259);
         }
         return _mbscmp((byte*)(*(int*)str1), (byte*)otherText) == 0;
     }
@@ -213,7 +213,7 @@ unsafe internal partial class Module1
         otherText = (sbyte*)(*(int*)str2);
         if(otherText == null)
         {
-            cdu(-2147467259);
+            AtlThrow(-2147467259);
         }
         int result;
         if(_mbscmp((byte*)(*(int*)str1), (byte*)otherText) == 0)
@@ -234,7 +234,7 @@ unsafe internal partial class Module1
         otherText = (sbyte*)(*(int*)str2);
         if(otherText == null)
         {
-            cdu(-2147467259);
+            AtlThrow(-2147467259);
         }
         return _mbscmp((byte*)(*(int*)str1), (byte*)otherText) < 0;
     }
@@ -246,7 +246,7 @@ unsafe internal partial class Module1
         otherText = (sbyte*)(*(int*)str2);
         if(otherText == null)
         {
-            cdu(-2147467259);
+            AtlThrow(-2147467259);
         }
         return _mbscmp((byte*)(*(int*)str1), (byte*)otherText) > 0;
     }
@@ -268,7 +268,7 @@ unsafe internal partial class Module1
 
     internal static void ThrowOutOfRange()
     {
-        cdu(-2147024882);
+        AtlThrow(-2147024882);
     }
 
     internal static void ReserveStringCapacity(ElementDescriptor* self, int nLength)
@@ -285,7 +285,7 @@ unsafe internal partial class Module1
         }
         if(*(int*)((nint)data + 12) > 1)
         {
-            bpk(self, nLength);
+            ForkString(self, nLength);
         }
         else
         {
@@ -305,7 +305,7 @@ unsafe internal partial class Module1
                 {
                     iNewBuffSize = nLength;
                 }
-                bpl(self, iNewBuffSize);
+                ReallocateString(self, iNewBuffSize);
             }
         }
     }
@@ -332,7 +332,7 @@ unsafe internal partial class Module1
                 gf* value;
                 node = (ep._Node*)(*(int*)node);
                 value = (gf*)((nint)_Rootnode + 12);
-                brl(value);
+                ReleaseSharedPointer(value);
                 delete((void*)_Rootnode);
                 _Rootnode = node;
             }
@@ -450,14 +450,14 @@ unsafe internal partial class Module1
 
     internal static MapStorage* InitializeMapBuffer(MapStorage* self)
     {
-        *(int*)((nint)self + 4) = (int)buf(self);
+        *(int*)((nint)self + 4) = (int)BuyMapStorageHead(self);
         *(int*)((nint)self + 8) = 0;
         return self;
     }
 
     internal static void ReleaseMapBuffer(MapStorage* self)
     {
-        bug(self);
+        TidyMapStorage(self);
     }
 
     internal static VNetworkInfo* GetSharedPointerTarget(gf* self)
@@ -472,7 +472,7 @@ unsafe internal partial class Module1
 
     internal static TreeBase.iterator* AdvanceIterator(TreeBase.iterator* self)
     {
-        but((TreeBase.const_iterator*)self);
+        IncrementTreeBaseConstIterator((TreeBase.const_iterator*)self);
         return self;
     }
 
@@ -650,7 +650,7 @@ unsafe internal partial class Module1
                 FileIdentEntry* value;
                 node = (hc._Node*)(*(int*)node);
                 value = (FileIdentEntry*)((nint)_Rootnode + 12);
-                brm((FileIdentStructure_t*)value);
+                DestroyFileIdentStrings((FileIdentStructure_t*)value);
                 delete((void*)_Rootnode);
                 _Rootnode = node;
             }
@@ -667,7 +667,7 @@ unsafe internal partial class Module1
     {
         FileIdentEntry* value;
         value = (FileIdentEntry*)((nint)_Ptr + 12);
-        brm((FileIdentStructure_t*)value);
+        DestroyFileIdentStrings((FileIdentStructure_t*)value);
     }
 
     internal static void FreeSetSubtree(IntMap* self, gx._Node* _Rootnode)
@@ -706,27 +706,27 @@ unsafe internal partial class Module1
 
     internal static IDatabase** CopyDatabaseRange(DatabaseAllocator* self, cu _First, cu _Last, IDatabase** _Ptr)
     {
-        return bys(_First, _Last, _Ptr, (BufferHolder*)self);
+        return CopyDatabaseRangeUninitialized(_First, _Last, _Ptr, (BufferHolder*)self);
     }
 
     internal static IDBNetwork** CopyNetworkRange(NetworkAllocator* self, cx _First, cx _Last, IDBNetwork** _Ptr)
     {
-        return byt(_First, _Last, _Ptr, (MemoryBlock*)self);
+        return CopyNetworkRangeUninitialized(_First, _Last, _Ptr, (MemoryBlock*)self);
     }
 
     internal static void ReleaseFileIdent(hk* self)
     {
-        brm((FileIdentStructure_t*)self);
+        DestroyFileIdentStrings((FileIdentStructure_t*)self);
     }
 
     internal static void ReleaseFileIdentValue(FileIdentEntry* self)
     {
-        brm((FileIdentStructure_t*)self);
+        DestroyFileIdentStrings((FileIdentStructure_t*)self);
     }
 
     internal static void ReleaseDequeStorage(hl* self)
     {
-        bxk((DequeStorage*)self);
+        TidyDequeStorage((DequeStorage*)self);
     }
 
     internal static int CompareStringCaseInsensitive(CStringHandle* self, sbyte* psz)
@@ -778,7 +778,7 @@ unsafe internal partial class Module1
 
     internal static hl* ClearDequeStorage(hl* self)
     {
-        bxr((DequeStorage*)self);
+        InitializeDequeStorage((DequeStorage*)self);
         return self;
     }
 
@@ -806,7 +806,7 @@ unsafe internal partial class Module1
 
     internal static DequeStorage.iterator* AdvanceDequeIterator(DequeStorage.iterator* self)
     {
-        bxt((DequeStorage.const_iterator*)self);
+        IncrementDequeConstIterator((DequeStorage.const_iterator*)self);
         return self;
     }
 
@@ -854,7 +854,7 @@ unsafe internal partial class Module1
 
     internal static HashStorage.iterator* AdvanceHashIterator(HashStorage.iterator* self)
     {
-        bxw((HashStorage.const_iterator*)self);
+        IncrementHashConstIterator((HashStorage.const_iterator*)self);
         return self;
     }
 
@@ -911,7 +911,7 @@ unsafe internal partial class Module1
                 FileIdentEntry* value;
                 node = (hs._Node*)(*(int*)node);
                 value = (FileIdentEntry*)((nint)_Rootnode + 12);
-                brm((FileIdentStructure_t*)value);
+                DestroyFileIdentStrings((FileIdentStructure_t*)value);
                 delete((void*)_Rootnode);
                 _Rootnode = node;
             }
@@ -923,12 +923,12 @@ unsafe internal partial class Module1
     {
         FileIdentEntry* value;
         value = (FileIdentEntry*)((nint)_Ptr + 12);
-        brm((FileIdentStructure_t*)value);
+        DestroyFileIdentStrings((FileIdentStructure_t*)value);
     }
 
-    internal static DequeStorage.iterator* AdvanceDequeConstIterator(DequeStorage.iterator* self)
+    internal static DequeStorage.iterator* DecrementDequeIterator(DequeStorage.iterator* self)
     {
-        byi((DequeStorage.const_iterator*)self);
+        DecrementDequeConstIterator((DequeStorage.const_iterator*)self);
         return self;
     }
 
@@ -944,12 +944,12 @@ unsafe internal partial class Module1
 
     internal static void ReleaseFileIdentSlot(hv* self)
     {
-        brm((FileIdentStructure_t*)self);
+        DestroyFileIdentStrings((FileIdentStructure_t*)self);
     }
 
     internal static void ReleaseFileIdentNode(NodeIdentHolder* self)
     {
-        brm((FileIdentStructure_t*)self);
+        DestroyFileIdentStrings((FileIdentStructure_t*)self);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -1002,14 +1002,14 @@ unsafe internal partial class Module1
 
     internal static void ReleaseVectorStorage(ii* self)
     {
-        cbb((TreeContainer*)self);
+        TidyTreeContainer((TreeContainer*)self);
     }
 
     internal static DatabaseOpenInfos_PoolLevel* CopyPoolLevelInfos(DatabaseOpenInfos_PoolLevel* self, DatabaseOpenInfos_PoolLevel* source)
     {
-        boy((ElementDescriptor*)self, (ElementDescriptor*)source);
-        boy((ElementDescriptor*)((nint)self + 4), (ElementDescriptor*)((nint)source + 4));
-        boy((ElementDescriptor*)((nint)self + 8), (ElementDescriptor*)((nint)source + 8));
+        AssignCString((ElementDescriptor*)self, (ElementDescriptor*)source);
+        AssignCString((ElementDescriptor*)((nint)self + 4), (ElementDescriptor*)((nint)source + 4));
+        AssignCString((ElementDescriptor*)((nint)self + 8), (ElementDescriptor*)((nint)source + 8));
         *(byte*)((nint)self + 12) = *(byte*)((nint)source + 12);
         *(byte*)((nint)self + 13) = *(byte*)((nint)source + 13);
         *(byte*)((nint)self + 14) = *(byte*)((nint)source + 14);
@@ -1054,7 +1054,7 @@ unsafe internal partial class Module1
 
     internal static ii* ClearVectorStorage(ii* self)
     {
-        cbj((TreeContainer*)self);
+        InitializeTreeContainer((TreeContainer*)self);
         return self;
     }
 

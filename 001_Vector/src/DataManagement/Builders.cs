@@ -150,7 +150,7 @@ namespace DataManagement
     {
     }
 
-    // Allocator of the range copy into a std::vector<byte> (Module1.2.cs cgz): an empty C++ allocator.
+    // Allocator of the range copy into a std::vector<byte> (Module1.2.cs CopyWideRangeUninitialized): an empty C++ allocator.
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
     internal struct RangeSource
@@ -158,7 +158,7 @@ namespace DataManagement
     }
 
     // Pool from which the builders and the small native buffers are allocated (Module1.CreateFastBuilderPool,
-    // AllocateFromPool / ced); one per process. Its blocks come from the low-memory arena (Module1.@new) and are freed
+    // AllocateFromPool / AllocatePoolMemory); one per process. Its blocks come from the low-memory arena (Module1.@new) and are freed
     // with Module1.delete.
     [StructLayout(LayoutKind.Sequential, Size = 4)]
     [NativeCppClass]

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 namespace DataManagement
 {
     // Open settings of a database as the object pool sees them (module1.cs CopyPoolLevelInfos): three CStrings
-    // (pointers to the characters) and three flags. Destroyed by Module1.bni / DestroyDatabaseOpenInfosPool.
+    // (pointers to the characters) and three flags. Destroyed by Module1.DestroyPoolLevelInfos / DestroyDatabaseOpenInfosPool.
     [StructLayout(LayoutKind.Explicit, Size = 16)]
     [NativeCppClass]
     internal struct DatabaseOpenInfos_PoolLevel
@@ -39,7 +39,7 @@ namespace DataManagement
 
     // Identity of an opened database file (the key by which the manager finds an opened database again,
     // module1.cs IsFileIdentLess): three CStrings, the file size, the file's FILETIME (low/high, compared by
-    // Module1.IsFileTimeLess) and the option flags. Destroyed by Module1.brm / DestroyFileIdentStructure.
+    // Module1.IsFileTimeLess) and the option flags. Destroyed by Module1.DestroyFileIdentStrings / DestroyFileIdentStructure.
     [StructLayout(LayoutKind.Explicit, Size = 28)]
     [NativeCppClass]
     internal struct FileIdentStructure_t

@@ -15,7 +15,7 @@ namespace DataManagement
 
     public ICOMdbLibObject CreateObject(PoolObject *poolObject, IDatabaseEnvironmentNET databaseEnvironmentNET, IBusinessObjectLookupNET *boLookup)
     {
-      int indexIntoFactories = (Int32)poolObject->atx;
+      int indexIntoFactories = (Int32)poolObject->factoryIndex;
       return m_ObjectFactories[indexIntoFactories].CreateObject(poolObject, databaseEnvironmentNET, boLookup);
     }
     

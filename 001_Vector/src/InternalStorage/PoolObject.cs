@@ -4,13 +4,13 @@ using System.Runtime.InteropServices;
 namespace InternalStorage
 {
     // Header of every pool record (the records of a database in native memory, 32-bit layout).
-    // atx: index into VObjectFactoryNET's 70 factories (the record's type), vKey: the object's unique key
+    // factoryIndex: index into VObjectFactoryNET's 70 factories (the record's type), vKey: the object's unique key
     // (VCOMdbLibObjectImpl.UniqueKey), rep: the record's own handle in its object pool.
     [StructLayout(LayoutKind.Sequential, Size = 12)]
     [NativeCppClass]
     internal struct PoolObject
     {
-        internal int atx;
+        internal int factoryIndex;
         internal uint vKey;
         internal PoolObjectRep rep;
     }

@@ -312,7 +312,7 @@ internal partial class Module1
     }
     internal static unsafe void ReserveCapacity(std.afm* self, uint _Newsize)
     {
-        dro(self, _Newsize, 0);
+        ResizeObjectVector(self, _Newsize, 0);
     }
     internal static unsafe uint GetVectorSize(std.afm* self)
     {
@@ -371,7 +371,7 @@ internal partial class Module1
     }
     internal static unsafe byte* CopyBytesToBuffer(std.ByteVectorStorage* self, std.lv _First, std.lv _Last, byte* _Ptr)
     {
-        return dsj(_First, _Last, _Ptr, (std.ByteAllocator*)self);
+        return CopyByteRangeUninitialized(_First, _Last, _Ptr, (std.ByteAllocator*)self);
     }
     internal static unsafe ComBridge.ICOMdbLibObject** MoveObjectsToPointer(std.afm* self, ComBridge.ICOMdbLibObject** _First, ComBridge.ICOMdbLibObject** _Last, ComBridge.ICOMdbLibObject** _Ptr)
     {
@@ -466,7 +466,7 @@ internal partial class Module1
                 ptr = *(std.hp._Node**)ptr;
                 std.NodeIdentHolder* ident;
                 ident = (std.NodeIdentHolder*)((IntPtr)_Rootnode + 12);
-                brm((DataManagement.FileIdentStructure_t*)ident);
+                DestroyFileIdentStrings((DataManagement.FileIdentStructure_t*)ident);
                 delete((void*)_Rootnode);
                 _Rootnode = ptr;
             }
@@ -516,7 +516,7 @@ internal partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool ShouldRunExitCleanup()
     {
-        if ((dub() && !blh) || (duc() && !blj && __native_startup_state == __enative_startup_state.__uninitialized))
+        if ((DefaultDomainHasPerProcess() && !InitializedPerProcess) || (DefaultDomainHasNative() && !InitializedNative && __native_startup_state == __enative_startup_state.__uninitialized))
         {
             return true;
         }
@@ -534,26 +534,26 @@ internal partial class Module1
     {
         ProgressFlag = false;
     }
-    internal static void ResetBlcProgressState()
+    internal static void ResetProgressStateC()
     {
         ProgressStateC = c.Progress.State.Uninitialized;
     }
-    internal static void ResetBkxProgressState()
+    internal static void ResetProgressStateB()
     {
         ProgressStateB = c.Progress.State.Uninitialized;
     }
-    internal static void ResetBlfProgressState()
+    internal static void ResetProgressStateD()
     {
         ProgressStateD = c.Progress.State.Uninitialized;
     }
-    internal static void ResetBksProgressState()
+    internal static void ResetProgressStateA()
     {
         ProgressStateA = c.Progress.State.Uninitialized;
     }
     internal static unsafe void OnModuleInitFailed(c.LanguageSupport* self)
     {
         SetHandleMessage((agr*)self, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-        due();
+        InitializeDefaultDomain();
     }
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe void RegisterUnloadEvents(c.LanguageSupport* self)
@@ -561,7 +561,7 @@ internal partial class Module1
         SetHandleMessage((agr*)self, "The C++ module failed to load during registration for the unload events.\n");
         EventHandler value;
         value = OnDomainUnload;
-        eat(value);
+        AddModuleUninitializer(value);
     }
     internal static void InvokeAppExitCallback()
     {
@@ -570,14 +570,14 @@ internal partial class Module1
     internal static unsafe int OnProcessExit(void* cookie)
     {
         _exit_callback();
-        blh = false;
-        if (bln)
+        InitializedPerProcess = false;
+        if (InitializedNativeFromCCTOR)
         {
             _cexit();
-            bln = false;
+            InitializedNativeFromCCTOR = false;
             __native_startup_state = __enative_startup_state.__uninitialized;
         }
-        blj = false;
+        InitializedNative = false;
         return 0;
     }
     [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
@@ -589,11 +589,11 @@ internal partial class Module1
             if (0 == System.Threading.Interlocked.Exchange(ref ProgressCount, 1))
             {
                 int lhs;
-                lhs = (System.Threading.Interlocked.Decrement(ref blk) == 0) ? 1 : 0;
+                lhs = (System.Threading.Interlocked.Decrement(ref AllDomainsCount) == 0) ? 1 : 0;
                 _app_exit_callback();
                 if (lhs != 0)
                 {
-                    duv();
+                    UninitializeDefaultDomain();
                 }
             }
         }
@@ -605,20 +605,20 @@ internal partial class Module1
         try
         {
             int lhs;
-            lhs = ((System.Threading.Interlocked.Decrement(ref blk) == 0) ? 1 : 0);
+            lhs = ((System.Threading.Interlocked.Decrement(ref AllDomainsCount) == 0) ? 1 : 0);
             InvokeAppExitCallback();
             if (lhs != 0)
             {
-                duv();
+                UninitializeDefaultDomain();
             }
         }
         catch (Exception ex)
         {
-            eas(innerException, ex);
+            ThrowNestedModuleLoadException(innerException, ex);
         }
         catch
         {
-            eas(innerException, null);
+            ThrowNestedModuleLoadException(innerException, null);
         }
     }
     [System.Diagnostics.DebuggerStepThrough]
@@ -635,10 +635,10 @@ internal partial class Module1
             try { }
             finally
             {
-                System.Threading.Interlocked.Increment(ref blk);
+                System.Threading.Interlocked.Increment(ref AllDomainsCount);
                 flag = true;
             }
-            dus(self);
+            InitializeLanguageSupport(self);
         }
         catch (Exception ex)
         {
@@ -646,7 +646,7 @@ internal partial class Module1
             {
                 HandleUnloadFailure(self, ex);
             }
-            eaq(GetHandleMessage((agr*)self), ex);
+            ThrowModuleLoadException(GetHandleMessage((agr*)self), ex);
         }
         catch
         {
@@ -654,7 +654,7 @@ internal partial class Module1
             {
                 HandleUnloadFailure(self, null);
             }
-            eaq(GetHandleMessage((agr*)self), (Exception)null);
+            ThrowModuleLoadException(GetHandleMessage((agr*)self), (Exception)null);
         }
     }
     internal static unsafe c.LanguageSupport* AllocateModuleState(c.LanguageSupport* self)
@@ -704,17 +704,17 @@ internal partial class Module1
     }
     internal static unsafe void RegisterAppDomainExitCallback()
     {
-        _atexit_m_appdomain(&dvj);
+        _atexit_m_appdomain(&__dealloc_global_lock);
     }
     [System.Diagnostics.DebuggerStepThrough]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool EnsureAtExitInitialized()
     {
-        if (!dvh())
+        if (!IsAtExitLockInitialized())
         {
-            dvg();
+            AddRefAtExitLock();
         }
-        return dvh();
+        return IsAtExitLockInitialized();
     }
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe int _initatexit_m()
@@ -727,9 +727,9 @@ internal partial class Module1
         {
             IntPtr value;
             value = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
-            blu = (delegate*<void>*)_encode_pointer(value.ToPointer());
-            blv = blu;
-            blt = 32u;
+            __onexitbegin_m = (delegate*<void>*)_encode_pointer(value.ToPointer());
+            __onexitend_m = __onexitbegin_m;
+            __exit_list_size = 32u;
             result = 1;
         }
         return result;
@@ -787,14 +787,14 @@ namespace std
     internal struct NativeValue
     {
         [System.Runtime.CompilerServices.SpecialName]
-        public static unsafe void eav(NativeValue* self, NativeValue* source)
+        public static unsafe void MarshalCopy(NativeValue* self, NativeValue* source)
         {
-            Module1.dvu(self, source);
+            Module1.CopyConstructNativeValue(self, source);
         }
         [System.Runtime.CompilerServices.SpecialName]
-        public static unsafe void eaw(NativeValue* self)
+        public static unsafe void MarshalDestroy(NativeValue* self)
         {
-            Module1.dvy(self);
+            Module1.DestroyNativeValue(self);
         }
     }
 }

@@ -101,10 +101,10 @@ internal struct FIBEXReader
 
     //--- Record helpers of the readers ------------------------------------------
 
-    // A new record of type atx (zeroed), its builder.
-    internal static unsafe RecordBuilder* CreateRecord(VBusinessObjectFactory* factory, uint size, int atx)
+    // A new record of type factoryIndex (zeroed), its builder.
+    internal static unsafe RecordBuilder* CreateRecord(VBusinessObjectFactory* factory, uint size, int factoryIndex)
     {
-        return Module1.CreateRecordBuilder(factory, size, atx);
+        return Module1.CreateRecordBuilder(factory, size, factoryIndex);
     }
 
     // A pool string of a text of the document (in the database's encoding).

@@ -1250,9 +1250,9 @@ namespace FileReaders.LDF
             return builder;
         }
 
-        private RecordBuilder* CreateSlotRecord(ScheduleTableInfo table, SlotInfo slot, uint recordSize, int atx, Vector.COMdbLib.LINScheduleTableSlotType slotType, FrameInfo frame)
+        private RecordBuilder* CreateSlotRecord(ScheduleTableInfo table, SlotInfo slot, uint recordSize, int factoryIndex, Vector.COMdbLib.LINScheduleTableSlotType slotType, FrameInfo frame)
         {
-            RecordBuilder* builder = Module1.CreateRecordBuilder(m_pFactory, recordSize, atx);
+            RecordBuilder* builder = Module1.CreateRecordBuilder(m_pFactory, recordSize, factoryIndex);
             LINScheduleTableSlot* record = (LINScheduleTableSlot*)Module1.GetRecord(builder);
             record->SlotType = (uint)slotType;
             record->SlotDelay = slot.m_Delay;
