@@ -125,7 +125,7 @@ internal unsafe static partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool ImPairsEqual(boost.ImPair* lhs, boost.ImPair* rhs)
+	internal static bool IndexIteratorsEqual(boost.IndexIterator* lhs, boost.IndexIterator* rhs)
 	{
 		return *((int*)lhs + 1) == *((int*)rhs + 1) && *(int*)lhs == *(int*)rhs;
 	}

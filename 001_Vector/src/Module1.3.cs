@@ -345,7 +345,7 @@ internal partial class Module1
 		return f;
 	}
 
-	internal static unsafe bool PduBuilderLess(NlLessComparer* a, PduBuilder** _Left, PduBuilder** _Right)
+	internal static unsafe bool PduBuilderLess(PduBuilderLessComparer* a, PduBuilder** _Left, PduBuilder** _Right)
 	{
 		return (uint)(*(int*)_Left) < (uint)(*(int*)_Right);
 	}
@@ -590,7 +590,7 @@ internal partial class Module1
 		Module1.delete(_Ptr);
 	}
 
-	internal static unsafe void AllocateSignals(NbBuilder* a, uint additionalSpace, Signal** pPoolObjectStruct)
+	internal static unsafe void AllocateSignals(SignalBuilder* a, uint additionalSpace, Signal** pPoolObjectStruct)
 	{
 		ByteVector* ptr = (ByteVector*)((IntPtr)a + 12);
 		uint num = (uint)(*(int*)((IntPtr)ptr + 4));

@@ -251,9 +251,9 @@ internal partial class Module1
 		return (int*)((byte*)_Pnode + 12);
 	}
 
-	internal unsafe static NbBuilder** CopyNbPointers(std.ByteVector2* vector, NbBuilder** _Ptr, uint _Count, NbBuilder** _Val)
+	internal unsafe static SignalBuilder** CopySignalBuilderPointers(std.ByteVector2* vector, SignalBuilder** _Ptr, uint _Count, SignalBuilder** _Val)
 	{
-		NbBuilder** ptr = _Ptr;
+		SignalBuilder** ptr = _Ptr;
 		uint num = _Count;
 		if (0u < _Count)
 		{
@@ -261,11 +261,11 @@ internal partial class Module1
 			{
 				*(int*)ptr = *(int*)_Val;
 				num = num - 1u;
-				ptr = (NbBuilder**)((byte*)ptr + 4);
+				ptr = (SignalBuilder**)((byte*)ptr + 4);
 			}
 			while (num > 0u);
 		}
-		return (NbBuilder**)((byte*)_Ptr + (int)(_Count * 4u));
+		return (SignalBuilder**)((byte*)_Ptr + (int)(_Count * 4u));
 	}
 
 	internal unsafe static ATL.CStringHandle* GetListNodeValueBlock(std.ListNodeTable._Node* _Pnode)
@@ -343,7 +343,7 @@ internal partial class Module1
 		*(int*)pPoolObjectStruct = result;
 	}
 
-	internal unsafe static void FreeNbBuffer(std.ValueAllocator* allocator, NbBuilder** _Ptr, uint count)
+	internal unsafe static void FreeSignalBuilderBuffer(std.ValueAllocator* allocator, SignalBuilder** _Ptr, uint count)
 	{
 		delete((void*)_Ptr);
 	}
@@ -593,11 +593,11 @@ internal partial class Module1
 		return ptr;
 	}
 
-	internal unsafe static NbBuilder** CopyNbRangeTo(std.ByteVector2* vector, NbBuilder** _First, NbBuilder** _Last, NbBuilder** _Ptr)
+	internal unsafe static SignalBuilder** CopySignalBuilderRangeTo(std.ByteVector2* vector, SignalBuilder** _First, SignalBuilder** _Last, SignalBuilder** _Ptr)
 	{
 		uint num = (uint)(int)(((byte*)_Last - (byte*)_First) >> 2);
 		int num2 = (int)num * 4;
-		NbBuilder** result = (NbBuilder**)((byte*)_Ptr + num2);
+		SignalBuilder** result = (SignalBuilder**)((byte*)_Ptr + num2);
 		if (0u < num)
 		{
 			memmove_s((void*)_Ptr, (uint)num2, (void*)_First, (uint)num2);
@@ -605,11 +605,11 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static NbBuilder** CopyNbRangeBefore(NbBuilder** _First, NbBuilder** _Last, NbBuilder** _Dest)
+	internal unsafe static SignalBuilder** CopySignalBuilderRangeBefore(SignalBuilder** _First, SignalBuilder** _Last, SignalBuilder** _Dest)
 	{
 		int count = (int)(((byte*)_Last - (byte*)_First) >> 2);
 		int num = count * 4;
-		_Dest = (NbBuilder**)((byte*)_Dest - num);
+		_Dest = (SignalBuilder**)((byte*)_Dest - num);
 		if (0 < count)
 		{
 			memmove_s((void*)_Dest, (uint)num, (void*)_First, (uint)num);
@@ -617,10 +617,10 @@ internal partial class Module1
 		return _Dest;
 	}
 
-	internal unsafe static NbBuilder* CreateNbObject(VBusinessObjectFactory* factory)
+	internal unsafe static SignalBuilder* CreateSignalBuilder(VBusinessObjectFactory* factory)
 	{
-		NbBuilder* result;
-		NbBuilder* ptr = (NbBuilder*)AllocatePoolMemory(CreateFastBuilderPool(), 52u);
+		SignalBuilder* result;
+		SignalBuilder* ptr = (SignalBuilder*)AllocatePoolMemory(CreateFastBuilderPool(), 52u);
 		bool constructed = false;
 		try
 		{
@@ -637,7 +637,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static void SetPoolObjectRepFromLi(NbBuilder* builder, InternalStorage.PoolObjectRep* poolObjectRep, FlexRayClusterStore* pObjectBuilder, [MarshalAs(UnmanagedType.U1)] bool bOverwriteLink)
+	internal unsafe static void SetPoolObjectRepFromLi(SignalBuilder* builder, InternalStorage.PoolObjectRep* poolObjectRep, FlexRayClusterStore* pObjectBuilder, [MarshalAs(UnmanagedType.U1)] bool bOverwriteLink)
 	{
 		uint num = pObjectBuilder != null ? (uint)(*(int*)((byte*)pObjectBuilder + 32)) : 0u;
 		*(int*)poolObjectRep = (int)num;

@@ -375,20 +375,20 @@ internal partial class Module1 {
       *(int*)((nint)pair + 4) = _Val2;
       return pair;
     }
-    internal static unsafe ContainerD.iterator* GetBeginIteratorD(ContainerD* container, ContainerD.iterator* iterator) {
+    internal static unsafe FileIdentContainer.iterator* GetBeginIteratorD(FileIdentContainer* container, FileIdentContainer.iterator* iterator) {
       *(int*)iterator = *(int*)((nint)container + 4);
       return iterator;
     }
-    internal static unsafe ContainerG.iterator* GetBeginIteratorG(ContainerG* container, ContainerG.iterator* iterator) {
+    internal static unsafe NodeIdentContainer.iterator* GetBeginIteratorG(NodeIdentContainer* container, NodeIdentContainer.iterator* iterator) {
       *(int*)iterator = *(int*)((nint)container + 4);
       return iterator;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool AreConstIteratorsEqualD(ContainerD.const_iterator* iterator, ContainerD.const_iterator* _Right) {
+    internal static unsafe bool AreConstIteratorsEqualD(FileIdentContainer.const_iterator* iterator, FileIdentContainer.const_iterator* _Right) {
       return *(int*)iterator == *(int*)_Right;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool AreConstIteratorsEqualG(ContainerG.const_iterator* iterator, ContainerG.const_iterator* _Right) {
+    internal static unsafe bool AreConstIteratorsEqualG(NodeIdentContainer.const_iterator* iterator, NodeIdentContainer.const_iterator* _Right) {
       return *(int*)iterator == *(int*)_Right;
     }
     internal static unsafe std.FileIdentTree._Node** GetLeftLinkJ(std.FileIdentTree._Node* _Pnode) {
@@ -400,7 +400,7 @@ internal partial class Module1 {
     internal static unsafe std.FileIdentTree._Node** GetRightLinkJ(std.FileIdentTree._Node* _Pnode) {
       return unchecked((std.FileIdentTree._Node**)((nint)_Pnode + 8));
     }
-    internal static unsafe void DeallocateTreeNodeJ(AllocatorL* allocator, std.FileIdentTree._Node* _Ptr, uint count) {
+    internal static unsafe void DeallocateTreeNodeJ(FileIdentNodeAllocator* allocator, std.FileIdentTree._Node* _Ptr, uint count) {
       delete((void*)_Ptr);
     }
     internal static unsafe std.NodeIdentTree._Node** GetLeftLinkK(std.NodeIdentTree._Node* _Pnode) {
@@ -412,25 +412,25 @@ internal partial class Module1 {
     internal static unsafe std.NodeIdentTree._Node** GetRightLinkK(std.NodeIdentTree._Node* _Pnode) {
       return unchecked((std.NodeIdentTree._Node**)((nint)_Pnode + 8));
     }
-    internal static unsafe void DeallocateTreeNodeK(AllocatorM* allocator, std.NodeIdentTree._Node* _Ptr, uint count) {
+    internal static unsafe void DeallocateTreeNodeK(NodeIdentNodeAllocator* allocator, std.NodeIdentTree._Node* _Ptr, uint count) {
       delete((void*)_Ptr);
     }
     internal static unsafe sbyte* GetNilFlagJ(std.FileIdentTree._Node* _Pnode) {
       return unchecked((sbyte*)((nint)_Pnode + 45));
     }
-    internal static unsafe std.FileIdentTree._Node** GetRootLinkD(ContainerD* container) {
+    internal static unsafe std.FileIdentTree._Node** GetRootLinkD(FileIdentContainer* container) {
       return (std.FileIdentTree._Node**)(*(int*)((nint)container + 4) + 4);
     }
     internal static unsafe sbyte* GetNilFlagK(std.NodeIdentTree._Node* _Pnode) {
       return unchecked((sbyte*)((nint)_Pnode + 49));
     }
-    internal static unsafe std.NodeIdentTree._Node** GetRootLinkG(ContainerG* container) {
+    internal static unsafe std.NodeIdentTree._Node** GetRootLinkG(NodeIdentContainer* container) {
       return (std.NodeIdentTree._Node**)(*(int*)((nint)container + 4) + 4);
     }
     internal static unsafe sbyte* GetColorFlagJ(std.FileIdentTree._Node* _Pnode) {
       return unchecked((sbyte*)((nint)_Pnode + 44));
     }
-    internal static unsafe void EraseTreeNodesD(ContainerD* container, std.FileIdentTree._Node* _Rootnode) {
+    internal static unsafe void EraseTreeNodesD(FileIdentContainer* container, std.FileIdentTree._Node* _Rootnode) {
       std.FileIdentTree._Node* node = _Rootnode;
       if ((*(sbyte*)((nint)_Rootnode + 45)) == 0) {
         do {
@@ -443,18 +443,18 @@ internal partial class Module1 {
         } while ((*(sbyte*)((nint)node + 45)) == 0);
       }
     }
-    internal static unsafe void DestroyTreeNodeValueJ(AllocatorL* allocator, std.FileIdentTree._Node* _Ptr) {
+    internal static unsafe void DestroyTreeNodeValueJ(FileIdentNodeAllocator* allocator, std.FileIdentTree._Node* _Ptr) {
       FileIdentEntry* value = (FileIdentEntry*)((nint)_Ptr + 12);
       DestroyFileIdentStructure((DataManagement.FileIdentStructure_t*)value);
     }
-    internal static unsafe ContainerD.iterator* IncrementIteratorD(ContainerD.iterator* iterator) {
-      IncrementConstIteratorD((ContainerD.const_iterator*)iterator);
+    internal static unsafe FileIdentContainer.iterator* IncrementIteratorD(FileIdentContainer.iterator* iterator) {
+      IncrementConstIteratorD((FileIdentContainer.const_iterator*)iterator);
       return iterator;
     }
     internal static unsafe sbyte* GetColorFlagK(std.NodeIdentTree._Node* _Pnode) {
       return unchecked((sbyte*)((nint)_Pnode + 48));
     }
-    internal static unsafe void EraseTreeNodesG(ContainerG* container, std.NodeIdentTree._Node* _Rootnode) {
+    internal static unsafe void EraseTreeNodesG(NodeIdentContainer* container, std.NodeIdentTree._Node* _Rootnode) {
       std.NodeIdentTree._Node* node = _Rootnode;
       if ((*(sbyte*)((nint)_Rootnode + 49)) == 0) {
         do {
@@ -467,12 +467,12 @@ internal partial class Module1 {
         } while ((*(sbyte*)((nint)node + 49)) == 0);
       }
     }
-    internal static unsafe void DestroyTreeNodeValueK(AllocatorM* allocator, std.NodeIdentTree._Node* _Ptr) {
+    internal static unsafe void DestroyTreeNodeValueK(NodeIdentNodeAllocator* allocator, std.NodeIdentTree._Node* _Ptr) {
       NodeIdentHolder* value = (NodeIdentHolder*)((nint)_Ptr + 12);
       DestroyFileIdentStructure((DataManagement.FileIdentStructure_t*)value);
     }
-    internal static unsafe ContainerG.iterator* IncrementIteratorG(ContainerG.iterator* iterator) {
-      IncrementConstIteratorG((ContainerG.const_iterator*)iterator);
+    internal static unsafe NodeIdentContainer.iterator* IncrementIteratorG(NodeIdentContainer.iterator* iterator) {
+      IncrementConstIteratorG((NodeIdentContainer.const_iterator*)iterator);
       return iterator;
     }
     internal static SignalMask CreateSignalMask(uint bitcount, [MarshalAs(UnmanagedType.U1)] bool isMotorola, uint startbit, double min, double max, NET.SignalProcessing.can_db_sigval_t val_type, [MarshalAs(UnmanagedType.U1)] bool issigned) {

@@ -453,7 +453,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>_Uninitialized_copy of a vector&lt;IDatabase*&gt; const_iterator range.</summary>
-    internal static ComBridge.IDatabase** CopyDatabaseRangeUninitialized(cu _First, cu _Last, ComBridge.IDatabase** _Dest, BufferHolder* _Al)
+    internal static ComBridge.IDatabase** CopyDatabaseRangeUninitialized(DatabasePtrConstIterator _First, DatabasePtrConstIterator _Last, ComBridge.IDatabase** _Dest, BufferHolder* _Al)
     {
         for (; _First._Ptr != _Last._Ptr; _First._Ptr += 4)
         {
@@ -464,7 +464,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>_Uninitialized_copy of a vector&lt;IDBNetwork*&gt; const_iterator range.</summary>
-    internal static ComBridge.IDBNetwork** CopyNetworkRangeUninitialized(cx _First, cx _Last, ComBridge.IDBNetwork** _Dest, MemoryBlock* _Al)
+    internal static ComBridge.IDBNetwork** CopyNetworkRangeUninitialized(NetworkPtrConstIterator _First, NetworkPtrConstIterator _Last, ComBridge.IDBNetwork** _Dest, MemoryBlock* _Al)
     {
         for (; _First._Ptr != _Last._Ptr; _First._Ptr += 4)
         {
@@ -724,8 +724,8 @@ internal unsafe partial class Module1
     internal static void IncrementTreeStoreConstIterator(TreeStore.const_iterator* iterator) => StepTreeIteratorForward((int*)iterator, 33);
     internal static void DecrementTreeStoreConstIterator(TreeStore.const_iterator* iterator) => StepTreeIteratorBackward((int*)iterator, 33);
     internal static void IncrementListStoreConstIterator(ListStore.const_iterator* iterator) => StepTreeIteratorForward((int*)iterator, 29);
-    internal static void IncrementConstIteratorD(ContainerD.const_iterator* iterator) => StepTreeIteratorForward((int*)iterator, 45);
-    internal static void IncrementConstIteratorG(ContainerG.const_iterator* iterator) => StepTreeIteratorForward((int*)iterator, 49);
+    internal static void IncrementConstIteratorD(FileIdentContainer.const_iterator* iterator) => StepTreeIteratorForward((int*)iterator, 45);
+    internal static void IncrementConstIteratorG(NodeIdentContainer.const_iterator* iterator) => StepTreeIteratorForward((int*)iterator, 49);
     internal static void IncrementTreeBaseConstIterator(TreeBase.const_iterator* _This) => StepTreeIteratorForward((int*)_This, 45);
     internal static void IncrementDequeConstIterator(DequeStorage.const_iterator* _This) => StepTreeIteratorForward((int*)_This, 45);
     internal static void DecrementDequeConstIterator(DequeStorage.const_iterator* _This) => StepTreeIteratorBackward((int*)_This, 45);
@@ -746,7 +746,7 @@ internal unsafe partial class Module1
     internal static void TidyDequeStorage(DequeStorage* _This)
     {
         int head = *(int*)((byte*)_This + 4);
-        FreeDequeSubtree(_This, (hs._Node*)(*(int*)(head + 4)));
+        FreeDequeSubtree(_This, (FileIdentTree3._Node*)(*(int*)(head + 4)));
         FreeTreeHead((int*)_This);
     }
 
@@ -770,7 +770,7 @@ internal unsafe partial class Module1
     // =====================================================================================================
 
     /// <summary>~shared_ptr: releases the shared count at +4 (sp_counted_impl_p: +4 use count, +8 weak count, +12 pointee).</summary>
-    internal static void ReleaseSharedPointer(gf* _This)
+    internal static void ReleaseSharedPointer(NetworkInfoSharedPtr* _This)
     {
         int counter = *(int*)((byte*)_This + 4);
         if (counter != 0 && InterlockedDecrement((int*)(counter + 4)) == 0)

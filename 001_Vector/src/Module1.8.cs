@@ -152,7 +152,7 @@ internal partial class Module1
     }
 
     // Builder of a signal (factory 0).
-    internal static unsafe NbBuilder* ConstructSignalBuilder(NbBuilder* builder, int objectPoolAccess)
+    internal static unsafe SignalBuilder* ConstructSignalBuilder(SignalBuilder* builder, int objectPoolAccess)
     {
         InitializeBuilder(builder, objectPoolAccess);
         Signal* record = null;

@@ -26,7 +26,7 @@ internal partial struct SignalGroupPosMapping { }
 [StructLayout(LayoutKind.Sequential, Size = 52)] [NativeCppClass] internal partial struct MappedGroupSignalBuilder { }
 [StructLayout(LayoutKind.Sequential, Size = 52)] [NativeCppClass] internal partial struct MappedSignalGroupBuilder { }
 [StructLayout(LayoutKind.Sequential, Size = 52)] [NativeCppClass] internal partial struct MultiplexorValueRangeBuilder { }
-[StructLayout(LayoutKind.Sequential, Size = 52)] [NativeCppClass] internal partial struct NbBuilder { }
+[StructLayout(LayoutKind.Sequential, Size = 52)] [NativeCppClass] internal partial struct SignalBuilder { }
 [StructLayout(LayoutKind.Sequential, Size = 52)] [NativeCppClass] internal partial struct ObjectBufferBuilder { }
 [StructLayout(LayoutKind.Sequential, Size = 52)] [NativeCppClass] internal partial struct SignalGroupBuilder { }
 [StructLayout(LayoutKind.Sequential, Size = 52)] [NativeCppClass] internal partial struct SignalTriggerBuilder { }
@@ -65,12 +65,12 @@ internal partial struct ReferenceWrapper { }
 internal partial struct UIntIterator { }
 internal partial struct UintBufferView { }
 /// <summary>vector&lt;IDatabase*&gt;::const_iterator (by value).</summary>
-internal unsafe partial struct cu
+internal unsafe partial struct DatabasePtrConstIterator
 {
     internal int _Ptr;
 }
 /// <summary>vector&lt;IDBNetwork*&gt;::const_iterator (by value).</summary>
-internal unsafe partial struct cx
+internal unsafe partial struct NetworkPtrConstIterator
 {
     internal int _Ptr;
 }
@@ -78,8 +78,8 @@ internal unsafe partial struct cx
 // ---------------------------------------------------------------- lists (+4 head node, +8 size; node: +0 next, +4 prev, +8 value)
 [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct MapStorage
 {
-    internal partial struct db { }
-    internal partial struct dc { }
+    internal partial struct const_iterator { }
+    internal partial struct iterator { }
 }
 [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct NodeBuffer { }
 [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct NodeHeader
@@ -88,12 +88,12 @@ internal unsafe partial struct cx
 }
 
 // ---------------------------------------------------------------- trees (+4 head node, +8 size; node: +0 left, +4 parent, +8 right, +12 value, then color and isnil)
-[StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct ContainerD
+[StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct FileIdentContainer
 {
     internal partial struct const_iterator { }
     internal partial struct iterator { }
 }
-[StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct ContainerG
+[StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct NodeIdentContainer
 {
     internal partial struct const_iterator { }
     internal partial struct iterator { }
@@ -125,19 +125,19 @@ internal partial struct QsTree { internal partial struct _Node { } }
 internal partial struct QtTree { internal partial struct _Node { } }
 internal partial struct QuTree { internal partial struct _Node { } }
 internal partial struct QwTree { internal partial struct _Node { } }
-internal partial struct ep { internal partial struct _Node { } }
-internal partial struct gx { internal partial struct _Node { } }
-internal partial struct gz { internal partial struct _Node { } }
-internal partial struct hc { internal partial struct _Node { } }
+internal partial struct NetworkInfoTree { internal partial struct _Node { } }
+internal partial struct IntMapTree { internal partial struct _Node { } }
+internal partial struct MapBaseTree { internal partial struct _Node { } }
+internal partial struct FileIdentTree2 { internal partial struct _Node { } }
 internal partial struct hd { internal partial struct _Node { } }
-internal partial struct hs { internal partial struct _Node { } }
+internal partial struct FileIdentTree3 { internal partial struct _Node { } }
 internal partial struct FileIdentEntry { }
 internal partial struct IntLessComparer { }
-internal partial struct NlLessComparer { }
+internal partial struct PduBuilderLessComparer { }
 
 // ---------------------------------------------------------------- allocators, comparators and other template helpers (pointer-only)
-internal partial struct AllocatorL { }
-internal partial struct AllocatorM { }
+internal partial struct FileIdentNodeAllocator { }
+internal partial struct NodeIdentNodeAllocator { }
 internal partial struct FrameAllocator { }
 internal partial struct QpAllocator { }
 internal partial struct QrAllocator { }
@@ -150,20 +150,20 @@ internal partial struct RlAllocator { }
 internal partial struct RoAllocator { }
 internal partial struct RvAllocator { }
 internal partial struct SignalIndexAllocator { }
-internal partial struct dr { }
-internal partial struct ds { }
-internal partial struct du { }
+internal partial struct IntMapEntry { }
+internal partial struct MapBaseEntry { }
+internal partial struct UIntLessComparer { }
 internal partial struct ew { }
-internal partial struct gy { }
-internal partial struct ha { }
-internal partial struct he { }
+internal partial struct IntMapNodeAllocator { }
+internal partial struct MapBaseNodeAllocator { }
+internal partial struct FileIdentNodeAllocator2 { }
 internal partial struct hf { }
 internal partial struct hg { }
 internal partial struct hh { }
 internal partial struct hk { }
 internal partial struct hl { }
 internal partial struct hq { }
-internal partial struct ht { }
+internal partial struct FileIdentNodeAllocator3 { }
 internal partial struct hu { }
 internal partial struct hv { }
 internal partial struct ii { }
@@ -173,12 +173,12 @@ internal partial struct VDatabaseEnvironmentCOM { }
 // ---------------------------------------------------------------- pairs, smart pointers, handles
 /// <summary>{first, second}: two 32-bit values.</summary>
 [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal partial struct IteratorPair { }
-[StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal partial struct hi { }
-[StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal partial struct hj { }
+[StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal partial struct SignalConversionPair { }
+[StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal partial struct SignalRuntimePair { }
 /// <summary>boost::shared_ptr: +0 pointee, +4 shared count (sp_counted_impl_p: +4 use count, +8 weak count, +12 pointee).</summary>
-[StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal partial struct gf { }
+[StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal partial struct NetworkInfoSharedPtr { }
 [StructLayout(LayoutKind.Sequential, Size = 4)] [NativeCppClass] internal partial struct dv { }
-[StructLayout(LayoutKind.Sequential, Size = 4)] [NativeCppClass] internal partial struct ig { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] [NativeCppClass] internal partial struct DatabaseSetPointer { }
 internal partial struct ej { }
 /// <summary>A GCHandle kept as int.</summary>
 [StructLayout(LayoutKind.Sequential, Size = 4)] [NativeCppClass] internal partial struct DocumentHandle { }
@@ -193,7 +193,7 @@ internal partial struct ej { }
 [StructLayout(LayoutKind.Sequential, Size = 4)] [NativeCppClass] internal partial struct afh { }
 [StructLayout(LayoutKind.Sequential, Size = 4)] [NativeCppClass] internal partial struct afi { }
 [StructLayout(LayoutKind.Sequential, Size = 4)] [NativeCppClass] internal partial struct afl { }
-[StructLayout(LayoutKind.Sequential, Size = 4)] [NativeCppClass] internal partial struct agr { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] [NativeCppClass] internal partial struct ErrorMessageHandle { }
 internal partial struct afv { }
 internal partial struct afw { }
 /// <summary>{+0, +4, +8} file information, reset to zero.</summary>

@@ -251,19 +251,19 @@ unsafe internal partial class Module1
         return _mbscmp((byte*)(*(int*)str1), (byte*)otherText) > 0;
     }
 
-    internal static ep._Node** GetLeftLinkSlot(ep._Node* _Pnode)
+    internal static NetworkInfoTree._Node** GetLeftLinkSlot(NetworkInfoTree._Node* _Pnode)
     {
-        return (ep._Node**)_Pnode;
+        return (NetworkInfoTree._Node**)_Pnode;
     }
 
-    internal static ep._Node** GetParentLinkSlot(ep._Node* _Pnode)
+    internal static NetworkInfoTree._Node** GetParentLinkSlot(NetworkInfoTree._Node* _Pnode)
     {
-        return (ep._Node**)((nint)_Pnode + 4);
+        return (NetworkInfoTree._Node**)((nint)_Pnode + 4);
     }
 
-    internal static ep._Node** GetRightLinkSlot(ep._Node* _Pnode)
+    internal static NetworkInfoTree._Node** GetRightLinkSlot(NetworkInfoTree._Node* _Pnode)
     {
-        return (ep._Node**)((nint)_Pnode + 8);
+        return (NetworkInfoTree._Node**)((nint)_Pnode + 8);
     }
 
     internal static void ThrowOutOfRange()
@@ -310,28 +310,28 @@ unsafe internal partial class Module1
         }
     }
 
-    internal static ep._Node** GetHeadLinkSlot(TreeHead* self)
+    internal static NetworkInfoTree._Node** GetHeadLinkSlot(TreeHead* self)
     {
-        return (ep._Node**)(*(int*)((nint)self + 4) + 4);
+        return (NetworkInfoTree._Node**)(*(int*)((nint)self + 4) + 4);
     }
 
-    internal static sbyte* GetNodeValuePointer(ep._Node* _Pnode)
+    internal static sbyte* GetNodeValuePointer(NetworkInfoTree._Node* _Pnode)
     {
         return (sbyte*)((nint)_Pnode + 20);
     }
 
-    internal static void FreeTreeNodes(TreeHead* self, ep._Node* _Rootnode)
+    internal static void FreeTreeNodes(TreeHead* self, NetworkInfoTree._Node* _Rootnode)
     {
-        ep._Node* node;
+        NetworkInfoTree._Node* node;
         node = _Rootnode;
         if((*(sbyte*)((nint)_Rootnode + 21))==0)
         {
             do
             {
-                FreeTreeNodes(self, (ep._Node*)(*(int*)((nint)node + 8)));
-                gf* value;
-                node = (ep._Node*)(*(int*)node);
-                value = (gf*)((nint)_Rootnode + 12);
+                FreeTreeNodes(self, (NetworkInfoTree._Node*)(*(int*)((nint)node + 8)));
+                NetworkInfoSharedPtr* value;
+                node = (NetworkInfoTree._Node*)(*(int*)node);
+                value = (NetworkInfoSharedPtr*)((nint)_Rootnode + 12);
                 ReleaseSharedPointer(value);
                 delete((void*)_Rootnode);
                 _Rootnode = node;
@@ -460,7 +460,7 @@ unsafe internal partial class Module1
         TidyMapStorage(self);
     }
 
-    internal static VNetworkInfo* GetSharedPointerTarget(gf* self)
+    internal static VNetworkInfo* GetSharedPointerTarget(NetworkInfoSharedPtr* self)
     {
         return (VNetworkInfo*)(*(int*)self);
     }
@@ -488,9 +488,9 @@ unsafe internal partial class Module1
         return *(int*)self != *(int*)_Right;
     }
 
-    internal static dr* GetIteratorNode(IntMap.iterator* self)
+    internal static IntMapEntry* GetIteratorNode(IntMap.iterator* self)
     {
-        return (dr*)(*(int*)self + 12);
+        return (IntMapEntry*)(*(int*)self + 12);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -499,9 +499,9 @@ unsafe internal partial class Module1
         return *(int*)self == *(int*)_Right;
     }
 
-    internal static ds* GetMapIteratorNode(MapBase.iterator* self)
+    internal static MapBaseEntry* GetMapIteratorNode(MapBase.iterator* self)
     {
-        return (ds*)(*(int*)self + 12);
+        return (MapBaseEntry*)(*(int*)self + 12);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -520,99 +520,99 @@ unsafe internal partial class Module1
         delete((void*)_Ptr);
     }
 
-    internal static sbyte* GetSetNodeValuePointer(gx._Node* _Pnode)
+    internal static sbyte* GetSetNodeValuePointer(IntMapTree._Node* _Pnode)
     {
         return (sbyte*)((nint)_Pnode + 20);
     }
 
-    internal static gx._Node** GetSetLeftLink(gx._Node* _Pnode)
+    internal static IntMapTree._Node** GetSetLeftLink(IntMapTree._Node* _Pnode)
     {
-        return (gx._Node**)_Pnode;
+        return (IntMapTree._Node**)_Pnode;
     }
 
-    internal static gx._Node** GetSetParentLink(gx._Node* _Pnode)
+    internal static IntMapTree._Node** GetSetParentLink(IntMapTree._Node* _Pnode)
     {
-        return (gx._Node**)((nint)_Pnode + 4);
+        return (IntMapTree._Node**)((nint)_Pnode + 4);
     }
 
-    internal static gx._Node** GetSetRightLink(gx._Node* _Pnode)
+    internal static IntMapTree._Node** GetSetRightLink(IntMapTree._Node* _Pnode)
     {
-        return (gx._Node**)((nint)_Pnode + 8);
+        return (IntMapTree._Node**)((nint)_Pnode + 8);
     }
 
-    internal static gx._Node** GetSetHeadLink(IntMap* self)
+    internal static IntMapTree._Node** GetSetHeadLink(IntMap* self)
     {
-        return (gx._Node**)(*(int*)((nint)self + 4) + 4);
+        return (IntMapTree._Node**)(*(int*)((nint)self + 4) + 4);
     }
 
-    internal static void DeallocateSetNode(gy* self, gx._Node* _Ptr, uint count)
+    internal static void DeallocateSetNode(IntMapNodeAllocator* self, IntMapTree._Node* _Ptr, uint count)
     {
         delete((void*)_Ptr);
     }
 
-    internal static sbyte* GetMapNodeValuePointer(gz._Node* _Pnode)
+    internal static sbyte* GetMapNodeValuePointer(MapBaseTree._Node* _Pnode)
     {
         return (sbyte*)((nint)_Pnode + 20);
     }
 
-    internal static gz._Node** GetMapLeftLink(gz._Node* _Pnode)
+    internal static MapBaseTree._Node** GetMapLeftLink(MapBaseTree._Node* _Pnode)
     {
-        return (gz._Node**)_Pnode;
+        return (MapBaseTree._Node**)_Pnode;
     }
 
-    internal static gz._Node** GetMapParentLink(gz._Node* _Pnode)
+    internal static MapBaseTree._Node** GetMapParentLink(MapBaseTree._Node* _Pnode)
     {
-        return (gz._Node**)((nint)_Pnode + 4);
+        return (MapBaseTree._Node**)((nint)_Pnode + 4);
     }
 
-    internal static gz._Node** GetMapRightLink(gz._Node* _Pnode)
+    internal static MapBaseTree._Node** GetMapRightLink(MapBaseTree._Node* _Pnode)
     {
-        return (gz._Node**)((nint)_Pnode + 8);
+        return (MapBaseTree._Node**)((nint)_Pnode + 8);
     }
 
-    internal static gz._Node** GetMapHeadLink(MapBase* self)
+    internal static MapBaseTree._Node** GetMapHeadLink(MapBase* self)
     {
-        return (gz._Node**)(*(int*)((nint)self + 4) + 4);
+        return (MapBaseTree._Node**)(*(int*)((nint)self + 4) + 4);
     }
 
-    internal static void DeallocateMapNode(ha* self, gz._Node* _Ptr, uint count)
+    internal static void DeallocateMapNode(MapBaseNodeAllocator* self, MapBaseTree._Node* _Ptr, uint count)
     {
         delete((void*)_Ptr);
     }
 
-    internal static MapStorage.dc* GetMapBeginIterator(MapStorage* self, MapStorage.dc* result)
+    internal static MapStorage.iterator* GetMapBeginIterator(MapStorage* self, MapStorage.iterator* result)
     {
         *(int*)result = *(int*)((nint)self + 4);
         return result;
     }
 
-    internal static IDatabase** GetDatabaseIteratorTarget(MapStorage.dc* self)
+    internal static IDatabase** GetDatabaseIteratorTarget(MapStorage.iterator* self)
     {
         return (IDatabase**)(*(int*)self + 8);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool AreMapIteratorsNotEqual(MapStorage.db* self, MapStorage.db* _Right)
+    internal static bool AreMapIteratorsNotEqual(MapStorage.const_iterator* self, MapStorage.const_iterator* _Right)
     {
         return *(int*)self != *(int*)_Right;
     }
 
-    internal static hc._Node** GetTreeLeftLink(hc._Node* _Pnode)
+    internal static FileIdentTree2._Node** GetTreeLeftLink(FileIdentTree2._Node* _Pnode)
     {
-        return (hc._Node**)_Pnode;
+        return (FileIdentTree2._Node**)_Pnode;
     }
 
-    internal static hc._Node** GetTreeParentLink(hc._Node* _Pnode)
+    internal static FileIdentTree2._Node** GetTreeParentLink(FileIdentTree2._Node* _Pnode)
     {
-        return (hc._Node**)((nint)_Pnode + 4);
+        return (FileIdentTree2._Node**)((nint)_Pnode + 4);
     }
 
-    internal static hc._Node** GetTreeRightLink(hc._Node* _Pnode)
+    internal static FileIdentTree2._Node** GetTreeRightLink(FileIdentTree2._Node* _Pnode)
     {
-        return (hc._Node**)((nint)_Pnode + 8);
+        return (FileIdentTree2._Node**)((nint)_Pnode + 8);
     }
 
-    internal static void DeallocateTreeNode(he* self, hc._Node* _Ptr, uint count)
+    internal static void DeallocateTreeNode(FileIdentNodeAllocator2* self, FileIdentTree2._Node* _Ptr, uint count)
     {
         delete((void*)_Ptr);
     }
@@ -622,33 +622,33 @@ unsafe internal partial class Module1
         delete((void*)_Ptr);
     }
 
-    internal static IDatabase** GetMapIteratorTarget(MapStorage.db* self)
+    internal static IDatabase** GetMapIteratorTarget(MapStorage.const_iterator* self)
     {
         return (IDatabase**)(*(int*)self + 8);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool AreMapIteratorsEqual(MapStorage.db* self, MapStorage.db* _Right)
+    internal static bool AreMapIteratorsEqual(MapStorage.const_iterator* self, MapStorage.const_iterator* _Right)
     {
         return *(int*)self == *(int*)_Right;
     }
 
-    internal static sbyte* GetTreeNodeColorPointer(hc._Node* _Pnode)
+    internal static sbyte* GetTreeNodeColorPointer(FileIdentTree2._Node* _Pnode)
     {
         return (sbyte*)((nint)_Pnode + 44);
     }
 
-    internal static void FreeTreeSubtree(TreeBase* self, hc._Node* _Rootnode)
+    internal static void FreeTreeSubtree(TreeBase* self, FileIdentTree2._Node* _Rootnode)
     {
-        hc._Node* node;
+        FileIdentTree2._Node* node;
         node = _Rootnode;
         if((*(sbyte*)((nint)_Rootnode + 45))==0)
         {
             do
             {
-                FreeTreeSubtree(self, (hc._Node*)(*(int*)((nint)node + 8)));
+                FreeTreeSubtree(self, (FileIdentTree2._Node*)(*(int*)((nint)node + 8)));
                 FileIdentEntry* value;
-                node = (hc._Node*)(*(int*)node);
+                node = (FileIdentTree2._Node*)(*(int*)node);
                 value = (FileIdentEntry*)((nint)_Rootnode + 12);
                 DestroyFileIdentStrings((FileIdentStructure_t*)value);
                 delete((void*)_Rootnode);
@@ -658,28 +658,28 @@ unsafe internal partial class Module1
         }
     }
 
-    internal static hc._Node** GetTreeHeadLink(TreeBase* self)
+    internal static FileIdentTree2._Node** GetTreeHeadLink(TreeBase* self)
     {
-        return (hc._Node**)(*(int*)((nint)self + 4) + 4);
+        return (FileIdentTree2._Node**)(*(int*)((nint)self + 4) + 4);
     }
 
-    internal static void ReleaseTreeNodeValue(he* self, hc._Node* _Ptr)
+    internal static void ReleaseTreeNodeValue(FileIdentNodeAllocator2* self, FileIdentTree2._Node* _Ptr)
     {
         FileIdentEntry* value;
         value = (FileIdentEntry*)((nint)_Ptr + 12);
         DestroyFileIdentStrings((FileIdentStructure_t*)value);
     }
 
-    internal static void FreeSetSubtree(IntMap* self, gx._Node* _Rootnode)
+    internal static void FreeSetSubtree(IntMap* self, IntMapTree._Node* _Rootnode)
     {
-        gx._Node* node;
+        IntMapTree._Node* node;
         node = _Rootnode;
         if((*(sbyte*)((nint)_Rootnode + 21))==0)
         {
             do
             {
-                FreeSetSubtree(self, (gx._Node*)(*(int*)((nint)node + 8)));
-                node = (gx._Node*)(*(int*)node);
+                FreeSetSubtree(self, (IntMapTree._Node*)(*(int*)((nint)node + 8)));
+                node = (IntMapTree._Node*)(*(int*)node);
                 delete((void*)_Rootnode);
                 _Rootnode = node;
             }
@@ -687,16 +687,16 @@ unsafe internal partial class Module1
         }
     }
 
-    internal static void FreeMapSubtree(MapBase* self, gz._Node* _Rootnode)
+    internal static void FreeMapSubtree(MapBase* self, MapBaseTree._Node* _Rootnode)
     {
-        gz._Node* node;
+        MapBaseTree._Node* node;
         node = _Rootnode;
         if((*(sbyte*)((nint)_Rootnode + 21))==0)
         {
             do
             {
-                FreeMapSubtree(self, (gz._Node*)(*(int*)((nint)node + 8)));
-                node = (gz._Node*)(*(int*)node);
+                FreeMapSubtree(self, (MapBaseTree._Node*)(*(int*)((nint)node + 8)));
+                node = (MapBaseTree._Node*)(*(int*)node);
                 delete((void*)_Rootnode);
                 _Rootnode = node;
             }
@@ -704,12 +704,12 @@ unsafe internal partial class Module1
         }
     }
 
-    internal static IDatabase** CopyDatabaseRange(DatabaseAllocator* self, cu _First, cu _Last, IDatabase** _Ptr)
+    internal static IDatabase** CopyDatabaseRange(DatabaseAllocator* self, DatabasePtrConstIterator _First, DatabasePtrConstIterator _Last, IDatabase** _Ptr)
     {
         return CopyDatabaseRangeUninitialized(_First, _Last, _Ptr, (BufferHolder*)self);
     }
 
-    internal static IDBNetwork** CopyNetworkRange(NetworkAllocator* self, cx _First, cx _Last, IDBNetwork** _Ptr)
+    internal static IDBNetwork** CopyNetworkRange(NetworkAllocator* self, NetworkPtrConstIterator _First, NetworkPtrConstIterator _Last, IDBNetwork** _Ptr)
     {
         return CopyNetworkRangeUninitialized(_First, _Last, _Ptr, (MemoryBlock*)self);
     }
@@ -751,14 +751,14 @@ unsafe internal partial class Module1
         return self;
     }
 
-    internal static hi* PairSignalConversion(hi* self, VSignalValueConversion** _Val1, TmpSignalValueConversionEnv** _Val2)
+    internal static SignalConversionPair* PairSignalConversion(SignalConversionPair* self, VSignalValueConversion** _Val1, TmpSignalValueConversionEnv** _Val2)
     {
         *(int*)self = *(int*)_Val1;
         *(int*)((nint)self + 4) = *(int*)_Val2;
         return self;
     }
 
-    internal static hj* PairSignalRuntime(hj* self, VSignalRuntimeValue** _Val1, TmpSignalRuntimeValueEnv** _Val2)
+    internal static SignalRuntimePair* PairSignalRuntime(SignalRuntimePair* self, VSignalRuntimeValue** _Val1, TmpSignalRuntimeValueEnv** _Val2)
     {
         *(int*)self = *(int*)_Val1;
         *(int*)((nint)self + 4) = *(int*)_Val2;
@@ -847,7 +847,7 @@ unsafe internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsLessUint(du* self, uint* _Left, uint* _Right)
+    internal static bool IsLessUint(UIntLessComparer* self, uint* _Left, uint* _Right)
     {
         return (uint)(*(int*)_Left) < (uint)(*(int*)_Right);
     }
@@ -864,52 +864,52 @@ unsafe internal partial class Module1
         return *(int*)self == *(int*)_Right;
     }
 
-    internal static hs._Node** GetSetNodeLeftLink(hs._Node* _Pnode)
+    internal static FileIdentTree3._Node** GetSetNodeLeftLink(FileIdentTree3._Node* _Pnode)
     {
-        return (hs._Node**)_Pnode;
+        return (FileIdentTree3._Node**)_Pnode;
     }
 
-    internal static hs._Node** GetSetNodeParentLink(hs._Node* _Pnode)
+    internal static FileIdentTree3._Node** GetSetNodeParentLink(FileIdentTree3._Node* _Pnode)
     {
-        return (hs._Node**)((nint)_Pnode + 4);
+        return (FileIdentTree3._Node**)((nint)_Pnode + 4);
     }
 
-    internal static hs._Node** GetSetNodeRightLink(hs._Node* _Pnode)
+    internal static FileIdentTree3._Node** GetSetNodeRightLink(FileIdentTree3._Node* _Pnode)
     {
-        return (hs._Node**)((nint)_Pnode + 8);
+        return (FileIdentTree3._Node**)((nint)_Pnode + 8);
     }
 
-    internal static void DeallocateSetTreeNode(ht* self, hs._Node* _Ptr, uint count)
+    internal static void DeallocateSetTreeNode(FileIdentNodeAllocator3* self, FileIdentTree3._Node* _Ptr, uint count)
     {
         delete((void*)_Ptr);
     }
 
-    internal static sbyte* GetSetNodeColorPointer(hs._Node* _Pnode)
+    internal static sbyte* GetSetNodeColorPointer(FileIdentTree3._Node* _Pnode)
     {
         return (sbyte*)((nint)_Pnode + 45);
     }
 
-    internal static hs._Node** GetDequeHeadLink(DequeStorage* self)
+    internal static FileIdentTree3._Node** GetDequeHeadLink(DequeStorage* self)
     {
-        return (hs._Node**)(*(int*)((nint)self + 4) + 4);
+        return (FileIdentTree3._Node**)(*(int*)((nint)self + 4) + 4);
     }
 
-    internal static sbyte* GetSetNodeValueFlagPointer(hs._Node* _Pnode)
+    internal static sbyte* GetSetNodeValueFlagPointer(FileIdentTree3._Node* _Pnode)
     {
         return (sbyte*)((nint)_Pnode + 44);
     }
 
-    internal static void FreeDequeSubtree(DequeStorage* self, hs._Node* _Rootnode)
+    internal static void FreeDequeSubtree(DequeStorage* self, FileIdentTree3._Node* _Rootnode)
     {
-        hs._Node* node;
+        FileIdentTree3._Node* node;
         node = _Rootnode;
         if((*(sbyte*)((nint)_Rootnode + 45))==0)
         {
             do
             {
-                FreeDequeSubtree(self, (hs._Node*)(*(int*)((nint)node + 8)));
+                FreeDequeSubtree(self, (FileIdentTree3._Node*)(*(int*)((nint)node + 8)));
                 FileIdentEntry* value;
-                node = (hs._Node*)(*(int*)node);
+                node = (FileIdentTree3._Node*)(*(int*)node);
                 value = (FileIdentEntry*)((nint)_Rootnode + 12);
                 DestroyFileIdentStrings((FileIdentStructure_t*)value);
                 delete((void*)_Rootnode);
@@ -919,7 +919,7 @@ unsafe internal partial class Module1
         }
     }
 
-    internal static void ReleaseSetTreeNodeValue(ht* self, hs._Node* _Ptr)
+    internal static void ReleaseSetTreeNodeValue(FileIdentNodeAllocator3* self, FileIdentTree3._Node* _Ptr)
     {
         FileIdentEntry* value;
         value = (FileIdentEntry*)((nint)_Ptr + 12);
@@ -980,7 +980,7 @@ unsafe internal partial class Module1
         return self;
     }
 
-    internal static FileIdentStructure_t* GetFileIdentFromNode(hs._Node* _Pnode)
+    internal static FileIdentStructure_t* GetFileIdentFromNode(FileIdentTree3._Node* _Pnode)
     {
         return (FileIdentStructure_t*)((nint)_Pnode + 12);
     }
@@ -1021,7 +1021,7 @@ unsafe internal partial class Module1
         return (uint)(*(int*)((nint)self + 8));
     }
 
-    internal static MapStorage.db* GetMapIteratorStart(MapStorage* self, MapStorage.db* result)
+    internal static MapStorage.const_iterator* GetMapIteratorStart(MapStorage* self, MapStorage.const_iterator* result)
     {
         *(int*)result = *(int*)((nint)self + 4);
         return result;
@@ -1040,13 +1040,13 @@ unsafe internal partial class Module1
         return self;
     }
 
-    internal static ig* AssignDatabaseSetHandle(ig* self, IDatabaseSet** handle)
+    internal static DatabaseSetPointer* AssignDatabaseSetHandle(DatabaseSetPointer* self, IDatabaseSet** handle)
     {
         *(int*)self = *(int*)handle;
         return self;
     }
 
-    internal static DatabaseSetLink* AddRefSharedCount(ImPair* self)
+    internal static DatabaseSetLink* IncrementIndexIterator(IndexIterator* self)
     {
         *(int*)((nint)self + 4) = *(int*)((nint)self + 4) +1;
         return (DatabaseSetLink*)self;

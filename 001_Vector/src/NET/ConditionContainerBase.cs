@@ -8,7 +8,7 @@ namespace NET
   using System.Threading;
   using Vector.COMdbLib;
 
-  internal partial class ConditionContainerBase : zn, System.Collections.IEnumerable, IDisposable
+  internal partial class ConditionContainerBase : ConditionSetBase, System.Collections.IEnumerable, IDisposable
   {
     protected List<ICondition> m_refObjects;
     protected Dictionary<ICOMdbLibObject, int> m_refObjectIndex;

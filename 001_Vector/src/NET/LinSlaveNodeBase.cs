@@ -13,7 +13,7 @@ namespace NET
   {
     private InternalStorage.LIN.LINSlaveNode* m_pLINSlaveNode;
     private readonly LinBusHolder m_LINBus;
-    private readonly xx m_ResponseErrorSignal;
+    private readonly SignalHolder m_ResponseErrorSignal;
     private ISignalSet m_FaultStateSignals;
     private IConfigurableFrameSet m_ConfigurableFrames;
     private string m_ProtocolVersion;
@@ -29,7 +29,7 @@ namespace NET
     {
       m_pLINSlaveNode = null;
       m_LINBus = new LinBusHolder();
-      m_ResponseErrorSignal = new xx();
+      m_ResponseErrorSignal = new SignalHolder();
       m_LateInitMediator = new LateInitMediator(this);
     }
 

@@ -114,8 +114,8 @@ namespace NET
     internal abstract class SubFrameExtensionBase : ObjectSetRoot { }
     internal abstract class AbstractXCPAssignedFrameSetBase : ObjectSetRoot { }
     internal abstract class ObjectSetBase2 : ObjectSetRoot { }
-    internal abstract class zl : ObjectSetRoot { }
-    internal abstract class zn : ObjectSetRoot { }
+    internal abstract class SignalTriggerSetBase : ObjectSetRoot { }
+    internal abstract class ConditionSetBase : ObjectSetRoot { }
 
     // Root of CyclicTimingCollectionBase and of XCPLoggingConfigurationSetBase. The latter has no
     // template part: its typed element access goes through its public set interface.

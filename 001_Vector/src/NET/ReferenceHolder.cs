@@ -18,7 +18,7 @@ namespace NET
     }
 
     // The holders that the first commit names but does not contain (FlexRayClusterHandle, FlexRayWakeUpHandle,
-    // MappedSignalWrapper, LinMasterNodeBase, xx): the same template as LinBusHolder, once.
+    // MappedSignalWrapper, LinMasterNodeBase, SignalHolder): the same template as LinBusHolder, once.
     internal class ReferenceHolder<T> : IDisposable where T : class
     {
         private int m_bInitialized;
@@ -56,7 +56,7 @@ namespace NET
     internal class FlexRayWakeUpHandle : ReferenceHolder<Vector.COMdbLib.IFlexRayWakeUp> { }
     internal class MappedSignalWrapper : ReferenceHolder<Vector.COMdbLib.IMappedSignal> { }
     internal class LinMasterNodeBase : ReferenceHolder<Vector.COMdbLib.ILINMasterNode> { }
-    internal class xx : ReferenceHolder<Vector.COMdbLib.ISignal> { }
+    internal class SignalHolder : ReferenceHolder<Vector.COMdbLib.ISignal> { }
 
     // Late initialisation of a wrapper without a LateInitMediator of its own: forwards to the wrapper's
     // InternalDoLateInitialization (registered in its InitializeEnvironment with AddLateInitObject).

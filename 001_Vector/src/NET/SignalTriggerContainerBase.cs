@@ -8,7 +8,7 @@ namespace NET
   using System.Threading;
   using Vector.COMdbLib;
 
-  internal partial class SignalTriggerContainerBase : zl, System.Collections.IEnumerable, IDisposable
+  internal partial class SignalTriggerContainerBase : SignalTriggerSetBase, System.Collections.IEnumerable, IDisposable
   {
     protected List<ISignalTrigger> m_refObjects;
     protected Dictionary<ICOMdbLibObject, int> m_refObjectIndex;

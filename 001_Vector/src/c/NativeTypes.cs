@@ -15,5 +15,5 @@ namespace c
     }
     internal partial struct ThisModule { }
     /// <summary>A GCHandle (int) of a boxed value.</summary>
-    [StructLayout(LayoutKind.Sequential, Size = 4)] [NativeCppClass] internal partial struct agv { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] [NativeCppClass] internal partial struct BoxedValueHandle { }
 }

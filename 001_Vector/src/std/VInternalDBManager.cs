@@ -223,7 +223,7 @@ internal partial class Module1
         ((System.Collections.Generic.List<DataManagement.IBusinessObjectLateInitNET>)listHandle.Target).Clear();
     }
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void FreeEdHandle(GCHandleHolder* self)
+    internal static unsafe void FreeGCHandleHolder(GCHandleHolder* self)
     {
         IntPtr value;
         System.Runtime.InteropServices.GCHandle gCHandle;
@@ -336,7 +336,7 @@ internal partial class Module1
         *(int*)self = *(int*)self + 4;
         return self;
     }
-    internal static unsafe void ClearDxPointers(boost.ScopedHandle*** self)
+    internal static unsafe void ClearScopedHandlePointers(boost.ScopedHandle*** self)
     {
     }
     internal static unsafe void ClearAfkPointers(boost.afk*** self)
@@ -477,7 +477,7 @@ internal partial class Module1
     {
         return null;
     }
-    internal static unsafe void DestroyInternalDbManager(boost.detail.afy* self)
+    internal static unsafe void DestroyInternalDbManager(boost.detail.DbManagerCountedImpl* self)
     {
         ComBridge.VInternalDBManager* ptr;
         ptr = *(ComBridge.VInternalDBManager**)((IntPtr)self + 12);
@@ -487,7 +487,7 @@ internal partial class Module1
             delete(ptr);
         }
     }
-    internal static unsafe void* GetAfyTypeInfoNull(boost.detail.afy* self, type_info* typeInfo)
+    internal static unsafe void* GetDbManagerTypeInfoNull(boost.detail.DbManagerCountedImpl* self, type_info* typeInfo)
     {
         return null;
     }
@@ -552,13 +552,13 @@ internal partial class Module1
     }
     internal static unsafe void OnModuleInitFailed(c.LanguageSupport* self)
     {
-        SetHandleMessage((agr*)self, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+        SetHandleMessage((ErrorMessageHandle*)self, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
         InitializeDefaultDomain();
     }
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe void RegisterUnloadEvents(c.LanguageSupport* self)
     {
-        SetHandleMessage((agr*)self, "The C++ module failed to load during registration for the unload events.\n");
+        SetHandleMessage((ErrorMessageHandle*)self, "The C++ module failed to load during registration for the unload events.\n");
         EventHandler value;
         value = OnDomainUnload;
         AddModuleUninitializer(value);
@@ -630,7 +630,7 @@ internal partial class Module1
         System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
         try
         {
-            SetHandleMessage((agr*)self, "The C++ module failed to load.\n");
+            SetHandleMessage((ErrorMessageHandle*)self, "The C++ module failed to load.\n");
             System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
             try { }
             finally
@@ -646,7 +646,7 @@ internal partial class Module1
             {
                 HandleUnloadFailure(self, ex);
             }
-            ThrowModuleLoadException(GetHandleMessage((agr*)self), ex);
+            ThrowModuleLoadException(GetHandleMessage((ErrorMessageHandle*)self), ex);
         }
         catch
         {
@@ -654,20 +654,20 @@ internal partial class Module1
             {
                 HandleUnloadFailure(self, null);
             }
-            ThrowModuleLoadException(GetHandleMessage((agr*)self), (Exception)null);
+            ThrowModuleLoadException(GetHandleMessage((ErrorMessageHandle*)self), (Exception)null);
         }
     }
     internal static unsafe c.LanguageSupport* AllocateModuleState(c.LanguageSupport* self)
     {
-        AllocGcHandle((agr*)self);
+        AllocGcHandle((ErrorMessageHandle*)self);
         return self;
     }
     internal static unsafe void FreeModuleState(c.LanguageSupport* self)
     {
-        FreeAgrHandle((agr*)self);
+        FreeErrorMessageHandle((ErrorMessageHandle*)self);
     }
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe agr* AllocGcHandle(agr* self)
+    internal static unsafe ErrorMessageHandle* AllocGcHandle(ErrorMessageHandle* self)
     {
         IntPtr value;
         value = (IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
@@ -675,7 +675,7 @@ internal partial class Module1
         return self;
     }
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void FreeAgrHandle(agr* self)
+    internal static unsafe void FreeErrorMessageHandle(ErrorMessageHandle* self)
     {
         IntPtr value;
         System.Runtime.InteropServices.GCHandle gCHandle;
@@ -685,7 +685,7 @@ internal partial class Module1
         *(int*)self = 0;
     }
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe agr* SetHandleMessage(agr* self, string t)
+    internal static unsafe ErrorMessageHandle* SetHandleMessage(ErrorMessageHandle* self, string t)
     {
         IntPtr value;
         System.Runtime.InteropServices.GCHandle gCHandle;
@@ -694,7 +694,7 @@ internal partial class Module1
         gCHandle.Target = t;
         return self;
     }
-    internal static unsafe string GetHandleMessage(agr* self)
+    internal static unsafe string GetHandleMessage(ErrorMessageHandle* self)
     {
         IntPtr value;
         System.Runtime.InteropServices.GCHandle gCHandle;
@@ -750,7 +750,7 @@ internal partial class Module1
         return 1;
     }
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe ValueType GetHandleValue(c.agv* self)
+    internal static unsafe ValueType GetHandleValue(c.BoxedValueHandle* self)
     {
         uint num;
         ValueType result;
