@@ -6,7 +6,7 @@
     public static partial class SystemTemplate2DBC {
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml.Xsl.XslCompiledTransform", "2.0.0.0")]
-        private static void ej(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator current, double position, double last, global::System.Collections.Generic.IList<global::System.Xml.XPath.XPathNavigator> namespaces, global::System.Collections.Generic.IList<global::System.Xml.XPath.XPathItem> frameName) {
+        private static void DiagAttributesTemplate(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator current, double position, double last, global::System.Collections.Generic.IList<global::System.Xml.XPath.XPathNavigator> namespaces, global::System.Collections.Generic.IList<global::System.Xml.XPath.XPathItem> frameName) {
             global::System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
             global::System.Xml.Xsl.Runtime.XmlQueryItemSequence emptyName = default(global::System.Xml.Xsl.Runtime.XmlQueryItemSequence);
             if (runtime.MatchesXmlType(frameName, global::System.Xml.Schema.XmlTypeCode.QName)) {
@@ -74,7 +74,7 @@
         }
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml.Xsl.XslCompiledTransform", "2.0.0.0")]
-        private static void ek(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator current, double position, double last, global::System.Collections.Generic.IList<global::System.Xml.XPath.XPathNavigator> namespaces) {
+        private static void DiagAttributeLinesTemplate(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator current, double position, double last, global::System.Collections.Generic.IList<global::System.Xml.XPath.XPathNavigator> namespaces) {
             global::System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
             output.WriteString("\nBA_ \"DiagState\" BO_ ");
             global::System.Xml.Xsl.Runtime.XmlQueryRuntime stateCheckRuntime = runtime;
@@ -323,7 +323,7 @@
         }
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml.Xsl.XslCompiledTransform", "2.0.0.0")]
-        private static void el(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator current, double position, double last, global::System.Collections.Generic.IList<global::System.Xml.XPath.XPathNavigator> namespaces) {
+        private static void BooleanCodingTemplate(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator current, double position, double last, global::System.Collections.Generic.IList<global::System.Xml.XPath.XPathNavigator> namespaces) {
             global::System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
             output.WriteStartElement("ar", "CODING", "http://oem.example/autosar");
             output.StartElementContentUnchecked();

@@ -8,7 +8,7 @@ using System.Xml.Xsl.Runtime;
  
 static public partial class SystemTemplate2DBC { 
   
-  private static void eq(XmlQueryRuntime runtime, XPathNavigator current, double position, double last, IList<XPathNavigator> contextNodes, IList<XPathItem> node, IList<XPathItem> elementName, IList<XPathItem> message) {
+  private static void NodeErrorTemplate(XmlQueryRuntime runtime, XPathNavigator current, double position, double last, IList<XPathNavigator> contextNodes, IList<XPathItem> node, IList<XPathItem> elementName, IList<XPathItem> message) {
     XmlQueryOutput output = runtime.Output;
     
     // <xsl:param name="node" select="''"/>
@@ -42,7 +42,7 @@ static public partial class SystemTemplate2DBC {
       eNodeCopy.AddClone(node[i]);
     }
     // the path of $node when it is a node, else of the current node
-    es(runtime, eNodeCopy.Count != 0 && eNodeCopy[0].IsNode ? (XPathNavigator)eNodeCopy[0] : current, position, last, fj(runtime));
+    XPathTemplate(runtime, eNodeCopy.Count != 0 && eNodeCopy[0].IsNode ? (XPathNavigator)eNodeCopy[0] : current, position, last, DebugNs0(runtime));
     eMethod.AddClone(runtime.EndRtfConstruction(out output));
     
     // <xsl:variable name="aMethod">
@@ -55,7 +55,7 @@ static public partial class SystemTemplate2DBC {
       aNodeCopy.AddClone(node[i]);
     }
     // the path of $node when it is a node, else of the current node
-    et(runtime, aNodeCopy.Count != 0 && aNodeCopy[0].IsNode ? (XPathNavigator)aNodeCopy[0] : current, position, last, fj(runtime));
+    AsrPathTemplate(runtime, aNodeCopy.Count != 0 && aNodeCopy[0].IsNode ? (XPathNavigator)aNodeCopy[0] : current, position, last, DebugNs0(runtime));
     aMethod.AddClone(runtime.EndRtfConstruction(out output));
     
     // <xsl:variable name="LogPrefix">
@@ -100,7 +100,7 @@ static public partial class SystemTemplate2DBC {
     output.WriteString(XsltConvert.ToString(runtime.ExternalContext.InvokeXsltLateBoundFunction("Error", "urn:vi-extension", arguments)));
   }
   
-  private static void er(XmlQueryRuntime runtime, XPathNavigator current, double position, double last, IList<XPathNavigator> contextNodes, IList<XPathItem> XPath, IList<XPathItem> AsrPath, IList<XPathItem> message) {
+  private static void ErrorTemplate(XmlQueryRuntime runtime, XPathNavigator current, double position, double last, IList<XPathNavigator> contextNodes, IList<XPathItem> XPath, IList<XPathItem> AsrPath, IList<XPathItem> message) {
     XmlQueryOutput output = runtime.Output;
     
     // <xsl:param name="XPath" select="''"/>
@@ -150,7 +150,7 @@ static public partial class SystemTemplate2DBC {
     output.WriteString(XsltConvert.ToString(runtime.ExternalContext.InvokeXsltLateBoundFunction("Error", "urn:vi-extension", arguments)));
   }
   
-  private static void es(XmlQueryRuntime runtime, XPathNavigator current, double position, double last, IList<XPathNavigator> contextNodes) {
+  private static void XPathTemplate(XmlQueryRuntime runtime, XPathNavigator current, double position, double last, IList<XPathNavigator> contextNodes) {
     XmlQueryOutput output = runtime.Output;
     
     // <xsl:for-each select="ancestor-or-self::*">

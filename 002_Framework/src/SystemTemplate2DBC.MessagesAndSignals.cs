@@ -8,12 +8,12 @@ public static partial class SystemTemplate2DBC {
     private const string BaseUri = "file:///d:/Entwicklung/Converter/trunk/Converter/SystemTemplateToDBC/XSLT/SystemTemplateToDBC.xslt";
 
     // <xsl:template match="/">: the DBC of the CAN cluster $ClusterName.
-    private static void fl(XmlQueryRuntime runtime, XPathNavigator current, double position, double last, IList<XPathNavigator> namespaces) {
+    private static void RootTemplate(XmlQueryRuntime runtime, XPathNavigator current, double position, double last, IList<XPathNavigator> namespaces) {
         XmlQueryOutput output = runtime.Output;
 
         // <xsl:if test="not($ClusterPackage)"> <xsl:call-template name="Error"> ...
         if (XsltConvert.EnsureNodeSet(ClusterPackage(runtime)).Count == 0) {
-            er(runtime, current, position, last, namespaces, StringSequence(runtime, ""), StringSequence(runtime, ""),
+            ErrorTemplate(runtime, current, position, last, namespaces, StringSequence(runtime, ""), StringSequence(runtime, ""),
                 StringSequence(runtime, string.Concat("The System Template has no CAN cluster '", XsltConvert.ToString(ClusterName(runtime)), "'; its CAN clusters are: ", XsltFunctions.NormalizeSpace(XsltConvert.ToString(ClusterList(runtime))))));
             return;
         }
@@ -25,7 +25,7 @@ public static partial class SystemTemplate2DBC {
             IList<XPathNavigator> triggerings = ChildElements(runtime, triggeringLists[i]);
             for (int j = 0; j < triggerings.Count; j++) {
                 XmlQueryRuntime.OnCurrentNodeChanged(triggerings[j]);
-                fm(runtime, triggerings[j], j + 1, triggerings.Count, namespaces);
+                MessageTemplate(runtime, triggerings[j], j + 1, triggerings.Count, namespaces);
             }
         }
         XPathNavigator messageTree = runtime.EndRtfConstruction(out output);
@@ -77,7 +77,7 @@ public static partial class SystemTemplate2DBC {
             IList<XPathNavigator> senders = SelectElements(runtime, message, 153);
             output.WriteString(string.Concat("\n\nBO_ ", NamedAttributeValue(runtime, message, 43), " ", NamedAttributeValue(runtime, message, 5), ": ", NamedAttributeValue(runtime, message, 29), " ", senders.Count == 0 ? "Vector__XXX" : senders[0].Value));
             if (NamedAttributeValue(runtime, message, 56) == "true") {
-                ev(runtime, message, i + 1, messages.Count, namespaces);
+                NmSignalsTemplate(runtime, message, i + 1, messages.Count, namespaces);
                 continue;
             }
             string receivers = Receivers(runtime, message);
@@ -95,7 +95,7 @@ public static partial class SystemTemplate2DBC {
             IList<XPathNavigator> comments = SelectPath(runtime, ecus[i], 49, 50);
             if (comments.Count != 0) {
                 output.WriteString(string.Concat("\nCM_ BU_ ", ElementValue(runtime, ecus[i], 5), " \""));
-                ey(runtime, comments[0], 1d, 1d, namespaces);
+                CommentTextTemplate(runtime, comments[0], 1d, 1d, namespaces);
                 output.WriteString("\";");
             }
         }
@@ -104,7 +104,7 @@ public static partial class SystemTemplate2DBC {
             IList<XPathNavigator> comments = SelectElements(runtime, messages[i], 52);
             if (comments.Count != 0) {
                 output.WriteString(string.Concat("\nCM_ BO_ ", identifier, " \""));
-                ey(runtime, comments[0], 1d, 1d, namespaces);
+                CommentTextTemplate(runtime, comments[0], 1d, 1d, namespaces);
                 output.WriteString("\";");
             }
             IList<XPathNavigator> signals = SelectElements(runtime, messages[i], 51);
@@ -112,7 +112,7 @@ public static partial class SystemTemplate2DBC {
                 comments = SelectElements(runtime, signals[j], 52);
                 if (comments.Count != 0) {
                     output.WriteString(string.Concat("\nCM_ SG_ ", identifier, " ", NamedAttributeValue(runtime, signals[j], 5), " \""));
-                    ey(runtime, comments[0], 1d, 1d, namespaces);
+                    CommentTextTemplate(runtime, comments[0], 1d, 1d, namespaces);
                     output.WriteString("\";");
                 }
             }
@@ -128,9 +128,9 @@ public static partial class SystemTemplate2DBC {
         string databaseName = XsltConvert.ToString(CANoe_Cluster(runtime));
         output.WriteString(string.Concat("\nBA_ \"DBName\" \"", databaseName.Length != 0 ? databaseName : XsltConvert.ToString(ClusterName(runtime)), "\";"));
         for (int i = 0; i < messages.Count; i++) {
-            ek(runtime, messages[i], i + 1, messages.Count, namespaces);
+            DiagAttributeLinesTemplate(runtime, messages[i], i + 1, messages.Count, namespaces);
             if (NamedAttributeValue(runtime, messages[i], 56) == "true") {
-                ew(runtime, messages[i], i + 1, messages.Count, namespaces);
+                NmAttributesTemplate(runtime, messages[i], i + 1, messages.Count, namespaces);
             }
         }
 
@@ -145,14 +145,14 @@ public static partial class SystemTemplate2DBC {
                 }
             }
             if (NamedAttributeValue(runtime, messages[i], 56) == "true") {
-                ex(runtime, messages[i], i + 1, messages.Count, namespaces);
+                NmValuesTemplate(runtime, messages[i], i + 1, messages.Count, namespaces);
             }
         }
         output.WriteString("\n");
     }
 
     // <xsl:template name="Message">: the ar:MESSAGE of the CAN-FRAME-TRIGGERING current, with its ar:SIGNALs.
-    private static void fm(XmlQueryRuntime runtime, XPathNavigator current, double position, double last, IList<XPathNavigator> namespaces) {
+    private static void MessageTemplate(XmlQueryRuntime runtime, XPathNavigator current, double position, double last, IList<XPathNavigator> namespaces) {
         XmlQueryOutput output = runtime.Output;
         XPathNavigator frame = Dereference(runtime, FirstOf(SelectElements(runtime, current, 8)), position, last, namespaces);
         if (frame == null) {
@@ -189,14 +189,14 @@ public static partial class SystemTemplate2DBC {
 
         output.WriteStartElement("ar", runtime.GetAtomizedName(74), runtime.GetAtomizedName(1));
         output.WriteStartAttributeLocalName(runtime.GetAtomizedName(5));
-        ez(runtime, current, position, last, namespaces, StringSequence(runtime, frameName), StringSequence(runtime, "false"));
+        DbcNameTemplate(runtime, current, position, last, namespaces, StringSequence(runtime, frameName), StringSequence(runtime, "false"));
         output.WriteEndAttribute();
         WriteNamedAttribute(runtime, output, 43, XsltConvert.ToString(identifier));
         WriteNamedAttribute(runtime, output, 29, ElementValue(runtime, frame, 17));
         if (isNm) {
             WriteNamedAttribute(runtime, output, 56, "true");
         }
-        ej(runtime, current, position, last, namespaces, StringSequence(runtime, frameName));
+        DiagAttributesTemplate(runtime, current, position, last, namespaces, StringSequence(runtime, frameName));
 
         // the ECUs of the frame ports: OUT sends, IN receives
         for (int i = 0; i < ports.Count; i++) {
@@ -221,7 +221,7 @@ public static partial class SystemTemplate2DBC {
                 IList<XPathNavigator> signalMappings = SelectPath(runtime, pdus[i], 23, 24);
                 for (int j = 0; j < signalMappings.Count; j++) {
                     XmlQueryRuntime.OnCurrentNodeChanged(signalMappings[j]);
-                    fn(runtime, signalMappings[j], j + 1, signalMappings.Count, namespaces, offset);
+                    SignalTemplate(runtime, signalMappings[j], j + 1, signalMappings.Count, namespaces, offset);
                 }
             }
         }
@@ -230,7 +230,7 @@ public static partial class SystemTemplate2DBC {
 
     // <xsl:template name="Signal">: the ar:SIGNAL of the I-SIGNAL-TO-I-PDU-MAPPING current (and of its update bit),
     // the PDU starting at bit $offset of the frame.
-    private static void fn(XmlQueryRuntime runtime, XPathNavigator current, double position, double last, IList<XPathNavigator> namespaces, double offset) {
+    private static void SignalTemplate(XmlQueryRuntime runtime, XPathNavigator current, double position, double last, IList<XPathNavigator> namespaces, double offset) {
         XmlQueryOutput output = runtime.Output;
         XPathNavigator signal = Dereference(runtime, FirstOf(SelectElements(runtime, current, 26)), position, last, namespaces);
         XPathNavigator systemSignal = signal == null ? null : Dereference(runtime, FirstOf(SelectElements(runtime, signal, 28)), position, last, namespaces);
@@ -273,14 +273,14 @@ public static partial class SystemTemplate2DBC {
 
         output.WriteStartElement("ar", runtime.GetAtomizedName(51), runtime.GetAtomizedName(1));
         output.WriteStartAttributeLocalName(runtime.GetAtomizedName(5));
-        ez(runtime, current, position, last, namespaces, StringSequence(runtime, name), StringSequence(runtime, "false"));
+        DbcNameTemplate(runtime, current, position, last, namespaces, StringSequence(runtime, name), StringSequence(runtime, "false"));
         output.WriteEndAttribute();
         WriteNamedAttribute(runtime, output, 53, XsltConvert.ToString(startBit));
         WriteNamedAttribute(runtime, output, 29, XsltConvert.ToString(length));
         WriteNamedAttribute(runtime, output, 54, motorola ? "0" : "1");
         WriteNamedAttribute(runtime, output, 55, lower < 0d ? "-" : "+");
         if (dataType != null && runtime.IsQNameEqual(dataType, 31, 1)) {
-            el(runtime, current, position, last, namespaces);
+            BooleanCodingTemplate(runtime, current, position, last, namespaces);
         }
         else {
             WriteTextElement(runtime, output, 57, 2, string.Concat("(", XsltConvert.ToString(factor), ",", XsltConvert.ToString(shift), ") [",
@@ -304,13 +304,13 @@ public static partial class SystemTemplate2DBC {
         if (updateBits.Count != 0) {
             output.WriteStartElement("ar", runtime.GetAtomizedName(51), runtime.GetAtomizedName(1));
             output.WriteStartAttributeLocalName(runtime.GetAtomizedName(5));
-            ez(runtime, current, position, last, namespaces, StringSequence(runtime, name), StringSequence(runtime, "true"));
+            DbcNameTemplate(runtime, current, position, last, namespaces, StringSequence(runtime, name), StringSequence(runtime, "true"));
             output.WriteEndAttribute();
             WriteNamedAttribute(runtime, output, 53, XsltConvert.ToString(offset + XsltConvert.ToDouble(updateBits[0].Value)));
             WriteNamedAttribute(runtime, output, 29, "1");
             WriteNamedAttribute(runtime, output, 54, "1");
             WriteNamedAttribute(runtime, output, 55, "+");
-            el(runtime, current, position, last, namespaces);
+            BooleanCodingTemplate(runtime, current, position, last, namespaces);
             output.WriteEndElement();
         }
     }
@@ -324,7 +324,7 @@ public static partial class SystemTemplate2DBC {
         if (target == null) {
             XPathNavigator owner = reference.Clone();
             owner.MoveToParent();
-            eq(runtime, owner, position, last, namespaces, StringSequence(runtime, ""), StringSequence(runtime, reference.LocalName),
+            NodeErrorTemplate(runtime, owner, position, last, namespaces, StringSequence(runtime, ""), StringSequence(runtime, reference.LocalName),
                 StringSequence(runtime, string.Concat("The reference '", XsltFunctions.NormalizeSpace(reference.Value), "' names no element of the System Template.")));
         }
         return target;

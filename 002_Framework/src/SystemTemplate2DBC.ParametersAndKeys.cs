@@ -6,21 +6,21 @@ using System.Xml.Xsl.Runtime;
 public static partial class SystemTemplate2DBC {
 
     // Globals 4-6: the debug build's {urn:schemas-microsoft-com:xslt-debug}init and the namespace lists of the stylesheet's scopes.
-    private static IList<XPathItem> fi(XmlQueryRuntime runtime) {
+    private static IList<XPathItem> DebugInit(XmlQueryRuntime runtime) {
         if (runtime.IsGlobalComputed(4) == false) {
             runtime.SetGlobalValue(4, XmlQueryItemSequence.CreateOrReuse(null));
         }
         return (IList<XPathItem>)runtime.GetGlobalValue(4);
     }
 
-    private static IList<XPathNavigator> fj(XmlQueryRuntime runtime) {
+    private static IList<XPathNavigator> DebugNs0(XmlQueryRuntime runtime) {
         if (runtime.IsGlobalComputed(5) == false) {
             runtime.SetGlobalValue(5, XmlQueryNodeSequence.CreateOrReuse(null));
         }
         return (IList<XPathNavigator>)runtime.GetGlobalValue(5);
     }
 
-    private static IList<XPathNavigator> fk(XmlQueryRuntime runtime) {
+    private static IList<XPathNavigator> DebugNs1(XmlQueryRuntime runtime) {
         if (runtime.IsGlobalComputed(6) == false) {
             runtime.SetGlobalValue(6, XmlQueryNodeSequence.CreateOrReuse(null));
         }
@@ -28,8 +28,8 @@ public static partial class SystemTemplate2DBC {
     }
 
     // The namespace list of CAN-CLUSTER.xslt's global variables.
-    private static IList<XPathNavigator> ClusterPackage_0(XmlQueryRuntime runtime) {
-        return fk(runtime);
+    private static IList<XPathNavigator> ClusterVariableNamespaces(XmlQueryRuntime runtime) {
+        return DebugNs1(runtime);
     }
 
     // <xsl:param name="Version" select="''"/>: the text of the DBC's VERSION line.
@@ -54,7 +54,7 @@ public static partial class SystemTemplate2DBC {
                 runtime.SetGlobalValue(index, runtime.ChangeTypeXsltResult(0, parameter));
             }
             else {
-                fj(runtime);
+                DebugNs0(runtime);
                 runtime.SetGlobalValue(index, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue("", 1, runtime)));
             }
         }
@@ -66,10 +66,10 @@ public static partial class SystemTemplate2DBC {
         if (keyName.Namespace.Length == 0) {
             switch (keyName.Name) {
                 case "CanCluster":
-                    dw(runtime, documentRoot, value);
+                    CanClusterKey(runtime, documentRoot, value);
                     return;
                 case "ArPath":
-                    dx(runtime, documentRoot, value);
+                    ArPathKey(runtime, documentRoot, value);
                     return;
             }
         }
@@ -77,7 +77,7 @@ public static partial class SystemTemplate2DBC {
     }
 
     // <xsl:key name="CanCluster" match="ar:CAN-CLUSTER" use="ar:SHORT-NAME"/>
-    private static void dw(XmlQueryRuntime a, XPathNavigator param1, string param2) {
+    private static void CanClusterKey(XmlQueryRuntime a, XPathNavigator param1, string param2) {
         XmlQueryOutput output = a.Output;
         XmlILIndex index;
         if (a.FindIndex(param1, 7, out index) == false) {
@@ -107,7 +107,7 @@ public static partial class SystemTemplate2DBC {
     }
 
     // <xsl:key name="ArPath" match="*[ar:SHORT-NAME]" use="AUTOSAR path"/>: the target of an AUTOSAR reference.
-    private static void dx(XmlQueryRuntime a, XPathNavigator param1, string param2) {
+    private static void ArPathKey(XmlQueryRuntime a, XPathNavigator param1, string param2) {
         XmlQueryOutput output = a.Output;
         XmlILIndex index;
         if (a.FindIndex(param1, 8, out index) == false) {
@@ -129,7 +129,7 @@ public static partial class SystemTemplate2DBC {
     }
 
     // The AUTOSAR path of current: "/" + the SHORT-NAME of every ancestor-or-self element that has one.
-    private static void et(XmlQueryRuntime runtime, XPathNavigator current, double position, double last, IList<XPathNavigator> namespaces) {
+    private static void AsrPathTemplate(XmlQueryRuntime runtime, XPathNavigator current, double position, double last, IList<XPathNavigator> namespaces) {
         XmlQueryOutput output = runtime.Output;
         output.WriteString(ShortNamePath(runtime, current));
     }
@@ -148,10 +148,10 @@ public static partial class SystemTemplate2DBC {
     }
 
     // <xsl:apply-templates/>: the root node matches the template match="/"; other nodes take the built-in rules.
-    private static void fh(XmlQueryRuntime runtime, XPathNavigator current, double position, double last) {
+    private static void ApplyTemplates(XmlQueryRuntime runtime, XPathNavigator current, double position, double last) {
         XmlQueryOutput output = runtime.Output;
         if (current.NodeType == XPathNodeType.Root) {
-            fl(runtime, current, position, last, fj(runtime));
+            RootTemplate(runtime, current, position, last, DebugNs0(runtime));
         }
         else if (current.NodeType == XPathNodeType.Element) {
             XmlQueryNodeSequence children = XmlQueryNodeSequence.CreateOrReuse(null);
@@ -161,7 +161,7 @@ public static partial class SystemTemplate2DBC {
                 children.AddClone(content.Current);
             }
             for (int i = 0; i < children.Count; i++) {
-                fh(runtime, children[i], i + 1, children.Count);
+                ApplyTemplates(runtime, children[i], i + 1, children.Count);
             }
         }
         else if (((1 << (int)current.NodeType) & 112) != 0) {

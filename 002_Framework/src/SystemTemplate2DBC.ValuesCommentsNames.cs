@@ -8,7 +8,7 @@ using System.Collections.Generic;
 
 public static partial class SystemTemplate2DBC {
 
-    private static void ex(XmlQueryRuntime runtime, XPathNavigator current, double position, double last, IList<XPathNavigator> namespaces) {
+    private static void NmValuesTemplate(XmlQueryRuntime runtime, XPathNavigator current, double position, double last, IList<XPathNavigator> namespaces) {
       XmlQueryOutput output = runtime.Output;
       output.WriteString("\nVAL_ ");
       output.WriteString(FirstNamedAttributeValue(runtime, current));
@@ -23,7 +23,7 @@ public static partial class SystemTemplate2DBC {
       output.WriteString(" NM_Mode 252 \"LHOM\" 253 \"RING\" 254 \"ALIVE\" 255 \"SNA\";");
     }
 
-    private static void ey(XmlQueryRuntime runtime, XPathNavigator current, double position, double last, IList<XPathNavigator> namespaces) {
+    private static void CommentTextTemplate(XmlQueryRuntime runtime, XPathNavigator current, double position, double last, IList<XPathNavigator> namespaces) {
       XmlQueryOutput output = runtime.Output;
       string text = FirstTextAttributeValue(runtime, current);
       XmlQueryItemSequence textLength = XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.DoubleToAtomicValue(XsltConvert.ToDouble(text.Length), 3, runtime));
@@ -43,7 +43,7 @@ public static partial class SystemTemplate2DBC {
 
     }
 
-    private static void ez(XmlQueryRuntime runtime, XPathNavigator current, double position, double last, IList<XPathNavigator> namespaces, IList<XPathItem> name, IList<XPathItem> isUpdateBit) {
+    private static void DbcNameTemplate(XmlQueryRuntime runtime, XPathNavigator current, double position, double last, IList<XPathNavigator> namespaces, IList<XPathItem> name, IList<XPathItem> isUpdateBit) {
       XmlQueryOutput output = runtime.Output;
       if (runtime.MatchesXmlType(name, XmlTypeCode.QName)) {
         name = XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue("", 1, runtime));

@@ -18,7 +18,7 @@ public static partial class SystemTemplate2DBC {
         System.Xml.Xsl.Runtime.AttributeContentIterator nameContent = default(System.Xml.Xsl.Runtime.AttributeContentIterator);
         if ((runtime.IsGlobalComputed(7) == false)) {
             result = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(result);
-            ClusterPackage_0(runtime);
+            ClusterVariableNamespaces(runtime);
             System.Xml.Xsl.Runtime.XmlQueryOutput output;
             runtime.StartRtfConstruction("file:///d:/Entwicklung/Converter/trunk/Converter/SystemTemplateToDBC/XSLT/CAN-CLUSTER.xslt", out output);
             clusters = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(clusters);
@@ -103,7 +103,7 @@ public static partial class SystemTemplate2DBC {
         System.Xml.XPath.XPathNavigator documentRoot = default(System.Xml.XPath.XPathNavigator);
         if ((runtime.IsGlobalComputed(8) == false)) {
             result = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(result);
-            ClusterPackage_0(runtime);
+            ClusterVariableNamespaces(runtime);
             packages = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(packages);
             string keyName = "CanCluster";
             System.Collections.Generic.IList<System.Xml.XPath.XPathItem> clusterName = ClusterName(runtime);
@@ -153,7 +153,7 @@ public static partial class SystemTemplate2DBC {
         System.Xml.Xsl.Runtime.AttributeContentIterator grandchildren = default(System.Xml.Xsl.Runtime.AttributeContentIterator);
         if ((runtime.IsGlobalComputed(9) == false)) {
             result = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(result);
-            ClusterPackage_0(runtime);
+            ClusterVariableNamespaces(runtime);
             channels = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(channels);
             System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> packages = System.Xml.Xsl.Runtime.XsltConvert.EnsureNodeSet(ClusterPackage(runtime));
             for (int i = 0; i < packages.Count; i++) {
@@ -201,7 +201,7 @@ public static partial class SystemTemplate2DBC {
         System.Xml.Xsl.Runtime.AttributeContentIterator channelContent = default(System.Xml.Xsl.Runtime.AttributeContentIterator);
         if ((runtime.IsGlobalComputed(10) == false)) {
             result = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(result);
-            ClusterPackage_0(runtime);
+            ClusterVariableNamespaces(runtime);
             triggerings = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(triggerings);
             System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> packages = System.Xml.Xsl.Runtime.XsltConvert.EnsureNodeSet(ClusterPackage(runtime));
             for (int i = 0; i < packages.Count; i++) {
@@ -261,7 +261,7 @@ public static partial class SystemTemplate2DBC {
             }
             else {
                 result = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(result);
-                ClusterPackage_0(runtime);
+                ClusterVariableNamespaces(runtime);
                 result.AddClone(((System.Xml.XPath.XPathItem)(System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime))));
                 runtime.SetGlobalValue(0, result);
             }

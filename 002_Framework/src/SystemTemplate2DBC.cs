@@ -16,9 +16,9 @@ public static partial class SystemTemplate2DBC {
     [System.Diagnostics.DebuggerStepThrough()]
     [System.Diagnostics.DebuggerNonUserCode()]
     private static void Execute(System.Xml.Xsl.Runtime.XmlQueryRuntime a) {
-        fi(a);
-        fj(a);
-        fk(a);
+        DebugInit(a);
+        DebugNs0(a);
+        DebugNs1(a);
         ClusterList(a);
         ClusterPackage(a);
         PhysicalChannel(a);
@@ -35,7 +35,7 @@ public static partial class SystemTemplate2DBC {
     private static void Root(System.Xml.Xsl.Runtime.XmlQueryRuntime a) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = a.Output;
         output.WriteStartRoot();
-        fh(a, a.ExternalContext.DefaultDataSource, 1d, 1d);
+        ApplyTemplates(a, a.ExternalContext.DefaultDataSource, 1d, 1d);
         output.WriteEndRoot();
     }
     
