@@ -8,7 +8,7 @@ using System.Xml.Xsl.Runtime;
  
 static public partial class SystemTemplate2DBC { 
   
-  private static void NodeErrorTemplate(XmlQueryRuntime runtime, XPathNavigator current, double position, double last, IList<XPathNavigator> contextNodes, IList<XPathItem> node, IList<XPathItem> elementName, IList<XPathItem> message) {
+  private static void NodeErrorTemplate(XmlQueryRuntime runtime, XPathNavigator current, double position, double last, IList<XPathNavigator> namespaces, IList<XPathItem> node, IList<XPathItem> elementName, IList<XPathItem> message) {
     XmlQueryOutput output = runtime.Output;
     
     // <xsl:param name="node" select="''"/>
@@ -100,7 +100,7 @@ static public partial class SystemTemplate2DBC {
     output.WriteString(XsltConvert.ToString(runtime.ExternalContext.InvokeXsltLateBoundFunction("Error", "urn:vi-extension", arguments)));
   }
   
-  private static void ErrorTemplate(XmlQueryRuntime runtime, XPathNavigator current, double position, double last, IList<XPathNavigator> contextNodes, IList<XPathItem> XPath, IList<XPathItem> AsrPath, IList<XPathItem> message) {
+  private static void ErrorTemplate(XmlQueryRuntime runtime, XPathNavigator current, double position, double last, IList<XPathNavigator> namespaces, IList<XPathItem> XPath, IList<XPathItem> AsrPath, IList<XPathItem> message) {
     XmlQueryOutput output = runtime.Output;
     
     // <xsl:param name="XPath" select="''"/>
@@ -150,7 +150,7 @@ static public partial class SystemTemplate2DBC {
     output.WriteString(XsltConvert.ToString(runtime.ExternalContext.InvokeXsltLateBoundFunction("Error", "urn:vi-extension", arguments)));
   }
   
-  private static void XPathTemplate(XmlQueryRuntime runtime, XPathNavigator current, double position, double last, IList<XPathNavigator> contextNodes) {
+  private static void XPathTemplate(XmlQueryRuntime runtime, XPathNavigator current, double position, double last, IList<XPathNavigator> namespaces) {
     XmlQueryOutput output = runtime.Output;
     
     // <xsl:for-each select="ancestor-or-self::*">

@@ -4,7 +4,7 @@ using System.Xml.XPath;
 using System.Xml.Xsl.Runtime;
 
 public static partial class SystemTemplate2DBC {
-    private static void NmAttributesTemplate(XmlQueryRuntime runtime, XPathNavigator contextNode, double position, double last, IList<XPathNavigator> nodes) {
+    private static void NmAttributesTemplate(XmlQueryRuntime runtime, XPathNavigator contextNode, double position, double last, IList<XPathNavigator> namespaces) {
         XmlQueryOutput output = runtime.Output;
 
         XmlQueryItemSequence nodeName = XmlQueryItemSequence.CreateOrReuse(null);

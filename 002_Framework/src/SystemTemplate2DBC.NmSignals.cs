@@ -4,7 +4,7 @@ using System.Xml.Xsl.Runtime;
 
 public static partial class SystemTemplate2DBC
 {
-    private static void NmSignalsTemplate(XmlQueryRuntime runtime, XPathNavigator context, double position, double last, IList<XPathNavigator> parameters)
+    private static void NmSignalsTemplate(XmlQueryRuntime runtime, XPathNavigator context, double position, double last, IList<XPathNavigator> namespaces)
     {
         XmlQueryOutput output = runtime.Output;
 

@@ -77,52 +77,52 @@ public static partial class SystemTemplate2DBC {
     }
 
     // <xsl:key name="CanCluster" match="ar:CAN-CLUSTER" use="ar:SHORT-NAME"/>
-    private static void CanClusterKey(XmlQueryRuntime a, XPathNavigator param1, string param2) {
-        XmlQueryOutput output = a.Output;
+    private static void CanClusterKey(XmlQueryRuntime runtime, XPathNavigator documentRoot, string value) {
+        XmlQueryOutput output = runtime.Output;
         XmlILIndex index;
-        if (a.FindIndex(param1, 7, out index) == false) {
+        if (runtime.FindIndex(documentRoot, 7, out index) == false) {
             XmlQueryNodeSequence elementSequence = XmlQueryNodeSequence.CreateOrReuse(null);
-            XPathNavigator navigator = SyncToNavigator(null, param1);
+            XPathNavigator navigator = SyncToNavigator(null, documentRoot);
             navigator.MoveToRoot();
             DescendantIterator descendants = default(DescendantIterator);
-            descendants.Create(navigator, a.GetTypeFilter(XPathNodeType.Element), false);
+            descendants.Create(navigator, runtime.GetTypeFilter(XPathNodeType.Element), false);
             while (descendants.MoveNext()) {
-                if (a.IsQNameEqual(descendants.Current, 41, 1)) {
+                if (runtime.IsQNameEqual(descendants.Current, 41, 1)) {
                     elementSequence.AddClone(descendants.Current);
                 }
             }
-            IList<XPathNavigator> keyNodes = a.DocOrderDistinct(elementSequence);
+            IList<XPathNavigator> keyNodes = runtime.DocOrderDistinct(elementSequence);
             for (int nodeIndex = 0; nodeIndex < keyNodes.Count; nodeIndex++) {
-                IList<XPathNavigator> keyValues = a.DocOrderDistinct(SelectElements(a, keyNodes[nodeIndex], 5));
+                IList<XPathNavigator> keyValues = runtime.DocOrderDistinct(SelectElements(runtime, keyNodes[nodeIndex], 5));
                 for (int valueIndex = 0; valueIndex < keyValues.Count; valueIndex++) {
                     index.Add(keyValues[valueIndex].Value, keyNodes[nodeIndex]);
                 }
             }
-            a.AddNewIndex(param1, 7, index);
+            runtime.AddNewIndex(documentRoot, 7, index);
         }
-        IList<XPathNavigator> matches = index.Lookup(param2);
+        IList<XPathNavigator> matches = index.Lookup(value);
         for (int matchIndex = 0; matchIndex < matches.Count; matchIndex++) {
             output.WriteItem(matches[matchIndex]);
         }
     }
 
     // <xsl:key name="ArPath" match="*[ar:SHORT-NAME]" use="AUTOSAR path"/>: the target of an AUTOSAR reference.
-    private static void ArPathKey(XmlQueryRuntime a, XPathNavigator param1, string param2) {
-        XmlQueryOutput output = a.Output;
+    private static void ArPathKey(XmlQueryRuntime runtime, XPathNavigator documentRoot, string value) {
+        XmlQueryOutput output = runtime.Output;
         XmlILIndex index;
-        if (a.FindIndex(param1, 8, out index) == false) {
-            XPathNavigator navigator = SyncToNavigator(null, param1);
+        if (runtime.FindIndex(documentRoot, 8, out index) == false) {
+            XPathNavigator navigator = SyncToNavigator(null, documentRoot);
             navigator.MoveToRoot();
             DescendantIterator descendants = default(DescendantIterator);
-            descendants.Create(navigator, a.GetTypeFilter(XPathNodeType.Element), false);
+            descendants.Create(navigator, runtime.GetTypeFilter(XPathNodeType.Element), false);
             while (descendants.MoveNext()) {
-                if (SelectElements(a, descendants.Current, 5).Count != 0) {
-                    index.Add(ShortNamePath(a, descendants.Current), descendants.Current.Clone());
+                if (SelectElements(runtime, descendants.Current, 5).Count != 0) {
+                    index.Add(ShortNamePath(runtime, descendants.Current), descendants.Current.Clone());
                 }
             }
-            a.AddNewIndex(param1, 8, index);
+            runtime.AddNewIndex(documentRoot, 8, index);
         }
-        IList<XPathNavigator> matches = index.Lookup(param2);
+        IList<XPathNavigator> matches = index.Lookup(value);
         for (int matchIndex = 0; matchIndex < matches.Count; matchIndex++) {
             output.WriteItem(matches[matchIndex]);
         }
