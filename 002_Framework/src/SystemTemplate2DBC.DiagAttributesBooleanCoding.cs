@@ -11,29 +11,25 @@
             global::System.Xml.Xsl.Runtime.XmlQueryItemSequence emptyName = default(global::System.Xml.Xsl.Runtime.XmlQueryItemSequence);
             if (runtime.MatchesXmlType(frameName, global::System.Xml.Schema.XmlTypeCode.QName)) {
                 emptyName = global::System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(emptyName);
-                emptyName.AddClone(((global::System.Xml.XPath.XPathItem)(global::System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime))));
+                emptyName.AddClone(global::System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
                 frameName = emptyName;
             }
             global::System.Xml.Xsl.Runtime.XmlQueryItemSequence nameCopy = default(global::System.Xml.Xsl.Runtime.XmlQueryItemSequence);
             nameCopy = global::System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(nameCopy);
-            global::System.Xml.Xsl.Runtime.XmlQueryItemSequence nameCopyTarget = nameCopy;
             int index = -1;
             while (true) {
                 index = (index + 1);
                 if ((index >= frameName.Count)) {
                     break;
                 }
-                nameCopyTarget.AddClone(frameName[index]);
-                nameCopyTarget = nameCopy;
+                nameCopy.AddClone(frameName[index]);
             }
             global::System.Xml.Xsl.Runtime.XmlQueryItemSequence globalName = default(global::System.Xml.Xsl.Runtime.XmlQueryItemSequence);
             if (global::System.Xml.Xsl.Runtime.XsltConvert.ToBoolean(nameCopy)) {
                 global::System.Xml.Xsl.Runtime.XsltLibrary functions = runtime.XsltFunctions;
-                double opCode = ((double)(0));
-                global::System.Collections.Generic.IList<global::System.Xml.XPath.XPathItem> left = frameName;
                 globalName = global::System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(globalName);
-                globalName.AddClone(((global::System.Xml.XPath.XPathItem)(global::System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("DIAG_RQ_GLOBAL_UDS", 1, runtime))));
-                if (functions.EqualityOperator(opCode, left, globalName)) {
+                globalName.AddClone(global::System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("DIAG_RQ_GLOBAL_UDS", 1, runtime));
+                if (functions.EqualityOperator(0d, frameName, globalName)) {
                     output.WriteStartAttributeLocalName("DiagState");
                     output.WriteStringUnchecked("1");
                     output.WriteEndAttribute();
@@ -77,17 +73,14 @@
         private static void DiagAttributeLinesTemplate(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator current, double position, double last, global::System.Collections.Generic.IList<global::System.Xml.XPath.XPathNavigator> namespaces) {
             global::System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
             output.WriteString("\nBA_ \"DiagState\" BO_ ");
-            global::System.Xml.Xsl.Runtime.XmlQueryRuntime stateCheckRuntime = runtime;
             global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence stateCheckSeq = default(global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence);
             stateCheckSeq = global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(stateCheckSeq);
-            global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence stateCheckTarget = stateCheckSeq;
             global::System.Xml.Xsl.Runtime.AttributeContentIterator stateCheckIter = default(global::System.Xml.Xsl.Runtime.AttributeContentIterator);
             stateCheckIter.Create(current);
             while (stateCheckIter.MoveNext()) {
                 if ((stateCheckIter.Current.NodeType == global::System.Xml.XPath.XPathNodeType.Attribute)) {
                     if (runtime.IsQNameEqual(stateCheckIter.Current, 111, 7)) {
-                        stateCheckTarget.AddClone(stateCheckIter.Current);
-                        stateCheckTarget = stateCheckSeq;
+                        stateCheckSeq.AddClone(stateCheckIter.Current);
                     }
                 }
             }
@@ -103,73 +96,58 @@
             global::System.Xml.Xsl.Runtime.AttributeContentIterator stateDefaultIdIter = default(global::System.Xml.Xsl.Runtime.AttributeContentIterator);
             global::System.Collections.Generic.IList<global::System.Xml.XPath.XPathNavigator> stateDefaultIdList;
             int stateDefaultIdIndex;
-            if ((stateCheckRuntime.DocOrderDistinct(stateCheckSeq).Count != 0)) {
-                global::System.Xml.Xsl.Runtime.XmlQueryOutput stateOutput = output;
-                global::System.Xml.Xsl.Runtime.XmlQueryRuntime stateIdRuntime = runtime;
+            if ((runtime.DocOrderDistinct(stateCheckSeq).Count != 0)) {
                 stateIdSeq = global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(stateIdSeq);
-                global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence stateIdTarget = stateIdSeq;
                 stateIdIter.Create(current);
                 while (stateIdIter.MoveNext()) {
                     if ((stateIdIter.Current.NodeType == global::System.Xml.XPath.XPathNodeType.Attribute)) {
                         if (runtime.IsQNameEqual(stateIdIter.Current, 43, 7)) {
-                            stateIdTarget.AddClone(stateIdIter.Current);
-                            stateIdTarget = stateIdSeq;
+                            stateIdSeq.AddClone(stateIdIter.Current);
                         }
                     }
                 }
-                stateIdList = stateIdRuntime.DocOrderDistinct(stateIdSeq);
+                stateIdList = runtime.DocOrderDistinct(stateIdSeq);
                 stateIdIndex = -1;
                 stateIdIndex = (stateIdIndex + 1);
                 string stateIdText = ((stateIdIndex < stateIdList.Count) ? stateIdList[stateIdIndex].Value : "");
-                string stateSeparator = " ";
-                global::System.Xml.Xsl.Runtime.XmlQueryRuntime stateValueRuntime = runtime;
                 stateValueSeq = global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(stateValueSeq);
-                global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence stateValueTarget = stateValueSeq;
                 stateValueIter.Create(current);
                 while (stateValueIter.MoveNext()) {
                     if ((stateValueIter.Current.NodeType == global::System.Xml.XPath.XPathNodeType.Attribute)) {
                         if (runtime.IsQNameEqual(stateValueIter.Current, 111, 7)) {
-                            stateValueTarget.AddClone(stateValueIter.Current);
-                            stateValueTarget = stateValueSeq;
+                            stateValueSeq.AddClone(stateValueIter.Current);
                         }
                     }
                 }
-                stateValueList = stateValueRuntime.DocOrderDistinct(stateValueSeq);
+                stateValueList = runtime.DocOrderDistinct(stateValueSeq);
                 stateValueIndex = -1;
                 stateValueIndex = (stateValueIndex + 1);
-                stateOutput.WriteString((stateIdText + (stateSeparator + ((stateValueIndex < stateValueList.Count) ? stateValueList[stateValueIndex].Value : "") + ";")));
+                output.WriteString((stateIdText + (" " + ((stateValueIndex < stateValueList.Count) ? stateValueList[stateValueIndex].Value : "") + ";")));
             }
             else {
-                global::System.Xml.Xsl.Runtime.XmlQueryOutput stateDefaultOutput = output;
-                global::System.Xml.Xsl.Runtime.XmlQueryRuntime stateDefaultIdRuntime = runtime;
                 stateDefaultIdSeq = global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(stateDefaultIdSeq);
-                global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence stateDefaultIdTarget = stateDefaultIdSeq;
                 stateDefaultIdIter.Create(current);
                 while (stateDefaultIdIter.MoveNext()) {
                     if ((stateDefaultIdIter.Current.NodeType == global::System.Xml.XPath.XPathNodeType.Attribute)) {
                         if (runtime.IsQNameEqual(stateDefaultIdIter.Current, 43, 7)) {
-                            stateDefaultIdTarget.AddClone(stateDefaultIdIter.Current);
-                            stateDefaultIdTarget = stateDefaultIdSeq;
+                            stateDefaultIdSeq.AddClone(stateDefaultIdIter.Current);
                         }
                     }
                 }
-                stateDefaultIdList = stateDefaultIdRuntime.DocOrderDistinct(stateDefaultIdSeq);
+                stateDefaultIdList = runtime.DocOrderDistinct(stateDefaultIdSeq);
                 stateDefaultIdIndex = -1;
                 stateDefaultIdIndex = (stateDefaultIdIndex + 1);
-                stateDefaultOutput.WriteString((((stateDefaultIdIndex < stateDefaultIdList.Count) ? stateDefaultIdList[stateDefaultIdIndex].Value : "") + " 0;"));
+                output.WriteString((((stateDefaultIdIndex < stateDefaultIdList.Count) ? stateDefaultIdList[stateDefaultIdIndex].Value : "") + " 0;"));
             }
             output.WriteString("\nBA_ \"DiagRequest\" BO_ ");
-            global::System.Xml.Xsl.Runtime.XmlQueryRuntime requestCheckRuntime = runtime;
             global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence requestCheckSeq = default(global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence);
             requestCheckSeq = global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(requestCheckSeq);
-            global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence requestCheckTarget = requestCheckSeq;
             global::System.Xml.Xsl.Runtime.AttributeContentIterator requestCheckIter = default(global::System.Xml.Xsl.Runtime.AttributeContentIterator);
             requestCheckIter.Create(current);
             while (requestCheckIter.MoveNext()) {
                 if ((requestCheckIter.Current.NodeType == global::System.Xml.XPath.XPathNodeType.Attribute)) {
                     if (runtime.IsQNameEqual(requestCheckIter.Current, 112, 7)) {
-                        requestCheckTarget.AddClone(requestCheckIter.Current);
-                        requestCheckTarget = requestCheckSeq;
+                        requestCheckSeq.AddClone(requestCheckIter.Current);
                     }
                 }
             }
@@ -185,73 +163,58 @@
             global::System.Xml.Xsl.Runtime.AttributeContentIterator requestDefaultIdIter = default(global::System.Xml.Xsl.Runtime.AttributeContentIterator);
             global::System.Collections.Generic.IList<global::System.Xml.XPath.XPathNavigator> requestDefaultIdList;
             int requestDefaultIdIndex;
-            if ((requestCheckRuntime.DocOrderDistinct(requestCheckSeq).Count != 0)) {
-                global::System.Xml.Xsl.Runtime.XmlQueryOutput requestOutput = output;
-                global::System.Xml.Xsl.Runtime.XmlQueryRuntime requestIdRuntime = runtime;
+            if ((runtime.DocOrderDistinct(requestCheckSeq).Count != 0)) {
                 requestIdSeq = global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(requestIdSeq);
-                global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence requestIdTarget = requestIdSeq;
                 requestIdIter.Create(current);
                 while (requestIdIter.MoveNext()) {
                     if ((requestIdIter.Current.NodeType == global::System.Xml.XPath.XPathNodeType.Attribute)) {
                         if (runtime.IsQNameEqual(requestIdIter.Current, 43, 7)) {
-                            requestIdTarget.AddClone(requestIdIter.Current);
-                            requestIdTarget = requestIdSeq;
+                            requestIdSeq.AddClone(requestIdIter.Current);
                         }
                     }
                 }
-                requestIdList = requestIdRuntime.DocOrderDistinct(requestIdSeq);
+                requestIdList = runtime.DocOrderDistinct(requestIdSeq);
                 requestIdIndex = -1;
                 requestIdIndex = (requestIdIndex + 1);
                 string requestIdText = ((requestIdIndex < requestIdList.Count) ? requestIdList[requestIdIndex].Value : "");
-                string requestSeparator = " ";
-                global::System.Xml.Xsl.Runtime.XmlQueryRuntime requestValueRuntime = runtime;
                 requestValueSeq = global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(requestValueSeq);
-                global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence requestValueTarget = requestValueSeq;
                 requestValueIter.Create(current);
                 while (requestValueIter.MoveNext()) {
                     if ((requestValueIter.Current.NodeType == global::System.Xml.XPath.XPathNodeType.Attribute)) {
                         if (runtime.IsQNameEqual(requestValueIter.Current, 112, 7)) {
-                            requestValueTarget.AddClone(requestValueIter.Current);
-                            requestValueTarget = requestValueSeq;
+                            requestValueSeq.AddClone(requestValueIter.Current);
                         }
                     }
                 }
-                requestValueList = requestValueRuntime.DocOrderDistinct(requestValueSeq);
+                requestValueList = runtime.DocOrderDistinct(requestValueSeq);
                 requestValueIndex = -1;
                 requestValueIndex = (requestValueIndex + 1);
-                requestOutput.WriteString((requestIdText + (requestSeparator + ((requestValueIndex < requestValueList.Count) ? requestValueList[requestValueIndex].Value : "") + ";")));
+                output.WriteString((requestIdText + (" " + ((requestValueIndex < requestValueList.Count) ? requestValueList[requestValueIndex].Value : "") + ";")));
             }
             else {
-                global::System.Xml.Xsl.Runtime.XmlQueryOutput requestDefaultOutput = output;
-                global::System.Xml.Xsl.Runtime.XmlQueryRuntime requestDefaultIdRuntime = runtime;
                 requestDefaultIdSeq = global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(requestDefaultIdSeq);
-                global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence requestDefaultIdTarget = requestDefaultIdSeq;
                 requestDefaultIdIter.Create(current);
                 while (requestDefaultIdIter.MoveNext()) {
                     if ((requestDefaultIdIter.Current.NodeType == global::System.Xml.XPath.XPathNodeType.Attribute)) {
                         if (runtime.IsQNameEqual(requestDefaultIdIter.Current, 43, 7)) {
-                            requestDefaultIdTarget.AddClone(requestDefaultIdIter.Current);
-                            requestDefaultIdTarget = requestDefaultIdSeq;
+                            requestDefaultIdSeq.AddClone(requestDefaultIdIter.Current);
                         }
                     }
                 }
-                requestDefaultIdList = requestDefaultIdRuntime.DocOrderDistinct(requestDefaultIdSeq);
+                requestDefaultIdList = runtime.DocOrderDistinct(requestDefaultIdSeq);
                 requestDefaultIdIndex = -1;
                 requestDefaultIdIndex = (requestDefaultIdIndex + 1);
-                requestDefaultOutput.WriteString((((requestDefaultIdIndex < requestDefaultIdList.Count) ? requestDefaultIdList[requestDefaultIdIndex].Value : "") + " 0;"));
+                output.WriteString((((requestDefaultIdIndex < requestDefaultIdList.Count) ? requestDefaultIdList[requestDefaultIdIndex].Value : "") + " 0;"));
             }
             output.WriteString("\nBA_ \"DiagResponse\" BO_ ");
-            global::System.Xml.Xsl.Runtime.XmlQueryRuntime responseCheckRuntime = runtime;
             global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence responseCheckSeq = default(global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence);
             responseCheckSeq = global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(responseCheckSeq);
-            global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence responseCheckTarget = responseCheckSeq;
             global::System.Xml.Xsl.Runtime.AttributeContentIterator responseCheckIter = default(global::System.Xml.Xsl.Runtime.AttributeContentIterator);
             responseCheckIter.Create(current);
             while (responseCheckIter.MoveNext()) {
                 if ((responseCheckIter.Current.NodeType == global::System.Xml.XPath.XPathNodeType.Attribute)) {
                     if (runtime.IsQNameEqual(responseCheckIter.Current, 113, 7)) {
-                        responseCheckTarget.AddClone(responseCheckIter.Current);
-                        responseCheckTarget = responseCheckSeq;
+                        responseCheckSeq.AddClone(responseCheckIter.Current);
                     }
                 }
             }
@@ -265,60 +228,48 @@
             int responseValueIndex;
             global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence responseDefaultIdSeq = default(global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence);
             global::System.Xml.Xsl.Runtime.AttributeContentIterator responseDefaultIdIter = default(global::System.Xml.Xsl.Runtime.AttributeContentIterator);
-            if ((responseCheckRuntime.DocOrderDistinct(responseCheckSeq).Count != 0)) {
-                global::System.Xml.Xsl.Runtime.XmlQueryOutput responseOutput = output;
-                global::System.Xml.Xsl.Runtime.XmlQueryRuntime responseIdRuntime = runtime;
+            if ((runtime.DocOrderDistinct(responseCheckSeq).Count != 0)) {
                 responseIdSeq = global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(responseIdSeq);
-                global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence responseIdTarget = responseIdSeq;
                 responseIdIter.Create(current);
                 while (responseIdIter.MoveNext()) {
                     if ((responseIdIter.Current.NodeType == global::System.Xml.XPath.XPathNodeType.Attribute)) {
                         if (runtime.IsQNameEqual(responseIdIter.Current, 43, 7)) {
-                            responseIdTarget.AddClone(responseIdIter.Current);
-                            responseIdTarget = responseIdSeq;
+                            responseIdSeq.AddClone(responseIdIter.Current);
                         }
                     }
                 }
-                responseIdList = responseIdRuntime.DocOrderDistinct(responseIdSeq);
+                responseIdList = runtime.DocOrderDistinct(responseIdSeq);
                 responseIdIndex = -1;
                 responseIdIndex = (responseIdIndex + 1);
                 string responseIdText = ((responseIdIndex < responseIdList.Count) ? responseIdList[responseIdIndex].Value : "");
-                string responseSeparator = " ";
-                global::System.Xml.Xsl.Runtime.XmlQueryRuntime responseValueRuntime = runtime;
                 responseValueSeq = global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(responseValueSeq);
-                global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence responseValueTarget = responseValueSeq;
                 responseValueIter.Create(current);
                 while (responseValueIter.MoveNext()) {
                     if ((responseValueIter.Current.NodeType == global::System.Xml.XPath.XPathNodeType.Attribute)) {
                         if (runtime.IsQNameEqual(responseValueIter.Current, 113, 7)) {
-                            responseValueTarget.AddClone(responseValueIter.Current);
-                            responseValueTarget = responseValueSeq;
+                            responseValueSeq.AddClone(responseValueIter.Current);
                         }
                     }
                 }
-                responseValueList = responseValueRuntime.DocOrderDistinct(responseValueSeq);
+                responseValueList = runtime.DocOrderDistinct(responseValueSeq);
                 responseValueIndex = -1;
                 responseValueIndex = (responseValueIndex + 1);
-                responseOutput.WriteString((responseIdText + (responseSeparator + ((responseValueIndex < responseValueList.Count) ? responseValueList[responseValueIndex].Value : "") + ";")));
+                output.WriteString((responseIdText + (" " + ((responseValueIndex < responseValueList.Count) ? responseValueList[responseValueIndex].Value : "") + ";")));
             }
             else {
-                global::System.Xml.Xsl.Runtime.XmlQueryOutput responseDefaultOutput = output;
-                global::System.Xml.Xsl.Runtime.XmlQueryRuntime responseDefaultIdRuntime = runtime;
                 responseDefaultIdSeq = global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(responseDefaultIdSeq);
-                global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence responseDefaultIdTarget = responseDefaultIdSeq;
                 responseDefaultIdIter.Create(current);
                 while (responseDefaultIdIter.MoveNext()) {
                     if ((responseDefaultIdIter.Current.NodeType == global::System.Xml.XPath.XPathNodeType.Attribute)) {
                         if (runtime.IsQNameEqual(responseDefaultIdIter.Current, 43, 7)) {
-                            responseDefaultIdTarget.AddClone(responseDefaultIdIter.Current);
-                            responseDefaultIdTarget = responseDefaultIdSeq;
+                            responseDefaultIdSeq.AddClone(responseDefaultIdIter.Current);
                         }
                     }
                 }
-                global::System.Collections.Generic.IList<global::System.Xml.XPath.XPathNavigator> responseDefaultIdList = responseDefaultIdRuntime.DocOrderDistinct(responseDefaultIdSeq);
+                global::System.Collections.Generic.IList<global::System.Xml.XPath.XPathNavigator> responseDefaultIdList = runtime.DocOrderDistinct(responseDefaultIdSeq);
                 int responseDefaultIdIndex = -1;
                 responseDefaultIdIndex = (responseDefaultIdIndex + 1);
-                responseDefaultOutput.WriteString((((responseDefaultIdIndex < responseDefaultIdList.Count) ? responseDefaultIdList[responseDefaultIdIndex].Value : "") + " 0;"));
+                output.WriteString((((responseDefaultIdIndex < responseDefaultIdList.Count) ? responseDefaultIdList[responseDefaultIdIndex].Value : "") + " 0;"));
             }
         }
         
