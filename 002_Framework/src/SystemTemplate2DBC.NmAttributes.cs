@@ -17,7 +17,7 @@ public static partial class SystemTemplate2DBC {
                 nameElements.AddClone(children.Current);
             }
         }
-        if (runtime.DocOrderDistinct((IList<XPathNavigator>)nameElements).Count != 0) {
+        if (runtime.DocOrderDistinct(nameElements).Count != 0) {
             XmlQueryNodeSequence firstElement = XmlQueryNodeSequence.CreateOrReuse(null);
             int matchCount = 0;
             AttributeContentIterator candidates = default(AttributeContentIterator);
@@ -30,13 +30,13 @@ public static partial class SystemTemplate2DBC {
                     }
                 }
             }
-            IList<XPathNavigator> ordered = runtime.DocOrderDistinct((IList<XPathNavigator>)firstElement);
+            IList<XPathNavigator> ordered = runtime.DocOrderDistinct(firstElement);
             output.WriteStringUnchecked(ordered.Count == 0 ? "" : ordered[0].Value);
         }
         else {
             output.WriteStringUnchecked("Vector__XXX");
         }
-        nodeName.AddClone((XPathItem)runtime.EndRtfConstruction(out output));
+        nodeName.AddClone(runtime.EndRtfConstruction(out output));
 
         XmlQueryItemSequence snaLine = BuildNmAttributePrefix(runtime, contextNode, "BA_ \"GenSigSNA\" SG_ ", out output);
         WriteNmAttributeLines(output, snaLine, nodeName,
@@ -55,7 +55,7 @@ public static partial class SystemTemplate2DBC {
             "32", "32", "32", "24", "24", "32", "8", "32", "32");
 
         XmlQueryItemSequence nameLine = BuildNmAttributePrefix(runtime, contextNode, "BA_ \"FlexKomSigName\" SG_ ", out output);
-        string nodeNameText = XsltConvert.ToString((IList<XPathItem>)nodeName);
+        string nodeNameText = XsltConvert.ToString(nodeName);
         WriteNmAttributeLines(output, nameLine, nodeName,
             "\"NM\"", "\"NM\"", "\"NM\"", "\"Awake_" + nodeNameText + "\"", "\"Wakeup_" + nodeNameText + "\"", "\"NM\"", "\"Nw_Id\"", "\"NM\"", "\"NM\"");
 
@@ -79,9 +79,9 @@ public static partial class SystemTemplate2DBC {
                 attributes.AddClone(content.Current);
             }
         }
-        IList<XPathNavigator> ordered = runtime.DocOrderDistinct((IList<XPathNavigator>)attributes);
+        IList<XPathNavigator> ordered = runtime.DocOrderDistinct(attributes);
         output.WriteStringUnchecked(string.Concat(prefix, ordered.Count == 0 ? "" : ordered[0].Value));
-        line.AddClone((XPathItem)runtime.EndRtfConstruction(out output));
+        line.AddClone(runtime.EndRtfConstruction(out output));
         return line;
     }
 
@@ -118,6 +118,6 @@ public static partial class SystemTemplate2DBC {
         for (int index = 0; index < source.Count; index++) {
             copy.AddClone(source[index]);
         }
-        output.WriteString(XsltConvert.ToString((IList<XPathItem>)copy));
+        output.WriteString(XsltConvert.ToString(copy));
     }
 }

@@ -51,21 +51,21 @@ public static partial class SystemTemplate2DBC {
                             }
                         }
                     }
-                    System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> orderedGrandchildren = runtime.DocOrderDistinct(((System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator>)(grandchildMatches)));
+                    System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> orderedGrandchildren = runtime.DocOrderDistinct(grandchildMatches);
                     for (int i = 0; i < orderedGrandchildren.Count; i++) {
                         childMatches.AddClone(orderedGrandchildren[i]);
                     }
                 }
-                System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> orderedChildren = runtime.DocOrderDistinct(((System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator>)(childMatches)));
+                System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> orderedChildren = runtime.DocOrderDistinct(childMatches);
                 for (int i = 0; i < orderedChildren.Count; i++) {
                     descendantMatches.AddClone(orderedChildren[i]);
                 }
             }
-            System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> orderedDescendants = runtime.DocOrderDistinct(((System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator>)(descendantMatches)));
+            System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> orderedDescendants = runtime.DocOrderDistinct(descendantMatches);
             for (int i = 0; i < orderedDescendants.Count; i++) {
                 clusters.AddClone(orderedDescendants[i]);
             }
-            System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> orderedClusters = runtime.DocOrderDistinct(((System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator>)(clusters)));
+            System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> orderedClusters = runtime.DocOrderDistinct(clusters);
             for (int i = 0; i < orderedClusters.Count; i++) {
                 System.Xml.XPath.XPathNavigator cluster = orderedClusters[i];
                 System.Xml.Xsl.Runtime.XmlQueryRuntime.OnCurrentNodeChanged(cluster);
@@ -85,13 +85,13 @@ public static partial class SystemTemplate2DBC {
                         }
                     }
                 }
-                System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> orderedNames = runtime.DocOrderDistinct(((System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator>)(nameNodes)));
+                System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> orderedNames = runtime.DocOrderDistinct(nameNodes);
                 output.WriteStringUnchecked(((orderedNames.Count == 0) 
                                 ? "" 
                                 : orderedNames[0].Value));
                 output.WriteStringUnchecked(" ");
             }
-            result.AddClone(((System.Xml.XPath.XPathItem)(runtime.EndRtfConstruction(out output))));
+            result.AddClone(runtime.EndRtfConstruction(out output));
             runtime.SetGlobalValue(7, result);
         }
         return ((System.Collections.Generic.IList<System.Xml.XPath.XPathItem>)(runtime.GetGlobalValue(7)));
@@ -136,9 +136,9 @@ public static partial class SystemTemplate2DBC {
                     packages.AddClone(((System.Xml.XPath.XPathNavigator)(matches[j])));
                 }
             }
-            System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> orderedPackages = runtime.DocOrderDistinct(((System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator>)(packages)));
+            System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> orderedPackages = runtime.DocOrderDistinct(packages);
             for (int i = 0; i < orderedPackages.Count; i++) {
-                result.AddClone(((System.Xml.XPath.XPathItem)(orderedPackages[i])));
+                result.AddClone(orderedPackages[i]);
             }
             runtime.SetGlobalValue(8, result);
         }
@@ -177,14 +177,14 @@ public static partial class SystemTemplate2DBC {
                         }
                     }
                 }
-                System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> orderedPackageChannels = runtime.DocOrderDistinct(((System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator>)(packageChannels)));
+                System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> orderedPackageChannels = runtime.DocOrderDistinct(packageChannels);
                 for (int j = 0; j < orderedPackageChannels.Count; j++) {
                     channels.AddClone(orderedPackageChannels[j]);
                 }
             }
-            System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> orderedChannels = runtime.DocOrderDistinct(((System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator>)(channels)));
+            System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> orderedChannels = runtime.DocOrderDistinct(channels);
             for (int i = 0; i < orderedChannels.Count; i++) {
-                result.AddClone(((System.Xml.XPath.XPathItem)(orderedChannels[i])));
+                result.AddClone(orderedChannels[i]);
             }
             runtime.SetGlobalValue(9, result);
         }
@@ -233,19 +233,19 @@ public static partial class SystemTemplate2DBC {
                             }
                         }
                     }
-                    System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> orderedChannelTriggerings = runtime.DocOrderDistinct(((System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator>)(channelTriggerings)));
+                    System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> orderedChannelTriggerings = runtime.DocOrderDistinct(channelTriggerings);
                     for (int j = 0; j < orderedChannelTriggerings.Count; j++) {
                         packageTriggerings.AddClone(orderedChannelTriggerings[j]);
                     }
                 }
-                System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> orderedPackageTriggerings = runtime.DocOrderDistinct(((System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator>)(packageTriggerings)));
+                System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> orderedPackageTriggerings = runtime.DocOrderDistinct(packageTriggerings);
                 for (int j = 0; j < orderedPackageTriggerings.Count; j++) {
                     triggerings.AddClone(orderedPackageTriggerings[j]);
                 }
             }
-            System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> orderedTriggerings = runtime.DocOrderDistinct(((System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator>)(triggerings)));
+            System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> orderedTriggerings = runtime.DocOrderDistinct(triggerings);
             for (int i = 0; i < orderedTriggerings.Count; i++) {
-                result.AddClone(((System.Xml.XPath.XPathItem)(orderedTriggerings[i])));
+                result.AddClone(orderedTriggerings[i]);
             }
             runtime.SetGlobalValue(10, result);
         }
@@ -262,7 +262,7 @@ public static partial class SystemTemplate2DBC {
             else {
                 result = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(result);
                 ClusterVariableNamespaces(runtime);
-                result.AddClone(((System.Xml.XPath.XPathItem)(System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime))));
+                result.AddClone(System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
                 runtime.SetGlobalValue(0, result);
             }
         }
