@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using System.Text;
 using Framework;
 
 namespace Framework.Pipelining
