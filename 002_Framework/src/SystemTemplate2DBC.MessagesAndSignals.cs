@@ -335,7 +335,7 @@ public static partial class SystemTemplate2DBC {
         runtime.StartSequenceConstruction(out output);
         XPathNavigator documentRoot = SyncToNavigator(null, reference);
         documentRoot.MoveToRoot();
-        key(runtime, "ArPath", runtime.ParseTagName("ArPath", 7), XsltFunctions.NormalizeSpace(reference.Value), documentRoot);
+        Key(runtime, "ArPath", runtime.ParseTagName("ArPath", 7), XsltFunctions.NormalizeSpace(reference.Value), documentRoot);
         IList<XPathItem> targets = runtime.EndSequenceConstruction(out output);
         return targets.Count == 0 ? null : (XPathNavigator)targets[0];
     }

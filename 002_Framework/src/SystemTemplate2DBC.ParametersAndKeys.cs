@@ -62,7 +62,7 @@ public static partial class SystemTemplate2DBC {
     }
 
     // key($name, $value): writes the nodes of the key to runtime.Output.
-    private static void key(XmlQueryRuntime runtime, string name, XmlQualifiedName keyName, string value, XPathNavigator documentRoot) {
+    private static void Key(XmlQueryRuntime runtime, string name, XmlQualifiedName keyName, string value, XPathNavigator documentRoot) {
         if (keyName.Namespace.Length == 0) {
             switch (keyName.Name) {
                 case "CanCluster":

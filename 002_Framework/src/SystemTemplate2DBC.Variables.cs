@@ -117,7 +117,7 @@ public static partial class SystemTemplate2DBC {
                     System.Xml.XmlQualifiedName keyQName = runtime.ParseTagName(keyName, 7);
                     documentRoot = SyncToNavigator(documentRoot, runtime.ExternalContext.DefaultDataSource);
                     documentRoot.MoveToRoot();
-                    key(runtime, keyName, keyQName, name.Value, documentRoot);
+                    Key(runtime, keyName, keyQName, name.Value, documentRoot);
                     System.Collections.Generic.IList<System.Xml.XPath.XPathItem> matches = runtime.EndSequenceConstruction(out output);
                     for (int j = 0; j < matches.Count; j++) {
                         packages.AddClone(((System.Xml.XPath.XPathNavigator)(matches[j])));
@@ -130,7 +130,7 @@ public static partial class SystemTemplate2DBC {
                 string nameValue = System.Xml.Xsl.Runtime.XsltConvert.ToString(clusterName);
                 documentRoot = SyncToNavigator(documentRoot, runtime.ExternalContext.DefaultDataSource);
                 documentRoot.MoveToRoot();
-                key(runtime, keyName, keyQName, nameValue, documentRoot);
+                Key(runtime, keyName, keyQName, nameValue, documentRoot);
                 System.Collections.Generic.IList<System.Xml.XPath.XPathItem> matches = runtime.EndSequenceConstruction(out output);
                 for (int j = 0; j < matches.Count; j++) {
                     packages.AddClone(((System.Xml.XPath.XPathNavigator)(matches[j])));
