@@ -42,7 +42,7 @@ internal unsafe static partial class Module1
 		return (ComBridge.IDBNetwork**)((int)(_Count * 4) + (int)_Ptr);
 	}
 
-	internal static std.io._Node** GetNodeParentLink(std.io._Node* _Pnode)
+	internal static std.io._Node** GetNodeLeftLink(std.io._Node* _Pnode)
 	{
 		return (std.io._Node**)_Pnode;
 	}
@@ -53,7 +53,7 @@ internal unsafe static partial class Module1
 		return *(int*)_This == *(int*)_Right;
 	}
 
-	internal static std.io._Node** GetNodeLeftLink(std.io._Node* _Pnode)
+	internal static std.io._Node** GetNodeParentLink(std.io._Node* _Pnode)
 	{
 		return (std.io._Node**)((int*)_Pnode + 1);
 	}
@@ -580,7 +580,7 @@ internal unsafe static partial class Module1
 		return (uint)num4;
 	}
 
-	internal static void ConstructByteVectorAt(std.LzConstructor* _This, std.ByteVectorStorage* _Ptr, std.ByteVectorStorage* _Val)
+	internal static void ConstructByteVectorAt(std.ByteVectorConstructor* _This, std.ByteVectorStorage* _Ptr, std.ByteVectorStorage* _Val)
 	{
 		void* memory = _Ptr;
 		std.ByteVectorStorage* target = _Ptr;
@@ -630,7 +630,7 @@ internal unsafe static partial class Module1
 		return (uint)num4;
 	}
 
-	internal static void ConstructRecordVectorAt(std.MaConstructor* _This, std.RecordVector* _Ptr, std.RecordVector* _Val)
+	internal static void ConstructRecordVectorAt(std.RecordVectorConstructor* _This, std.RecordVector* _Ptr, std.RecordVector* _Val)
 	{
 		void* memory = _Ptr;
 		std.RecordVector* target = _Ptr;
@@ -666,17 +666,17 @@ internal unsafe static partial class Module1
 		return *(int*)_This == *(int*)_Right;
 	}
 
-	internal static std.mw._Node** GetMwParentLink(std.mw._Node* _Pnode)
+	internal static std.mw._Node** GetMwLeftLink(std.mw._Node* _Pnode)
 	{
 		return (std.mw._Node**)_Pnode;
 	}
 
-	internal static sbyte* GetMwNodeFlag(std.mw._Node* _Pnode)
+	internal static sbyte* GetMwNodeIsNil(std.mw._Node* _Pnode)
 	{
 		return (sbyte*)((byte*)_Pnode + 33);
 	}
 
-	internal static std.mw._Node** GetMwLeftLink(std.mw._Node* _Pnode)
+	internal static std.mw._Node** GetMwParentLink(std.mw._Node* _Pnode)
 	{
 		return (std.mw._Node**)((int*)_Pnode + 1);
 	}
@@ -978,7 +978,7 @@ internal unsafe static partial class Module1
 		return true;
 	}
 
-	internal static sbyte* GetMwNodeSecondaryFlag(std.mw._Node* _Pnode)
+	internal static sbyte* GetMwNodeColorFlag(std.mw._Node* _Pnode)
 	{
 		return (sbyte*)((int*)_Pnode + 8);
 	}

@@ -328,18 +328,18 @@ internal partial class Module1
 		return (CStringHandle*)((IntPtr)_Pnode + 12);
 	}
 
-	internal static unsafe PdSequence.iterator* PdSequenceEnd(PdSequence* a, PdSequence.iterator* f)
+	internal static unsafe StringMap.iterator* StringMapEnd(StringMap* a, StringMap.iterator* f)
 	{
 		*(int*)f = *(int*)((IntPtr)a + 4);
 		return f;
 	}
 
-	internal static unsafe PduBuilder** NlNodeKey(NlTree._Node* _Pnode)
+	internal static unsafe PduBuilder** PduBuilderNodeKey(PduBuilderTree._Node* _Pnode)
 	{
 		return (PduBuilder**)((IntPtr)_Pnode + 12);
 	}
 
-	internal static unsafe PeSequence.iterator* PeSequenceEnd(PeSequence* a, PeSequence.iterator* f)
+	internal static unsafe PduBuilderMap.iterator* PduBuilderMapEnd(PduBuilderMap* a, PduBuilderMap.iterator* f)
 	{
 		*(int*)f = *(int*)((IntPtr)a + 4);
 		return f;
@@ -366,7 +366,7 @@ internal partial class Module1
 		return (int*)((IntPtr)_Pnode + 12);
 	}
 
-	internal static unsafe PgSequence.iterator* PgSequenceEnd(PgSequence* a, PgSequence.iterator* f)
+	internal static unsafe IntKeyMap.iterator* IntKeyMapEnd(IntKeyMap* a, IntKeyMap.iterator* f)
 	{
 		*(int*)f = *(int*)((IntPtr)a + 4);
 		return f;
@@ -382,12 +382,12 @@ internal partial class Module1
 		return (FrameTree._Node*)(*(int*)a);
 	}
 
-	internal static unsafe bool PgIteratorEqual(PgSequence.const_iterator* a, PgSequence.const_iterator* _Right)
+	internal static unsafe bool IntKeyMapIteratorEqual(IntKeyMap.const_iterator* a, IntKeyMap.const_iterator* _Right)
 	{
 		return *(int*)a == *(int*)_Right;
 	}
 
-	internal static unsafe IntTree._Node* PgIteratorNode(PgSequence.const_iterator* a)
+	internal static unsafe IntTree._Node* IntKeyMapIteratorNode(IntKeyMap.const_iterator* a)
 	{
 		return (IntTree._Node*)(*(int*)a);
 	}
@@ -397,19 +397,19 @@ internal partial class Module1
 		return *(int*)a == *(int*)_Right;
 	}
 
-	internal static unsafe bool PdIteratorEqual(PdSequence.const_iterator* a, PdSequence.const_iterator* _Right)
+	internal static unsafe bool StringMapIteratorEqual(StringMap.const_iterator* a, StringMap.const_iterator* _Right)
 	{
 		return *(int*)a == *(int*)_Right;
 	}
 
-	internal static unsafe bool PeIteratorEqual(PeSequence.const_iterator* a, PeSequence.const_iterator* _Right)
+	internal static unsafe bool PduBuilderMapIteratorEqual(PduBuilderMap.const_iterator* a, PduBuilderMap.const_iterator* _Right)
 	{
 		return *(int*)a == *(int*)_Right;
 	}
 
-	internal static unsafe NlTree._Node* PeIteratorNode(PeSequence.const_iterator* a)
+	internal static unsafe PduBuilderTree._Node* PduBuilderMapIteratorNode(PduBuilderMap.const_iterator* a)
 	{
-		return (NlTree._Node*)(*(int*)a);
+		return (PduBuilderTree._Node*)(*(int*)a);
 	}
 
 	internal static unsafe bool PfIteratorEqual(PfSequence.const_iterator* a, PfSequence.const_iterator* _Right)
@@ -961,29 +961,29 @@ internal partial class Module1
 		Module1.delete(_Ptr);
 	}
 
-	internal static unsafe sbyte* NlNodeIsNil(NlTree._Node* _Pnode)
+	internal static unsafe sbyte* PduBuilderNodeIsNil(PduBuilderTree._Node* _Pnode)
 	{
 		return (sbyte*)((IntPtr)_Pnode + 29);
 	}
 
-	internal static unsafe NlTree._Node** NlNodeLeft(NlTree._Node* _Pnode)
+	internal static unsafe PduBuilderTree._Node** PduBuilderNodeLeft(PduBuilderTree._Node* _Pnode)
 	{
-		return (NlTree._Node**)_Pnode;
+		return (PduBuilderTree._Node**)_Pnode;
 	}
 
-	internal static unsafe NlTree._Node** NlNodeParent(NlTree._Node* _Pnode)
+	internal static unsafe PduBuilderTree._Node** PduBuilderNodeParent(PduBuilderTree._Node* _Pnode)
 	{
-		return (NlTree._Node**)((IntPtr)_Pnode + 4);
+		return (PduBuilderTree._Node**)((IntPtr)_Pnode + 4);
 	}
 
-	internal static unsafe NlTree._Node** NlNodeRight(NlTree._Node* _Pnode)
+	internal static unsafe PduBuilderTree._Node** PduBuilderNodeRight(PduBuilderTree._Node* _Pnode)
 	{
-		return (NlTree._Node**)((IntPtr)_Pnode + 8);
+		return (PduBuilderTree._Node**)((IntPtr)_Pnode + 8);
 	}
 
-	internal static unsafe NlTree._Node** PeSequenceRightmost(PeSequence* a)
+	internal static unsafe PduBuilderTree._Node** PduBuilderMapRightmost(PduBuilderMap* a)
 	{
-		return (NlTree._Node**)(*(int*)((IntPtr)a + 4) + 8);
+		return (PduBuilderTree._Node**)(*(int*)((IntPtr)a + 4) + 8);
 	}
 
 	internal static unsafe PduBuilder** RootAsPduBuilder(HandleTreeRoot* _Val)
@@ -991,7 +991,7 @@ internal partial class Module1
 		return (PduBuilder**)_Val;
 	}
 
-	internal static unsafe void DeallocateNlNode(NlAllocator* a, NlTree._Node* _Ptr, uint __unnamed001)
+	internal static unsafe void DeallocatePduBuilderNode(PduBuilderAllocator* a, PduBuilderTree._Node* _Ptr, uint __unnamed001)
 	{
 		Module1.delete(_Ptr);
 	}

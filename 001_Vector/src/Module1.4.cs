@@ -19,27 +19,27 @@ internal partial class Module1
 		Module1.delete((void*)_Ptr);
 	}
 
-	internal unsafe static sbyte* GetRbNodeIsNil(std.IntTree._Node* _Pnode)
+	internal unsafe static sbyte* GetIntNodeIsNil(std.IntTree._Node* _Pnode)
 	{
 		return (sbyte*)((byte*)_Pnode + 21);
 	}
 
-	internal unsafe static std.IntTree._Node** GetRbNodeParent(std.IntTree._Node* _Pnode)
+	internal unsafe static std.IntTree._Node** GetIntNodeLeft(std.IntTree._Node* _Pnode)
 	{
 		return (std.IntTree._Node**)_Pnode;
 	}
 
-	internal unsafe static std.IntTree._Node** GetRbNodeLeftChild(std.IntTree._Node* _Pnode)
+	internal unsafe static std.IntTree._Node** GetIntNodeParent(std.IntTree._Node* _Pnode)
 	{
 		return (std.IntTree._Node**)((byte*)_Pnode + 4);
 	}
 
-	internal unsafe static std.IntTree._Node** GetRbNodeRightChild(std.IntTree._Node* _Pnode)
+	internal unsafe static std.IntTree._Node** GetIntNodeRight(std.IntTree._Node* _Pnode)
 	{
 		return (std.IntTree._Node**)((byte*)_Pnode + 8);
 	}
 
-	internal unsafe static std.IntTree._Node** GetPgHeadPlus8(std.PgSequence* sequence)
+	internal unsafe static std.IntTree._Node** GetIntKeyMapRightmost(std.IntKeyMap* sequence)
 	{
 		return (std.IntTree._Node**)((byte*)*(int*)((byte*)sequence + 4) + 8);
 	}
@@ -49,22 +49,22 @@ internal partial class Module1
 		return (int*)_Val;
 	}
 
-	internal unsafe static void ReleaseRbNode(std.RbAllocator* allocator, std.IntTree._Node* _Ptr, uint count)
+	internal unsafe static void ReleaseIntNode(std.IntAllocator* allocator, std.IntTree._Node* _Ptr, uint count)
 	{
 		Module1.delete((void*)_Ptr);
 	}
 
-	internal unsafe static std.RcTree._Node** GetRcNodeParent(std.RcTree._Node* _Pnode)
+	internal unsafe static std.RcTree._Node** GetRcNodeLeft(std.RcTree._Node* _Pnode)
 	{
 		return (std.RcTree._Node**)_Pnode;
 	}
 
-	internal unsafe static std.RcTree._Node** GetRcNodeLeftChild(std.RcTree._Node* _Pnode)
+	internal unsafe static std.RcTree._Node** GetRcNodeParent(std.RcTree._Node* _Pnode)
 	{
 		return (std.RcTree._Node**)((byte*)_Pnode + 4);
 	}
 
-	internal unsafe static std.RcTree._Node** GetRcNodeRightChild(std.RcTree._Node* _Pnode)
+	internal unsafe static std.RcTree._Node** GetRcNodeRight(std.RcTree._Node* _Pnode)
 	{
 		return (std.RcTree._Node**)((byte*)_Pnode + 8);
 	}
@@ -74,51 +74,51 @@ internal partial class Module1
 		Module1.delete((void*)_Ptr);
 	}
 
-	internal unsafe static std.EventQueue.iterator* AdvanceOyIterator(std.EventQueue.iterator* position)
+	internal unsafe static std.EventQueue.iterator* AdvanceEventQueueIterator(std.EventQueue.iterator* position)
 	{
-		Module1.IncrementOyConstIterator((std.EventQueue.const_iterator*)position);
+		Module1.IncrementEventQueueConstIterator((std.EventQueue.const_iterator*)position);
 		return position;
 	}
 
-	internal unsafe static std.EventQueue.iterator* RetreatOyIterator(std.EventQueue.iterator* position)
+	internal unsafe static std.EventQueue.iterator* RetreatEventQueueIterator(std.EventQueue.iterator* position)
 	{
-		Module1.DecrementOyConstIterator((std.EventQueue.const_iterator*)position);
+		Module1.DecrementEventQueueConstIterator((std.EventQueue.const_iterator*)position);
 		return position;
 	}
 
-	internal unsafe static std.PgSequence.iterator* AdvancePgIterator(std.PgSequence.iterator* position)
+	internal unsafe static std.IntKeyMap.iterator* AdvanceIntKeyMapIterator(std.IntKeyMap.iterator* position)
 	{
-		Module1.IncrementPgConstIterator((std.PgSequence.const_iterator*)position);
+		Module1.IncrementIntKeyMapConstIterator((std.IntKeyMap.const_iterator*)position);
 		return position;
 	}
 
-	internal unsafe static std.PgSequence.iterator* RetreatPgIterator(std.PgSequence.iterator* position)
+	internal unsafe static std.IntKeyMap.iterator* RetreatIntKeyMapIterator(std.IntKeyMap.iterator* position)
 	{
-		Module1.DecrementPgConstIterator((std.PgSequence.const_iterator*)position);
+		Module1.DecrementIntKeyMapConstIterator((std.IntKeyMap.const_iterator*)position);
 		return position;
 	}
 
-	internal unsafe static std.SignalTree.iterator* AdvanceOmIterator(std.SignalTree.iterator* position)
+	internal unsafe static std.SignalTree.iterator* AdvanceSignalTreeIterator(std.SignalTree.iterator* position)
 	{
-		Module1.IncrementOmConstIterator((std.SignalTree.const_iterator*)position);
+		Module1.IncrementSignalTreeConstIterator((std.SignalTree.const_iterator*)position);
 		return position;
 	}
 
-	internal unsafe static std.PdSequence.iterator* AdvancePdIterator(std.PdSequence.iterator* position)
+	internal unsafe static std.StringMap.iterator* AdvanceStringMapIterator(std.StringMap.iterator* position)
 	{
-		Module1.IncrementPdConstIterator((std.PdSequence.const_iterator*)position);
+		Module1.IncrementStringMapConstIterator((std.StringMap.const_iterator*)position);
 		return position;
 	}
 
-	internal unsafe static std.PeSequence.iterator* AdvancePeIterator(std.PeSequence.iterator* position)
+	internal unsafe static std.PduBuilderMap.iterator* AdvancePduBuilderMapIterator(std.PduBuilderMap.iterator* position)
 	{
-		Module1.IncrementPeConstIterator((std.PeSequence.const_iterator*)position);
+		Module1.IncrementPduBuilderMapConstIterator((std.PduBuilderMap.const_iterator*)position);
 		return position;
 	}
 
-	internal unsafe static std.PeSequence.iterator* RetreatPeIterator(std.PeSequence.iterator* position)
+	internal unsafe static std.PduBuilderMap.iterator* RetreatPduBuilderMapIterator(std.PduBuilderMap.iterator* position)
 	{
-		Module1.DecrementPeConstIterator((std.PeSequence.const_iterator*)position);
+		Module1.DecrementPduBuilderMapConstIterator((std.PduBuilderMap.const_iterator*)position);
 		return position;
 	}
 
@@ -138,12 +138,12 @@ internal partial class Module1
 		return (std.RdTree._Node**)((byte*)*(int*)((byte*)sequence + 4) + 4);
 	}
 
-	internal unsafe static sbyte* GetQqNodeIsNil(std.SignalIndexTree._Node* _Pnode)
+	internal unsafe static sbyte* GetSignalIndexNodeColorFlag(std.SignalIndexTree._Node* _Pnode)
 	{
 		return (sbyte*)((byte*)_Pnode + 20);
 	}
 
-	internal unsafe static std.SignalIndexTree._Node** GetOmSentinel(std.SignalTree* tree)
+	internal unsafe static std.SignalIndexTree._Node** GetSignalTreeSentinel(std.SignalTree* tree)
 	{
 		return (std.SignalIndexTree._Node**)((byte*)*(int*)((byte*)tree + 4) + 4);
 	}
@@ -153,7 +153,7 @@ internal partial class Module1
 		return (sbyte*)((byte*)_Pnode + 21);
 	}
 
-	internal unsafe static std.RlTree._Node** GetPiSentinel(std.FlatMapStore* store)
+	internal unsafe static std.RlTree._Node** GetFlatMapStoreSentinel(std.FlatMapStore* store)
 	{
 		return (std.RlTree._Node**)((byte*)*(int*)((byte*)store + 4) + 4);
 	}
@@ -168,22 +168,22 @@ internal partial class Module1
 		return (std.RoTree._Node**)((byte*)*(int*)((byte*)sequence + 4) + 4);
 	}
 
-	internal unsafe static sbyte* GetQvNodeFlag(std.FrameTree._Node* _Pnode)
+	internal unsafe static sbyte* GetFrameNodeColorFlag(std.FrameTree._Node* _Pnode)
 	{
 		return (sbyte*)((byte*)_Pnode + 20);
 	}
 
-	internal unsafe static std.FrameTree._Node** GetOySentinel(std.EventQueue* queue)
+	internal unsafe static std.FrameTree._Node** GetEventQueueSentinel(std.EventQueue* queue)
 	{
 		return (std.FrameTree._Node**)((byte*)*(int*)((byte*)queue + 4) + 4);
 	}
 
-	internal unsafe static sbyte* GetQxNodeFlag(std.StringTree._Node* _Pnode)
+	internal unsafe static sbyte* GetStringNodeColorFlag(std.StringTree._Node* _Pnode)
 	{
 		return (sbyte*)((byte*)_Pnode + 20);
 	}
 
-	internal unsafe static std.StringTree._Node** GetPdSentinel(std.PdSequence* sequence)
+	internal unsafe static std.StringTree._Node** GetStringMapSentinel(std.StringMap* sequence)
 	{
 		return (std.StringTree._Node**)((byte*)*(int*)((byte*)sequence + 4) + 4);
 	}
@@ -203,14 +203,14 @@ internal partial class Module1
 		return (std.RvTree._Node**)((byte*)*(int*)((byte*)sequence + 4) + 4);
 	}
 
-	internal unsafe static sbyte* GetQyNodeFlag(std.NlTree._Node* _Pnode)
+	internal unsafe static sbyte* GetPduBuilderNodeColorFlag(std.PduBuilderTree._Node* _Pnode)
 	{
 		return (sbyte*)((byte*)_Pnode + 28);
 	}
 
-	internal unsafe static std.NlTree._Node** GetPeSentinel(std.PeSequence* sequence)
+	internal unsafe static std.PduBuilderTree._Node** GetPduBuilderMapSentinel(std.PduBuilderMap* sequence)
 	{
-		return (std.NlTree._Node**)((byte*)*(int*)((byte*)sequence + 4) + 4);
+		return (std.PduBuilderTree._Node**)((byte*)*(int*)((byte*)sequence + 4) + 4);
 	}
 
 	internal unsafe static sbyte* GetQzNodeFlag(std.QzTree._Node* _Pnode)
@@ -223,12 +223,12 @@ internal partial class Module1
 		return (std.QzTree._Node**)((byte*)*(int*)((byte*)sequence + 4) + 4);
 	}
 
-	internal unsafe static sbyte* GetRbNodeFlag(std.IntTree._Node* _Pnode)
+	internal unsafe static sbyte* GetIntNodeColorFlag(std.IntTree._Node* _Pnode)
 	{
 		return (sbyte*)((byte*)_Pnode + 20);
 	}
 
-	internal unsafe static std.IntTree._Node** GetPgSentinel(std.PgSequence* sequence)
+	internal unsafe static std.IntTree._Node** GetIntKeyMapSentinel(std.IntKeyMap* sequence)
 	{
 		return (std.IntTree._Node**)((byte*)*(int*)((byte*)sequence + 4) + 4);
 	}
@@ -239,7 +239,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool PdConstIteratorNotEquals(std.PdSequence.const_iterator* left, std.PdSequence.const_iterator* _Right)
+	internal unsafe static bool StringMapConstIteratorNotEquals(std.StringMap.const_iterator* left, std.StringMap.const_iterator* _Right)
 	{
 		byte b;
 		if (*(int*)left != *(int*)_Right)
@@ -284,7 +284,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool PiConstIteratorEquals(std.FlatMapStore.const_iterator* left, std.FlatMapStore.const_iterator* _Right)
+	internal unsafe static bool FlatMapStoreConstIteratorEquals(std.FlatMapStore.const_iterator* left, std.FlatMapStore.const_iterator* _Right)
 	{
 		byte b;
 		if (*(int*)left == *(int*)_Right)
@@ -299,7 +299,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool PiConstIteratorNotEquals(std.FlatMapStore.const_iterator* left, std.FlatMapStore.const_iterator* _Right)
+	internal unsafe static bool FlatMapStoreConstIteratorNotEquals(std.FlatMapStore.const_iterator* left, std.FlatMapStore.const_iterator* _Right)
 	{
 		byte b;
 		if (*(int*)left != *(int*)_Right)
@@ -358,14 +358,14 @@ internal partial class Module1
 		return (sbyte*)((byte*)_Pnode + 20);
 	}
 
-	internal unsafe static void DestroyQvSubtree(std.EventQueue* queue, std.FrameTree._Node* _Rootnode)
+	internal unsafe static void DestroyFrameSubtree(std.EventQueue* queue, std.FrameTree._Node* _Rootnode)
 	{
 		std.FrameTree._Node* node = _Rootnode;
 		if (*((sbyte*)_Rootnode + 21) == 0)
 		{
 			do
 			{
-				Module1.DestroyQvSubtree(queue, (std.FrameTree._Node*)*(int*)((byte*)node + 8));
+				Module1.DestroyFrameSubtree(queue, (std.FrameTree._Node*)*(int*)((byte*)node + 8));
 				node = (std.FrameTree._Node*)*(int*)node;
 				Module1.delete((void*)_Rootnode);
 				_Rootnode = node;
@@ -395,20 +395,20 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void ClearQyNodeRef(std.NlAllocator* allocator, std.NlTree._Node* _Ptr)
+	internal unsafe static void DestroyPduBuilderNodeValue(std.PduBuilderAllocator* allocator, std.PduBuilderTree._Node* _Ptr)
 	{
 		std.HandleTreeRoot* root = (std.HandleTreeRoot*)((byte*)_Ptr + 12);
 		Module1.DestroyHandleTree((std.HandleTree*)((byte*)root + 4));
 	}
 
-	internal unsafe static void DestroyRbSubtree(std.PgSequence* sequence, std.IntTree._Node* _Rootnode)
+	internal unsafe static void DestroyIntSubtree(std.IntKeyMap* sequence, std.IntTree._Node* _Rootnode)
 	{
 		std.IntTree._Node* node = _Rootnode;
 		if (*((sbyte*)_Rootnode + 21) == 0)
 		{
 			do
 			{
-				Module1.DestroyRbSubtree(sequence, (std.IntTree._Node*)*(int*)((byte*)node + 8));
+				Module1.DestroyIntSubtree(sequence, (std.IntTree._Node*)*(int*)((byte*)node + 8));
 				node = (std.IntTree._Node*)*(int*)node;
 				Module1.delete((void*)_Rootnode);
 				_Rootnode = node;
@@ -444,9 +444,9 @@ internal partial class Module1
 		return position;
 	}
 
-	internal unsafe static std.FlatMapStore.iterator* AdvancePiIterator(std.FlatMapStore.iterator* position)
+	internal unsafe static std.FlatMapStore.iterator* AdvanceFlatMapStoreIterator(std.FlatMapStore.iterator* position)
 	{
-		Module1.IncrementPiConstIterator((std.FlatMapStore.const_iterator*)position);
+		Module1.IncrementFlatMapStoreConstIterator((std.FlatMapStore.const_iterator*)position);
 		return position;
 	}
 
@@ -632,14 +632,14 @@ internal partial class Module1
 		Module1.AddToNodeList(pNodeBuilder, *((int*)pNodeBuilder + 9) + 60, (uint)(*((int*)pFrameOrPDUBuilder + 8)));
 	}
 
-	internal unsafe static void InsertRangeOj(std.HandleTree* tree, std.HandleTree.InsertPosition _Where, std.HandleTree.SourceIterator _First, std.HandleTree.SourceIterator _Last)
+	internal unsafe static void InsertHandleTreeRange(std.HandleTree* tree, std.HandleTree.InsertPosition _Where, std.HandleTree.SourceIterator _First, std.HandleTree.SourceIterator _Last)
 	{
 		std.forward_iterator_tag forward_iterator_tag = default(std.forward_iterator_tag);
 		Module1.InsertRangeWithTag(tree, _Where, _First, _Last, forward_iterator_tag);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool OkIteratorEquals(std.HandleTree.SourceIterator* left, std.HandleTree.SourceIterator* _Right)
+	internal unsafe static bool HandleTreeIteratorEquals(std.HandleTree.SourceIterator* left, std.HandleTree.SourceIterator* _Right)
 	{
 		byte b;
 		if (*(int*)left == *(int*)_Right)

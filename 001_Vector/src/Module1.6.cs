@@ -375,66 +375,66 @@ internal partial class Module1 {
       *(int*)((nint)pair + 4) = _Val2;
       return pair;
     }
-    internal static unsafe FileIdentContainer.iterator* GetBeginIteratorD(FileIdentContainer* container, FileIdentContainer.iterator* iterator) {
+    internal static unsafe FileIdentContainer.iterator* GetFileIdentTreeBeginIterator(FileIdentContainer* container, FileIdentContainer.iterator* iterator) {
       *(int*)iterator = *(int*)((nint)container + 4);
       return iterator;
     }
-    internal static unsafe NodeIdentContainer.iterator* GetBeginIteratorG(NodeIdentContainer* container, NodeIdentContainer.iterator* iterator) {
+    internal static unsafe NodeIdentContainer.iterator* GetNodeIdentTreeBeginIterator(NodeIdentContainer* container, NodeIdentContainer.iterator* iterator) {
       *(int*)iterator = *(int*)((nint)container + 4);
       return iterator;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool AreConstIteratorsEqualD(FileIdentContainer.const_iterator* iterator, FileIdentContainer.const_iterator* _Right) {
+    internal static unsafe bool AreFileIdentTreeConstIteratorsEqual(FileIdentContainer.const_iterator* iterator, FileIdentContainer.const_iterator* _Right) {
       return *(int*)iterator == *(int*)_Right;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool AreConstIteratorsEqualG(NodeIdentContainer.const_iterator* iterator, NodeIdentContainer.const_iterator* _Right) {
+    internal static unsafe bool AreNodeIdentTreeConstIteratorsEqual(NodeIdentContainer.const_iterator* iterator, NodeIdentContainer.const_iterator* _Right) {
       return *(int*)iterator == *(int*)_Right;
     }
-    internal static unsafe std.FileIdentTree._Node** GetLeftLinkJ(std.FileIdentTree._Node* _Pnode) {
+    internal static unsafe std.FileIdentTree._Node** GetFileIdentTreeLeftLink(std.FileIdentTree._Node* _Pnode) {
       return unchecked((std.FileIdentTree._Node**)_Pnode);
     }
-    internal static unsafe std.FileIdentTree._Node** GetParentLinkJ(std.FileIdentTree._Node* _Pnode) {
+    internal static unsafe std.FileIdentTree._Node** GetFileIdentTreeParentLink(std.FileIdentTree._Node* _Pnode) {
       return unchecked((std.FileIdentTree._Node**)((nint)_Pnode + 4));
     }
-    internal static unsafe std.FileIdentTree._Node** GetRightLinkJ(std.FileIdentTree._Node* _Pnode) {
+    internal static unsafe std.FileIdentTree._Node** GetFileIdentTreeRightLink(std.FileIdentTree._Node* _Pnode) {
       return unchecked((std.FileIdentTree._Node**)((nint)_Pnode + 8));
     }
-    internal static unsafe void DeallocateTreeNodeJ(FileIdentNodeAllocator* allocator, std.FileIdentTree._Node* _Ptr, uint count) {
+    internal static unsafe void DeallocateFileIdentTreeNode(FileIdentNodeAllocator* allocator, std.FileIdentTree._Node* _Ptr, uint count) {
       delete((void*)_Ptr);
     }
-    internal static unsafe std.NodeIdentTree._Node** GetLeftLinkK(std.NodeIdentTree._Node* _Pnode) {
+    internal static unsafe std.NodeIdentTree._Node** GetNodeIdentTreeLeftLink(std.NodeIdentTree._Node* _Pnode) {
       return unchecked((std.NodeIdentTree._Node**)_Pnode);
     }
-    internal static unsafe std.NodeIdentTree._Node** GetParentLinkK(std.NodeIdentTree._Node* _Pnode) {
+    internal static unsafe std.NodeIdentTree._Node** GetNodeIdentTreeParentLink(std.NodeIdentTree._Node* _Pnode) {
       return unchecked((std.NodeIdentTree._Node**)((nint)_Pnode + 4));
     }
-    internal static unsafe std.NodeIdentTree._Node** GetRightLinkK(std.NodeIdentTree._Node* _Pnode) {
+    internal static unsafe std.NodeIdentTree._Node** GetNodeIdentTreeRightLink(std.NodeIdentTree._Node* _Pnode) {
       return unchecked((std.NodeIdentTree._Node**)((nint)_Pnode + 8));
     }
-    internal static unsafe void DeallocateTreeNodeK(NodeIdentNodeAllocator* allocator, std.NodeIdentTree._Node* _Ptr, uint count) {
+    internal static unsafe void DeallocateNodeIdentTreeNode(NodeIdentNodeAllocator* allocator, std.NodeIdentTree._Node* _Ptr, uint count) {
       delete((void*)_Ptr);
     }
-    internal static unsafe sbyte* GetNilFlagJ(std.FileIdentTree._Node* _Pnode) {
+    internal static unsafe sbyte* GetFileIdentTreeNilFlag(std.FileIdentTree._Node* _Pnode) {
       return unchecked((sbyte*)((nint)_Pnode + 45));
     }
-    internal static unsafe std.FileIdentTree._Node** GetRootLinkD(FileIdentContainer* container) {
+    internal static unsafe std.FileIdentTree._Node** GetFileIdentTreeRootLink(FileIdentContainer* container) {
       return (std.FileIdentTree._Node**)(*(int*)((nint)container + 4) + 4);
     }
-    internal static unsafe sbyte* GetNilFlagK(std.NodeIdentTree._Node* _Pnode) {
+    internal static unsafe sbyte* GetNodeIdentTreeNilFlag(std.NodeIdentTree._Node* _Pnode) {
       return unchecked((sbyte*)((nint)_Pnode + 49));
     }
-    internal static unsafe std.NodeIdentTree._Node** GetRootLinkG(NodeIdentContainer* container) {
+    internal static unsafe std.NodeIdentTree._Node** GetNodeIdentTreeRootLink(NodeIdentContainer* container) {
       return (std.NodeIdentTree._Node**)(*(int*)((nint)container + 4) + 4);
     }
-    internal static unsafe sbyte* GetColorFlagJ(std.FileIdentTree._Node* _Pnode) {
+    internal static unsafe sbyte* GetFileIdentTreeColorFlag(std.FileIdentTree._Node* _Pnode) {
       return unchecked((sbyte*)((nint)_Pnode + 44));
     }
-    internal static unsafe void EraseTreeNodesD(FileIdentContainer* container, std.FileIdentTree._Node* _Rootnode) {
+    internal static unsafe void EraseFileIdentTreeNodes(FileIdentContainer* container, std.FileIdentTree._Node* _Rootnode) {
       std.FileIdentTree._Node* node = _Rootnode;
       if ((*(sbyte*)((nint)_Rootnode + 45)) == 0) {
         do {
-          EraseTreeNodesD(container, (std.FileIdentTree._Node*)*(int*)((nint)node + 8));
+          EraseFileIdentTreeNodes(container, (std.FileIdentTree._Node*)*(int*)((nint)node + 8));
           node = (std.FileIdentTree._Node*)*(int*)node;
           FileIdentEntry* value = (FileIdentEntry*)((nint)_Rootnode + 12);
           DestroyFileIdentStructure((DataManagement.FileIdentStructure_t*)value);
@@ -443,22 +443,22 @@ internal partial class Module1 {
         } while ((*(sbyte*)((nint)node + 45)) == 0);
       }
     }
-    internal static unsafe void DestroyTreeNodeValueJ(FileIdentNodeAllocator* allocator, std.FileIdentTree._Node* _Ptr) {
+    internal static unsafe void DestroyFileIdentTreeNodeValue(FileIdentNodeAllocator* allocator, std.FileIdentTree._Node* _Ptr) {
       FileIdentEntry* value = (FileIdentEntry*)((nint)_Ptr + 12);
       DestroyFileIdentStructure((DataManagement.FileIdentStructure_t*)value);
     }
-    internal static unsafe FileIdentContainer.iterator* IncrementIteratorD(FileIdentContainer.iterator* iterator) {
-      IncrementConstIteratorD((FileIdentContainer.const_iterator*)iterator);
+    internal static unsafe FileIdentContainer.iterator* IncrementFileIdentTreeIterator(FileIdentContainer.iterator* iterator) {
+      IncrementFileIdentTreeConstIterator((FileIdentContainer.const_iterator*)iterator);
       return iterator;
     }
-    internal static unsafe sbyte* GetColorFlagK(std.NodeIdentTree._Node* _Pnode) {
+    internal static unsafe sbyte* GetNodeIdentTreeColorFlag(std.NodeIdentTree._Node* _Pnode) {
       return unchecked((sbyte*)((nint)_Pnode + 48));
     }
-    internal static unsafe void EraseTreeNodesG(NodeIdentContainer* container, std.NodeIdentTree._Node* _Rootnode) {
+    internal static unsafe void EraseNodeIdentTreeNodes(NodeIdentContainer* container, std.NodeIdentTree._Node* _Rootnode) {
       std.NodeIdentTree._Node* node = _Rootnode;
       if ((*(sbyte*)((nint)_Rootnode + 49)) == 0) {
         do {
-          EraseTreeNodesG(container, (std.NodeIdentTree._Node*)*(int*)((nint)node + 8));
+          EraseNodeIdentTreeNodes(container, (std.NodeIdentTree._Node*)*(int*)((nint)node + 8));
           node = (std.NodeIdentTree._Node*)*(int*)node;
           NodeIdentHolder* value = (NodeIdentHolder*)((nint)_Rootnode + 12);
           DestroyFileIdentStructure((DataManagement.FileIdentStructure_t*)value);
@@ -467,12 +467,12 @@ internal partial class Module1 {
         } while ((*(sbyte*)((nint)node + 49)) == 0);
       }
     }
-    internal static unsafe void DestroyTreeNodeValueK(NodeIdentNodeAllocator* allocator, std.NodeIdentTree._Node* _Ptr) {
+    internal static unsafe void DestroyNodeIdentTreeNodeValue(NodeIdentNodeAllocator* allocator, std.NodeIdentTree._Node* _Ptr) {
       NodeIdentHolder* value = (NodeIdentHolder*)((nint)_Ptr + 12);
       DestroyFileIdentStructure((DataManagement.FileIdentStructure_t*)value);
     }
-    internal static unsafe NodeIdentContainer.iterator* IncrementIteratorG(NodeIdentContainer.iterator* iterator) {
-      IncrementConstIteratorG((NodeIdentContainer.const_iterator*)iterator);
+    internal static unsafe NodeIdentContainer.iterator* IncrementNodeIdentTreeIterator(NodeIdentContainer.iterator* iterator) {
+      IncrementNodeIdentTreeConstIterator((NodeIdentContainer.const_iterator*)iterator);
       return iterator;
     }
     internal static SignalMask CreateSignalMask(uint bitcount, [MarshalAs(UnmanagedType.U1)] bool isMotorola, uint startbit, double min, double max, NET.SignalProcessing.can_db_sigval_t val_type, [MarshalAs(UnmanagedType.U1)] bool issigned) {
@@ -613,16 +613,16 @@ internal partial class Module1 {
         return NET.SignalProcessing.InternalSigvalueResult.SIGVALUE_OK;
       return NET.SignalProcessing.InternalSigvalueResult.SIGVALUE_OUTOF_MINMAX;
     }
-    internal static unsafe DataManagement.FileIdentStructure_t* GetNodeValuePointerJ(std.FileIdentTree._Node* _Pnode) {
+    internal static unsafe DataManagement.FileIdentStructure_t* GetFileIdentTreeNodeValuePointer(std.FileIdentTree._Node* _Pnode) {
       return unchecked((DataManagement.FileIdentStructure_t*)((nint)_Pnode + 12));
     }
     internal static unsafe DataManagement.FileIdentStructure_t* GetValuePointerFromStorage(FileIdentEntry* _Val) {
       return unchecked((DataManagement.FileIdentStructure_t*)_Val);
     }
-    internal static unsafe DataManagement.FileIdentStructure_t* GetNodeValuePointerK(std.NodeIdentTree._Node* _Pnode) {
+    internal static unsafe DataManagement.FileIdentStructure_t* GetNodeIdentTreeNodeValuePointer(std.NodeIdentTree._Node* _Pnode) {
       return unchecked((DataManagement.FileIdentStructure_t*)((nint)_Pnode + 12));
     }
-    internal static unsafe DataManagement.FileIdentStructure_t* GetValuePointerFromStorageK(NodeIdentHolder* _Val) {
+    internal static unsafe DataManagement.FileIdentStructure_t* GetValuePointerFromNodeIdentHolder(NodeIdentHolder* _Val) {
       return unchecked((DataManagement.FileIdentStructure_t*)_Val);
     }
     [return: MarshalAs(UnmanagedType.U1)]

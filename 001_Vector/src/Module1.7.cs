@@ -353,7 +353,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>vector&lt;ICOMdbLibObject*&gt;::resize.</summary>
-    internal static void ResizeObjectVector(afm* _This, uint _Newsize, int _Val)
+    internal static void ResizeObjectVector(ObjectPointerVector* _This, uint _Newsize, int _Val)
     {
         ResizeVector((int*)_This, _Newsize, 4u, _Val);
     }
@@ -384,8 +384,8 @@ internal unsafe partial class Module1
         *(int*)((byte*)_Ptr + 4) = storage;
         *(int*)((byte*)_Ptr + 8) = storage;
         *(int*)((byte*)_Ptr + 12) = storage + (int)count;
-        lv begin = default(lv);
-        lv end = default(lv);
+        ByteConstIterator begin = default(ByteConstIterator);
+        ByteConstIterator end = default(ByteConstIterator);
         begin._Ptr = first;
         end._Ptr = first + (int)count;
         *(int*)((byte*)_Ptr + 8) = (int)CopyBytesToBuffer(_Ptr, begin, end, (byte*)storage);
@@ -420,7 +420,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>_Uninitialized_copy of a vector&lt;unsigned char&gt; const_iterator range into bytes.</summary>
-    internal static byte* CopyByteRangeUninitialized(lv _First, lv _Last, byte* _Dest, ByteAllocator* _Al)
+    internal static byte* CopyByteRangeUninitialized(ByteConstIterator _First, ByteConstIterator _Last, byte* _Dest, ByteAllocator* _Al)
     {
         for (; _First._Ptr != _Last._Ptr; _First._Ptr++)
         {
@@ -707,25 +707,25 @@ internal unsafe partial class Module1
         tree[2] = 0;
     }
 
-    internal static void IncrementOyConstIterator(EventQueue.const_iterator* position) => StepTreeIteratorForward((int*)position, 21);
-    internal static void DecrementOyConstIterator(EventQueue.const_iterator* position) => StepTreeIteratorBackward((int*)position, 21);
-    internal static void IncrementPgConstIterator(PgSequence.const_iterator* position) => StepTreeIteratorForward((int*)position, 21);
-    internal static void DecrementPgConstIterator(PgSequence.const_iterator* position) => StepTreeIteratorBackward((int*)position, 21);
-    internal static void IncrementOmConstIterator(SignalTree.const_iterator* position) => StepTreeIteratorForward((int*)position, 21);
-    internal static void IncrementPdConstIterator(PdSequence.const_iterator* position) => StepTreeIteratorForward((int*)position, 21);
-    internal static void IncrementPeConstIterator(PeSequence.const_iterator* position) => StepTreeIteratorForward((int*)position, 29);
-    internal static void DecrementPeConstIterator(PeSequence.const_iterator* position) => StepTreeIteratorBackward((int*)position, 29);
+    internal static void IncrementEventQueueConstIterator(EventQueue.const_iterator* position) => StepTreeIteratorForward((int*)position, 21);
+    internal static void DecrementEventQueueConstIterator(EventQueue.const_iterator* position) => StepTreeIteratorBackward((int*)position, 21);
+    internal static void IncrementIntKeyMapConstIterator(IntKeyMap.const_iterator* position) => StepTreeIteratorForward((int*)position, 21);
+    internal static void DecrementIntKeyMapConstIterator(IntKeyMap.const_iterator* position) => StepTreeIteratorBackward((int*)position, 21);
+    internal static void IncrementSignalTreeConstIterator(SignalTree.const_iterator* position) => StepTreeIteratorForward((int*)position, 21);
+    internal static void IncrementStringMapConstIterator(StringMap.const_iterator* position) => StepTreeIteratorForward((int*)position, 21);
+    internal static void IncrementPduBuilderMapConstIterator(PduBuilderMap.const_iterator* position) => StepTreeIteratorForward((int*)position, 29);
+    internal static void DecrementPduBuilderMapConstIterator(PduBuilderMap.const_iterator* position) => StepTreeIteratorBackward((int*)position, 29);
     internal static void IncrementPfConstIterator(PfSequence.const_iterator* position) => StepTreeIteratorForward((int*)position, 21);
     internal static void IncrementPhConstIterator(PhSequence.const_iterator* position) => StepTreeIteratorForward((int*)position, 21);
-    internal static void IncrementPiConstIterator(FlatMapStore.const_iterator* position) => StepTreeIteratorForward((int*)position, 21);
+    internal static void IncrementFlatMapStoreConstIterator(FlatMapStore.const_iterator* position) => StepTreeIteratorForward((int*)position, 21);
     internal static void IncrementPjConstIterator(PjSequence.const_iterator* position) => StepTreeIteratorForward((int*)position, 21);
     internal static void IncrementPkConstIterator(PkSequence.const_iterator* position) => StepTreeIteratorForward((int*)position, 21);
     internal static void IncrementTreeMapConstIterator(PkSequence.const_iterator* iterator) => StepTreeIteratorForward((int*)iterator, 21);
     internal static void IncrementTreeStoreConstIterator(TreeStore.const_iterator* iterator) => StepTreeIteratorForward((int*)iterator, 33);
     internal static void DecrementTreeStoreConstIterator(TreeStore.const_iterator* iterator) => StepTreeIteratorBackward((int*)iterator, 33);
     internal static void IncrementListStoreConstIterator(ListStore.const_iterator* iterator) => StepTreeIteratorForward((int*)iterator, 29);
-    internal static void IncrementConstIteratorD(FileIdentContainer.const_iterator* iterator) => StepTreeIteratorForward((int*)iterator, 45);
-    internal static void IncrementConstIteratorG(NodeIdentContainer.const_iterator* iterator) => StepTreeIteratorForward((int*)iterator, 49);
+    internal static void IncrementFileIdentTreeConstIterator(FileIdentContainer.const_iterator* iterator) => StepTreeIteratorForward((int*)iterator, 45);
+    internal static void IncrementNodeIdentTreeConstIterator(NodeIdentContainer.const_iterator* iterator) => StepTreeIteratorForward((int*)iterator, 49);
     internal static void IncrementTreeBaseConstIterator(TreeBase.const_iterator* _This) => StepTreeIteratorForward((int*)_This, 45);
     internal static void IncrementDequeConstIterator(DequeStorage.const_iterator* _This) => StepTreeIteratorForward((int*)_This, 45);
     internal static void DecrementDequeConstIterator(DequeStorage.const_iterator* _This) => StepTreeIteratorBackward((int*)_This, 45);

@@ -29,13 +29,13 @@ namespace std
     /// <summary>+4 a UintVector.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 20)] [NativeCppClass] internal partial struct UintVectorHolder { }
     /// <summary>vector&lt;ICOMdbLibObject*&gt;.</summary>
-    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal partial struct afm { }
-    internal partial struct afj { }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal partial struct ObjectPointerVector { }
+    internal partial struct ObjectPointerIterator { }
     internal partial struct afp { }
     internal partial struct ByteAllocator { }
     internal partial struct RecordAllocator { }
-    internal partial struct LzConstructor { }
-    internal partial struct MaConstructor { }
+    internal partial struct ByteVectorConstructor { }
+    internal partial struct RecordVectorConstructor { }
     internal partial struct NativeHandle { }
 
     /// <summary>vector&lt;unsigned char&gt;::const_iterator (by value).</summary>
@@ -44,7 +44,7 @@ namespace std
         internal int _Ptr;
     }
     /// <summary>vector&lt;unsigned char&gt;::const_iterator (by value).</summary>
-    internal partial struct lv
+    internal partial struct ByteConstIterator
     {
         internal int _Ptr;
     }
@@ -88,10 +88,10 @@ namespace std
     [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct FlatMapStore    /* RlTree [21] */ { internal partial struct const_iterator { } internal partial struct iterator { } }
     [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct HashStorage     /* hp [49] */ { internal partial struct const_iterator { } internal partial struct iterator { } }
     [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct ListStore       /* ListNodeTable [29] */ { internal partial struct const_iterator { } internal partial struct iterator { } }
-    [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct PdSequence      /* StringTree [21] */ { internal partial struct const_iterator { } internal partial struct iterator { } }
-    [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct PeSequence      /* NlTree [29] */ { internal partial struct const_iterator { } internal partial struct iterator { } }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct StringMap      /* StringTree [21] */ { internal partial struct const_iterator { } internal partial struct iterator { } }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct PduBuilderMap      /* PduBuilderTree [29] */ { internal partial struct const_iterator { } internal partial struct iterator { } }
     [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct PfSequence      /* QzTree [21] */ { internal partial struct const_iterator { } internal partial struct iterator { } }
-    [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct PgSequence      /* IntTree [21] */ { internal partial struct const_iterator { } internal partial struct iterator { } }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct IntKeyMap      /* IntTree [21] */ { internal partial struct const_iterator { } internal partial struct iterator { } }
     [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct PhSequence      /* RdTree [21] */ { internal partial struct const_iterator { } internal partial struct iterator { } }
     [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct PjSequence      /* RoTree [21] */ { internal partial struct const_iterator { } internal partial struct iterator { } }
     [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct PkSequence      /* RvTree [21] */ { internal partial struct const_iterator { } internal partial struct iterator { } }
@@ -104,7 +104,7 @@ namespace std
     internal partial struct FrameTree { internal partial struct _Node { } }
     internal partial struct IntTree { internal partial struct _Node { } }
     internal partial struct ListNodeTable { internal partial struct _Node { } }
-    internal partial struct NlTree { internal partial struct _Node { } }
+    internal partial struct PduBuilderTree { internal partial struct _Node { } }
     internal partial struct NodeIdentTree { internal partial struct _Node { } }
     internal partial struct QzTree { internal partial struct _Node { } }
     internal partial struct RaTree { internal partial struct _Node { } }
@@ -123,11 +123,11 @@ namespace std
     internal partial struct th { internal partial struct _Node { } }
     internal partial struct NativeRefCounterMap { }
     internal partial struct MpAllocator { }
-    internal partial struct NlAllocator { }
+    internal partial struct PduBuilderAllocator { }
     internal partial struct NodeAllocator { }
     internal partial struct QzAllocator { }
     internal partial struct RaAllocator { }
-    internal partial struct RbAllocator { }
+    internal partial struct IntAllocator { }
     internal partial struct RcAllocator { }
     internal partial struct TreeNodeAllocator { }
     internal partial struct ValueAllocator { }

@@ -289,7 +289,7 @@ internal partial class Module1
         gCHandle.Free();
         *(int*)self = 0;
     }
-    internal static unsafe void ClearVector(std.afm* self)
+    internal static unsafe void ClearVector(std.ObjectPointerVector* self)
     {
         uint num;
         num = (uint)(*(int*)((IntPtr)self + 4));
@@ -305,16 +305,16 @@ internal partial class Module1
         *(int*)((IntPtr)self + 8) = 0;
         *(int*)((IntPtr)self + 12) = 0;
     }
-    internal static unsafe std.afj* GetEndPointer(std.afm* self, std.afj* end)
+    internal static unsafe std.ObjectPointerIterator* GetEndPointer(std.ObjectPointerVector* self, std.ObjectPointerIterator* end)
     {
         *(int*)end = *(int*)((IntPtr)self + 8);
         return end;
     }
-    internal static unsafe void ReserveCapacity(std.afm* self, uint _Newsize)
+    internal static unsafe void ReserveCapacity(std.ObjectPointerVector* self, uint _Newsize)
     {
         ResizeObjectVector(self, _Newsize, 0);
     }
-    internal static unsafe uint GetVectorSize(std.afm* self)
+    internal static unsafe uint GetVectorSize(std.ObjectPointerVector* self)
     {
         int result;
         uint num;
@@ -323,7 +323,7 @@ internal partial class Module1
         return (uint)result;
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool IsVectorEmpty(std.afm* self)
+    internal static unsafe bool IsVectorEmpty(std.ObjectPointerVector* self)
     {
         int result;
         uint num;
@@ -331,7 +331,7 @@ internal partial class Module1
         result = ((((uint)(*(int*)((IntPtr)self + 8) - (int)num) >> 2 != 0) && (num != 0u)) ? 0 : 1);
         return result != 0;
     }
-    internal static unsafe std.afj* AdvancePointer(std.afj* self)
+    internal static unsafe std.ObjectPointerIterator* AdvancePointer(std.ObjectPointerIterator* self)
     {
         *(int*)self = *(int*)self + 4;
         return self;
@@ -351,7 +351,7 @@ internal partial class Module1
     {
         return *(int*)self == *(int*)_Right;
     }
-    internal static unsafe ComBridge.ICOMdbLibObject** UninitializedCopyObjects(std.afm* self, ComBridge.ICOMdbLibObject** _Ptr, uint _Count, ComBridge.ICOMdbLibObject** _Val)
+    internal static unsafe ComBridge.ICOMdbLibObject** UninitializedCopyObjects(std.ObjectPointerVector* self, ComBridge.ICOMdbLibObject** _Ptr, uint _Count, ComBridge.ICOMdbLibObject** _Val)
     {
         ComBridge.ICOMdbLibObject** result;
         uint num;
@@ -369,11 +369,11 @@ internal partial class Module1
         }
         return (ComBridge.ICOMdbLibObject**)((IntPtr)_Ptr + (int)(_Count * 4u));
     }
-    internal static unsafe byte* CopyBytesToBuffer(std.ByteVectorStorage* self, std.lv _First, std.lv _Last, byte* _Ptr)
+    internal static unsafe byte* CopyBytesToBuffer(std.ByteVectorStorage* self, std.ByteConstIterator _First, std.ByteConstIterator _Last, byte* _Ptr)
     {
         return CopyByteRangeUninitialized(_First, _Last, _Ptr, (std.ByteAllocator*)self);
     }
-    internal static unsafe ComBridge.ICOMdbLibObject** MoveObjectsToPointer(std.afm* self, ComBridge.ICOMdbLibObject** _First, ComBridge.ICOMdbLibObject** _Last, ComBridge.ICOMdbLibObject** _Ptr)
+    internal static unsafe ComBridge.ICOMdbLibObject** MoveObjectsToPointer(std.ObjectPointerVector* self, ComBridge.ICOMdbLibObject** _First, ComBridge.ICOMdbLibObject** _Last, ComBridge.ICOMdbLibObject** _Ptr)
     {
         uint num;
         int byteCount;
