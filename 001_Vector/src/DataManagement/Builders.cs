@@ -150,7 +150,7 @@ namespace DataManagement
     {
     }
 
-    // Allocator of the range copy into a std::vector<byte> (Module1.2.cs CopyWideRangeUninitialized): an empty C++ allocator.
+    // Allocator of the range copy into a std::vector<byte> (Module1.VectorsAndRanges.cs CopyWideRangeUninitialized): an empty C++ allocator.
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
     internal struct RangeSource

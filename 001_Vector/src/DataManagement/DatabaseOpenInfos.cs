@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace DataManagement
 {
-    // Open settings of a database as the object pool sees them (module1.cs CopyPoolLevelInfos): three CStrings
+    // Open settings of a database as the object pool sees them (Module1.StringsAndTrees.cs CopyPoolLevelInfos): three CStrings
     // (pointers to the characters) and three flags. Destroyed by Module1.DestroyPoolLevelInfos / DestroyDatabaseOpenInfosPool.
     [StructLayout(LayoutKind.Explicit, Size = 16)]
     [NativeCppClass]
@@ -18,7 +18,7 @@ namespace DataManagement
     }
 
     // Open settings of a database as given at the interface (INetworkInfo): the pool level part followed by four
-    // int32 settings at +16..+28 (module1.cs CopyInterfaceLevelInfos). Destroyed by Module1.DestroyDatabaseOpenInfos.
+    // int32 settings at +16..+28 (Module1.StringsAndTrees.cs CopyInterfaceLevelInfos). Destroyed by Module1.DestroyDatabaseOpenInfos.
     [StructLayout(LayoutKind.Explicit, Size = 32)]
     [NativeCppClass]
     internal struct DatabaseOpenInfos_InterfaceLevel
@@ -38,7 +38,7 @@ namespace DataManagement
     }
 
     // Identity of an opened database file (the key by which the manager finds an opened database again,
-    // module1.cs IsFileIdentLess): three CStrings, the file size, the file's FILETIME (low/high, compared by
+    // Module1.StringsAndTrees.cs IsFileIdentLess): three CStrings, the file size, the file's FILETIME (low/high, compared by
     // Module1.IsFileTimeLess) and the option flags. Destroyed by Module1.DestroyFileIdentStrings / DestroyFileIdentStructure.
     [StructLayout(LayoutKind.Explicit, Size = 28)]
     [NativeCppClass]

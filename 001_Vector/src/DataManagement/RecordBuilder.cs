@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 namespace DataManagement
 {
     // Builder of a pool record that has no builder type of its own (Database, CAN bus/frame/node, Signal, MappedSignal and
-    // the records of the later readers): Module1.CreateRecordBuilder. The layout of every builder (Builders.cs): +8 the
+    // the records of the LDF, NCF and FIBEX readers): Module1.CreateRecordBuilder. The layout of every builder (Builders.cs): +8 the
     // object pool, +12 the record's byte vector (+16 the record), +32 the record's handle, +36 the record pointer.
     // Because all builders share this layout, a RecordBuilder* can be handed to the Module1 builder functions of the
     // common relations (CreateTxFrameOrPdu, LinkTxFrameToNode, CreateRxMappedSignal) as FrameBuilder*/FlexRayNodeStorage*/

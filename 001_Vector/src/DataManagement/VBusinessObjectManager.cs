@@ -43,7 +43,7 @@ namespace DataManagement
         internal int m_vftable;
     }
 
-    // Lookup of the NET objects of a database (std/VInternalDBManager.cs): +4 GCHandle of the List<ICOMdbLibObject>
+    // Lookup of the NET objects of a database (Module1.LookupAndModuleLifetime.cs): +4 GCHandle of the List<ICOMdbLibObject>
     // indexed by handle (Module1.GetPoolObject), +8 GCHandle of the List<IBusinessObjectLateInitNET> that
     // Module1.RunLateInitialization works off.
     [StructLayout(LayoutKind.Explicit, Size = 24)]
@@ -55,7 +55,7 @@ namespace DataManagement
         [FieldOffset(8)] internal int m_LateInitListHandle;
     }
 
-    // Business object manager of one opened database (std/VInternalDBManager.cs): its object pool, the file identity,
+    // Business object manager of one opened database (Module1.LookupAndModuleLifetime.cs): its object pool, the file identity,
     // +60 the COM lookup, +84 the NET lookup, +108 a vector of pending items (4 bytes each: +4 first, +8 last, +12 end,
     // Module1.HasPendingItems) and +124 the GCHandle of its List<ICOMdbLibObject> of COM objects (Module1.HasComObjects).
     [StructLayout(LayoutKind.Explicit, Size = 128)]

@@ -4,7 +4,7 @@ using InternalStorage;
 
 namespace InternalStorage.FlexRay
 {
-    // Pool record of a FlexRay cluster (factory 19), read by offset in NET/COMdbLib.2.cs (FlexRayClusterBase).
+    // Pool record of a FlexRay cluster (factory 19), read by offset in NET/FlexRayClusterObjects.cs (FlexRayClusterBase).
     // OptionalProperties (+240): 1 ProtocolVersion, 2 NumberOfCycles, 4 SampleClockPeriod, 8 NMVectorLength,
     // 16 OffsetCorrectionMax, 32 CasRxLowMax, 64 CasRxLowMin, 128 Bit, 256 Medium.
     // Strings are CStrings (Module1.CreatePoolString), references handles, PoolObjectRepLists lists of handles; the FIBEX
@@ -79,7 +79,7 @@ namespace InternalStorage.FlexRay
         [FieldOffset(32)] internal int OptionalProperties;
     }
 
-    // Pool record of a FlexRay controller (factory 21), read by offset in NET/COMdbLib.2.cs (FlexRayControllerBase).
+    // Pool record of a FlexRay controller (factory 21), read by offset in NET/FlexRayClusterObjects.cs (FlexRayControllerBase).
     // OptionalProperties (+152): 1 VendorName, 2 ChipName, 4 TerminationImpedance, 8 Transceiver, 16 ListenTimeout,
     // 32 SamplesPerMicrotick, 64 MicroInitialOffsetA, 128 MicroInitialOffsetB, 256 IsLeadingColdStarter,
     // 512 ExternOffsetCorrection, 1024 AllowPassiveToActive, 2048 SingleSlotEnabled, 4096 ExternRateCorrection,

@@ -149,7 +149,7 @@ namespace InternalStorage.LIN
         internal byte m_Data7;
     }
 
-    // Pool record of a LIN bus (factory 44), read by offset in NET/COMdbLib.LINBus.cs: +68 BaudRate (bit/s),
+    // Pool record of a LIN bus (factory 44), read by offset in NET/LinBusBase.cs: +68 BaudRate (bit/s),
     // +80 BaseProtocolVersion. LINChannelPostfix: Channel_name, 0 if the file has none. Nodes: the master, then the slaves.
     // SignalGroups and AttributeValues: none in an LDF.
     [StructLayout(LayoutKind.Explicit, Size = 148)]

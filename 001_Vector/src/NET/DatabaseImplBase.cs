@@ -21,7 +21,7 @@ namespace NET
             return m_pFileIdentStructure;
         }
 
-        // Set when the database is opened (issue 5).
+        // Set when the database is opened.
         protected unsafe FileIdentStructure_t* m_pFileIdentStructure;
     }
 }

@@ -17,7 +17,7 @@ namespace NET
         }
     }
 
-    // The holders that the first commit names but does not contain (FlexRayClusterHandle, FlexRayWakeUpHandle,
+    // The holders of one interface reference that have no code of their own (FlexRayClusterHandle, FlexRayWakeUpHandle,
     // MappedSignalWrapper, LinMasterNodeBase, SignalHolder): the same template as LinBusHolder, once.
     internal class ReferenceHolder<T> : IDisposable where T : class
     {

@@ -497,7 +497,7 @@ internal partial class Module1
         DestroyDatabaseOpenInfosPool(infos);
     }
 
-    // ---------------------------------------------------------------- later issues
+    // ---------------------------------------------------------------- XPath helper, BLOB length, FIBEX channels
 
     // The XPath helper (+4 the GCHandle of a NET.XPathQueryHelper) on the XML file in a database BLOB (Module1.CreateDatabaseBLOB).
     internal static unsafe ComBridge.XPathQueryHelper* ConstructXPathQueryHelper(ComBridge.XPathQueryHelper* helper, void* databaseBLOB, uint blobLength)

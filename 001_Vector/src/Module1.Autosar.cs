@@ -8,7 +8,7 @@ using DataManagement;
 using FileReaders.AUTOSAR;
 
 // The AUTOSAR side of the native layer: the converter cache of the process and the conversion of an AUTOSAR file
-// (System Template 3.0.2) into DBC text by VecConvExec (ConvertWithCache, RunVecConvExecutable in Module1.6.cs).
+// (System Template 3.0.2) into DBC text by VecConvExec (ConvertWithCache, RunVecConvExecutable in Module1.ConversionsAndDbManager.cs).
 internal partial class Module1
 {
     // VecConvExec's mode: the name of the framework's Framework.Pipelining.Pipeline value (spelled as the framework spells it).
