@@ -119,7 +119,7 @@ internal partial class Module1
         }
         finally
         {
-            delete((void*)factory);
+            delete(factory);
         }
     }
 }

@@ -25,7 +25,7 @@ internal partial class Module1
             FastBuilderPool* pool = (FastBuilderPool*)@new((uint)sizeof(FastBuilderPool));
             if (Interlocked.CompareExchange(ref s_pFastBuilderPool, (int)pool, 0) != 0)
             {
-                delete((void*)pool);
+                delete(pool);
             }
         }
         return (FastBuilderPool*)s_pFastBuilderPool;
@@ -33,7 +33,7 @@ internal partial class Module1
 
     internal static unsafe void* AllocateFromPool(FastBuilderPool* pool, uint size)
     {
-        return (void*)@new(size);
+        return @new(size);
     }
 
     internal static unsafe void* AllocatePoolMemory(FastBuilderPool* pool, uint size)
@@ -285,7 +285,7 @@ internal partial class Module1
             masterClient[1] = 0;
             if (Interlocked.CompareExchange(ref s_pMasterClient, (int)masterClient, 0) != 0)
             {
-                delete((void*)masterClient);
+                delete(masterClient);
             }
         }
         return s_pMasterClient;
@@ -345,7 +345,7 @@ internal partial class Module1
             holder->m_Key = (long)(IntPtr)holder;
             if (Interlocked.CompareExchange(ref s_pManagerHolder, (int)holder, 0) != 0)
             {
-                delete((void*)holder);
+                delete(holder);
             }
         }
         return (VBusinessObjectManagerHolder*)s_pManagerHolder;

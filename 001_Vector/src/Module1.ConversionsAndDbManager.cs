@@ -75,7 +75,7 @@ internal partial class Module1 {
       DestroyElementRange(_First, _Last, unchecked((NativeRecord*)list), tag);
     }
     internal static unsafe void DeallocateElement(NativeRecord* allocator, StringRef* _Ptr, uint count) {
-      delete((void*)_Ptr);
+      delete(_Ptr);
     }
     internal static unsafe StringRef* CopyRangeForward(StringRef* _First, StringRef* _Last, StringRef* _Dest) {
       StringRef* target = _Dest;
@@ -243,7 +243,7 @@ internal partial class Module1 {
     internal static unsafe ComBridge.VInternalDBManager* InitializeDbManager(ComBridge.VInternalDBManager* manager) {
       *(int*)manager = 0;
       *(int*)((nint)manager + 4) = 0;
-      *(int*)manager = (int)GetCriticalSectionFromPool(CreateCriticalSectionPool());
+      *(int*)manager = GetCriticalSectionFromPool(CreateCriticalSectionPool());
       return manager;
     }
     internal static unsafe void ReleaseDbManager(ComBridge.VInternalDBManager* manager) {
@@ -262,7 +262,7 @@ internal partial class Module1 {
         handle = (GCHandle)(handlePointer);
         handle.Free();
         *(int*)((nint)helper + 4) = 0;
-        delete((void*)helper);
+        delete(helper);
       }
     }
     [DebuggerStepThrough()]
@@ -328,7 +328,7 @@ internal partial class Module1 {
       }
       finally {
         if (!constructed) {
-          delete((void*)memory);
+          delete(memory);
         }
       }
       return (ComBridge.IXPathQueryHelper*)helper;
@@ -336,20 +336,20 @@ internal partial class Module1 {
     internal static unsafe void* DestroyFileIdent(DataManagement.FileIdentStructure_t* ident, uint flags) {
       DestroyFileIdentStructure(ident);
       if ((flags & 1) != 0)
-        delete((void*)ident);
-      return (void*)ident;
+        delete(ident);
+      return ident;
     }
     internal static unsafe void* DestroyDatabaseOpenInfos(DataManagement.DatabaseOpenInfos_InterfaceLevel* infos, uint flags) {
       DestroyDatabaseOpenInfosPool((DataManagement.DatabaseOpenInfos_PoolLevel*)infos);
       if ((flags & 1) != 0)
-        delete((void*)infos);
-      return (void*)infos;
+        delete(infos);
+      return infos;
     }
     internal static unsafe void* DestroyKeyValuePairManager(DataManagement.KeyValuePairManager* manager, uint flags) {
       ReleaseKeyValuePairManager(manager);
       if ((flags & 1) != 0)
-        delete((void*)manager);
-      return (void*)manager;
+        delete(manager);
+      return manager;
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IsFileTimeLess(NET.less_fileTime* comparer, DataManagement.FileIdentStructure_t* lhs, DataManagement.FileIdentStructure_t* rhs) {
@@ -367,7 +367,7 @@ internal partial class Module1 {
     internal static unsafe void* DestroyTreeNodeInfo(NativeRefCounterMap* map, uint flags) {
       DestroyNativeRefCounterMap(map);
       if ((flags & 1) != 0)
-        delete(unchecked((void*)map));
+        delete(map);
       return map;
     }
     internal static unsafe IteratorPair* InitializeIteratorPair(IteratorPair* pair, DataManagement.VBusinessObjectManager* _Val1, int _Val2) {
@@ -401,7 +401,7 @@ internal partial class Module1 {
       return unchecked((std.FileIdentTree._Node**)((nint)_Pnode + 8));
     }
     internal static unsafe void DeallocateFileIdentTreeNode(FileIdentNodeAllocator* allocator, std.FileIdentTree._Node* _Ptr, uint count) {
-      delete((void*)_Ptr);
+      delete(_Ptr);
     }
     internal static unsafe std.NodeIdentTree._Node** GetNodeIdentTreeLeftLink(std.NodeIdentTree._Node* _Pnode) {
       return unchecked((std.NodeIdentTree._Node**)_Pnode);
@@ -413,7 +413,7 @@ internal partial class Module1 {
       return unchecked((std.NodeIdentTree._Node**)((nint)_Pnode + 8));
     }
     internal static unsafe void DeallocateNodeIdentTreeNode(NodeIdentNodeAllocator* allocator, std.NodeIdentTree._Node* _Ptr, uint count) {
-      delete((void*)_Ptr);
+      delete(_Ptr);
     }
     internal static unsafe sbyte* GetFileIdentTreeNilFlag(std.FileIdentTree._Node* _Pnode) {
       return unchecked((sbyte*)((nint)_Pnode + 45));
@@ -438,7 +438,7 @@ internal partial class Module1 {
           node = (std.FileIdentTree._Node*)*(int*)node;
           FileIdentEntry* value = (FileIdentEntry*)((nint)_Rootnode + 12);
           DestroyFileIdentStructure((DataManagement.FileIdentStructure_t*)value);
-          delete((void*)_Rootnode);
+          delete(_Rootnode);
           _Rootnode = node;
         } while ((*(sbyte*)((nint)node + 45)) == 0);
       }
@@ -462,7 +462,7 @@ internal partial class Module1 {
           node = (std.NodeIdentTree._Node*)*(int*)node;
           NodeIdentHolder* value = (NodeIdentHolder*)((nint)_Rootnode + 12);
           DestroyFileIdentStructure((DataManagement.FileIdentStructure_t*)value);
-          delete((void*)_Rootnode);
+          delete(_Rootnode);
           _Rootnode = node;
         } while ((*(sbyte*)((nint)node + 49)) == 0);
       }
@@ -503,7 +503,7 @@ internal partial class Module1 {
         mask.mask = (1u << (int)count - 64) - 1u;
       }
       if (bitcount < 64)
-        mask.int64mask = (long)((1L << (int)bitcount) - 1L);
+        mask.int64mask = (1L << (int)bitcount) - 1L;
       else
         mask.int64mask = -1L;
       if (isMotorola) {
@@ -709,7 +709,7 @@ internal partial class Module1 {
       return (uint*)((int)(_Count * 4u) + (nint)_Ptr);
     }
     internal static unsafe void DeallocateUIntBuffer(ReferenceWrapper* allocator, uint* _Ptr, uint count) {
-      delete((void*)_Ptr);
+      delete(_Ptr);
     }
     internal static unsafe uint* CopyUIntRangeToBuffer(UIntVector* vector, std.UIntConstIterator _First, std.UIntConstIterator _Last, uint* _Ptr) {
       return CopyUIntRangeUninitialized(_First, _Last, _Ptr, unchecked((ReferenceWrapper*)vector));
@@ -719,7 +719,7 @@ internal partial class Module1 {
       uint count = (uint)(int)((nint)_Last - (nint)_First >> 2);
       end = (uint*)((nint)((int)count * 4) + (nint)_Ptr);
       if (count > 0) {
-        memmove_s(unchecked((void*)_Ptr), (uint)((int)count * 4), unchecked((void*)_First), (uint)((int)count * 4));
+        memmove_s(_Ptr, (uint)((int)count * 4), _First, (uint)((int)count * 4));
       }
       return end;
     }
@@ -730,7 +730,7 @@ internal partial class Module1 {
       byteCount = count * 4;
       start = (uint*)((nint)_Dest - byteCount);
       if (count > 0) {
-        memmove_s(unchecked((void*)start), (uint)byteCount, unchecked((void*)_First), (uint)byteCount);
+        memmove_s(start, (uint)byteCount, _First, (uint)byteCount);
       }
       return start;
     }

@@ -344,7 +344,7 @@ internal partial class Module1
     }
     internal static unsafe void DeallocateObjects(std.NativeHandle* self, ComBridge.ICOMdbLibObject** _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool AreEqual(std.afp* self, std.afp* _Right)
@@ -383,7 +383,7 @@ internal partial class Module1
         result = (ComBridge.ICOMdbLibObject**)((IntPtr)_Ptr + byteCount);
         if (num > 0u)
         {
-            memmove_s((void*)_Ptr, (uint)byteCount, (void*)_First, (uint)byteCount);
+            memmove_s(_Ptr, (uint)byteCount, _First, (uint)byteCount);
         }
         return result;
     }
@@ -397,7 +397,7 @@ internal partial class Module1
         result = (ComBridge.ICOMdbLibObject**)((IntPtr)_Dest - num);
         if (count > 0)
         {
-            memmove_s((void*)result, (uint)num, (void*)_First, (uint)num);
+            memmove_s(result, (uint)num, _First, (uint)num);
         }
         return result;
     }
@@ -411,7 +411,7 @@ internal partial class Module1
     }
     internal static unsafe void DeleteFileInfo(VFileInfo* fileInfo)
     {
-        delete((void*)fileInfo);
+        delete(fileInfo);
     }
     internal static unsafe std.ic* AsStdIc(DataManagement.VBusinessObjectManagerHolder* self)
     {
@@ -467,7 +467,7 @@ internal partial class Module1
                 std.NodeIdentHolder* ident;
                 ident = (std.NodeIdentHolder*)((IntPtr)_Rootnode + 12);
                 DestroyFileIdentStrings((DataManagement.FileIdentStructure_t*)ident);
-                delete((void*)_Rootnode);
+                delete(_Rootnode);
                 _Rootnode = ptr;
             }
             while (*(sbyte*)((IntPtr)ptr + 49) == 0);

@@ -11,12 +11,12 @@ internal partial class Module1
 
 	internal unsafe static void ReleaseQzNode(std.QzAllocator* allocator, std.QzTree._Node* _Ptr, uint count)
 	{
-		Module1.delete((void*)_Ptr);
+		Module1.delete(_Ptr);
 	}
 
 	internal unsafe static void ReleaseRaNode(std.RaAllocator* allocator, std.RaTree._Node* _Ptr, uint count)
 	{
-		Module1.delete((void*)_Ptr);
+		Module1.delete(_Ptr);
 	}
 
 	internal unsafe static sbyte* GetIntNodeIsNil(std.IntTree._Node* _Pnode)
@@ -51,7 +51,7 @@ internal partial class Module1
 
 	internal unsafe static void ReleaseIntNode(std.IntAllocator* allocator, std.IntTree._Node* _Ptr, uint count)
 	{
-		Module1.delete((void*)_Ptr);
+		Module1.delete(_Ptr);
 	}
 
 	internal unsafe static std.RcTree._Node** GetRcNodeLeft(std.RcTree._Node* _Pnode)
@@ -71,7 +71,7 @@ internal partial class Module1
 
 	internal unsafe static void ReleaseRcNode(std.RcAllocator* allocator, std.RcTree._Node* _Ptr, uint count)
 	{
-		Module1.delete((void*)_Ptr);
+		Module1.delete(_Ptr);
 	}
 
 	internal unsafe static std.EventQueue.iterator* AdvanceEventQueueIterator(std.EventQueue.iterator* position)
@@ -367,7 +367,7 @@ internal partial class Module1
 			{
 				Module1.DestroyFrameSubtree(queue, (std.FrameTree._Node*)*(int*)((byte*)node + 8));
 				node = (std.FrameTree._Node*)*(int*)node;
-				Module1.delete((void*)_Rootnode);
+				Module1.delete(_Rootnode);
 				_Rootnode = node;
 			}
 			while (*((sbyte*)node + 21) == 0);
@@ -388,7 +388,7 @@ internal partial class Module1
 			{
 				Module1.DestroyRvSubtree(sequence, (std.RvTree._Node*)*(int*)((byte*)node + 8));
 				node = (std.RvTree._Node*)*(int*)node;
-				Module1.delete((void*)_Rootnode);
+				Module1.delete(_Rootnode);
 				_Rootnode = node;
 			}
 			while (*((sbyte*)node + 21) == 0);
@@ -410,7 +410,7 @@ internal partial class Module1
 			{
 				Module1.DestroyIntSubtree(sequence, (std.IntTree._Node*)*(int*)((byte*)node + 8));
 				node = (std.IntTree._Node*)*(int*)node;
-				Module1.delete((void*)_Rootnode);
+				Module1.delete(_Rootnode);
 				_Rootnode = node;
 			}
 			while (*((sbyte*)node + 21) == 0);
@@ -431,7 +431,7 @@ internal partial class Module1
 			{
 				Module1.DestroyRcSubtree(sequence, (std.RcTree._Node*)*(int*)((byte*)node + 8));
 				node = (std.RcTree._Node*)*(int*)node;
-				Module1.delete((void*)_Rootnode);
+				Module1.delete(_Rootnode);
 				_Rootnode = node;
 			}
 			while (*((sbyte*)node + 17) == 0);
@@ -489,7 +489,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				Module1.delete((void*)memory, (void*)memory);
+				Module1.delete(memory, memory);
 			}
 		}
 		InternalStorage.Common.NodeTxFrameOrPDU* record = (InternalStorage.Common.NodeTxFrameOrPDU*)*(int*)((int*)storage + 9);
@@ -540,7 +540,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				Module1.delete((void*)memory, (void*)memory);
+				Module1.delete(memory, memory);
 			}
 		}
 		InternalStorage.Common.NodeRxSignal* record = (InternalStorage.Common.NodeRxSignal*)*(int*)((int*)storage + 9);
@@ -597,7 +597,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				Module1.delete((void*)memory, (void*)memory);
+				Module1.delete(memory, memory);
 			}
 		}
 		InternalStorage.Common.NodeTxFrameOrPDU* record = (InternalStorage.Common.NodeTxFrameOrPDU*)*(int*)((int*)storage + 9);
@@ -850,7 +850,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				Module1.delete((void*)memory, (void*)memory);
+				Module1.delete(memory, memory);
 			}
 		}
 		InternalStorage.FlexRay.CyclicTiming* timing = (InternalStorage.FlexRay.CyclicTiming*)*(int*)((int*)timingObject + 9);
@@ -882,7 +882,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				Module1.delete((void*)memory, (void*)memory);
+				Module1.delete(memory, memory);
 			}
 		}
 		InternalStorage.FlexRay.EventControlledTiming* timing = (InternalStorage.FlexRay.EventControlledTiming*)*(int*)((int*)timingObject + 9);
@@ -914,7 +914,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				Module1.delete((void*)memory, (void*)memory);
+				Module1.delete(memory, memory);
 			}
 		}
 		InternalStorage.FlexRay.RequestControlledTiming* timing = (InternalStorage.FlexRay.RequestControlledTiming*)*(int*)((int*)timingObject + 9);
@@ -1091,7 +1091,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				Module1.delete((void*)memory, (void*)memory);
+				Module1.delete(memory, memory);
 			}
 		}
 		InternalStorage.FlexRay.CyclicTiming* timing = (InternalStorage.FlexRay.CyclicTiming*)*(int*)((int*)timingObject + 9);

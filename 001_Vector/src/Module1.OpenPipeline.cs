@@ -185,7 +185,7 @@ internal partial class Module1
         }
         if (builders != null)
         {
-            delete((void*)builders);
+            delete(builders);
         }
         int* strings = (int*)manager->m_pPoolStrings;
         for (uint i = 0u; i < manager->m_PoolStringCount; i++)
@@ -194,13 +194,13 @@ internal partial class Module1
         }
         if (strings != null)
         {
-            delete((void*)strings);
+            delete(strings);
         }
         GCHandle.FromIntPtr(new IntPtr(manager->m_BusinessObjectLookupNET.m_ObjectListHandle)).Free();
         GCHandle.FromIntPtr(new IntPtr(manager->m_BusinessObjectLookupNET.m_LateInitListHandle)).Free();
         DestroyParseErrorManager((FileReaders.IParseErrorManager*)manager->m_pParseErrorManager);
         DestroyFileIdentStructure(&manager->m_FileIdent);
-        delete((void*)manager);
+        delete(manager);
     }
 
     // The factory through which the readers create the records of the manager's pool (+8 the object pool).
@@ -248,7 +248,7 @@ internal partial class Module1
     internal static unsafe void DestroyParseErrorManager(FileReaders.IParseErrorManager* errorManager)
     {
         GCHandle.FromIntPtr(new IntPtr(*(int*)errorManager)).Free();
-        delete((void*)errorManager);
+        delete(errorManager);
     }
 
     // ---------------------------------------------------------------- shared databases (manager holder)

@@ -333,7 +333,7 @@ unsafe internal partial class Module1
                 node = (NetworkInfoTree._Node*)(*(int*)node);
                 value = (NetworkInfoSharedPtr*)((nint)_Rootnode + 12);
                 ReleaseSharedPointer(value);
-                delete((void*)_Rootnode);
+                delete(_Rootnode);
                 _Rootnode = node;
             }
             while (*(sbyte*)((nint)node + 21)==0) ;
@@ -512,12 +512,12 @@ unsafe internal partial class Module1
 
     internal static void DeallocateDatabaseArray(BufferHolder* self, IDatabase** _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static void DeallocateNetworkArray(MemoryBlock* self, IDBNetwork** _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static sbyte* GetSetNodeValuePointer(IntMapTree._Node* _Pnode)
@@ -547,7 +547,7 @@ unsafe internal partial class Module1
 
     internal static void DeallocateSetNode(IntMapNodeAllocator* self, IntMapTree._Node* _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static sbyte* GetMapNodeValuePointer(MapBaseTree._Node* _Pnode)
@@ -577,7 +577,7 @@ unsafe internal partial class Module1
 
     internal static void DeallocateMapNode(MapBaseNodeAllocator* self, MapBaseTree._Node* _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static MapStorage.iterator* GetMapBeginIterator(MapStorage* self, MapStorage.iterator* result)
@@ -614,12 +614,12 @@ unsafe internal partial class Module1
 
     internal static void DeallocateTreeNode(FileIdentNodeAllocator2* self, FileIdentTree2._Node* _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static void DeallocateHeaderNode(hf* self, hd._Node* _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static IDatabase** GetMapIteratorTarget(MapStorage.const_iterator* self)
@@ -651,7 +651,7 @@ unsafe internal partial class Module1
                 node = (FileIdentTree2._Node*)(*(int*)node);
                 value = (FileIdentEntry*)((nint)_Rootnode + 12);
                 DestroyFileIdentStrings((FileIdentStructure_t*)value);
-                delete((void*)_Rootnode);
+                delete(_Rootnode);
                 _Rootnode = node;
             }
             while (*(sbyte*)((nint)node + 45)==0) ;
@@ -680,7 +680,7 @@ unsafe internal partial class Module1
             {
                 FreeSetSubtree(self, (IntMapTree._Node*)(*(int*)((nint)node + 8)));
                 node = (IntMapTree._Node*)(*(int*)node);
-                delete((void*)_Rootnode);
+                delete(_Rootnode);
                 _Rootnode = node;
             }
             while (*(sbyte*)((nint)node + 21)==0) ;
@@ -697,7 +697,7 @@ unsafe internal partial class Module1
             {
                 FreeMapSubtree(self, (MapBaseTree._Node*)(*(int*)((nint)node + 8)));
                 node = (MapBaseTree._Node*)(*(int*)node);
-                delete((void*)_Rootnode);
+                delete(_Rootnode);
                 _Rootnode = node;
             }
             while (*(sbyte*)((nint)node + 21)==0) ;
@@ -843,7 +843,7 @@ unsafe internal partial class Module1
 
     internal static void DeallocateListNode(hq* self, hp._Node* _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -881,7 +881,7 @@ unsafe internal partial class Module1
 
     internal static void DeallocateSetTreeNode(FileIdentNodeAllocator3* self, FileIdentTree3._Node* _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static sbyte* GetSetNodeColorPointer(FileIdentTree3._Node* _Pnode)
@@ -912,7 +912,7 @@ unsafe internal partial class Module1
                 node = (FileIdentTree3._Node*)(*(int*)node);
                 value = (FileIdentEntry*)((nint)_Rootnode + 12);
                 DestroyFileIdentStrings((FileIdentStructure_t*)value);
-                delete((void*)_Rootnode);
+                delete(_Rootnode);
                 _Rootnode = node;
             }
             while (*(sbyte*)((nint)node + 45)==0) ;

@@ -20,7 +20,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				delete((void*)ptr2, (void*)ptr2);
+				delete(ptr2, ptr2);
 			}
 		}
 		EventControlledTiming* timing = (EventControlledTiming*)*(int*)((byte*)ptr + 36);
@@ -44,7 +44,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				delete((void*)ptr2, (void*)ptr2);
+				delete(ptr2, ptr2);
 			}
 		}
 		RequestControlledTiming* timing = (RequestControlledTiming*)*(int*)((byte*)ptr + 36);
@@ -345,7 +345,7 @@ internal partial class Module1
 
 	internal unsafe static void FreeSignalBuilderBuffer(std.ValueAllocator* allocator, SignalBuilder** _Ptr, uint count)
 	{
-		delete((void*)_Ptr);
+		delete(_Ptr);
 	}
 
 	internal unsafe static int* CastIntRefToPointer(std.IntRef* _Val)
@@ -380,7 +380,7 @@ internal partial class Module1
 
 	internal unsafe static void FreeListNode(std.ListNodeAllocator2* allocator, std.ListNodeTable._Node* _Ptr, uint count)
 	{
-		delete((void*)_Ptr);
+		delete(_Ptr);
 	}
 
 	internal unsafe static sbyte* GetTreeNodeIsNilFlag(std.th._Node* _Pnode)
@@ -512,7 +512,7 @@ internal partial class Module1
 
 	internal unsafe static void FreeTreeNode(std.TreeNodeAllocator* allocator, std.th._Node* _Ptr, uint count)
 	{
-		delete((void*)_Ptr);
+		delete(_Ptr);
 	}
 
 	internal unsafe static void EraseTreeSubtree(std.TreeStore* tree, std.th._Node* _Rootnode)
@@ -524,7 +524,7 @@ internal partial class Module1
 			{
 				EraseTreeSubtree(tree, (std.th._Node*)*(int*)((byte*)ptr + 8));
 				ptr = (std.th._Node*)*(int*)ptr;
-				delete((void*)_Rootnode);
+				delete(_Rootnode);
 				_Rootnode = ptr;
 			}
 			while (*(sbyte*)((byte*)ptr + 33) == 0);
@@ -551,7 +551,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				delete((void*)ptr2, (void*)ptr2);
+				delete(ptr2, ptr2);
 			}
 		}
 		MappedSignalGroup* ptr3 = (MappedSignalGroup*)*(int*)((byte*)ptr + 36);
@@ -582,7 +582,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				delete((void*)ptr2, (void*)ptr2);
+				delete(ptr2, ptr2);
 			}
 		}
 		MappedSignalGroup* ptr3 = (MappedSignalGroup*)*(int*)((byte*)ptr + 36);
@@ -600,7 +600,7 @@ internal partial class Module1
 		SignalBuilder** result = (SignalBuilder**)((byte*)_Ptr + num2);
 		if (0u < num)
 		{
-			memmove_s((void*)_Ptr, (uint)num2, (void*)_First, (uint)num2);
+			memmove_s(_Ptr, (uint)num2, _First, (uint)num2);
 		}
 		return result;
 	}
@@ -612,7 +612,7 @@ internal partial class Module1
 		_Dest = (SignalBuilder**)((byte*)_Dest - num);
 		if (0 < count)
 		{
-			memmove_s((void*)_Dest, (uint)num, (void*)_First, (uint)num);
+			memmove_s(_Dest, (uint)num, _First, (uint)num);
 		}
 		return _Dest;
 	}
@@ -631,7 +631,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				delete((void*)ptr, (void*)ptr);
+				delete(ptr, ptr);
 			}
 		}
 		return result;

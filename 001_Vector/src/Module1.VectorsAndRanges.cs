@@ -65,7 +65,7 @@ internal unsafe static partial class Module1
 
 	internal static void FreeTreeNode(std.NodeAllocator* _This, std.io._Node* _Ptr, uint _Count)
 	{
-		delete((void*)_Ptr);
+		delete(_Ptr);
 	}
 
 	internal static sbyte* GetNodeNilFlag(std.io._Node* _Pnode)
@@ -91,7 +91,7 @@ internal unsafe static partial class Module1
 			EraseSubtree(_This, (std.io._Node*)*(int*)((byte*)node + 8));
 			node = (std.io._Node*)*(int*)node;
 			DestroyFileIdentStrings((DataManagement.FileIdentStructure_t*)((byte*)_Rootnode + 12));
-			delete((void*)_Rootnode);
+			delete(_Rootnode);
 			_Rootnode = node;
 		}
 	}
@@ -474,7 +474,7 @@ internal unsafe static partial class Module1
 
 	internal static void FreeRecordNode(std.RecordAllocator* _This, std.NativeValue* _Ptr, uint _Count)
 	{
-		delete((void*)_Ptr);
+		delete(_Ptr);
 	}
 
 	internal static void ConvertWideToMultiByte(ATL.ConvertedString* _This, char* psz, uint nConvertCodePage)
@@ -504,12 +504,12 @@ internal unsafe static partial class Module1
 
 	internal static void FreeListNode(std.ListNodeAllocator* _This, std.mo._Node* _Ptr, uint _Count)
 	{
-		delete((void*)_Ptr);
+		delete(_Ptr);
 	}
 
 	internal static void FreeByteBlock(std.ByteAllocator* _This, byte* _Ptr, uint _Count)
 	{
-		delete((void*)_Ptr);
+		delete(_Ptr);
 	}
 
 	internal static std.PointerVector.iterator* GetPointerVectorBegin(std.PointerVector* _This, std.PointerVector.iterator* _Val)
@@ -520,7 +520,7 @@ internal unsafe static partial class Module1
 
 	internal static void FreeMpNode(std.MpAllocator* _This, std.mp._Node* _Ptr, uint _Count)
 	{
-		delete((void*)_Ptr);
+		delete(_Ptr);
 	}
 
 	internal static void AllocateFlexRayWakeUp(DataManagement.FlexRayWakeUpStore* _This, uint additionalSpace, InternalStorage.FlexRay.FlexRayWakeUp** pPoolObjectStruct)
@@ -599,7 +599,7 @@ internal unsafe static partial class Module1
 		{
 			if (!flag)
 			{
-				delete((void*)target, memory);
+				delete(target, memory);
 			}
 		}
 	}
@@ -649,7 +649,7 @@ internal unsafe static partial class Module1
 		{
 			if (!flag)
 			{
-				delete((void*)target, memory);
+				delete(target, memory);
 			}
 		}
 	}
@@ -813,7 +813,7 @@ internal unsafe static partial class Module1
 		{
 			if (!flag)
 			{
-				delete((void*)target, memory);
+				delete(target, memory);
 			}
 		}
 	}
