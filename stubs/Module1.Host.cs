@@ -248,8 +248,7 @@ internal unsafe partial class Module1
     /// <summary>AtlThrow(hr): throws the exception of the HRESULT.</summary>
     internal static void ThrowComError(int hr)
     {
-        Exception exception = Marshal.GetExceptionForHR(hr);
-        throw exception ?? new COMException(null, hr);
+        throw Marshal.GetExceptionForHR(hr) ?? new COMException(null, hr);
     }
 
     /// <summary>AtlThrow(hr) (second instance).</summary>

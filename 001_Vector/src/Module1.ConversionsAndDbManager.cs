@@ -71,8 +71,7 @@ internal partial class Module1 {
       return (uint)count;
     }
     internal static unsafe void InsertElementRange(ElementList* list, StringRef* _First, StringRef* _Last) {
-      std._Nonscalar_ptr_iterator_tag tag = default(std._Nonscalar_ptr_iterator_tag);
-      DestroyElementRange(_First, _Last, unchecked((NativeRecord*)list), tag);
+      DestroyElementRange(_First, _Last, unchecked((NativeRecord*)list), default(std._Nonscalar_ptr_iterator_tag));
     }
     internal static unsafe void DeallocateElement(NativeRecord* allocator, StringRef* _Ptr, uint count) {
       delete(_Ptr);
@@ -161,8 +160,7 @@ internal partial class Module1 {
       StringBuilder builder = new StringBuilder();
       builder.Append(Path.GetTempPath());
       string fileName;
-      Guid id = Guid.NewGuid();
-      builder.Append(id);
+      builder.Append(Guid.NewGuid());
       builder.Append(".vecconv");
       fileName = builder.ToString();
       File.Delete(fileName);

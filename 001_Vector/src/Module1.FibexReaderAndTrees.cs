@@ -86,8 +86,7 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal static unsafe void FreeHandleBox(HandleBox* a)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)a);
-		GCHandle gchandle = (GCHandle)intPtr;
+		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)a);
 		gchandle.Free();
 		*(int*)a = 0;
 	}
@@ -95,63 +94,55 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal static unsafe void FreeDocumentHandle(DocumentHandle* a)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)a);
-		GCHandle gchandle = (GCHandle)intPtr;
+		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)a);
 		gchandle.Free();
 		*(int*)a = 0;
 	}
 
 	internal static unsafe FIBEXDocument GetDocument(DocumentHandle* a)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)a);
-		GCHandle gchandle = (GCHandle)intPtr;
+		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)a);
 		return (FIBEXDocument)gchandle.Target;
 	}
 
 	internal static unsafe FIBEXDocument ToDocument(DocumentHandle* a)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)a);
-		GCHandle gchandle = (GCHandle)intPtr;
+		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)a);
 		return (FIBEXDocument)gchandle.Target;
 	}
 
 	[DebuggerStepThrough]
 	internal static unsafe void FreeReaderHandle(ReaderHandle* a)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)a);
-		GCHandle gchandle = (GCHandle)intPtr;
+		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)a);
 		gchandle.Free();
 		*(int*)a = 0;
 	}
 
 	internal static unsafe FrameReader GetFrameReader(ReaderHandle* a)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)a);
-		GCHandle gchandle = (GCHandle)intPtr;
+		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)a);
 		return (FrameReader)gchandle.Target;
 	}
 
 	[DebuggerStepThrough]
 	internal static unsafe void FreeScheduleHandle(ScheduleHandle* a)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)a);
-		GCHandle gchandle = (GCHandle)intPtr;
+		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)a);
 		gchandle.Free();
 		*(int*)a = 0;
 	}
 
 	internal static unsafe ScheduleReader GetScheduleReader(ScheduleHandle* a)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)a);
-		GCHandle gchandle = (GCHandle)intPtr;
+		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)a);
 		return (ScheduleReader)gchandle.Target;
 	}
 
 	[DebuggerStepThrough]
 	internal static unsafe void FreeNodeHandle(NodeHandle* a)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)a);
-		GCHandle gchandle = (GCHandle)intPtr;
+		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)a);
 		gchandle.Free();
 		*(int*)a = 0;
 	}
@@ -159,24 +150,21 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal static unsafe NodeHandle* AssignNodeReader(NodeHandle* a, NodeReader t)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)a);
-		GCHandle gchandle = (GCHandle)intPtr;
+		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)a);
 		gchandle.Target = t;
 		return a;
 	}
 
 	internal static unsafe NodeReader GetNodeReader(NodeHandle* a)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)a);
-		GCHandle gchandle = (GCHandle)intPtr;
+		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)a);
 		return (NodeReader)gchandle.Target;
 	}
 
 	[DebuggerStepThrough]
 	internal static unsafe void FreeSignalHandle(SignalHandle* a)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)a);
-		GCHandle gchandle = (GCHandle)intPtr;
+		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)a);
 		gchandle.Free();
 		*(int*)a = 0;
 	}
@@ -184,16 +172,14 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal static unsafe SignalHandle* AssignSignalReader(SignalHandle* a, SignalReader t)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)a);
-		GCHandle gchandle = (GCHandle)intPtr;
+		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)a);
 		gchandle.Target = t;
 		return a;
 	}
 
 	internal static unsafe SignalReader GetSignalReader(SignalHandle* a)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)a);
-		GCHandle gchandle = (GCHandle)intPtr;
+		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)a);
 		return (SignalReader)gchandle.Target;
 	}
 

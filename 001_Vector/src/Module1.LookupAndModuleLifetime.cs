@@ -161,10 +161,8 @@ internal partial class Module1
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe void FreeAfhHandle(afh* self)
     {
-        IntPtr value;
         System.Runtime.InteropServices.GCHandle gCHandle;
-        value = new IntPtr(*(int*)self);
-        gCHandle = (System.Runtime.InteropServices.GCHandle)value;
+        gCHandle = (System.Runtime.InteropServices.GCHandle)new IntPtr(*(int*)self);
         gCHandle.Free();
         *(int*)self = 0;
     }
@@ -175,9 +173,7 @@ internal partial class Module1
         {
             return null;
         }
-        IntPtr value;
-        value = new IntPtr(*(int*)((IntPtr)self + 4));
-        gCHandle = (System.Runtime.InteropServices.GCHandle)value;
+        gCHandle = (System.Runtime.InteropServices.GCHandle)new IntPtr(*(int*)((IntPtr)self + 4));
         return ((System.Collections.Generic.List<Vector.COMdbLib.ICOMdbLibObject>)gCHandle.Target)[*(int*)poolObjectRep];
     }
     internal static unsafe Vector.COMdbLib.ICOMdbLibObject GetPoolObjectByHandle(DataManagement.VBusinessObjectLookupNET* self, uint poolObjectHandle)
@@ -187,25 +183,19 @@ internal partial class Module1
         {
             return null;
         }
-        IntPtr value;
-        value = new IntPtr(*(int*)((IntPtr)self + 4));
-        gCHandle = (System.Runtime.InteropServices.GCHandle)value;
+        gCHandle = (System.Runtime.InteropServices.GCHandle)new IntPtr(*(int*)((IntPtr)self + 4));
         return ((System.Collections.Generic.List<Vector.COMdbLib.ICOMdbLibObject>)gCHandle.Target)[(int)poolObjectHandle];
     }
     internal static unsafe void AddLateInitObject(DataManagement.VBusinessObjectLookupNET* self, DataManagement.IBusinessObjectLateInitNET businessObjectLateInit)
     {
-        IntPtr value;
         System.Runtime.InteropServices.GCHandle gCHandle;
-        value = new IntPtr(*(int*)((IntPtr)self + 8));
-        gCHandle = (System.Runtime.InteropServices.GCHandle)value;
+        gCHandle = (System.Runtime.InteropServices.GCHandle)new IntPtr(*(int*)((IntPtr)self + 8));
         ((System.Collections.Generic.List<DataManagement.IBusinessObjectLateInitNET>)gCHandle.Target).Add(businessObjectLateInit);
     }
     internal static unsafe void RunLateInitialization(DataManagement.VBusinessObjectLookupNET* self, NET.ILateInitInfos lateInitInfos)
     {
-        IntPtr value;
         System.Runtime.InteropServices.GCHandle gCHandle;
-        value = new IntPtr(*(int*)((IntPtr)self + 8));
-        gCHandle = (System.Runtime.InteropServices.GCHandle)value;
+        gCHandle = (System.Runtime.InteropServices.GCHandle)new IntPtr(*(int*)((IntPtr)self + 8));
         List<DataManagement.IBusinessObjectLateInitNET>.Enumerator enumerator;
         enumerator = ((System.Collections.Generic.List<DataManagement.IBusinessObjectLateInitNET>)gCHandle.Target).GetEnumerator();
         if (enumerator.MoveNext())
@@ -216,29 +206,23 @@ internal partial class Module1
             }
             while (enumerator.MoveNext());
         }
-        IntPtr listValue;
         System.Runtime.InteropServices.GCHandle listHandle;
-        listValue = new IntPtr(*(int*)((IntPtr)self + 8));
-        listHandle = (System.Runtime.InteropServices.GCHandle)listValue;
+        listHandle = (System.Runtime.InteropServices.GCHandle)new IntPtr(*(int*)((IntPtr)self + 8));
         ((System.Collections.Generic.List<DataManagement.IBusinessObjectLateInitNET>)listHandle.Target).Clear();
     }
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe void FreeGCHandleHolder(GCHandleHolder* self)
     {
-        IntPtr value;
         System.Runtime.InteropServices.GCHandle gCHandle;
-        value = new IntPtr(*(int*)self);
-        gCHandle = (System.Runtime.InteropServices.GCHandle)value;
+        gCHandle = (System.Runtime.InteropServices.GCHandle)new IntPtr(*(int*)self);
         gCHandle.Free();
         *(int*)self = 0;
     }
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe void FreeAfiHandle(afi* self)
     {
-        IntPtr value;
         System.Runtime.InteropServices.GCHandle gCHandle;
-        value = new IntPtr(*(int*)self);
-        gCHandle = (System.Runtime.InteropServices.GCHandle)value;
+        gCHandle = (System.Runtime.InteropServices.GCHandle)new IntPtr(*(int*)self);
         gCHandle.Free();
         *(int*)self = 0;
     }
@@ -264,28 +248,22 @@ internal partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool HasPendingItems(DataManagement.VBusinessObjectManager* self)
     {
-        int result;
         uint num;
         num = (uint)(*(int*)((IntPtr)self + 108 + 4));
-        result = ((((uint)(*(int*)((IntPtr)self + 108 + 8) - (int)num) >> 2 <= 0u) || (num == 0u)) ? 0 : 1);
-        return result != 0;
+        return !(((uint)(*(int*)((IntPtr)self + 108 + 8) - (int)num) >> 2 <= 0u) || (num == 0u));
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool HasComObjects(DataManagement.VBusinessObjectManager* self)
     {
-        IntPtr value;
         System.Runtime.InteropServices.GCHandle gCHandle;
-        value = new IntPtr(*(int*)((IntPtr)self + 124));
-        gCHandle = (System.Runtime.InteropServices.GCHandle)value;
+        gCHandle = (System.Runtime.InteropServices.GCHandle)new IntPtr(*(int*)((IntPtr)self + 124));
         return ((System.Collections.Generic.List<Vector.COMdbLib.ICOMdbLibObject>)gCHandle.Target).Count > 0;
     }
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe void FreeAflHandle(afl* self)
     {
-        IntPtr value;
         System.Runtime.InteropServices.GCHandle gCHandle;
-        value = new IntPtr(*(int*)self);
-        gCHandle = (System.Runtime.InteropServices.GCHandle)value;
+        gCHandle = (System.Runtime.InteropServices.GCHandle)new IntPtr(*(int*)self);
         gCHandle.Free();
         *(int*)self = 0;
     }
@@ -316,20 +294,16 @@ internal partial class Module1
     }
     internal static unsafe uint GetVectorSize(std.ObjectPointerVector* self)
     {
-        int result;
         uint num;
         num = (uint)(*(int*)((IntPtr)self + 4));
-        result = ((num != 0u) ? ((*(int*)((IntPtr)self + 8) - (int)num) >> 2) : 0);
-        return (uint)result;
+        return (uint)((num != 0u) ? ((*(int*)((IntPtr)self + 8) - (int)num) >> 2) : 0);
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool IsVectorEmpty(std.ObjectPointerVector* self)
     {
-        int result;
         uint num;
         num = (uint)(*(int*)((IntPtr)self + 4));
-        result = ((((uint)(*(int*)((IntPtr)self + 8) - (int)num) >> 2 != 0) && (num != 0u)) ? 0 : 1);
-        return result != 0;
+        return !(((uint)(*(int*)((IntPtr)self + 8) - (int)num) >> 2 != 0) && (num != 0u));
     }
     internal static unsafe std.ObjectPointerIterator* AdvancePointer(std.ObjectPointerIterator* self)
     {
@@ -434,20 +408,16 @@ internal partial class Module1
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe void FreeAfvHandle(afv* self)
     {
-        IntPtr value;
         System.Runtime.InteropServices.GCHandle gCHandle;
-        value = new IntPtr(*(int*)self);
-        gCHandle = (System.Runtime.InteropServices.GCHandle)value;
+        gCHandle = (System.Runtime.InteropServices.GCHandle)new IntPtr(*(int*)self);
         gCHandle.Free();
         *(int*)self = 0;
     }
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe void FreeAfwHandle(afw* self)
     {
-        IntPtr value;
         System.Runtime.InteropServices.GCHandle gCHandle;
-        value = new IntPtr(*(int*)self);
-        gCHandle = (System.Runtime.InteropServices.GCHandle)value;
+        gCHandle = (System.Runtime.InteropServices.GCHandle)new IntPtr(*(int*)self);
         gCHandle.Free();
         *(int*)self = 0;
     }
@@ -559,9 +529,7 @@ internal partial class Module1
     internal static unsafe void RegisterUnloadEvents(c.LanguageSupport* self)
     {
         SetHandleMessage((ErrorMessageHandle*)self, "The C++ module failed to load during registration for the unload events.\n");
-        EventHandler value;
-        value = OnDomainUnload;
-        AddModuleUninitializer(value);
+        AddModuleUninitializer(OnDomainUnload);
     }
     internal static void InvokeAppExitCallback()
     {
@@ -677,29 +645,23 @@ internal partial class Module1
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe void FreeErrorMessageHandle(ErrorMessageHandle* self)
     {
-        IntPtr value;
         System.Runtime.InteropServices.GCHandle gCHandle;
-        value = new IntPtr(*(int*)self);
-        gCHandle = (System.Runtime.InteropServices.GCHandle)value;
+        gCHandle = (System.Runtime.InteropServices.GCHandle)new IntPtr(*(int*)self);
         gCHandle.Free();
         *(int*)self = 0;
     }
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe ErrorMessageHandle* SetHandleMessage(ErrorMessageHandle* self, string t)
     {
-        IntPtr value;
         System.Runtime.InteropServices.GCHandle gCHandle;
-        value = new IntPtr(*(int*)self);
-        gCHandle = (System.Runtime.InteropServices.GCHandle)value;
+        gCHandle = (System.Runtime.InteropServices.GCHandle)new IntPtr(*(int*)self);
         gCHandle.Target = t;
         return self;
     }
     internal static unsafe string GetHandleMessage(ErrorMessageHandle* self)
     {
-        IntPtr value;
         System.Runtime.InteropServices.GCHandle gCHandle;
-        value = new IntPtr(*(int*)self);
-        gCHandle = (System.Runtime.InteropServices.GCHandle)value;
+        gCHandle = (System.Runtime.InteropServices.GCHandle)new IntPtr(*(int*)self);
         return (string)gCHandle.Target;
     }
     internal static unsafe void RegisterAppDomainExitCallback()
@@ -719,11 +681,9 @@ internal partial class Module1
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe int _initatexit_m()
     {
-        bool flag;
         int result;
-        flag = true;
         result = 0;
-        if (EnsureAtExitInitialized() == flag)
+        if (EnsureAtExitInitialized())
         {
             IntPtr value;
             value = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
@@ -737,9 +697,7 @@ internal partial class Module1
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe int _initatexit_app_domain()
     {
-        bool flag;
-        flag = true;
-        if (EnsureAtExitInitialized() == flag)
+        if (EnsureAtExitInitialized())
         {
             IntPtr value;
             value = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);

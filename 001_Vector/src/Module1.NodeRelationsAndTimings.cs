@@ -634,8 +634,7 @@ internal partial class Module1
 
 	internal unsafe static void InsertHandleTreeRange(std.HandleTree* tree, std.HandleTree.InsertPosition _Where, std.HandleTree.SourceIterator _First, std.HandleTree.SourceIterator _Last)
 	{
-		std.forward_iterator_tag forward_iterator_tag = default(std.forward_iterator_tag);
-		Module1.InsertRangeWithTag(tree, _Where, _First, _Last, forward_iterator_tag);
+		Module1.InsertRangeWithTag(tree, _Where, _First, _Last, default(std.forward_iterator_tag));
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]

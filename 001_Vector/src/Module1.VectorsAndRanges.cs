@@ -552,8 +552,7 @@ internal unsafe static partial class Module1
 		{
 			ReserveRecordBuffer((std.ByteVector*)((int*)_This + 3), num5 << 1);
 		}
-		std.ByteVector* ptr3 = (std.ByteVector*)((int*)_This + 3);
-		ResizeRecordBuffer(ptr3, num5, 0);
+		ResizeRecordBuffer((std.ByteVector*)((int*)_This + 3), num5, 0);
 		int num10 = *(int*)((int*)_This + 4);
 		*(int*)((int*)_This + 9) = num10;
 		*(int*)pPoolObjectStruct = num10;
@@ -787,8 +786,7 @@ internal unsafe static partial class Module1
 		{
 			ReserveRecordBuffer((std.ByteVector*)((int*)_This + 3), num5 << 1);
 		}
-		std.ByteVector* ptr3 = (std.ByteVector*)((int*)_This + 3);
-		ResizeRecordBuffer(ptr3, num5, 0);
+		ResizeRecordBuffer((std.ByteVector*)((int*)_This + 3), num5, 0);
 		int num10 = *(int*)((int*)_This + 4);
 		*(int*)((int*)_This + 9) = num10;
 		*(int*)pPoolObjectStruct = num10;
@@ -863,8 +861,7 @@ internal unsafe static partial class Module1
 		{
 			ReserveRecordBuffer((std.ByteVector*)((int*)_This + 3), num5 << 1);
 		}
-		std.ByteVector* ptr3 = (std.ByteVector*)((int*)_This + 3);
-		ResizeRecordBuffer(ptr3, num5, 0);
+		ResizeRecordBuffer((std.ByteVector*)((int*)_This + 3), num5, 0);
 		int num10 = *(int*)((int*)_This + 4);
 		*(int*)((int*)_This + 9) = num10;
 		*(int*)pPoolObjectStruct = num10;
@@ -899,8 +896,7 @@ internal unsafe static partial class Module1
 		{
 			ReserveRecordBuffer((std.ByteVector*)((int*)_This + 3), num5 << 1);
 		}
-		std.ByteVector* ptr3 = (std.ByteVector*)((int*)_This + 3);
-		ResizeRecordBuffer(ptr3, num5, 0);
+		ResizeRecordBuffer((std.ByteVector*)((int*)_This + 3), num5, 0);
 		int num10 = *(int*)((int*)_This + 4);
 		*(int*)((int*)_This + 9) = num10;
 		*(int*)pPoolObjectStruct = num10;
@@ -1023,8 +1019,7 @@ internal unsafe static partial class Module1
 			min = (long)(Math.Pow(2.0, y) * -0.5);
 			return;
 		}
-		long num = ((bitCount == 64) ? (-1) : ((long)Math.Pow(2.0, (double)bitCount) - 1));
-		max = num;
+		max = ((bitCount == 64) ? (-1) : ((long)Math.Pow(2.0, (double)bitCount) - 1));
 		min = 0L;
 	}
 
