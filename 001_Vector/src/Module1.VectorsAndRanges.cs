@@ -489,7 +489,7 @@ internal unsafe static partial class Module1
 		EnsureFixedBuffer((sbyte**)_This, num2, (sbyte*)((int*)_This + 1), 4096);
 		if (WideCharToMultiByte(nConvertCodePage, 0u, psz, num, (sbyte*)*(int*)_This, num2, null, null) == 0)
 		{
-			if (GetLastError() == 122)
+			if (GetLastError() == ERROR_INSUFFICIENT_BUFFER)
 			{
 				num2 = WideCharToMultiByte(nConvertCodePage, 0u, psz, num, null, 0, null, null);
 				EnsureFixedBuffer((sbyte**)_This, num2, (sbyte*)((int*)_This + 1), 4096);
