@@ -373,11 +373,11 @@ internal partial class Module1 {
       *(int*)((nint)pair + 4) = _Val2;
       return pair;
     }
-    internal static unsafe FileIdentContainer.iterator* GetFileIdentTreeBeginIterator(FileIdentContainer* container, FileIdentContainer.iterator* iterator) {
+    internal static unsafe FileIdentContainer.iterator* GetFileIdentTreeEndIterator(FileIdentContainer* container, FileIdentContainer.iterator* iterator) {
       *(int*)iterator = *(int*)((nint)container + 4);
       return iterator;
     }
-    internal static unsafe NodeIdentContainer.iterator* GetNodeIdentTreeBeginIterator(NodeIdentContainer* container, NodeIdentContainer.iterator* iterator) {
+    internal static unsafe NodeIdentContainer.iterator* GetNodeIdentTreeEndIterator(NodeIdentContainer* container, NodeIdentContainer.iterator* iterator) {
       *(int*)iterator = *(int*)((nint)container + 4);
       return iterator;
     }

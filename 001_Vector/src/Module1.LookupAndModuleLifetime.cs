@@ -288,7 +288,7 @@ internal partial class Module1
         *(int*)end = *(int*)((IntPtr)self + 8);
         return end;
     }
-    internal static unsafe void ReserveCapacity(std.ObjectPointerVector* self, uint _Newsize)
+    internal static unsafe void ResizeObjectPointerVector(std.ObjectPointerVector* self, uint _Newsize)
     {
         ResizeObjectVector(self, _Newsize, 0);
     }
@@ -375,7 +375,7 @@ internal partial class Module1
         }
         return result;
     }
-    internal static unsafe void DeleteDetailBuffer(boost.detail.afq* self)
+    internal static unsafe void DisposeCountedPointee(boost.detail.afq* self)
     {
         delete(*(int*)((IntPtr)self + 12));
     }
@@ -424,7 +424,7 @@ internal partial class Module1
     internal static unsafe void ClearAftPointers(boost.aft*** self)
     {
     }
-    internal static unsafe void DestroyTree(std.HashStorage* self, std.hp._Node* _Rootnode)
+    internal static unsafe void DestroyTree(std.NodeIdentStore* self, std.hp._Node* _Rootnode)
     {
         std.hp._Node* ptr;
         ptr = _Rootnode;

@@ -571,7 +571,7 @@ internal unsafe partial class Module1
         return BuyListHeadNode();
     }
 
-    internal static void* BuyMapStorageHead(MapStorage* _This)
+    internal static void* BuyDatabasePtrListHead(DatabasePtrList* _This)
     {
         return BuyListHeadNode();
     }
@@ -591,7 +591,7 @@ internal unsafe partial class Module1
         TidyList((int*)a);
     }
 
-    internal static void TidyMapStorage(MapStorage* _This)
+    internal static void TidyDatabasePtrList(DatabasePtrList* _This)
     {
         TidyList((int*)_This);
     }
@@ -726,27 +726,27 @@ internal unsafe partial class Module1
     internal static void IncrementListStoreConstIterator(ListStore.const_iterator* iterator) => StepTreeIteratorForward((int*)iterator, 29);
     internal static void IncrementFileIdentTreeConstIterator(FileIdentContainer.const_iterator* iterator) => StepTreeIteratorForward((int*)iterator, 45);
     internal static void IncrementNodeIdentTreeConstIterator(NodeIdentContainer.const_iterator* iterator) => StepTreeIteratorForward((int*)iterator, 49);
-    internal static void IncrementTreeBaseConstIterator(TreeBase.const_iterator* _This) => StepTreeIteratorForward((int*)_This, 45);
-    internal static void IncrementDequeConstIterator(DequeStorage.const_iterator* _This) => StepTreeIteratorForward((int*)_This, 45);
-    internal static void DecrementDequeConstIterator(DequeStorage.const_iterator* _This) => StepTreeIteratorBackward((int*)_This, 45);
-    internal static void IncrementHashConstIterator(HashStorage.const_iterator* _This) => StepTreeIteratorForward((int*)_This, 49);
+    internal static void IncrementFileIdentEntryConstIterator(FileIdentEntryContainer.const_iterator* _This) => StepTreeIteratorForward((int*)_This, 45);
+    internal static void IncrementHeldFileIdentConstIterator(HeldFileIdentContainer.const_iterator* _This) => StepTreeIteratorForward((int*)_This, 45);
+    internal static void DecrementHeldFileIdentConstIterator(HeldFileIdentContainer.const_iterator* _This) => StepTreeIteratorBackward((int*)_This, 45);
+    internal static void IncrementNodeIdentStoreConstIterator(NodeIdentStore.const_iterator* _This) => StepTreeIteratorForward((int*)_This, 49);
     internal static void IncrementTreeContainerConstIterator(TreeContainer.const_iterator* _This) => StepTreeIteratorForward((int*)_This, 49);
     internal static void DecrementTreeContainerConstIterator(TreeContainer.const_iterator* _This) => StepTreeIteratorBackward((int*)_This, 49);
-    internal static void IncrementPointerVectorConstIterator(PointerVector.const_iterator* _This) => StepTreeIteratorForward((int*)_This, 33);
-    internal static void DecrementPointerVectorConstIterator(PointerVector.const_iterator* _This) => StepTreeIteratorBackward((int*)_This, 33);
+    internal static void IncrementUintVectorMapConstIterator(UintVectorMap.const_iterator* _This) => StepTreeIteratorForward((int*)_This, 33);
+    internal static void DecrementUintVectorMapConstIterator(UintVectorMap.const_iterator* _This) => StepTreeIteratorBackward((int*)_This, 33);
 
     /// <summary>Tree of FileIdent values (48-byte nodes, isnil at +45): constructor.</summary>
-    internal static void InitializeDequeStorage(DequeStorage* _This)
+    internal static void InitializeHeldFileIdentContainer(HeldFileIdentContainer* _This)
     {
         *(int*)((byte*)_This + 4) = BuyTreeHeadNode(48u, 44);
         *(int*)((byte*)_This + 8) = 0;
     }
 
     /// <summary>Tree of FileIdent values (48-byte nodes): destructor.</summary>
-    internal static void TidyDequeStorage(DequeStorage* _This)
+    internal static void TidyHeldFileIdentContainer(HeldFileIdentContainer* _This)
     {
         int head = *(int*)((byte*)_This + 4);
-        FreeDequeSubtree(_This, (FileIdentTree3._Node*)(*(int*)(head + 4)));
+        FreeHeldFileIdentSubtree(_This, (HeldFileIdentTree._Node*)(*(int*)(head + 4)));
         FreeTreeHead((int*)_This);
     }
 
@@ -775,7 +775,7 @@ internal unsafe partial class Module1
         int counter = *(int*)((byte*)_This + 4);
         if (counter != 0 && InterlockedDecrement((int*)(counter + 4)) == 0)
         {
-            DeleteDetailBuffer((boost.detail.afq*)counter);
+            DisposeCountedPointee((boost.detail.afq*)counter);
             if (InterlockedDecrement((int*)(counter + 8)) == 0)
             {
                 delete((void*)counter);

@@ -430,34 +430,34 @@ unsafe internal partial class Module1
         return (uint)count;
     }
 
-    internal static IntMap.iterator* GetBeginIterator(IntMap* self, IntMap.iterator* result)
+    internal static IntMap.iterator* GetIntMapEnd(IntMap* self, IntMap.iterator* result)
     {
         *(int*)result = *(int*)((nint)self + 4);
         return result;
     }
 
-    internal static MapBase.iterator* GetStartIterator(MapBase* self, MapBase.iterator* result)
+    internal static MapBase.iterator* GetMapBaseEnd(MapBase* self, MapBase.iterator* result)
     {
         *(int*)result = *(int*)((nint)self + 4);
         return result;
     }
 
-    internal static TreeBase.iterator* GetFirstIterator(TreeBase* self, TreeBase.iterator* result)
+    internal static FileIdentEntryContainer.iterator* GetFileIdentEntryEnd(FileIdentEntryContainer* self, FileIdentEntryContainer.iterator* result)
     {
         *(int*)result = *(int*)((nint)self + 4);
         return result;
     }
 
-    internal static MapStorage* InitializeMapBuffer(MapStorage* self)
+    internal static DatabasePtrList* InitializeDatabasePtrList(DatabasePtrList* self)
     {
-        *(int*)((nint)self + 4) = (int)BuyMapStorageHead(self);
+        *(int*)((nint)self + 4) = (int)BuyDatabasePtrListHead(self);
         *(int*)((nint)self + 8) = 0;
         return self;
     }
 
-    internal static void ReleaseMapBuffer(MapStorage* self)
+    internal static void ReleaseDatabasePtrList(DatabasePtrList* self)
     {
-        TidyMapStorage(self);
+        TidyDatabasePtrList(self);
     }
 
     internal static VNetworkInfo* GetSharedPointerTarget(NetworkInfoSharedPtr* self)
@@ -465,25 +465,25 @@ unsafe internal partial class Module1
         return (VNetworkInfo*)(*(int*)self);
     }
 
-    internal static FileIdentEntry* GetIteratorValue(TreeBase.iterator* self)
+    internal static FileIdentEntry* GetIteratorValue(FileIdentEntryContainer.iterator* self)
     {
         return (FileIdentEntry*)(*(int*)self + 12);
     }
 
-    internal static TreeBase.iterator* AdvanceIterator(TreeBase.iterator* self)
+    internal static FileIdentEntryContainer.iterator* AdvanceIterator(FileIdentEntryContainer.iterator* self)
     {
-        IncrementTreeBaseConstIterator((TreeBase.const_iterator*)self);
+        IncrementFileIdentEntryConstIterator((FileIdentEntryContainer.const_iterator*)self);
         return self;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool AreIteratorsEqual(TreeBase.const_iterator* self, TreeBase.const_iterator* _Right)
+    internal static bool AreIteratorsEqual(FileIdentEntryContainer.const_iterator* self, FileIdentEntryContainer.const_iterator* _Right)
     {
         return *(int*)self == *(int*)_Right;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool AreIteratorsNotEqual(TreeBase.const_iterator* self, TreeBase.const_iterator* _Right)
+    internal static bool AreIteratorsNotEqual(FileIdentEntryContainer.const_iterator* self, FileIdentEntryContainer.const_iterator* _Right)
     {
         return *(int*)self != *(int*)_Right;
     }
@@ -520,7 +520,7 @@ unsafe internal partial class Module1
         delete(_Ptr);
     }
 
-    internal static sbyte* GetSetNodeValuePointer(IntMapTree._Node* _Pnode)
+    internal static sbyte* GetSetColorPointer(IntMapTree._Node* _Pnode)
     {
         return (sbyte*)((nint)_Pnode + 20);
     }
@@ -550,7 +550,7 @@ unsafe internal partial class Module1
         delete(_Ptr);
     }
 
-    internal static sbyte* GetMapNodeValuePointer(MapBaseTree._Node* _Pnode)
+    internal static sbyte* GetMapColorPointer(MapBaseTree._Node* _Pnode)
     {
         return (sbyte*)((nint)_Pnode + 20);
     }
@@ -580,39 +580,39 @@ unsafe internal partial class Module1
         delete(_Ptr);
     }
 
-    internal static MapStorage.iterator* GetMapBeginIterator(MapStorage* self, MapStorage.iterator* result)
+    internal static DatabasePtrList.iterator* GetDatabasePtrListEnd(DatabasePtrList* self, DatabasePtrList.iterator* result)
     {
         *(int*)result = *(int*)((nint)self + 4);
         return result;
     }
 
-    internal static IDatabase** GetDatabaseIteratorTarget(MapStorage.iterator* self)
+    internal static IDatabase** GetDatabaseIteratorTarget(DatabasePtrList.iterator* self)
     {
         return (IDatabase**)(*(int*)self + 8);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool AreMapIteratorsNotEqual(MapStorage.const_iterator* self, MapStorage.const_iterator* _Right)
+    internal static bool AreDatabasePtrListIteratorsNotEqual(DatabasePtrList.const_iterator* self, DatabasePtrList.const_iterator* _Right)
     {
         return *(int*)self != *(int*)_Right;
     }
 
-    internal static FileIdentTree2._Node** GetTreeLeftLink(FileIdentTree2._Node* _Pnode)
+    internal static FileIdentEntryTree._Node** GetTreeLeftLink(FileIdentEntryTree._Node* _Pnode)
     {
-        return (FileIdentTree2._Node**)_Pnode;
+        return (FileIdentEntryTree._Node**)_Pnode;
     }
 
-    internal static FileIdentTree2._Node** GetTreeParentLink(FileIdentTree2._Node* _Pnode)
+    internal static FileIdentEntryTree._Node** GetTreeParentLink(FileIdentEntryTree._Node* _Pnode)
     {
-        return (FileIdentTree2._Node**)((nint)_Pnode + 4);
+        return (FileIdentEntryTree._Node**)((nint)_Pnode + 4);
     }
 
-    internal static FileIdentTree2._Node** GetTreeRightLink(FileIdentTree2._Node* _Pnode)
+    internal static FileIdentEntryTree._Node** GetTreeRightLink(FileIdentEntryTree._Node* _Pnode)
     {
-        return (FileIdentTree2._Node**)((nint)_Pnode + 8);
+        return (FileIdentEntryTree._Node**)((nint)_Pnode + 8);
     }
 
-    internal static void DeallocateTreeNode(FileIdentNodeAllocator2* self, FileIdentTree2._Node* _Ptr, uint count)
+    internal static void DeallocateTreeNode(FileIdentEntryNodeAllocator* self, FileIdentEntryTree._Node* _Ptr, uint count)
     {
         delete(_Ptr);
     }
@@ -622,33 +622,33 @@ unsafe internal partial class Module1
         delete(_Ptr);
     }
 
-    internal static IDatabase** GetMapIteratorTarget(MapStorage.const_iterator* self)
+    internal static IDatabase** GetDatabaseConstIteratorTarget(DatabasePtrList.const_iterator* self)
     {
         return (IDatabase**)(*(int*)self + 8);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool AreMapIteratorsEqual(MapStorage.const_iterator* self, MapStorage.const_iterator* _Right)
+    internal static bool AreDatabasePtrListIteratorsEqual(DatabasePtrList.const_iterator* self, DatabasePtrList.const_iterator* _Right)
     {
         return *(int*)self == *(int*)_Right;
     }
 
-    internal static sbyte* GetTreeNodeColorPointer(FileIdentTree2._Node* _Pnode)
+    internal static sbyte* GetTreeNodeColorPointer(FileIdentEntryTree._Node* _Pnode)
     {
         return (sbyte*)((nint)_Pnode + 44);
     }
 
-    internal static void FreeTreeSubtree(TreeBase* self, FileIdentTree2._Node* _Rootnode)
+    internal static void FreeTreeSubtree(FileIdentEntryContainer* self, FileIdentEntryTree._Node* _Rootnode)
     {
-        FileIdentTree2._Node* node;
+        FileIdentEntryTree._Node* node;
         node = _Rootnode;
         if((*(sbyte*)((nint)_Rootnode + 45))==0)
         {
             do
             {
-                FreeTreeSubtree(self, (FileIdentTree2._Node*)(*(int*)((nint)node + 8)));
+                FreeTreeSubtree(self, (FileIdentEntryTree._Node*)(*(int*)((nint)node + 8)));
                 FileIdentEntry* value;
-                node = (FileIdentTree2._Node*)(*(int*)node);
+                node = (FileIdentEntryTree._Node*)(*(int*)node);
                 value = (FileIdentEntry*)((nint)_Rootnode + 12);
                 DestroyFileIdentStrings((FileIdentStructure_t*)value);
                 delete(_Rootnode);
@@ -658,12 +658,12 @@ unsafe internal partial class Module1
         }
     }
 
-    internal static FileIdentTree2._Node** GetTreeHeadLink(TreeBase* self)
+    internal static FileIdentEntryTree._Node** GetTreeHeadLink(FileIdentEntryContainer* self)
     {
-        return (FileIdentTree2._Node**)(*(int*)((nint)self + 4) + 4);
+        return (FileIdentEntryTree._Node**)(*(int*)((nint)self + 4) + 4);
     }
 
-    internal static void ReleaseTreeNodeValue(FileIdentNodeAllocator2* self, FileIdentTree2._Node* _Ptr)
+    internal static void ReleaseTreeNodeValue(FileIdentEntryNodeAllocator* self, FileIdentEntryTree._Node* _Ptr)
     {
         FileIdentEntry* value;
         value = (FileIdentEntry*)((nint)_Ptr + 12);
@@ -724,9 +724,9 @@ unsafe internal partial class Module1
         DestroyFileIdentStrings((FileIdentStructure_t*)self);
     }
 
-    internal static void ReleaseDequeStorage(hl* self)
+    internal static void ReleaseHeldFileIdentContainer(hl* self)
     {
-        TidyDequeStorage((DequeStorage*)self);
+        TidyHeldFileIdentContainer((HeldFileIdentContainer*)self);
     }
 
     internal static int CompareStringCaseInsensitive(CStringHandle* self, sbyte* psz)
@@ -734,18 +734,18 @@ unsafe internal partial class Module1
         return _mbsicmp((byte*)(*(int*)self), (byte*)psz);
     }
 
-    internal static HashStorage.iterator* GetHashIterator(HashStorage* self, HashStorage.iterator* result)
+    internal static NodeIdentStore.iterator* GetNodeIdentStoreEnd(NodeIdentStore* self, NodeIdentStore.iterator* result)
     {
         *(int*)result = *(int*)((nint)self + 4);
         return result;
     }
 
-    internal static uint GetTreeSize(TreeBase* self)
+    internal static uint GetTreeSize(FileIdentEntryContainer* self)
     {
         return (uint)(*(int*)((nint)self + 8));
     }
 
-    internal static TreeBase.iterator* ResetTreeIterator(TreeBase.iterator* self)
+    internal static FileIdentEntryContainer.iterator* ResetTreeIterator(FileIdentEntryContainer.iterator* self)
     {
         *(int*)self = 0;
         return self;
@@ -765,83 +765,83 @@ unsafe internal partial class Module1
         return self;
     }
 
-    internal static NodeIdentHolder* GetHashIteratorNode(HashStorage.iterator* self)
+    internal static NodeIdentHolder* GetNodeIdentStoreIteratorNode(NodeIdentStore.iterator* self)
     {
         return (NodeIdentHolder*)(*(int*)self + 12);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool AreHashConstIteratorsEqual(HashStorage.const_iterator* self, HashStorage.const_iterator* _Right)
+    internal static bool AreNodeIdentStoreConstIteratorsEqual(NodeIdentStore.const_iterator* self, NodeIdentStore.const_iterator* _Right)
     {
         return *(int*)self == *(int*)_Right;
     }
 
-    internal static hl* ClearDequeStorage(hl* self)
+    internal static hl* ConstructHeldFileIdentContainer(hl* self)
     {
-        InitializeDequeStorage((DequeStorage*)self);
+        InitializeHeldFileIdentContainer((HeldFileIdentContainer*)self);
         return self;
     }
 
-    internal static DequeStorage.iterator* GetDequeIterator(DequeStorage* self, DequeStorage.iterator* result)
+    internal static HeldFileIdentContainer.iterator* GetHeldFileIdentEnd(HeldFileIdentContainer* self, HeldFileIdentContainer.iterator* result)
     {
         *(int*)result = *(int*)((nint)self + 4);
         return result;
     }
 
-    internal static uint GetDequeSize(DequeStorage* self)
+    internal static uint GetHeldFileIdentSize(HeldFileIdentContainer* self)
     {
         return (uint)(*(int*)((nint)self + 8));
     }
 
-    internal static DequeStorage.iterator* ResetDequeIterator(DequeStorage.iterator* self)
+    internal static HeldFileIdentContainer.iterator* ResetHeldFileIdentIterator(HeldFileIdentContainer.iterator* self)
     {
         *(int*)self = 0;
         return self;
     }
 
-    internal static FileIdentEntry* GetDequeIteratorValue(DequeStorage.iterator* self)
+    internal static FileIdentEntry* GetHeldFileIdentIteratorValue(HeldFileIdentContainer.iterator* self)
     {
         return (FileIdentEntry*)(*(int*)self + 12);
     }
 
-    internal static DequeStorage.iterator* AdvanceDequeIterator(DequeStorage.iterator* self)
+    internal static HeldFileIdentContainer.iterator* AdvanceHeldFileIdentIterator(HeldFileIdentContainer.iterator* self)
     {
-        IncrementDequeConstIterator((DequeStorage.const_iterator*)self);
+        IncrementHeldFileIdentConstIterator((HeldFileIdentContainer.const_iterator*)self);
         return self;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool AreDequeConstIteratorsNotEqual(DequeStorage.const_iterator* self, DequeStorage.const_iterator* _Right)
+    internal static bool AreHeldFileIdentConstIteratorsNotEqual(HeldFileIdentContainer.const_iterator* self, HeldFileIdentContainer.const_iterator* _Right)
     {
         return *(int*)self != *(int*)_Right;
     }
 
-    internal static sbyte* GetListNodeValuePointer(hp._Node* _Pnode)
+    internal static sbyte* GetNodeIdentStoreColorPointer(hp._Node* _Pnode)
     {
         return (sbyte*)((nint)_Pnode + 48);
     }
 
-    internal static hp._Node** GetListLeftLink(hp._Node* _Pnode)
+    internal static hp._Node** GetNodeIdentStoreLeftLink(hp._Node* _Pnode)
     {
         return (hp._Node**)_Pnode;
     }
 
-    internal static hp._Node** GetListParentLink(hp._Node* _Pnode)
+    internal static hp._Node** GetNodeIdentStoreParentLink(hp._Node* _Pnode)
     {
         return (hp._Node**)((nint)_Pnode + 4);
     }
 
-    internal static hp._Node** GetListRightLink(hp._Node* _Pnode)
+    internal static hp._Node** GetNodeIdentStoreRightLink(hp._Node* _Pnode)
     {
         return (hp._Node**)((nint)_Pnode + 8);
     }
 
-    internal static hp._Node** GetHashHeadLink(HashStorage* self)
+    internal static hp._Node** GetNodeIdentStoreHeadLink(NodeIdentStore* self)
     {
         return (hp._Node**)(*(int*)((nint)self + 4) + 4);
     }
 
-    internal static void DeallocateListNode(hq* self, hp._Node* _Ptr, uint count)
+    internal static void DeallocateNodeIdentStoreNode(hq* self, hp._Node* _Ptr, uint count)
     {
         delete(_Ptr);
     }
@@ -852,64 +852,64 @@ unsafe internal partial class Module1
         return (uint)(*(int*)_Left) < (uint)(*(int*)_Right);
     }
 
-    internal static HashStorage.iterator* AdvanceHashIterator(HashStorage.iterator* self)
+    internal static NodeIdentStore.iterator* AdvanceNodeIdentStoreIterator(NodeIdentStore.iterator* self)
     {
-        IncrementHashConstIterator((HashStorage.const_iterator*)self);
+        IncrementNodeIdentStoreConstIterator((NodeIdentStore.const_iterator*)self);
         return self;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool AreDequeConstIteratorsEqual(DequeStorage.const_iterator* self, DequeStorage.const_iterator* _Right)
+    internal static bool AreHeldFileIdentConstIteratorsEqual(HeldFileIdentContainer.const_iterator* self, HeldFileIdentContainer.const_iterator* _Right)
     {
         return *(int*)self == *(int*)_Right;
     }
 
-    internal static FileIdentTree3._Node** GetSetNodeLeftLink(FileIdentTree3._Node* _Pnode)
+    internal static HeldFileIdentTree._Node** GetSetNodeLeftLink(HeldFileIdentTree._Node* _Pnode)
     {
-        return (FileIdentTree3._Node**)_Pnode;
+        return (HeldFileIdentTree._Node**)_Pnode;
     }
 
-    internal static FileIdentTree3._Node** GetSetNodeParentLink(FileIdentTree3._Node* _Pnode)
+    internal static HeldFileIdentTree._Node** GetSetNodeParentLink(HeldFileIdentTree._Node* _Pnode)
     {
-        return (FileIdentTree3._Node**)((nint)_Pnode + 4);
+        return (HeldFileIdentTree._Node**)((nint)_Pnode + 4);
     }
 
-    internal static FileIdentTree3._Node** GetSetNodeRightLink(FileIdentTree3._Node* _Pnode)
+    internal static HeldFileIdentTree._Node** GetSetNodeRightLink(HeldFileIdentTree._Node* _Pnode)
     {
-        return (FileIdentTree3._Node**)((nint)_Pnode + 8);
+        return (HeldFileIdentTree._Node**)((nint)_Pnode + 8);
     }
 
-    internal static void DeallocateSetTreeNode(FileIdentNodeAllocator3* self, FileIdentTree3._Node* _Ptr, uint count)
+    internal static void DeallocateSetTreeNode(HeldFileIdentNodeAllocator* self, HeldFileIdentTree._Node* _Ptr, uint count)
     {
         delete(_Ptr);
     }
 
-    internal static sbyte* GetSetNodeColorPointer(FileIdentTree3._Node* _Pnode)
+    internal static sbyte* GetSetNodeIsNilPointer(HeldFileIdentTree._Node* _Pnode)
     {
         return (sbyte*)((nint)_Pnode + 45);
     }
 
-    internal static FileIdentTree3._Node** GetDequeHeadLink(DequeStorage* self)
+    internal static HeldFileIdentTree._Node** GetHeldFileIdentHeadLink(HeldFileIdentContainer* self)
     {
-        return (FileIdentTree3._Node**)(*(int*)((nint)self + 4) + 4);
+        return (HeldFileIdentTree._Node**)(*(int*)((nint)self + 4) + 4);
     }
 
-    internal static sbyte* GetSetNodeValueFlagPointer(FileIdentTree3._Node* _Pnode)
+    internal static sbyte* GetSetNodeColorPointer(HeldFileIdentTree._Node* _Pnode)
     {
         return (sbyte*)((nint)_Pnode + 44);
     }
 
-    internal static void FreeDequeSubtree(DequeStorage* self, FileIdentTree3._Node* _Rootnode)
+    internal static void FreeHeldFileIdentSubtree(HeldFileIdentContainer* self, HeldFileIdentTree._Node* _Rootnode)
     {
-        FileIdentTree3._Node* node;
+        HeldFileIdentTree._Node* node;
         node = _Rootnode;
         if((*(sbyte*)((nint)_Rootnode + 45))==0)
         {
             do
             {
-                FreeDequeSubtree(self, (FileIdentTree3._Node*)(*(int*)((nint)node + 8)));
+                FreeHeldFileIdentSubtree(self, (HeldFileIdentTree._Node*)(*(int*)((nint)node + 8)));
                 FileIdentEntry* value;
-                node = (FileIdentTree3._Node*)(*(int*)node);
+                node = (HeldFileIdentTree._Node*)(*(int*)node);
                 value = (FileIdentEntry*)((nint)_Rootnode + 12);
                 DestroyFileIdentStrings((FileIdentStructure_t*)value);
                 delete(_Rootnode);
@@ -919,16 +919,16 @@ unsafe internal partial class Module1
         }
     }
 
-    internal static void ReleaseSetTreeNodeValue(FileIdentNodeAllocator3* self, FileIdentTree3._Node* _Ptr)
+    internal static void ReleaseSetTreeNodeValue(HeldFileIdentNodeAllocator* self, HeldFileIdentTree._Node* _Ptr)
     {
         FileIdentEntry* value;
         value = (FileIdentEntry*)((nint)_Ptr + 12);
         DestroyFileIdentStrings((FileIdentStructure_t*)value);
     }
 
-    internal static DequeStorage.iterator* DecrementDequeIterator(DequeStorage.iterator* self)
+    internal static HeldFileIdentContainer.iterator* DecrementHeldFileIdentIterator(HeldFileIdentContainer.iterator* self)
     {
-        DecrementDequeConstIterator((DequeStorage.const_iterator*)self);
+        DecrementHeldFileIdentConstIterator((HeldFileIdentContainer.const_iterator*)self);
         return self;
     }
 
@@ -964,7 +964,7 @@ unsafe internal partial class Module1
         return *(int*)self != *(int*)_Right;
     }
 
-    internal static HashStorage.iterator* ResetHashIterator(HashStorage.iterator* self)
+    internal static NodeIdentStore.iterator* ResetNodeIdentStoreIterator(NodeIdentStore.iterator* self)
     {
         *(int*)self = 0;
         return self;
@@ -980,7 +980,7 @@ unsafe internal partial class Module1
         return self;
     }
 
-    internal static FileIdentStructure_t* GetFileIdentFromNode(FileIdentTree3._Node* _Pnode)
+    internal static FileIdentStructure_t* GetFileIdentFromNode(HeldFileIdentTree._Node* _Pnode)
     {
         return (FileIdentStructure_t*)((nint)_Pnode + 12);
     }
@@ -1000,7 +1000,7 @@ unsafe internal partial class Module1
         return self;
     }
 
-    internal static void ReleaseVectorStorage(ii* self)
+    internal static void ReleaseTreeContainer(ii* self)
     {
         TidyTreeContainer((TreeContainer*)self);
     }
@@ -1016,12 +1016,12 @@ unsafe internal partial class Module1
         return self;
     }
 
-    internal static uint GetHashCapacity(HashStorage* self)
+    internal static uint GetNodeIdentStoreSize(NodeIdentStore* self)
     {
         return (uint)(*(int*)((nint)self + 8));
     }
 
-    internal static MapStorage.const_iterator* GetMapIteratorStart(MapStorage* self, MapStorage.const_iterator* result)
+    internal static DatabasePtrList.const_iterator* GetDatabasePtrListConstEnd(DatabasePtrList* self, DatabasePtrList.const_iterator* result)
     {
         *(int*)result = *(int*)((nint)self + 4);
         return result;
@@ -1052,24 +1052,24 @@ unsafe internal partial class Module1
         return (DatabaseSetLink*)self;
     }
 
-    internal static ii* ClearVectorStorage(ii* self)
+    internal static ii* ConstructTreeContainer(ii* self)
     {
         InitializeTreeContainer((TreeContainer*)self);
         return self;
     }
 
-    internal static TreeContainer.iterator* GetVectorIterator(TreeContainer* self, TreeContainer.iterator* result)
+    internal static TreeContainer.iterator* GetTreeContainerEnd(TreeContainer* self, TreeContainer.iterator* result)
     {
         *(int*)result = *(int*)((nint)self + 4);
         return result;
     }
 
-    internal static uint GetVectorCapacity(TreeContainer* self)
+    internal static uint GetTreeContainerSize(TreeContainer* self)
     {
         return (uint)(*(int*)((nint)self + 8));
     }
 
-    internal static TreeContainer.iterator* ResetVectorIterator(TreeContainer.iterator* self)
+    internal static TreeContainer.iterator* ResetTreeContainerIterator(TreeContainer.iterator* self)
     {
         *(int*)self = 0;
         return self;

@@ -187,7 +187,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static std.TreeStore.const_iterator* BeginTreeConstIterator(std.TreeStore* tree, std.TreeStore.const_iterator* result)
+	internal unsafe static std.TreeStore.const_iterator* EndTreeConstIterator(std.TreeStore* tree, std.TreeStore.const_iterator* result)
 	{
 		*(int*)result = *(int*)((byte*)tree + 4);
 		return result;
@@ -278,7 +278,7 @@ internal partial class Module1
 		return (int*)((byte*)_Pnode + 12);
 	}
 
-	internal unsafe static std.TreeStore.iterator* BeginTreeIterator(std.TreeStore* tree, std.TreeStore.iterator* result)
+	internal unsafe static std.TreeStore.iterator* EndTreeIterator(std.TreeStore* tree, std.TreeStore.iterator* result)
 	{
 		*(int*)result = *(int*)((byte*)tree + 4);
 		return result;
@@ -403,7 +403,7 @@ internal partial class Module1
 		return (std.th._Node**)((byte*)_Pnode + 8);
 	}
 
-	internal unsafe static std.th._Node** GetTreeSentinelLink(std.TreeStore* tree)
+	internal unsafe static std.th._Node** GetTreeRightmostLink(std.TreeStore* tree)
 	{
 		return (std.th._Node**)(*(int*)((byte*)tree + 4) + 8);
 	}
@@ -490,7 +490,7 @@ internal partial class Module1
 		return iterator;
 	}
 
-	internal unsafe static sbyte* GetListNodeValueField(std.ListNodeTable._Node* _Pnode)
+	internal unsafe static sbyte* GetListNodeColorField(std.ListNodeTable._Node* _Pnode)
 	{
 		return (sbyte*)((byte*)_Pnode + 28);
 	}
@@ -500,7 +500,7 @@ internal partial class Module1
 		return (std.ListNodeTable._Node**)(*(int*)((byte*)list + 4) + 4);
 	}
 
-	internal unsafe static sbyte* GetTreeNodeValueField(std.th._Node* _Pnode)
+	internal unsafe static sbyte* GetTreeNodeColorField(std.th._Node* _Pnode)
 	{
 		return (sbyte*)((byte*)_Pnode + 32);
 	}

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 internal unsafe static partial class Module1
 {
-	internal static std.NodeIdentHolder* GetHeaderFromIterator(std.TreeContainer.iterator* _This)
+	internal static std.NodeIdentHolder* GetTreeContainerIteratorValue(std.TreeContainer.iterator* _This)
 	{
 		return (std.NodeIdentHolder*)((int*)(void*)(*(int*)_This) + 3);
 	}
@@ -179,7 +179,7 @@ internal unsafe static partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool HashIteratorsNotEqual(std.HashStorage.const_iterator* _This, std.HashStorage.const_iterator* _Right)
+	internal static bool NodeIdentStoreIteratorsNotEqual(std.NodeIdentStore.const_iterator* _This, std.NodeIdentStore.const_iterator* _Right)
 	{
 		return *(int*)_This != *(int*)_Right;
 	}
@@ -512,7 +512,7 @@ internal unsafe static partial class Module1
 		delete(_Ptr);
 	}
 
-	internal static std.PointerVector.iterator* GetPointerVectorBegin(std.PointerVector* _This, std.PointerVector.iterator* _Val)
+	internal static std.UintVectorMap.iterator* GetUintVectorMapEnd(std.UintVectorMap* _This, std.UintVectorMap.iterator* _Val)
 	{
 		*(int*)_Val = *(int*)((int*)_This + 1);
 		return _Val;
@@ -558,9 +558,9 @@ internal unsafe static partial class Module1
 		*(int*)pPoolObjectStruct = num10;
 	}
 
-	internal static std.PointerVector.iterator* AdvancePointerVectorIterator(std.PointerVector.iterator* _This)
+	internal static std.UintVectorMap.iterator* AdvanceUintVectorMapIterator(std.UintVectorMap.iterator* _This)
 	{
-		IncrementPointerVectorConstIterator((std.PointerVector.const_iterator*)_This);
+		IncrementUintVectorMapConstIterator((std.UintVectorMap.const_iterator*)_This);
 		return _This;
 	}
 
@@ -660,7 +660,7 @@ internal unsafe static partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool PointerVectorIteratorsEqual(std.PointerVector.const_iterator* _This, std.PointerVector.const_iterator* _Right)
+	internal static bool UintVectorMapIteratorsEqual(std.UintVectorMap.const_iterator* _This, std.UintVectorMap.const_iterator* _Right)
 	{
 		return *(int*)_This == *(int*)_Right;
 	}
@@ -923,7 +923,7 @@ internal unsafe static partial class Module1
 		return (uint*)((int*)_Pnode + 3);
 	}
 
-	internal static std.mw._Node* GetPointerVectorIteratorNode(std.PointerVector.const_iterator* _This)
+	internal static std.mw._Node* GetUintVectorMapIteratorNode(std.UintVectorMap.const_iterator* _This)
 	{
 		return (std.mw._Node*)*(int*)_This;
 	}
@@ -936,7 +936,7 @@ internal unsafe static partial class Module1
 		*(int*)((int*)_This + 3) = 0;
 	}
 
-	internal static std.mw._Node** GetPointerVectorHeadLink(std.PointerVector* _This)
+	internal static std.mw._Node** GetUintVectorMapRightmostLink(std.UintVectorMap* _This)
 	{
 		return (std.mw._Node**)(*(int*)((int*)_This + 1) + 8);
 	}
@@ -946,9 +946,9 @@ internal unsafe static partial class Module1
 		return (uint*)_Val;
 	}
 
-	internal static std.PointerVector.iterator* DecrementPointerVectorIterator(std.PointerVector.iterator* _This)
+	internal static std.UintVectorMap.iterator* DecrementUintVectorMapIterator(std.UintVectorMap.iterator* _This)
 	{
-		DecrementPointerVectorConstIterator((std.PointerVector.const_iterator*)_This);
+		DecrementUintVectorMapConstIterator((std.UintVectorMap.const_iterator*)_This);
 		return _This;
 	}
 
@@ -979,7 +979,7 @@ internal unsafe static partial class Module1
 		return (sbyte*)((int*)_Pnode + 8);
 	}
 
-	internal static std.mw._Node** GetPointerVectorRootLink(std.PointerVector* _This)
+	internal static std.mw._Node** GetUintVectorMapRootLink(std.UintVectorMap* _This)
 	{
 		return (std.mw._Node**)(*(int*)((int*)_This + 1) + 4);
 	}

@@ -76,7 +76,7 @@ internal unsafe partial struct NetworkPtrConstIterator
 }
 
 // ---------------------------------------------------------------- lists (+4 head node, +8 size; node: +0 next, +4 prev, +8 value)
-[StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct MapStorage
+[StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct DatabasePtrList
 {
     internal partial struct const_iterator { }
     internal partial struct iterator { }
@@ -98,7 +98,7 @@ internal unsafe partial struct NetworkPtrConstIterator
     internal partial struct const_iterator { }
     internal partial struct iterator { }
 }
-[StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct DequeStorage
+[StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct HeldFileIdentContainer
 {
     internal partial struct const_iterator { }
     internal partial struct iterator { }
@@ -113,7 +113,7 @@ internal unsafe partial struct NetworkPtrConstIterator
     internal partial struct const_iterator { }
     internal partial struct iterator { }
 }
-[StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct TreeBase
+[StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct FileIdentEntryContainer
 {
     internal partial struct const_iterator { }
     internal partial struct iterator { }
@@ -128,9 +128,9 @@ internal partial struct QwTree { internal partial struct _Node { } }
 internal partial struct NetworkInfoTree { internal partial struct _Node { } }
 internal partial struct IntMapTree { internal partial struct _Node { } }
 internal partial struct MapBaseTree { internal partial struct _Node { } }
-internal partial struct FileIdentTree2 { internal partial struct _Node { } }
+internal partial struct FileIdentEntryTree { internal partial struct _Node { } }
 internal partial struct hd { internal partial struct _Node { } }
-internal partial struct FileIdentTree3 { internal partial struct _Node { } }
+internal partial struct HeldFileIdentTree { internal partial struct _Node { } }
 internal partial struct FileIdentEntry { }
 internal partial struct IntLessComparer { }
 internal partial struct PduBuilderLessComparer { }
@@ -156,14 +156,14 @@ internal partial struct UIntLessComparer { }
 internal partial struct ew { }
 internal partial struct IntMapNodeAllocator { }
 internal partial struct MapBaseNodeAllocator { }
-internal partial struct FileIdentNodeAllocator2 { }
+internal partial struct FileIdentEntryNodeAllocator { }
 internal partial struct hf { }
 internal partial struct hg { }
 internal partial struct hh { }
 internal partial struct hk { }
 internal partial struct hl { }
 internal partial struct hq { }
-internal partial struct FileIdentNodeAllocator3 { }
+internal partial struct HeldFileIdentNodeAllocator { }
 internal partial struct hu { }
 internal partial struct hv { }
 internal partial struct ii { }

@@ -86,7 +86,7 @@ namespace std
     // ------------------------------------------------------------ trees (isnil byte offset of the node in brackets)
     [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct EventQueue      /* FrameTree [21] */ { internal partial struct const_iterator { } internal partial struct iterator { } }
     [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct FlatMapStore    /* RlTree [21] */ { internal partial struct const_iterator { } internal partial struct iterator { } }
-    [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct HashStorage     /* hp [49] */ { internal partial struct const_iterator { } internal partial struct iterator { } }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct NodeIdentStore     /* hp [49] */ { internal partial struct const_iterator { } internal partial struct iterator { } }
     [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct ListStore       /* ListNodeTable [29] */ { internal partial struct const_iterator { } internal partial struct iterator { } }
     [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct StringMap      /* StringTree [21] */ { internal partial struct const_iterator { } internal partial struct iterator { } }
     [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct PduBuilderMap      /* PduBuilderTree [29] */ { internal partial struct const_iterator { } internal partial struct iterator { } }
@@ -96,7 +96,7 @@ namespace std
     [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct PjSequence      /* RoTree [21] */ { internal partial struct const_iterator { } internal partial struct iterator { } }
     [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct PkSequence      /* RvTree [21] */ { internal partial struct const_iterator { } internal partial struct iterator { } }
     [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct PlSequence      /* RcTree [17] */ { }
-    [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct PointerVector   /* mw [33] */ { internal partial struct const_iterator { } internal partial struct iterator { } }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct UintVectorMap   /* mw [33] */ { internal partial struct const_iterator { } internal partial struct iterator { } }
     [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct SignalTree      /* SignalIndexTree [21] */ { internal partial struct const_iterator { } internal partial struct iterator { } }
     [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct TreeContainer   /* io [49] */ { internal partial struct const_iterator { } internal partial struct iterator { } }
     [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct TreeStore       /* th [33] */ { internal partial struct const_iterator { } internal partial struct iterator { } }
