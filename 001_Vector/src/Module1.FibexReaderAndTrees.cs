@@ -24,7 +24,7 @@ internal partial class Module1
 		}
 		else
 		{
-			bool flag = true;
+			bool allOffsetsZero = true;
 			using (Dictionary<FrameTimingKey, int>.KeyCollection.Enumerator enumerator = timingList.Keys.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
@@ -32,9 +32,9 @@ internal partial class Module1
 					FrameTimingKey frameTimingKey = enumerator.Current;
 					if (frameTimingKey.mCycleOffset != 0)
 					{
-						flag = false;
+						allOffsetsZero = false;
 					}
-					if (frameTimingKey.mCycleRep != 1 || !flag)
+					if (frameTimingKey.mCycleRep != 1 || !allOffsetsZero)
 					{
 						result = false;
 						return result;
@@ -46,216 +46,216 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe void ProcessChannels(FIBEXReader* a)
+	internal static unsafe void ProcessChannels(FIBEXReader* self)
 	{
-		Module1.ProcessChannels(a, 1);
-		FIBEXDocument target = (FIBEXDocument)((GCHandle)new IntPtr(*(int*)((IntPtr)a + 32))).Target;
-		if (target.Channels > 1)
+		Module1.ProcessChannels(self, 1);
+		FIBEXDocument document = (FIBEXDocument)((GCHandle)new IntPtr(*(int*)((IntPtr)self + 32))).Target;
+		if (document.Channels > 1)
 		{
-			Module1.ProcessChannels(a, 2);
+			Module1.ProcessChannels(self, 2);
 		}
 	}
 
-	internal static unsafe void CopyStream(FIBEXReader* a, Stream input, Stream output)
+	internal static unsafe void CopyStream(FIBEXReader* self, Stream input, Stream output)
 	{
-		byte[] array = new byte[32768];
-		int num = input.Read(array, 0, array.Length);
-		if (num > 0)
+		byte[] buffer = new byte[32768];
+		int bytesRead = input.Read(buffer, 0, buffer.Length);
+		if (bytesRead > 0)
 		{
 			do
 			{
-				output.Write(array, 0, num);
-				num = input.Read(array, 0, array.Length);
+				output.Write(buffer, 0, bytesRead);
+				bytesRead = input.Read(buffer, 0, buffer.Length);
 			}
-			while (num > 0);
+			while (bytesRead > 0);
 		}
 	}
 
-	internal static unsafe NodeHeader* InitNodeHeader(NodeHeader* a)
+	internal static unsafe NodeHeader* InitNodeHeader(NodeHeader* self)
 	{
-		*(int*)((IntPtr)a + 4) = (int)Module1.BuyNodeHeaderHead(a);
-		*(int*)((IntPtr)a + 8) = 0;
-		return a;
+		*(int*)((IntPtr)self + 4) = (int)Module1.BuyNodeHeaderHead(self);
+		*(int*)((IntPtr)self + 8) = 0;
+		return self;
 	}
 
-	internal static unsafe void DestroyNodeHeader(NodeHeader* a)
+	internal static unsafe void DestroyNodeHeader(NodeHeader* self)
 	{
-		Module1.TidyNodeHeader(a);
-	}
-
-	[DebuggerStepThrough]
-	internal static unsafe void FreeHandleBox(HandleBox* a)
-	{
-		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)a);
-		gchandle.Free();
-		*(int*)a = 0;
+		Module1.TidyNodeHeader(self);
 	}
 
 	[DebuggerStepThrough]
-	internal static unsafe void FreeDocumentHandle(DocumentHandle* a)
+	internal static unsafe void FreeHandleBox(HandleBox* self)
 	{
-		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)a);
+		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)self);
 		gchandle.Free();
-		*(int*)a = 0;
+		*(int*)self = 0;
 	}
 
-	internal static unsafe FIBEXDocument GetDocument(DocumentHandle* a)
+	[DebuggerStepThrough]
+	internal static unsafe void FreeDocumentHandle(DocumentHandle* self)
 	{
-		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)a);
+		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)self);
+		gchandle.Free();
+		*(int*)self = 0;
+	}
+
+	internal static unsafe FIBEXDocument GetDocument(DocumentHandle* self)
+	{
+		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)self);
 		return (FIBEXDocument)gchandle.Target;
 	}
 
-	internal static unsafe FIBEXDocument ToDocument(DocumentHandle* a)
+	internal static unsafe FIBEXDocument ToDocument(DocumentHandle* self)
 	{
-		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)a);
+		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)self);
 		return (FIBEXDocument)gchandle.Target;
 	}
 
 	[DebuggerStepThrough]
-	internal static unsafe void FreeReaderHandle(ReaderHandle* a)
+	internal static unsafe void FreeReaderHandle(ReaderHandle* self)
 	{
-		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)a);
+		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)self);
 		gchandle.Free();
-		*(int*)a = 0;
+		*(int*)self = 0;
 	}
 
-	internal static unsafe FrameReader GetFrameReader(ReaderHandle* a)
+	internal static unsafe FrameReader GetFrameReader(ReaderHandle* self)
 	{
-		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)a);
+		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)self);
 		return (FrameReader)gchandle.Target;
 	}
 
 	[DebuggerStepThrough]
-	internal static unsafe void FreeScheduleHandle(ScheduleHandle* a)
+	internal static unsafe void FreeScheduleHandle(ScheduleHandle* self)
 	{
-		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)a);
+		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)self);
 		gchandle.Free();
-		*(int*)a = 0;
+		*(int*)self = 0;
 	}
 
-	internal static unsafe ScheduleReader GetScheduleReader(ScheduleHandle* a)
+	internal static unsafe ScheduleReader GetScheduleReader(ScheduleHandle* self)
 	{
-		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)a);
+		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)self);
 		return (ScheduleReader)gchandle.Target;
 	}
 
 	[DebuggerStepThrough]
-	internal static unsafe void FreeNodeHandle(NodeHandle* a)
+	internal static unsafe void FreeNodeHandle(NodeHandle* self)
 	{
-		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)a);
+		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)self);
 		gchandle.Free();
-		*(int*)a = 0;
+		*(int*)self = 0;
 	}
 
 	[DebuggerStepThrough]
-	internal static unsafe NodeHandle* AssignNodeReader(NodeHandle* a, NodeReader t)
+	internal static unsafe NodeHandle* AssignNodeReader(NodeHandle* self, NodeReader reader)
 	{
-		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)a);
-		gchandle.Target = t;
-		return a;
+		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)self);
+		gchandle.Target = reader;
+		return self;
 	}
 
-	internal static unsafe NodeReader GetNodeReader(NodeHandle* a)
+	internal static unsafe NodeReader GetNodeReader(NodeHandle* self)
 	{
-		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)a);
+		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)self);
 		return (NodeReader)gchandle.Target;
 	}
 
 	[DebuggerStepThrough]
-	internal static unsafe void FreeSignalHandle(SignalHandle* a)
+	internal static unsafe void FreeSignalHandle(SignalHandle* self)
 	{
-		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)a);
+		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)self);
 		gchandle.Free();
-		*(int*)a = 0;
+		*(int*)self = 0;
 	}
 
 	[DebuggerStepThrough]
-	internal static unsafe SignalHandle* AssignSignalReader(SignalHandle* a, SignalReader t)
+	internal static unsafe SignalHandle* AssignSignalReader(SignalHandle* self, SignalReader reader)
 	{
-		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)a);
-		gchandle.Target = t;
-		return a;
+		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)self);
+		gchandle.Target = reader;
+		return self;
 	}
 
-	internal static unsafe SignalReader GetSignalReader(SignalHandle* a)
+	internal static unsafe SignalReader GetSignalReader(SignalHandle* self)
 	{
-		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)a);
+		GCHandle gchandle = (GCHandle)new IntPtr(*(int*)self);
 		return (SignalReader)gchandle.Target;
 	}
 
-	internal static unsafe void DestroyNamedBuffer(NamedBuffer* a)
+	internal static unsafe void DestroyNamedBuffer(NamedBuffer* self)
 	{
-		Module1.TidyNamedBuffer(a);
+		Module1.TidyNamedBuffer(self);
 	}
 
-	internal static unsafe void DestroyTextBuffer(TextBuffer* a)
+	internal static unsafe void DestroyTextBuffer(TextBuffer* self)
 	{
-		Module1.TidyTextBuffer(a);
+		Module1.TidyTextBuffer(self);
 	}
 
-	internal static unsafe void DestroyValueBuffer(ValueBuffer* a)
+	internal static unsafe void DestroyValueBuffer(ValueBuffer* self)
 	{
-		Module1.TidyValueBuffer(a);
+		Module1.TidyValueBuffer(self);
 	}
 
-	internal static unsafe NodeBuffer* InitNodeBuffer(NodeBuffer* a)
+	internal static unsafe NodeBuffer* InitNodeBuffer(NodeBuffer* self)
 	{
-		*(int*)((IntPtr)a + 4) = (int)Module1.BuyNodeBufferHead(a);
-		*(int*)((IntPtr)a + 8) = 0;
-		return a;
+		*(int*)((IntPtr)self + 4) = (int)Module1.BuyNodeBufferHead(self);
+		*(int*)((IntPtr)self + 8) = 0;
+		return self;
 	}
 
-	internal static unsafe void DestroyNodeBuffer(NodeBuffer* a)
+	internal static unsafe void DestroyNodeBuffer(NodeBuffer* self)
 	{
-		Module1.TidyNodeBuffer(a);
+		Module1.TidyNodeBuffer(self);
 	}
 
-	internal static unsafe EventQueue.iterator* EventQueueEnd(EventQueue* a, EventQueue.iterator* f)
+	internal static unsafe EventQueue.iterator* EventQueueEnd(EventQueue* self, EventQueue.iterator* result)
 	{
-		*(int*)f = *(int*)((IntPtr)a + 4);
-		return f;
+		*(int*)result = *(int*)((IntPtr)self + 4);
+		return result;
 	}
 
-	internal static unsafe void DestroyByteBuffer(ByteBuffer* a)
+	internal static unsafe void DestroyByteBuffer(ByteBuffer* self)
 	{
-		Module1.TidyByteBuffer(a);
+		Module1.TidyByteBuffer(self);
 	}
 
-	internal static unsafe bool NodeRefNotEqual(NodeHeader.NodeRef* a, NodeHeader.NodeRef* _Right)
+	internal static unsafe bool NodeRefNotEqual(NodeHeader.NodeRef* self, NodeHeader.NodeRef* _Right)
 	{
-		return *(int*)a != *(int*)_Right;
+		return *(int*)self != *(int*)_Right;
 	}
 
-	internal static unsafe HandleTree* InitHandleTree(HandleTree* a)
+	internal static unsafe HandleTree* InitHandleTree(HandleTree* self)
 	{
-		*(int*)((IntPtr)a + 4) = (int)Module1.BuyHandleTreeHead(a);
-		*(int*)((IntPtr)a + 8) = 0;
-		return a;
+		*(int*)((IntPtr)self + 4) = (int)Module1.BuyHandleTreeHead(self);
+		*(int*)((IntPtr)self + 8) = 0;
+		return self;
 	}
 
-	internal static unsafe void DestroyHandleTree(HandleTree* a)
+	internal static unsafe void DestroyHandleTree(HandleTree* self)
 	{
-		Module1.TidyHandleTree(a);
+		Module1.TidyHandleTree(self);
 	}
 
-	internal static unsafe void DestroyHandleTreeRoot(HandleTreeRoot* a)
+	internal static unsafe void DestroyHandleTreeRoot(HandleTreeRoot* self)
 	{
-		Module1.TidyHandleTree((HandleTree*)((IntPtr)a + 4));
+		Module1.TidyHandleTree((HandleTree*)((IntPtr)self + 4));
 	}
 
-	internal static unsafe bool IntLess(IntLessComparer* a, int* _Left, int* _Right)
+	internal static unsafe bool IntLess(IntLessComparer* self, int* _Left, int* _Right)
 	{
 		return *_Left < *_Right;
 	}
 
-	internal static unsafe bool StringLess(StringLessComparer* a, CStringHandle* _Left, CStringHandle* _Right)
+	internal static unsafe bool StringLess(StringLessComparer* self, CStringHandle* _Left, CStringHandle* _Right)
 	{
-		sbyte* changed = (sbyte*)((void*)(*(int*)_Right));
-		if (changed == null)
+		sbyte* rightString = (sbyte*)((void*)(*(int*)_Right));
+		if (rightString == null)
 		{
 			Module1.ThrowComError(-2147467259);
 		}
-		return Module1._mbscmp((byte*)(*(int*)_Left), (byte*)changed) < 0;
+		return Module1._mbscmp((byte*)(*(int*)_Left), (byte*)rightString) < 0;
 	}
 
 	internal static unsafe CStringHandle* SignalIndexNodeKey(SignalIndexTree._Node* _Pnode)
@@ -263,10 +263,10 @@ internal partial class Module1
 		return (CStringHandle*)((IntPtr)_Pnode + 12);
 	}
 
-	internal static unsafe SignalTree.iterator* SignalTreeEnd(SignalTree* a, SignalTree.iterator* f)
+	internal static unsafe SignalTree.iterator* SignalTreeEnd(SignalTree* self, SignalTree.iterator* result)
 	{
-		*(int*)f = *(int*)((IntPtr)a + 4);
-		return f;
+		*(int*)result = *(int*)((IntPtr)self + 4);
+		return result;
 	}
 
 	internal static unsafe uint* FrameNodeKey(FrameTree._Node* _Pnode)
@@ -274,39 +274,39 @@ internal partial class Module1
 		return (uint*)((IntPtr)_Pnode + 12);
 	}
 
-	internal static unsafe void AllocateDatabases(DatabaseStorage* a, uint additionalSpace, Database** pPoolObjectStruct)
+	internal static unsafe void AllocateDatabases(DatabaseStorage* self, uint additionalSpace, Database** pPoolObjectStruct)
 	{
-		ByteVector* ptr = (ByteVector*)((IntPtr)a + 12);
-		uint num = (uint)(*(int*)((IntPtr)ptr + 4));
-		int num2;
-		if (num == 0u)
+		ByteVector* buffer = (ByteVector*)((IntPtr)self + 12);
+		uint first = (uint)(*(int*)((IntPtr)buffer + 4));
+		int used;
+		if (first == 0u)
 		{
-			num2 = 0;
+			used = 0;
 		}
 		else
 		{
-			num2 = *(int*)((IntPtr)ptr + 8) - (int)num;
+			used = *(int*)((IntPtr)buffer + 8) - (int)first;
 		}
-		uint num3 = (uint)num2 + additionalSpace;
-		ptr = (ByteVector*)((IntPtr)a + 12);
-		uint num4 = (uint)(*(int*)((IntPtr)ptr + 4));
-		int num5;
-		if (num4 == 0u)
+		uint required = (uint)used + additionalSpace;
+		buffer = (ByteVector*)((IntPtr)self + 12);
+		uint firstAgain = (uint)(*(int*)((IntPtr)buffer + 4));
+		int capacity;
+		if (firstAgain == 0u)
 		{
-			num5 = 0;
+			capacity = 0;
 		}
 		else
 		{
-			num5 = *(int*)((IntPtr)ptr + 12) - (int)num4;
+			capacity = *(int*)((IntPtr)buffer + 12) - (int)firstAgain;
 		}
-		if ((uint)num5 < num3)
+		if ((uint)capacity < required)
 		{
-			Module1.ReserveByteVector((ByteVector*)((IntPtr)a + 12), num3 << 1);
+			Module1.ReserveByteVector((ByteVector*)((IntPtr)self + 12), required << 1);
 		}
-		Module1.ResizeByteVector((ByteVector*)((IntPtr)a + 12), num3, 0);
-		int num6 = *(int*)((IntPtr)a + 16);
-		*(int*)((IntPtr)a + 36) = num6;
-		*(int*)pPoolObjectStruct = num6;
+		Module1.ResizeByteVector((ByteVector*)((IntPtr)self + 12), required, 0);
+		int data = *(int*)((IntPtr)self + 16);
+		*(int*)((IntPtr)self + 36) = data;
+		*(int*)pPoolObjectStruct = data;
 	}
 
 	internal static unsafe CStringHandle* StringNodeKey(StringTree._Node* _Pnode)
@@ -314,10 +314,10 @@ internal partial class Module1
 		return (CStringHandle*)((IntPtr)_Pnode + 12);
 	}
 
-	internal static unsafe StringMap.iterator* StringMapEnd(StringMap* a, StringMap.iterator* f)
+	internal static unsafe StringMap.iterator* StringMapEnd(StringMap* self, StringMap.iterator* result)
 	{
-		*(int*)f = *(int*)((IntPtr)a + 4);
-		return f;
+		*(int*)result = *(int*)((IntPtr)self + 4);
+		return result;
 	}
 
 	internal static unsafe PduBuilder** PduBuilderNodeKey(PduBuilderTree._Node* _Pnode)
@@ -325,13 +325,13 @@ internal partial class Module1
 		return (PduBuilder**)((IntPtr)_Pnode + 12);
 	}
 
-	internal static unsafe PduBuilderMap.iterator* PduBuilderMapEnd(PduBuilderMap* a, PduBuilderMap.iterator* f)
+	internal static unsafe PduBuilderMap.iterator* PduBuilderMapEnd(PduBuilderMap* self, PduBuilderMap.iterator* result)
 	{
-		*(int*)f = *(int*)((IntPtr)a + 4);
-		return f;
+		*(int*)result = *(int*)((IntPtr)self + 4);
+		return result;
 	}
 
-	internal static unsafe bool PduBuilderLess(PduBuilderLessComparer* a, PduBuilder** _Left, PduBuilder** _Right)
+	internal static unsafe bool PduBuilderLess(PduBuilderLessComparer* self, PduBuilder** _Left, PduBuilder** _Right)
 	{
 		return (uint)(*(int*)_Left) < (uint)(*(int*)_Right);
 	}
@@ -341,10 +341,10 @@ internal partial class Module1
 		return (CStringHandle*)((IntPtr)_Pnode + 12);
 	}
 
-	internal static unsafe PfSequence.iterator* PfSequenceEnd(PfSequence* a, PfSequence.iterator* f)
+	internal static unsafe PfSequence.iterator* PfSequenceEnd(PfSequence* self, PfSequence.iterator* result)
 	{
-		*(int*)f = *(int*)((IntPtr)a + 4);
-		return f;
+		*(int*)result = *(int*)((IntPtr)self + 4);
+		return result;
 	}
 
 	internal static unsafe int* IntNodeKey(IntTree._Node* _Pnode)
@@ -352,55 +352,55 @@ internal partial class Module1
 		return (int*)((IntPtr)_Pnode + 12);
 	}
 
-	internal static unsafe IntKeyMap.iterator* IntKeyMapEnd(IntKeyMap* a, IntKeyMap.iterator* f)
+	internal static unsafe IntKeyMap.iterator* IntKeyMapEnd(IntKeyMap* self, IntKeyMap.iterator* result)
 	{
-		*(int*)f = *(int*)((IntPtr)a + 4);
-		return f;
+		*(int*)result = *(int*)((IntPtr)self + 4);
+		return result;
 	}
 
-	internal static unsafe bool EventQueueIteratorEqual(EventQueue.const_iterator* a, EventQueue.const_iterator* _Right)
+	internal static unsafe bool EventQueueIteratorEqual(EventQueue.const_iterator* self, EventQueue.const_iterator* _Right)
 	{
-		return *(int*)a == *(int*)_Right;
+		return *(int*)self == *(int*)_Right;
 	}
 
-	internal static unsafe FrameTree._Node* EventQueueIteratorNode(EventQueue.const_iterator* a)
+	internal static unsafe FrameTree._Node* EventQueueIteratorNode(EventQueue.const_iterator* self)
 	{
-		return (FrameTree._Node*)(*(int*)a);
+		return (FrameTree._Node*)(*(int*)self);
 	}
 
-	internal static unsafe bool IntKeyMapIteratorEqual(IntKeyMap.const_iterator* a, IntKeyMap.const_iterator* _Right)
+	internal static unsafe bool IntKeyMapIteratorEqual(IntKeyMap.const_iterator* self, IntKeyMap.const_iterator* _Right)
 	{
-		return *(int*)a == *(int*)_Right;
+		return *(int*)self == *(int*)_Right;
 	}
 
-	internal static unsafe IntTree._Node* IntKeyMapIteratorNode(IntKeyMap.const_iterator* a)
+	internal static unsafe IntTree._Node* IntKeyMapIteratorNode(IntKeyMap.const_iterator* self)
 	{
-		return (IntTree._Node*)(*(int*)a);
+		return (IntTree._Node*)(*(int*)self);
 	}
 
-	internal static unsafe bool SignalTreeIteratorEqual(SignalTree.const_iterator* a, SignalTree.const_iterator* _Right)
+	internal static unsafe bool SignalTreeIteratorEqual(SignalTree.const_iterator* self, SignalTree.const_iterator* _Right)
 	{
-		return *(int*)a == *(int*)_Right;
+		return *(int*)self == *(int*)_Right;
 	}
 
-	internal static unsafe bool StringMapIteratorEqual(StringMap.const_iterator* a, StringMap.const_iterator* _Right)
+	internal static unsafe bool StringMapIteratorEqual(StringMap.const_iterator* self, StringMap.const_iterator* _Right)
 	{
-		return *(int*)a == *(int*)_Right;
+		return *(int*)self == *(int*)_Right;
 	}
 
-	internal static unsafe bool PduBuilderMapIteratorEqual(PduBuilderMap.const_iterator* a, PduBuilderMap.const_iterator* _Right)
+	internal static unsafe bool PduBuilderMapIteratorEqual(PduBuilderMap.const_iterator* self, PduBuilderMap.const_iterator* _Right)
 	{
-		return *(int*)a == *(int*)_Right;
+		return *(int*)self == *(int*)_Right;
 	}
 
-	internal static unsafe PduBuilderTree._Node* PduBuilderMapIteratorNode(PduBuilderMap.const_iterator* a)
+	internal static unsafe PduBuilderTree._Node* PduBuilderMapIteratorNode(PduBuilderMap.const_iterator* self)
 	{
-		return (PduBuilderTree._Node*)(*(int*)a);
+		return (PduBuilderTree._Node*)(*(int*)self);
 	}
 
-	internal static unsafe bool PfIteratorEqual(PfSequence.const_iterator* a, PfSequence.const_iterator* _Right)
+	internal static unsafe bool PfIteratorEqual(PfSequence.const_iterator* self, PfSequence.const_iterator* _Right)
 	{
-		return *(int*)a == *(int*)_Right;
+		return *(int*)self == *(int*)_Right;
 	}
 
 	internal static unsafe RdTree._Node** RdNodeLeft(RdTree._Node* _Pnode)
@@ -418,18 +418,18 @@ internal partial class Module1
 		return (RdTree._Node**)((IntPtr)_Pnode + 8);
 	}
 
-	internal static unsafe PhSequence.iterator* PhSequenceEnd(PhSequence* a, PhSequence.iterator* f)
+	internal static unsafe PhSequence.iterator* PhSequenceEnd(PhSequence* self, PhSequence.iterator* result)
 	{
-		*(int*)f = *(int*)((IntPtr)a + 4);
-		return f;
+		*(int*)result = *(int*)((IntPtr)self + 4);
+		return result;
 	}
 
-	internal static unsafe void DeallocateRdNode(RdAllocator* a, RdTree._Node* _Ptr, uint __unnamed001)
+	internal static unsafe void DeallocateRdNode(RdAllocator* self, RdTree._Node* _Ptr, uint count)
 	{
 		Module1.delete(_Ptr);
 	}
 
-	internal static unsafe void DeallocateQpNode(QpAllocator* a, QpTree._Node* _Ptr, uint __unnamed001)
+	internal static unsafe void DeallocateQpNode(QpAllocator* self, QpTree._Node* _Ptr, uint count)
 	{
 		Module1.delete(_Ptr);
 	}
@@ -459,22 +459,22 @@ internal partial class Module1
 		return (CStringHandle*)_Val;
 	}
 
-	internal static unsafe void DeallocateSignalIndexNode(SignalIndexAllocator* a, SignalIndexTree._Node* _Ptr, uint __unnamed001)
+	internal static unsafe void DeallocateSignalIndexNode(SignalIndexAllocator* self, SignalIndexTree._Node* _Ptr, uint count)
 	{
 		Module1.delete(_Ptr);
 	}
 
-	internal static unsafe void DeallocateQrNode(QrAllocator* a, QrTree._Node* _Ptr, uint __unnamed001)
+	internal static unsafe void DeallocateQrNode(QrAllocator* self, QrTree._Node* _Ptr, uint count)
 	{
 		Module1.delete(_Ptr);
 	}
 
-	internal static unsafe void DeallocateQsNode(QsAllocator* a, QsTree._Node* _Ptr, uint __unnamed001)
+	internal static unsafe void DeallocateQsNode(QsAllocator* self, QsTree._Node* _Ptr, uint count)
 	{
 		Module1.delete(_Ptr);
 	}
 
-	internal static unsafe void DeallocateQtNode(QtAllocator* a, QtTree._Node* _Ptr, uint __unnamed001)
+	internal static unsafe void DeallocateQtNode(QtAllocator* self, QtTree._Node* _Ptr, uint count)
 	{
 		Module1.delete(_Ptr);
 	}
@@ -494,18 +494,18 @@ internal partial class Module1
 		return (RlTree._Node**)((IntPtr)_Pnode + 8);
 	}
 
-	internal static unsafe FlatMapStore.iterator* FlatMapStoreEnd(FlatMapStore* a, FlatMapStore.iterator* f)
+	internal static unsafe FlatMapStore.iterator* FlatMapStoreEnd(FlatMapStore* self, FlatMapStore.iterator* result)
 	{
-		*(int*)f = *(int*)((IntPtr)a + 4);
-		return f;
+		*(int*)result = *(int*)((IntPtr)self + 4);
+		return result;
 	}
 
-	internal static unsafe void DeallocateRlNode(RlAllocator* a, RlTree._Node* _Ptr, uint __unnamed001)
+	internal static unsafe void DeallocateRlNode(RlAllocator* self, RlTree._Node* _Ptr, uint count)
 	{
 		Module1.delete(_Ptr);
 	}
 
-	internal static unsafe void DeallocateQuNode(QuAllocator* a, QuTree._Node* _Ptr, uint __unnamed001)
+	internal static unsafe void DeallocateQuNode(QuAllocator* self, QuTree._Node* _Ptr, uint count)
 	{
 		Module1.delete(_Ptr);
 	}
@@ -525,13 +525,13 @@ internal partial class Module1
 		return (RoTree._Node**)((IntPtr)_Pnode + 8);
 	}
 
-	internal static unsafe PjSequence.iterator* PjSequenceEnd(PjSequence* a, PjSequence.iterator* f)
+	internal static unsafe PjSequence.iterator* PjSequenceEnd(PjSequence* self, PjSequence.iterator* result)
 	{
-		*(int*)f = *(int*)((IntPtr)a + 4);
-		return f;
+		*(int*)result = *(int*)((IntPtr)self + 4);
+		return result;
 	}
 
-	internal static unsafe void DeallocateRoNode(RoAllocator* a, RoTree._Node* _Ptr, uint __unnamed001)
+	internal static unsafe void DeallocateRoNode(RoAllocator* self, RoTree._Node* _Ptr, uint count)
 	{
 		Module1.delete(_Ptr);
 	}
@@ -556,9 +556,9 @@ internal partial class Module1
 		return (FrameTree._Node**)((IntPtr)_Pnode + 8);
 	}
 
-	internal static unsafe FrameTree._Node** EventQueueRightmost(EventQueue* a)
+	internal static unsafe FrameTree._Node** EventQueueRightmost(EventQueue* self)
 	{
-		return (FrameTree._Node**)(*(int*)((IntPtr)a + 4) + 8);
+		return (FrameTree._Node**)(*(int*)((IntPtr)self + 4) + 8);
 	}
 
 	internal static unsafe uint* ViewAsUint(UintBufferView* _Val)
@@ -566,329 +566,329 @@ internal partial class Module1
 		return (uint*)_Val;
 	}
 
-	internal static unsafe void DeallocateFrameNode(FrameAllocator* a, FrameTree._Node* _Ptr, uint __unnamed001)
+	internal static unsafe void DeallocateFrameNode(FrameAllocator* self, FrameTree._Node* _Ptr, uint count)
 	{
 		Module1.delete(_Ptr);
 	}
 
-	internal static unsafe void DeallocateQwNode(QwAllocator* a, QwTree._Node* _Ptr, uint __unnamed001)
+	internal static unsafe void DeallocateQwNode(QwAllocator* self, QwTree._Node* _Ptr, uint count)
 	{
 		Module1.delete(_Ptr);
 	}
 
-	internal static unsafe void AllocateSignals(SignalBuilder* a, uint additionalSpace, Signal** pPoolObjectStruct)
+	internal static unsafe void AllocateSignals(SignalBuilder* self, uint additionalSpace, Signal** pPoolObjectStruct)
 	{
-		ByteVector* ptr = (ByteVector*)((IntPtr)a + 12);
-		uint num = (uint)(*(int*)((IntPtr)ptr + 4));
-		int num2;
-		if (num == 0u)
+		ByteVector* buffer = (ByteVector*)((IntPtr)self + 12);
+		uint first = (uint)(*(int*)((IntPtr)buffer + 4));
+		int used;
+		if (first == 0u)
 		{
-			num2 = 0;
+			used = 0;
 		}
 		else
 		{
-			num2 = *(int*)((IntPtr)ptr + 8) - (int)num;
+			used = *(int*)((IntPtr)buffer + 8) - (int)first;
 		}
-		uint num3 = (uint)num2 + additionalSpace;
-		ptr = (ByteVector*)((IntPtr)a + 12);
-		uint num4 = (uint)(*(int*)((IntPtr)ptr + 4));
-		int num5;
-		if (num4 == 0u)
+		uint required = (uint)used + additionalSpace;
+		buffer = (ByteVector*)((IntPtr)self + 12);
+		uint firstAgain = (uint)(*(int*)((IntPtr)buffer + 4));
+		int capacity;
+		if (firstAgain == 0u)
 		{
-			num5 = 0;
+			capacity = 0;
 		}
 		else
 		{
-			num5 = *(int*)((IntPtr)ptr + 12) - (int)num4;
+			capacity = *(int*)((IntPtr)buffer + 12) - (int)firstAgain;
 		}
-		if ((uint)num5 < num3)
+		if ((uint)capacity < required)
 		{
-			Module1.ReserveByteVector((ByteVector*)((IntPtr)a + 12), num3 << 1);
+			Module1.ReserveByteVector((ByteVector*)((IntPtr)self + 12), required << 1);
 		}
-		Module1.ResizeByteVector((ByteVector*)((IntPtr)a + 12), num3, 0);
-		int num6 = *(int*)((IntPtr)a + 16);
-		*(int*)((IntPtr)a + 36) = num6;
-		*(int*)pPoolObjectStruct = num6;
+		Module1.ResizeByteVector((ByteVector*)((IntPtr)self + 12), required, 0);
+		int data = *(int*)((IntPtr)self + 16);
+		*(int*)((IntPtr)self + 36) = data;
+		*(int*)pPoolObjectStruct = data;
 	}
 
-	internal static unsafe void AllocateFlexRayNodes(FlexRayNodeStorage* a, uint additionalSpace, FlexRayNode** pPoolObjectStruct)
+	internal static unsafe void AllocateFlexRayNodes(FlexRayNodeStorage* self, uint additionalSpace, FlexRayNode** pPoolObjectStruct)
 	{
-		ByteVector* ptr = (ByteVector*)((IntPtr)a + 12);
-		uint num = (uint)(*(int*)((IntPtr)ptr + 4));
-		int num2;
-		if (num == 0u)
+		ByteVector* buffer = (ByteVector*)((IntPtr)self + 12);
+		uint first = (uint)(*(int*)((IntPtr)buffer + 4));
+		int used;
+		if (first == 0u)
 		{
-			num2 = 0;
+			used = 0;
 		}
 		else
 		{
-			num2 = *(int*)((IntPtr)ptr + 8) - (int)num;
+			used = *(int*)((IntPtr)buffer + 8) - (int)first;
 		}
-		uint num3 = (uint)num2 + additionalSpace;
-		ptr = (ByteVector*)((IntPtr)a + 12);
-		uint num4 = (uint)(*(int*)((IntPtr)ptr + 4));
-		int num5;
-		if (num4 == 0u)
+		uint required = (uint)used + additionalSpace;
+		buffer = (ByteVector*)((IntPtr)self + 12);
+		uint firstAgain = (uint)(*(int*)((IntPtr)buffer + 4));
+		int capacity;
+		if (firstAgain == 0u)
 		{
-			num5 = 0;
+			capacity = 0;
 		}
 		else
 		{
-			num5 = *(int*)((IntPtr)ptr + 12) - (int)num4;
+			capacity = *(int*)((IntPtr)buffer + 12) - (int)firstAgain;
 		}
-		if ((uint)num5 < num3)
+		if ((uint)capacity < required)
 		{
-			Module1.ReserveByteVector((ByteVector*)((IntPtr)a + 12), num3 << 1);
+			Module1.ReserveByteVector((ByteVector*)((IntPtr)self + 12), required << 1);
 		}
-		Module1.ResizeByteVector((ByteVector*)((IntPtr)a + 12), num3, 0);
-		int num6 = *(int*)((IntPtr)a + 16);
-		*(int*)((IntPtr)a + 36) = num6;
-		*(int*)pPoolObjectStruct = num6;
+		Module1.ResizeByteVector((ByteVector*)((IntPtr)self + 12), required, 0);
+		int data = *(int*)((IntPtr)self + 16);
+		*(int*)((IntPtr)self + 36) = data;
+		*(int*)pPoolObjectStruct = data;
 	}
 
-	internal static unsafe void AllocateFlexRayPdus(PduBuilder* a, uint additionalSpace, FlexRayPDU** pPoolObjectStruct)
+	internal static unsafe void AllocateFlexRayPdus(PduBuilder* self, uint additionalSpace, FlexRayPDU** pPoolObjectStruct)
 	{
-		ByteVector* ptr = (ByteVector*)((IntPtr)a + 12);
-		uint num = (uint)(*(int*)((IntPtr)ptr + 4));
-		int num2;
-		if (num == 0u)
+		ByteVector* buffer = (ByteVector*)((IntPtr)self + 12);
+		uint first = (uint)(*(int*)((IntPtr)buffer + 4));
+		int used;
+		if (first == 0u)
 		{
-			num2 = 0;
+			used = 0;
 		}
 		else
 		{
-			num2 = *(int*)((IntPtr)ptr + 8) - (int)num;
+			used = *(int*)((IntPtr)buffer + 8) - (int)first;
 		}
-		uint num3 = (uint)num2 + additionalSpace;
-		ptr = (ByteVector*)((IntPtr)a + 12);
-		uint num4 = (uint)(*(int*)((IntPtr)ptr + 4));
-		int num5;
-		if (num4 == 0u)
+		uint required = (uint)used + additionalSpace;
+		buffer = (ByteVector*)((IntPtr)self + 12);
+		uint firstAgain = (uint)(*(int*)((IntPtr)buffer + 4));
+		int capacity;
+		if (firstAgain == 0u)
 		{
-			num5 = 0;
+			capacity = 0;
 		}
 		else
 		{
-			num5 = *(int*)((IntPtr)ptr + 12) - (int)num4;
+			capacity = *(int*)((IntPtr)buffer + 12) - (int)firstAgain;
 		}
-		if ((uint)num5 < num3)
+		if ((uint)capacity < required)
 		{
-			Module1.ReserveByteVector((ByteVector*)((IntPtr)a + 12), num3 << 1);
+			Module1.ReserveByteVector((ByteVector*)((IntPtr)self + 12), required << 1);
 		}
-		Module1.ResizeByteVector((ByteVector*)((IntPtr)a + 12), num3, 0);
-		int num6 = *(int*)((IntPtr)a + 16);
-		*(int*)((IntPtr)a + 36) = num6;
-		*(int*)pPoolObjectStruct = num6;
+		Module1.ResizeByteVector((ByteVector*)((IntPtr)self + 12), required, 0);
+		int data = *(int*)((IntPtr)self + 16);
+		*(int*)((IntPtr)self + 36) = data;
+		*(int*)pPoolObjectStruct = data;
 	}
 
-	internal static unsafe void AllocateSignalGroups(SignalGroupBuilder* a, uint additionalSpace, SignalGroup** pPoolObjectStruct)
+	internal static unsafe void AllocateSignalGroups(SignalGroupBuilder* self, uint additionalSpace, SignalGroup** pPoolObjectStruct)
 	{
-		ByteVector* ptr = (ByteVector*)((IntPtr)a + 12);
-		uint num = (uint)(*(int*)((IntPtr)ptr + 4));
-		int num2;
-		if (num == 0u)
+		ByteVector* buffer = (ByteVector*)((IntPtr)self + 12);
+		uint first = (uint)(*(int*)((IntPtr)buffer + 4));
+		int used;
+		if (first == 0u)
 		{
-			num2 = 0;
+			used = 0;
 		}
 		else
 		{
-			num2 = *(int*)((IntPtr)ptr + 8) - (int)num;
+			used = *(int*)((IntPtr)buffer + 8) - (int)first;
 		}
-		uint num3 = (uint)num2 + additionalSpace;
-		ptr = (ByteVector*)((IntPtr)a + 12);
-		uint num4 = (uint)(*(int*)((IntPtr)ptr + 4));
-		int num5;
-		if (num4 == 0u)
+		uint required = (uint)used + additionalSpace;
+		buffer = (ByteVector*)((IntPtr)self + 12);
+		uint firstAgain = (uint)(*(int*)((IntPtr)buffer + 4));
+		int capacity;
+		if (firstAgain == 0u)
 		{
-			num5 = 0;
+			capacity = 0;
 		}
 		else
 		{
-			num5 = *(int*)((IntPtr)ptr + 12) - (int)num4;
+			capacity = *(int*)((IntPtr)buffer + 12) - (int)firstAgain;
 		}
-		if ((uint)num5 < num3)
+		if ((uint)capacity < required)
 		{
-			Module1.ReserveByteVector((ByteVector*)((IntPtr)a + 12), num3 << 1);
+			Module1.ReserveByteVector((ByteVector*)((IntPtr)self + 12), required << 1);
 		}
-		Module1.ResizeByteVector((ByteVector*)((IntPtr)a + 12), num3, 0);
-		int num6 = *(int*)((IntPtr)a + 16);
-		*(int*)((IntPtr)a + 36) = num6;
-		*(int*)pPoolObjectStruct = num6;
+		Module1.ResizeByteVector((ByteVector*)((IntPtr)self + 12), required, 0);
+		int data = *(int*)((IntPtr)self + 16);
+		*(int*)((IntPtr)self + 36) = data;
+		*(int*)pPoolObjectStruct = data;
 	}
 
-	internal static unsafe void AllocateFlexRayFrames(FrameBuilder* a, uint additionalSpace, FlexRayFrame** pPoolObjectStruct)
+	internal static unsafe void AllocateFlexRayFrames(FrameBuilder* self, uint additionalSpace, FlexRayFrame** pPoolObjectStruct)
 	{
-		ByteVector* ptr = (ByteVector*)((IntPtr)a + 12);
-		uint num = (uint)(*(int*)((IntPtr)ptr + 4));
-		int num2;
-		if (num == 0u)
+		ByteVector* buffer = (ByteVector*)((IntPtr)self + 12);
+		uint first = (uint)(*(int*)((IntPtr)buffer + 4));
+		int used;
+		if (first == 0u)
 		{
-			num2 = 0;
+			used = 0;
 		}
 		else
 		{
-			num2 = *(int*)((IntPtr)ptr + 8) - (int)num;
+			used = *(int*)((IntPtr)buffer + 8) - (int)first;
 		}
-		uint num3 = (uint)num2 + additionalSpace;
-		ptr = (ByteVector*)((IntPtr)a + 12);
-		uint num4 = (uint)(*(int*)((IntPtr)ptr + 4));
-		int num5;
-		if (num4 == 0u)
+		uint required = (uint)used + additionalSpace;
+		buffer = (ByteVector*)((IntPtr)self + 12);
+		uint firstAgain = (uint)(*(int*)((IntPtr)buffer + 4));
+		int capacity;
+		if (firstAgain == 0u)
 		{
-			num5 = 0;
+			capacity = 0;
 		}
 		else
 		{
-			num5 = *(int*)((IntPtr)ptr + 12) - (int)num4;
+			capacity = *(int*)((IntPtr)buffer + 12) - (int)firstAgain;
 		}
-		if ((uint)num5 < num3)
+		if ((uint)capacity < required)
 		{
-			Module1.ReserveByteVector((ByteVector*)((IntPtr)a + 12), num3 << 1);
+			Module1.ReserveByteVector((ByteVector*)((IntPtr)self + 12), required << 1);
 		}
-		Module1.ResizeByteVector((ByteVector*)((IntPtr)a + 12), num3, 0);
-		int num6 = *(int*)((IntPtr)a + 16);
-		*(int*)((IntPtr)a + 36) = num6;
-		*(int*)pPoolObjectStruct = num6;
+		Module1.ResizeByteVector((ByteVector*)((IntPtr)self + 12), required, 0);
+		int data = *(int*)((IntPtr)self + 16);
+		*(int*)((IntPtr)self + 36) = data;
+		*(int*)pPoolObjectStruct = data;
 	}
 
-	internal static unsafe void AllocateMappedSignals(MappedSignalBuilder* a, uint additionalSpace, MappedSignal** pPoolObjectStruct)
+	internal static unsafe void AllocateMappedSignals(MappedSignalBuilder* self, uint additionalSpace, MappedSignal** pPoolObjectStruct)
 	{
-		ByteVector* ptr = (ByteVector*)((IntPtr)a + 12);
-		uint num = (uint)(*(int*)((IntPtr)ptr + 4));
-		int num2;
-		if (num == 0u)
+		ByteVector* buffer = (ByteVector*)((IntPtr)self + 12);
+		uint first = (uint)(*(int*)((IntPtr)buffer + 4));
+		int used;
+		if (first == 0u)
 		{
-			num2 = 0;
+			used = 0;
 		}
 		else
 		{
-			num2 = *(int*)((IntPtr)ptr + 8) - (int)num;
+			used = *(int*)((IntPtr)buffer + 8) - (int)first;
 		}
-		uint num3 = (uint)num2 + additionalSpace;
-		ptr = (ByteVector*)((IntPtr)a + 12);
-		uint num4 = (uint)(*(int*)((IntPtr)ptr + 4));
-		int num5;
-		if (num4 == 0u)
+		uint required = (uint)used + additionalSpace;
+		buffer = (ByteVector*)((IntPtr)self + 12);
+		uint firstAgain = (uint)(*(int*)((IntPtr)buffer + 4));
+		int capacity;
+		if (firstAgain == 0u)
 		{
-			num5 = 0;
+			capacity = 0;
 		}
 		else
 		{
-			num5 = *(int*)((IntPtr)ptr + 12) - (int)num4;
+			capacity = *(int*)((IntPtr)buffer + 12) - (int)firstAgain;
 		}
-		if ((uint)num5 < num3)
+		if ((uint)capacity < required)
 		{
-			Module1.ReserveByteVector((ByteVector*)((IntPtr)a + 12), num3 << 1);
+			Module1.ReserveByteVector((ByteVector*)((IntPtr)self + 12), required << 1);
 		}
-		Module1.ResizeByteVector((ByteVector*)((IntPtr)a + 12), num3, 0);
-		int num6 = *(int*)((IntPtr)a + 16);
-		*(int*)((IntPtr)a + 36) = num6;
-		*(int*)pPoolObjectStruct = num6;
+		Module1.ResizeByteVector((ByteVector*)((IntPtr)self + 12), required, 0);
+		int data = *(int*)((IntPtr)self + 16);
+		*(int*)((IntPtr)self + 36) = data;
+		*(int*)pPoolObjectStruct = data;
 	}
 
-	internal static unsafe void AllocateNodeTxFrames(NodeTxStorage* a, uint additionalSpace, NodeTxFrameOrPDU** pPoolObjectStruct)
+	internal static unsafe void AllocateNodeTxFrames(NodeTxStorage* self, uint additionalSpace, NodeTxFrameOrPDU** pPoolObjectStruct)
 	{
-		ByteVector* ptr = (ByteVector*)((IntPtr)a + 12);
-		uint num = (uint)(*(int*)((IntPtr)ptr + 4));
-		int num2;
-		if (num == 0u)
+		ByteVector* buffer = (ByteVector*)((IntPtr)self + 12);
+		uint first = (uint)(*(int*)((IntPtr)buffer + 4));
+		int used;
+		if (first == 0u)
 		{
-			num2 = 0;
+			used = 0;
 		}
 		else
 		{
-			num2 = *(int*)((IntPtr)ptr + 8) - (int)num;
+			used = *(int*)((IntPtr)buffer + 8) - (int)first;
 		}
-		uint num3 = (uint)num2 + additionalSpace;
-		ptr = (ByteVector*)((IntPtr)a + 12);
-		uint num4 = (uint)(*(int*)((IntPtr)ptr + 4));
-		int num5;
-		if (num4 == 0u)
+		uint required = (uint)used + additionalSpace;
+		buffer = (ByteVector*)((IntPtr)self + 12);
+		uint firstAgain = (uint)(*(int*)((IntPtr)buffer + 4));
+		int capacity;
+		if (firstAgain == 0u)
 		{
-			num5 = 0;
+			capacity = 0;
 		}
 		else
 		{
-			num5 = *(int*)((IntPtr)ptr + 12) - (int)num4;
+			capacity = *(int*)((IntPtr)buffer + 12) - (int)firstAgain;
 		}
-		if ((uint)num5 < num3)
+		if ((uint)capacity < required)
 		{
-			Module1.ReserveByteVector((ByteVector*)((IntPtr)a + 12), num3 << 1);
+			Module1.ReserveByteVector((ByteVector*)((IntPtr)self + 12), required << 1);
 		}
-		Module1.ResizeByteVector((ByteVector*)((IntPtr)a + 12), num3, 0);
-		int num6 = *(int*)((IntPtr)a + 16);
-		*(int*)((IntPtr)a + 36) = num6;
-		*(int*)pPoolObjectStruct = num6;
+		Module1.ResizeByteVector((ByteVector*)((IntPtr)self + 12), required, 0);
+		int data = *(int*)((IntPtr)self + 16);
+		*(int*)((IntPtr)self + 36) = data;
+		*(int*)pPoolObjectStruct = data;
 	}
 
-	internal static unsafe void AllocateNodeRxSignals(NodeRxStorage* a, uint additionalSpace, NodeRxSignal** pPoolObjectStruct)
+	internal static unsafe void AllocateNodeRxSignals(NodeRxStorage* self, uint additionalSpace, NodeRxSignal** pPoolObjectStruct)
 	{
-		ByteVector* ptr = (ByteVector*)((IntPtr)a + 12);
-		uint num = (uint)(*(int*)((IntPtr)ptr + 4));
-		int num2;
-		if (num == 0u)
+		ByteVector* buffer = (ByteVector*)((IntPtr)self + 12);
+		uint first = (uint)(*(int*)((IntPtr)buffer + 4));
+		int used;
+		if (first == 0u)
 		{
-			num2 = 0;
+			used = 0;
 		}
 		else
 		{
-			num2 = *(int*)((IntPtr)ptr + 8) - (int)num;
+			used = *(int*)((IntPtr)buffer + 8) - (int)first;
 		}
-		uint num3 = (uint)num2 + additionalSpace;
-		ptr = (ByteVector*)((IntPtr)a + 12);
-		uint num4 = (uint)(*(int*)((IntPtr)ptr + 4));
-		int num5;
-		if (num4 == 0u)
+		uint required = (uint)used + additionalSpace;
+		buffer = (ByteVector*)((IntPtr)self + 12);
+		uint firstAgain = (uint)(*(int*)((IntPtr)buffer + 4));
+		int capacity;
+		if (firstAgain == 0u)
 		{
-			num5 = 0;
+			capacity = 0;
 		}
 		else
 		{
-			num5 = *(int*)((IntPtr)ptr + 12) - (int)num4;
+			capacity = *(int*)((IntPtr)buffer + 12) - (int)firstAgain;
 		}
-		if ((uint)num5 < num3)
+		if ((uint)capacity < required)
 		{
-			Module1.ReserveByteVector((ByteVector*)((IntPtr)a + 12), num3 << 1);
+			Module1.ReserveByteVector((ByteVector*)((IntPtr)self + 12), required << 1);
 		}
-		Module1.ResizeByteVector((ByteVector*)((IntPtr)a + 12), num3, 0);
-		int num6 = *(int*)((IntPtr)a + 16);
-		*(int*)((IntPtr)a + 36) = num6;
-		*(int*)pPoolObjectStruct = num6;
+		Module1.ResizeByteVector((ByteVector*)((IntPtr)self + 12), required, 0);
+		int data = *(int*)((IntPtr)self + 16);
+		*(int*)((IntPtr)self + 36) = data;
+		*(int*)pPoolObjectStruct = data;
 	}
 
-	internal static unsafe void AllocateMappedFlexRayPdus(MappedFlexRayPduStorage* a, uint additionalSpace, MappedFlexRayPDU** pPoolObjectStruct)
+	internal static unsafe void AllocateMappedFlexRayPdus(MappedFlexRayPduStorage* self, uint additionalSpace, MappedFlexRayPDU** pPoolObjectStruct)
 	{
-		ByteVector* ptr = (ByteVector*)((IntPtr)a + 12);
-		uint num = (uint)(*(int*)((IntPtr)ptr + 4));
-		int num2;
-		if (num == 0u)
+		ByteVector* buffer = (ByteVector*)((IntPtr)self + 12);
+		uint first = (uint)(*(int*)((IntPtr)buffer + 4));
+		int used;
+		if (first == 0u)
 		{
-			num2 = 0;
+			used = 0;
 		}
 		else
 		{
-			num2 = *(int*)((IntPtr)ptr + 8) - (int)num;
+			used = *(int*)((IntPtr)buffer + 8) - (int)first;
 		}
-		uint num3 = (uint)num2 + additionalSpace;
-		ptr = (ByteVector*)((IntPtr)a + 12);
-		uint num4 = (uint)(*(int*)((IntPtr)ptr + 4));
-		int num5;
-		if (num4 == 0u)
+		uint required = (uint)used + additionalSpace;
+		buffer = (ByteVector*)((IntPtr)self + 12);
+		uint firstAgain = (uint)(*(int*)((IntPtr)buffer + 4));
+		int capacity;
+		if (firstAgain == 0u)
 		{
-			num5 = 0;
+			capacity = 0;
 		}
 		else
 		{
-			num5 = *(int*)((IntPtr)ptr + 12) - (int)num4;
+			capacity = *(int*)((IntPtr)buffer + 12) - (int)firstAgain;
 		}
-		if ((uint)num5 < num3)
+		if ((uint)capacity < required)
 		{
-			Module1.ReserveByteVector((ByteVector*)((IntPtr)a + 12), num3 << 1);
+			Module1.ReserveByteVector((ByteVector*)((IntPtr)self + 12), required << 1);
 		}
-		Module1.ResizeByteVector((ByteVector*)((IntPtr)a + 12), num3, 0);
-		int num6 = *(int*)((IntPtr)a + 16);
-		*(int*)((IntPtr)a + 36) = num6;
-		*(int*)pPoolObjectStruct = num6;
+		Module1.ResizeByteVector((ByteVector*)((IntPtr)self + 12), required, 0);
+		int data = *(int*)((IntPtr)self + 16);
+		*(int*)((IntPtr)self + 36) = data;
+		*(int*)pPoolObjectStruct = data;
 	}
 
 	internal static unsafe sbyte* StringNodeIsNil(StringTree._Node* _Pnode)
@@ -916,7 +916,7 @@ internal partial class Module1
 		return (CStringHandle*)_Val;
 	}
 
-	internal static unsafe void DeallocateStringNode(StringAllocator* a, StringTree._Node* _Ptr, uint __unnamed001)
+	internal static unsafe void DeallocateStringNode(StringAllocator* self, StringTree._Node* _Ptr, uint count)
 	{
 		Module1.delete(_Ptr);
 	}
@@ -936,13 +936,13 @@ internal partial class Module1
 		return (RvTree._Node**)((IntPtr)_Pnode + 8);
 	}
 
-	internal static unsafe PkSequence.iterator* PkSequenceEnd(PkSequence* a, PkSequence.iterator* f)
+	internal static unsafe PkSequence.iterator* PkSequenceEnd(PkSequence* self, PkSequence.iterator* result)
 	{
-		*(int*)f = *(int*)((IntPtr)a + 4);
-		return f;
+		*(int*)result = *(int*)((IntPtr)self + 4);
+		return result;
 	}
 
-	internal static unsafe void DeallocateRvNode(RvAllocator* a, RvTree._Node* _Ptr, uint __unnamed001)
+	internal static unsafe void DeallocateRvNode(RvAllocator* self, RvTree._Node* _Ptr, uint count)
 	{
 		Module1.delete(_Ptr);
 	}
@@ -967,9 +967,9 @@ internal partial class Module1
 		return (PduBuilderTree._Node**)((IntPtr)_Pnode + 8);
 	}
 
-	internal static unsafe PduBuilderTree._Node** PduBuilderMapRightmost(PduBuilderMap* a)
+	internal static unsafe PduBuilderTree._Node** PduBuilderMapRightmost(PduBuilderMap* self)
 	{
-		return (PduBuilderTree._Node**)(*(int*)((IntPtr)a + 4) + 8);
+		return (PduBuilderTree._Node**)(*(int*)((IntPtr)self + 4) + 8);
 	}
 
 	internal static unsafe PduBuilder** RootAsPduBuilder(HandleTreeRoot* _Val)
@@ -977,7 +977,7 @@ internal partial class Module1
 		return (PduBuilder**)_Val;
 	}
 
-	internal static unsafe void DeallocatePduBuilderNode(PduBuilderAllocator* a, PduBuilderTree._Node* _Ptr, uint __unnamed001)
+	internal static unsafe void DeallocatePduBuilderNode(PduBuilderAllocator* self, PduBuilderTree._Node* _Ptr, uint count)
 	{
 		Module1.delete(_Ptr);
 	}

@@ -241,106 +241,106 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool StringMapConstIteratorNotEquals(std.StringMap.const_iterator* left, std.StringMap.const_iterator* _Right)
 	{
-		byte b;
+		byte result;
 		if (*(int*)left != *(int*)_Right)
 		{
-			b = 1;
+			result = 1;
 		}
 		else
 		{
-			b = 0;
+			result = 0;
 		}
-		return b != 0;
+		return result != 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool PfConstIteratorNotEquals(std.PfSequence.const_iterator* left, std.PfSequence.const_iterator* _Right)
 	{
-		byte b;
+		byte result;
 		if (*(int*)left != *(int*)_Right)
 		{
-			b = 1;
+			result = 1;
 		}
 		else
 		{
-			b = 0;
+			result = 0;
 		}
-		return b != 0;
+		return result != 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool PhConstIteratorEquals(std.PhSequence.const_iterator* left, std.PhSequence.const_iterator* _Right)
 	{
-		byte b;
+		byte result;
 		if (*(int*)left == *(int*)_Right)
 		{
-			b = 1;
+			result = 1;
 		}
 		else
 		{
-			b = 0;
+			result = 0;
 		}
-		return b != 0;
+		return result != 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool FlatMapStoreConstIteratorEquals(std.FlatMapStore.const_iterator* left, std.FlatMapStore.const_iterator* _Right)
 	{
-		byte b;
+		byte result;
 		if (*(int*)left == *(int*)_Right)
 		{
-			b = 1;
+			result = 1;
 		}
 		else
 		{
-			b = 0;
+			result = 0;
 		}
-		return b != 0;
+		return result != 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool FlatMapStoreConstIteratorNotEquals(std.FlatMapStore.const_iterator* left, std.FlatMapStore.const_iterator* _Right)
 	{
-		byte b;
+		byte result;
 		if (*(int*)left != *(int*)_Right)
 		{
-			b = 1;
+			result = 1;
 		}
 		else
 		{
-			b = 0;
+			result = 0;
 		}
-		return b != 0;
+		return result != 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool PjConstIteratorEquals(std.PjSequence.const_iterator* left, std.PjSequence.const_iterator* _Right)
 	{
-		byte b;
+		byte result;
 		if (*(int*)left == *(int*)_Right)
 		{
-			b = 1;
+			result = 1;
 		}
 		else
 		{
-			b = 0;
+			result = 0;
 		}
-		return b != 0;
+		return result != 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool PkConstIteratorEquals(std.PkSequence.const_iterator* left, std.PkSequence.const_iterator* _Right)
 	{
-		byte b;
+		byte result;
 		if (*(int*)left == *(int*)_Right)
 		{
-			b = 1;
+			result = 1;
 		}
 		else
 		{
-			b = 0;
+			result = 0;
 		}
-		return b != 0;
+		return result != 0;
 	}
 
 	internal unsafe static sbyte* GetRdNodeFlag(std.RdTree._Node* _Pnode)
@@ -640,16 +640,16 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool HandleTreeIteratorEquals(std.HandleTree.SourceIterator* left, std.HandleTree.SourceIterator* _Right)
 	{
-		byte b;
+		byte result;
 		if (*(int*)left == *(int*)_Right)
 		{
-			b = 1;
+			result = 1;
 		}
 		else
 		{
-			b = 0;
+			result = 0;
 		}
-		return b != 0;
+		return result != 0;
 	}
 
 	internal unsafe static void AllocateXcpFrameExtension(DataManagement.XcpFrameExtensionList* list, uint additionalSpace, InternalStorage.FlexRay.XCPFrameExtension** pPoolObjectStruct)

@@ -8,50 +8,50 @@ internal partial class Module1
 {
 	internal unsafe static EventControlledTimingBuilder* CreateEventControlledTiming(VBusinessObjectFactory* factory, FrameBuilder* pParentBuilder, int finalRepetitions, uint _AvailableOptionalAttributes)
 	{
-		EventControlledTimingBuilder* ptr;
-		EventControlledTimingBuilder* ptr2 = (EventControlledTimingBuilder*)AllocatePoolMemory(CreateFastBuilderPool(), 52u);
+		EventControlledTimingBuilder* timingObject;
+		EventControlledTimingBuilder* memory = (EventControlledTimingBuilder*)AllocatePoolMemory(CreateFastBuilderPool(), 52u);
 		bool constructed = false;
 		try
 		{
-			ptr = ptr2 != null ? ConstructEventControlledTimingBuilderForFrame(ptr2, *(int*)((byte*)factory + 8)) : null;
+			timingObject = memory != null ? ConstructEventControlledTimingBuilderForFrame(memory, *(int*)((byte*)factory + 8)) : null;
 			constructed = true;
 		}
 		finally
 		{
 			if (!constructed)
 			{
-				delete(ptr2, ptr2);
+				delete(memory, memory);
 			}
 		}
-		EventControlledTiming* timing = (EventControlledTiming*)*(int*)((byte*)ptr + 36);
+		EventControlledTiming* timing = (EventControlledTiming*)*(int*)((byte*)timingObject + 36);
 		*(int*)((byte*)timing + 16) = finalRepetitions;
 		*(int*)((byte*)timing + 20) = (int)_AvailableOptionalAttributes;
-		AppendToFrameList(pParentBuilder, *(int*)((byte*)pParentBuilder + 36) + 72, (uint)(*(int*)((byte*)ptr + 32)));
-		return ptr;
+		AppendToFrameList(pParentBuilder, *(int*)((byte*)pParentBuilder + 36) + 72, (uint)(*(int*)((byte*)timingObject + 32)));
+		return timingObject;
 	}
 
 	internal unsafe static RequestControlledTimingBuilder* CreateRequestControlledTiming(VBusinessObjectFactory* factory, FrameBuilder* pParentBuilder, int finalRepetitions, uint _AvailableOptionalAttributes)
 	{
-		RequestControlledTimingBuilder* ptr;
-		RequestControlledTimingBuilder* ptr2 = (RequestControlledTimingBuilder*)AllocatePoolMemory(CreateFastBuilderPool(), 52u);
+		RequestControlledTimingBuilder* timingObject;
+		RequestControlledTimingBuilder* memory = (RequestControlledTimingBuilder*)AllocatePoolMemory(CreateFastBuilderPool(), 52u);
 		bool constructed = false;
 		try
 		{
-			ptr = ptr2 != null ? ConstructRequestControlledTimingBuilderForFrame(ptr2, *(int*)((byte*)factory + 8)) : null;
+			timingObject = memory != null ? ConstructRequestControlledTimingBuilderForFrame(memory, *(int*)((byte*)factory + 8)) : null;
 			constructed = true;
 		}
 		finally
 		{
 			if (!constructed)
 			{
-				delete(ptr2, ptr2);
+				delete(memory, memory);
 			}
 		}
-		RequestControlledTiming* timing = (RequestControlledTiming*)*(int*)((byte*)ptr + 36);
+		RequestControlledTiming* timing = (RequestControlledTiming*)*(int*)((byte*)timingObject + 36);
 		*(int*)((byte*)timing + 16) = finalRepetitions;
 		*(int*)((byte*)timing + 20) = (int)_AvailableOptionalAttributes;
-		AppendToFrameList(pParentBuilder, *(int*)((byte*)pParentBuilder + 36) + 80, (uint)(*(int*)((byte*)ptr + 32)));
-		return ptr;
+		AppendToFrameList(pParentBuilder, *(int*)((byte*)pParentBuilder + 36) + 80, (uint)(*(int*)((byte*)timingObject + 32)));
+		return timingObject;
 	}
 
 	internal unsafe static uint GetBufferCount(ObjectBufferBuilder* builder)
@@ -63,13 +63,13 @@ internal partial class Module1
 	{
 		std.ByteVector* buffer = (std.ByteVector*)((byte*)builder + 12);
 		int first = *(int*)((byte*)buffer + 4);
-		uint num = (uint)(first != 0 ? *(int*)((byte*)buffer + 8) - first : 0) + additionalSpace;
+		uint required = (uint)(first != 0 ? *(int*)((byte*)buffer + 8) - first : 0) + additionalSpace;
 		uint capacity = (uint)(first != 0 ? *(int*)((byte*)buffer + 12) - first : 0);
-		if (capacity < num)
+		if (capacity < required)
 		{
-			ReserveRecordBuffer(buffer, num << 1);
+			ReserveRecordBuffer(buffer, required << 1);
 		}
-		ResizeRecordBuffer(buffer, num, 0);
+		ResizeRecordBuffer(buffer, required, 0);
 		int result = *(int*)((byte*)builder + 16);
 		*(int*)((byte*)builder + 36) = result;
 		*(int*)pPoolObjectStruct = result;
@@ -79,13 +79,13 @@ internal partial class Module1
 	{
 		std.ByteVector* buffer = (std.ByteVector*)((byte*)builder + 12);
 		int first = *(int*)((byte*)buffer + 4);
-		uint num = (uint)(first != 0 ? *(int*)((byte*)buffer + 8) - first : 0) + additionalSpace;
+		uint required = (uint)(first != 0 ? *(int*)((byte*)buffer + 8) - first : 0) + additionalSpace;
 		uint capacity = (uint)(first != 0 ? *(int*)((byte*)buffer + 12) - first : 0);
-		if (capacity < num)
+		if (capacity < required)
 		{
-			ReserveRecordBuffer(buffer, num << 1);
+			ReserveRecordBuffer(buffer, required << 1);
 		}
-		ResizeRecordBuffer(buffer, num, 0);
+		ResizeRecordBuffer(buffer, required, 0);
 		int result = *(int*)((byte*)builder + 16);
 		*(int*)((byte*)builder + 36) = result;
 		*(int*)pPoolObjectStruct = result;
@@ -105,13 +105,13 @@ internal partial class Module1
 	{
 		std.ByteVector* buffer = (std.ByteVector*)((byte*)builder + 12);
 		int first = *(int*)((byte*)buffer + 4);
-		uint num = (uint)(first != 0 ? *(int*)((byte*)buffer + 8) - first : 0) + additionalSpace;
+		uint required = (uint)(first != 0 ? *(int*)((byte*)buffer + 8) - first : 0) + additionalSpace;
 		uint capacity = (uint)(first != 0 ? *(int*)((byte*)buffer + 12) - first : 0);
-		if (capacity < num)
+		if (capacity < required)
 		{
-			ReserveRecordBuffer(buffer, num << 1);
+			ReserveRecordBuffer(buffer, required << 1);
 		}
-		ResizeRecordBuffer(buffer, num, 0);
+		ResizeRecordBuffer(buffer, required, 0);
 		int result = *(int*)((byte*)builder + 16);
 		*(int*)((byte*)builder + 36) = result;
 		*(int*)pPoolObjectStruct = result;
@@ -121,13 +121,13 @@ internal partial class Module1
 	{
 		std.ByteVector* buffer = (std.ByteVector*)((byte*)builder + 12);
 		int first = *(int*)((byte*)buffer + 4);
-		uint num = (uint)(first != 0 ? *(int*)((byte*)buffer + 8) - first : 0) + additionalSpace;
+		uint required = (uint)(first != 0 ? *(int*)((byte*)buffer + 8) - first : 0) + additionalSpace;
 		uint capacity = (uint)(first != 0 ? *(int*)((byte*)buffer + 12) - first : 0);
-		if (capacity < num)
+		if (capacity < required)
 		{
-			ReserveRecordBuffer(buffer, num << 1);
+			ReserveRecordBuffer(buffer, required << 1);
 		}
-		ResizeRecordBuffer(buffer, num, 0);
+		ResizeRecordBuffer(buffer, required, 0);
 		int result = *(int*)((byte*)builder + 16);
 		*(int*)((byte*)builder + 36) = result;
 		*(int*)pPoolObjectStruct = result;
@@ -137,13 +137,13 @@ internal partial class Module1
 	{
 		std.ByteVector* buffer = (std.ByteVector*)((byte*)builder + 12);
 		int first = *(int*)((byte*)buffer + 4);
-		uint num = (uint)(first != 0 ? *(int*)((byte*)buffer + 8) - first : 0) + additionalSpace;
+		uint required = (uint)(first != 0 ? *(int*)((byte*)buffer + 8) - first : 0) + additionalSpace;
 		uint capacity = (uint)(first != 0 ? *(int*)((byte*)buffer + 12) - first : 0);
-		if (capacity < num)
+		if (capacity < required)
 		{
-			ReserveRecordBuffer(buffer, num << 1);
+			ReserveRecordBuffer(buffer, required << 1);
 		}
-		ResizeRecordBuffer(buffer, num, 0);
+		ResizeRecordBuffer(buffer, required, 0);
 		int result = *(int*)((byte*)builder + 16);
 		*(int*)((byte*)builder + 36) = result;
 		*(int*)pPoolObjectStruct = result;
@@ -160,10 +160,10 @@ internal partial class Module1
 
 	internal unsafe static void ClearByteVector(std.ByteVector2* vector)
 	{
-		void* ptr = (void*)*(int*)((byte*)vector + 4);
-		if (ptr != null)
+		void* first = (void*)*(int*)((byte*)vector + 4);
+		if (first != null)
 		{
-			delete(ptr);
+			delete(first);
 		}
 		*(int*)((byte*)vector + 4) = 0;
 		*(int*)((byte*)vector + 8) = 0;
@@ -253,17 +253,17 @@ internal partial class Module1
 
 	internal unsafe static SignalBuilder** CopySignalBuilderPointers(std.ByteVector2* vector, SignalBuilder** _Ptr, uint _Count, SignalBuilder** _Val)
 	{
-		SignalBuilder** ptr = _Ptr;
-		uint num = _Count;
+		SignalBuilder** cursor = _Ptr;
+		uint remaining = _Count;
 		if (0u < _Count)
 		{
 			do
 			{
-				*(int*)ptr = *(int*)_Val;
-				num = num - 1u;
-				ptr = (SignalBuilder**)((byte*)ptr + 4);
+				*(int*)cursor = *(int*)_Val;
+				remaining = remaining - 1u;
+				cursor = (SignalBuilder**)((byte*)cursor + 4);
 			}
-			while (num > 0u);
+			while (remaining > 0u);
 		}
 		return (SignalBuilder**)((byte*)_Ptr + (int)(_Count * 4u));
 	}
@@ -315,13 +315,13 @@ internal partial class Module1
 	{
 		std.ByteVector* buffer = (std.ByteVector*)((byte*)builder + 12);
 		int first = *(int*)((byte*)buffer + 4);
-		uint num = (uint)(first != 0 ? *(int*)((byte*)buffer + 8) - first : 0) + additionalSpace;
+		uint required = (uint)(first != 0 ? *(int*)((byte*)buffer + 8) - first : 0) + additionalSpace;
 		uint capacity = (uint)(first != 0 ? *(int*)((byte*)buffer + 12) - first : 0);
-		if (capacity < num)
+		if (capacity < required)
 		{
-			ReserveRecordBuffer(buffer, num << 1);
+			ReserveRecordBuffer(buffer, required << 1);
 		}
-		ResizeRecordBuffer(buffer, num, 0);
+		ResizeRecordBuffer(buffer, required, 0);
 		int result = *(int*)((byte*)builder + 16);
 		*(int*)((byte*)builder + 36) = result;
 		*(int*)pPoolObjectStruct = result;
@@ -331,13 +331,13 @@ internal partial class Module1
 	{
 		std.ByteVector* buffer = (std.ByteVector*)((byte*)builder + 12);
 		int first = *(int*)((byte*)buffer + 4);
-		uint num = (uint)(first != 0 ? *(int*)((byte*)buffer + 8) - first : 0) + additionalSpace;
+		uint required = (uint)(first != 0 ? *(int*)((byte*)buffer + 8) - first : 0) + additionalSpace;
 		uint capacity = (uint)(first != 0 ? *(int*)((byte*)buffer + 12) - first : 0);
-		if (capacity < num)
+		if (capacity < required)
 		{
-			ReserveRecordBuffer(buffer, num << 1);
+			ReserveRecordBuffer(buffer, required << 1);
 		}
-		ResizeRecordBuffer(buffer, num, 0);
+		ResizeRecordBuffer(buffer, required, 0);
 		int result = *(int*)((byte*)builder + 16);
 		*(int*)((byte*)builder + 36) = result;
 		*(int*)pPoolObjectStruct = result;
@@ -428,13 +428,13 @@ internal partial class Module1
 	{
 		std.ByteVector* buffer = (std.ByteVector*)((byte*)builder + 12);
 		int first = *(int*)((byte*)buffer + 4);
-		uint num = (uint)(first != 0 ? *(int*)((byte*)buffer + 8) - first : 0) + additionalSpace;
+		uint required = (uint)(first != 0 ? *(int*)((byte*)buffer + 8) - first : 0) + additionalSpace;
 		uint capacity = (uint)(first != 0 ? *(int*)((byte*)buffer + 12) - first : 0);
-		if (capacity < num)
+		if (capacity < required)
 		{
-			ReserveRecordBuffer(buffer, num << 1);
+			ReserveRecordBuffer(buffer, required << 1);
 		}
-		ResizeRecordBuffer(buffer, num, 0);
+		ResizeRecordBuffer(buffer, required, 0);
 		int result = *(int*)((byte*)builder + 16);
 		*(int*)((byte*)builder + 36) = result;
 		*(int*)pPoolObjectStruct = result;
@@ -444,13 +444,13 @@ internal partial class Module1
 	{
 		std.ByteVector* buffer = (std.ByteVector*)((byte*)builder + 12);
 		int first = *(int*)((byte*)buffer + 4);
-		uint num = (uint)(first != 0 ? *(int*)((byte*)buffer + 8) - first : 0) + additionalSpace;
+		uint required = (uint)(first != 0 ? *(int*)((byte*)buffer + 8) - first : 0) + additionalSpace;
 		uint capacity = (uint)(first != 0 ? *(int*)((byte*)buffer + 12) - first : 0);
-		if (capacity < num)
+		if (capacity < required)
 		{
-			ReserveRecordBuffer(buffer, num << 1);
+			ReserveRecordBuffer(buffer, required << 1);
 		}
-		ResizeRecordBuffer(buffer, num, 0);
+		ResizeRecordBuffer(buffer, required, 0);
 		int result = *(int*)((byte*)builder + 16);
 		*(int*)((byte*)builder + 36) = result;
 		*(int*)pPoolObjectStruct = result;
@@ -460,13 +460,13 @@ internal partial class Module1
 	{
 		std.ByteVector* buffer = (std.ByteVector*)((byte*)builder + 12);
 		int first = *(int*)((byte*)buffer + 4);
-		uint num = (uint)(first != 0 ? *(int*)((byte*)buffer + 8) - first : 0) + additionalSpace;
+		uint required = (uint)(first != 0 ? *(int*)((byte*)buffer + 8) - first : 0) + additionalSpace;
 		uint capacity = (uint)(first != 0 ? *(int*)((byte*)buffer + 12) - first : 0);
-		if (capacity < num)
+		if (capacity < required)
 		{
-			ReserveRecordBuffer(buffer, num << 1);
+			ReserveRecordBuffer(buffer, required << 1);
 		}
-		ResizeRecordBuffer(buffer, num, 0);
+		ResizeRecordBuffer(buffer, required, 0);
 		int result = *(int*)((byte*)builder + 16);
 		*(int*)((byte*)builder + 36) = result;
 		*(int*)pPoolObjectStruct = result;
@@ -517,49 +517,49 @@ internal partial class Module1
 
 	internal unsafe static void EraseTreeSubtree(std.TreeStore* tree, std.th._Node* _Rootnode)
 	{
-		std.th._Node* ptr = _Rootnode;
+		std.th._Node* node = _Rootnode;
 		if (*(sbyte*)((byte*)_Rootnode + 33) == 0)
 		{
 			do
 			{
-				EraseTreeSubtree(tree, (std.th._Node*)*(int*)((byte*)ptr + 8));
-				ptr = (std.th._Node*)*(int*)ptr;
+				EraseTreeSubtree(tree, (std.th._Node*)*(int*)((byte*)node + 8));
+				node = (std.th._Node*)*(int*)node;
 				delete(_Rootnode);
-				_Rootnode = ptr;
+				_Rootnode = node;
 			}
-			while (*(sbyte*)((byte*)ptr + 33) == 0);
+			while (*(sbyte*)((byte*)node + 33) == 0);
 		}
 	}
 
 	internal unsafe static void SetPoolObjectRepFromNw(MappedSignalBuilder* builder, InternalStorage.PoolObjectRep* poolObjectRep, MappedSignalBuilder* pObjectBuilder, [MarshalAs(UnmanagedType.U1)] bool bOverwriteLink)
 	{
-		uint num = pObjectBuilder != null ? (uint)(*(int*)((byte*)pObjectBuilder + 32)) : 0u;
-		*(int*)poolObjectRep = (int)num;
+		uint objectId = pObjectBuilder != null ? (uint)(*(int*)((byte*)pObjectBuilder + 32)) : 0u;
+		*(int*)poolObjectRep = (int)objectId;
 	}
 
 	internal unsafe static MappedSignalGroupBuilder* CreateMappedSignalGroup(VBusinessObjectFactory* factory, FrameBuilder* pFrameBuilder, uint startbit, SignalGroupBuilder* pSignalGroupBuilder)
 	{
-		MappedSignalGroupBuilder* ptr;
-		MappedSignalGroupBuilder* ptr2 = (MappedSignalGroupBuilder*)AllocatePoolMemory(CreateFastBuilderPool(), 52u);
+		MappedSignalGroupBuilder* mappedGroupBuilder;
+		MappedSignalGroupBuilder* memory = (MappedSignalGroupBuilder*)AllocatePoolMemory(CreateFastBuilderPool(), 52u);
 		bool constructed = false;
 		try
 		{
-			ptr = ptr2 != null ? ConstructMappedSignalGroupBuilder(ptr2, *(int*)((byte*)factory + 8)) : null;
+			mappedGroupBuilder = memory != null ? ConstructMappedSignalGroupBuilder(memory, *(int*)((byte*)factory + 8)) : null;
 			constructed = true;
 		}
 		finally
 		{
 			if (!constructed)
 			{
-				delete(ptr2, ptr2);
+				delete(memory, memory);
 			}
 		}
-		MappedSignalGroup* ptr3 = (MappedSignalGroup*)*(int*)((byte*)ptr + 36);
-		*(int*)((byte*)ptr3 + 12) = (int)startbit;
-		*(int*)((byte*)ptr3 + 16) = pFrameBuilder != null ? *(int*)((byte*)pFrameBuilder + 32) : 0;
-		*(int*)((byte*)ptr3 + 20) = pSignalGroupBuilder != null ? *(int*)((byte*)pSignalGroupBuilder + 32) : 0;
-		AppendToFrameList(pFrameBuilder, *(int*)((byte*)pFrameBuilder + 36) + 32, (uint)(*(int*)((byte*)ptr + 32)));
-		return ptr;
+		MappedSignalGroup* mappedGroup = (MappedSignalGroup*)*(int*)((byte*)mappedGroupBuilder + 36);
+		*(int*)((byte*)mappedGroup + 12) = (int)startbit;
+		*(int*)((byte*)mappedGroup + 16) = pFrameBuilder != null ? *(int*)((byte*)pFrameBuilder + 32) : 0;
+		*(int*)((byte*)mappedGroup + 20) = pSignalGroupBuilder != null ? *(int*)((byte*)pSignalGroupBuilder + 32) : 0;
+		AppendToFrameList(pFrameBuilder, *(int*)((byte*)pFrameBuilder + 36) + 32, (uint)(*(int*)((byte*)mappedGroupBuilder + 32)));
+		return mappedGroupBuilder;
 	}
 
 	internal unsafe static uint AppendSignalGroupRep(MappedSignalGroupBuilder* builder, InternalStorage.PoolObjectRepList* poolObjectRepList, MappedSignalBuilder* pObjectBuilder)
@@ -570,37 +570,37 @@ internal partial class Module1
 
 	internal unsafe static MappedSignalGroupBuilder* CreateMappedSignalGroupForFrame(VBusinessObjectFactory* factory, PduBuilder* pFrameBuilder, uint startbit, SignalGroupBuilder* pSignalGroupBuilder)
 	{
-		MappedSignalGroupBuilder* ptr;
-		MappedSignalGroupBuilder* ptr2 = (MappedSignalGroupBuilder*)AllocatePoolMemory(CreateFastBuilderPool(), 52u);
+		MappedSignalGroupBuilder* mappedGroupBuilder;
+		MappedSignalGroupBuilder* memory = (MappedSignalGroupBuilder*)AllocatePoolMemory(CreateFastBuilderPool(), 52u);
 		bool constructed = false;
 		try
 		{
-			ptr = ptr2 != null ? ConstructMappedSignalGroupBuilder(ptr2, *(int*)((byte*)factory + 8)) : null;
+			mappedGroupBuilder = memory != null ? ConstructMappedSignalGroupBuilder(memory, *(int*)((byte*)factory + 8)) : null;
 			constructed = true;
 		}
 		finally
 		{
 			if (!constructed)
 			{
-				delete(ptr2, ptr2);
+				delete(memory, memory);
 			}
 		}
-		MappedSignalGroup* ptr3 = (MappedSignalGroup*)*(int*)((byte*)ptr + 36);
-		*(int*)((byte*)ptr3 + 12) = (int)startbit;
-		*(int*)((byte*)ptr3 + 16) = pFrameBuilder != null ? *(int*)((byte*)pFrameBuilder + 32) : 0;
-		*(int*)((byte*)ptr3 + 20) = pSignalGroupBuilder != null ? *(int*)((byte*)pSignalGroupBuilder + 32) : 0;
-		AppendToPduList(pFrameBuilder, *(int*)((byte*)pFrameBuilder + 36) + 32, (uint)(*(int*)((byte*)ptr + 32)));
-		return ptr;
+		MappedSignalGroup* mappedGroup = (MappedSignalGroup*)*(int*)((byte*)mappedGroupBuilder + 36);
+		*(int*)((byte*)mappedGroup + 12) = (int)startbit;
+		*(int*)((byte*)mappedGroup + 16) = pFrameBuilder != null ? *(int*)((byte*)pFrameBuilder + 32) : 0;
+		*(int*)((byte*)mappedGroup + 20) = pSignalGroupBuilder != null ? *(int*)((byte*)pSignalGroupBuilder + 32) : 0;
+		AppendToPduList(pFrameBuilder, *(int*)((byte*)pFrameBuilder + 36) + 32, (uint)(*(int*)((byte*)mappedGroupBuilder + 32)));
+		return mappedGroupBuilder;
 	}
 
 	internal unsafe static SignalBuilder** CopySignalBuilderRangeTo(std.ByteVector2* vector, SignalBuilder** _First, SignalBuilder** _Last, SignalBuilder** _Ptr)
 	{
-		uint num = (uint)(int)(((byte*)_Last - (byte*)_First) >> 2);
-		int num2 = (int)num * 4;
-		SignalBuilder** result = (SignalBuilder**)((byte*)_Ptr + num2);
-		if (0u < num)
+		uint count = (uint)(int)(((byte*)_Last - (byte*)_First) >> 2);
+		int byteCount = (int)count * 4;
+		SignalBuilder** result = (SignalBuilder**)((byte*)_Ptr + byteCount);
+		if (0u < count)
 		{
-			memmove_s(_Ptr, (uint)num2, _First, (uint)num2);
+			memmove_s(_Ptr, (uint)byteCount, _First, (uint)byteCount);
 		}
 		return result;
 	}
@@ -608,11 +608,11 @@ internal partial class Module1
 	internal unsafe static SignalBuilder** CopySignalBuilderRangeBefore(SignalBuilder** _First, SignalBuilder** _Last, SignalBuilder** _Dest)
 	{
 		int count = (int)(((byte*)_Last - (byte*)_First) >> 2);
-		int num = count * 4;
-		_Dest = (SignalBuilder**)((byte*)_Dest - num);
+		int byteCount = count * 4;
+		_Dest = (SignalBuilder**)((byte*)_Dest - byteCount);
 		if (0 < count)
 		{
-			memmove_s(_Dest, (uint)num, _First, (uint)num);
+			memmove_s(_Dest, (uint)byteCount, _First, (uint)byteCount);
 		}
 		return _Dest;
 	}
@@ -620,18 +620,18 @@ internal partial class Module1
 	internal unsafe static SignalBuilder* CreateSignalBuilder(VBusinessObjectFactory* factory)
 	{
 		SignalBuilder* result;
-		SignalBuilder* ptr = (SignalBuilder*)AllocatePoolMemory(CreateFastBuilderPool(), 52u);
+		SignalBuilder* memory = (SignalBuilder*)AllocatePoolMemory(CreateFastBuilderPool(), 52u);
 		bool constructed = false;
 		try
 		{
-			result = ptr != null ? ConstructSignalBuilder(ptr, *(int*)((byte*)factory + 8)) : null;
+			result = memory != null ? ConstructSignalBuilder(memory, *(int*)((byte*)factory + 8)) : null;
 			constructed = true;
 		}
 		finally
 		{
 			if (!constructed)
 			{
-				delete(ptr, ptr);
+				delete(memory, memory);
 			}
 		}
 		return result;
@@ -639,21 +639,21 @@ internal partial class Module1
 
 	internal unsafe static void SetPoolObjectRepFromLi(SignalBuilder* builder, InternalStorage.PoolObjectRep* poolObjectRep, FlexRayClusterStore* pObjectBuilder, [MarshalAs(UnmanagedType.U1)] bool bOverwriteLink)
 	{
-		uint num = pObjectBuilder != null ? (uint)(*(int*)((byte*)pObjectBuilder + 32)) : 0u;
-		*(int*)poolObjectRep = (int)num;
+		uint objectId = pObjectBuilder != null ? (uint)(*(int*)((byte*)pObjectBuilder + 32)) : 0u;
+		*(int*)poolObjectRep = (int)objectId;
 	}
 
 	internal unsafe static void AllocateXCPProtectedResource(XCPProtectedResourceBuilder* builder, uint additionalSpace, XCPProtectedResource** pPoolObjectStruct)
 	{
 		std.ByteVector* buffer = (std.ByteVector*)((byte*)builder + 12);
 		int first = *(int*)((byte*)buffer + 4);
-		uint num = (uint)(first != 0 ? *(int*)((byte*)buffer + 8) - first : 0) + additionalSpace;
+		uint required = (uint)(first != 0 ? *(int*)((byte*)buffer + 8) - first : 0) + additionalSpace;
 		uint capacity = (uint)(first != 0 ? *(int*)((byte*)buffer + 12) - first : 0);
-		if (capacity < num)
+		if (capacity < required)
 		{
-			ReserveRecordBuffer(buffer, num << 1);
+			ReserveRecordBuffer(buffer, required << 1);
 		}
-		ResizeRecordBuffer(buffer, num, 0);
+		ResizeRecordBuffer(buffer, required, 0);
 		int result = *(int*)((byte*)builder + 16);
 		*(int*)((byte*)builder + 36) = result;
 		*(int*)pPoolObjectStruct = result;
@@ -663,13 +663,13 @@ internal partial class Module1
 	{
 		std.ByteVector* buffer = (std.ByteVector*)((byte*)builder + 12);
 		int first = *(int*)((byte*)buffer + 4);
-		uint num = (uint)(first != 0 ? *(int*)((byte*)buffer + 8) - first : 0) + additionalSpace;
+		uint required = (uint)(first != 0 ? *(int*)((byte*)buffer + 8) - first : 0) + additionalSpace;
 		uint capacity = (uint)(first != 0 ? *(int*)((byte*)buffer + 12) - first : 0);
-		if (capacity < num)
+		if (capacity < required)
 		{
-			ReserveRecordBuffer(buffer, num << 1);
+			ReserveRecordBuffer(buffer, required << 1);
 		}
-		ResizeRecordBuffer(buffer, num, 0);
+		ResizeRecordBuffer(buffer, required, 0);
 		int result = *(int*)((byte*)builder + 16);
 		*(int*)((byte*)builder + 36) = result;
 		*(int*)pPoolObjectStruct = result;
@@ -679,13 +679,13 @@ internal partial class Module1
 	{
 		std.ByteVector* buffer = (std.ByteVector*)((byte*)builder + 12);
 		int first = *(int*)((byte*)buffer + 4);
-		uint num = (uint)(first != 0 ? *(int*)((byte*)buffer + 8) - first : 0) + additionalSpace;
+		uint required = (uint)(first != 0 ? *(int*)((byte*)buffer + 8) - first : 0) + additionalSpace;
 		uint capacity = (uint)(first != 0 ? *(int*)((byte*)buffer + 12) - first : 0);
-		if (capacity < num)
+		if (capacity < required)
 		{
-			ReserveRecordBuffer(buffer, num << 1);
+			ReserveRecordBuffer(buffer, required << 1);
 		}
-		ResizeRecordBuffer(buffer, num, 0);
+		ResizeRecordBuffer(buffer, required, 0);
 		int result = *(int*)((byte*)builder + 16);
 		*(int*)((byte*)builder + 36) = result;
 		*(int*)pPoolObjectStruct = result;
