@@ -23,19 +23,19 @@ internal partial class Module1
                 }
                 finally
                 {
-                    System.IDisposable test;
-                    test = nodeEnumerator as System.IDisposable;
-                    if (null != test)
-                        test.Dispose();
+                    System.IDisposable disposable;
+                    disposable = nodeEnumerator as System.IDisposable;
+                    if (null != disposable)
+                        disposable.Dispose();
                 }
             }
         }
         finally
         {
-            System.IDisposable test;
-            test = enumerator as System.IDisposable;
-            if (null != test)
-                test.Dispose();
+            System.IDisposable disposable;
+            disposable = enumerator as System.IDisposable;
+            if (null != disposable)
+                disposable.Dispose();
         }
     }
     internal static void MarkTxFrames(Vector.COMdbLib.ILINBus linBus, Vector.COMdbLib.IFrameOrPDUSet originalTxFrames, System.Collections.Generic.IDictionary<Vector.COMdbLib.IFrameOrPDU, bool> txFrames)
@@ -64,19 +64,19 @@ internal partial class Module1
                 }
                 finally
                 {
-                    System.IDisposable test;
-                    test = frameEnumerator as System.IDisposable;
-                    if (null != test)
-                        test.Dispose();
+                    System.IDisposable disposable;
+                    disposable = frameEnumerator as System.IDisposable;
+                    if (null != disposable)
+                        disposable.Dispose();
                 }
             }
         }
         finally
         {
-            System.IDisposable test;
-            test = enumerator as System.IDisposable;
-            if (null != test)
-                test.Dispose();
+            System.IDisposable disposable;
+            disposable = enumerator as System.IDisposable;
+            if (null != disposable)
+                disposable.Dispose();
         }
         txEnumerator = originalTxFrames.GetEnumerator();
         try
@@ -92,10 +92,10 @@ internal partial class Module1
         }
         finally
         {
-            System.IDisposable test;
-            test = txEnumerator as System.IDisposable;
-            if (null != test)
-                test.Dispose();
+            System.IDisposable disposable;
+            disposable = txEnumerator as System.IDisposable;
+            if (null != disposable)
+                disposable.Dispose();
         }
     }
     internal static void MarkRxFrames(Vector.COMdbLib.ILINBus linBus, Vector.COMdbLib.IFrameOrPDUSet originalRxFrames, System.Collections.Generic.IDictionary<Vector.COMdbLib.IFrameOrPDU, bool> rxFrames)
@@ -124,19 +124,19 @@ internal partial class Module1
                 }
                 finally
                 {
-                    System.IDisposable test;
-                    test = frameEnumerator as System.IDisposable;
-                    if (null != test)
-                        test.Dispose();
+                    System.IDisposable disposable;
+                    disposable = frameEnumerator as System.IDisposable;
+                    if (null != disposable)
+                        disposable.Dispose();
                 }
             }
         }
         finally
         {
-            System.IDisposable test;
-            test = enumerator as System.IDisposable;
-            if (null != test)
-                test.Dispose();
+            System.IDisposable disposable;
+            disposable = enumerator as System.IDisposable;
+            if (null != disposable)
+                disposable.Dispose();
         }
         rxEnumerator = originalRxFrames.GetEnumerator();
         try
@@ -152,10 +152,10 @@ internal partial class Module1
         }
         finally
         {
-            System.IDisposable test;
-            test = rxEnumerator as System.IDisposable;
-            if (null != test)
-                test.Dispose();
+            System.IDisposable disposable;
+            disposable = rxEnumerator as System.IDisposable;
+            if (null != disposable)
+                disposable.Dispose();
         }
     }
     [System.Diagnostics.DebuggerStepThrough]
@@ -248,9 +248,9 @@ internal partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool HasPendingItems(DataManagement.VBusinessObjectManager* self)
     {
-        uint num;
-        num = (uint)(*(int*)((IntPtr)self + 108 + 4));
-        return !(((uint)(*(int*)((IntPtr)self + 108 + 8) - (int)num) >> 2 <= 0u) || (num == 0u));
+        uint first;
+        first = (uint)(*(int*)((IntPtr)self + 108 + 4));
+        return !(((uint)(*(int*)((IntPtr)self + 108 + 8) - (int)first) >> 2 <= 0u) || (first == 0u));
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool HasComObjects(DataManagement.VBusinessObjectManager* self)
@@ -269,11 +269,11 @@ internal partial class Module1
     }
     internal static unsafe void ClearVector(std.ObjectPointerVector* self)
     {
-        uint num;
-        num = (uint)(*(int*)((IntPtr)self + 4));
-        if (num != 0u)
+        uint first;
+        first = (uint)(*(int*)((IntPtr)self + 4));
+        if (first != 0u)
         {
-            delete(num);
+            delete(first);
             *(int*)((IntPtr)self + 4) = 0;
             *(int*)((IntPtr)self + 8) = 0;
             *(int*)((IntPtr)self + 12) = 0;
@@ -294,16 +294,16 @@ internal partial class Module1
     }
     internal static unsafe uint GetVectorSize(std.ObjectPointerVector* self)
     {
-        uint num;
-        num = (uint)(*(int*)((IntPtr)self + 4));
-        return (uint)((num != 0u) ? ((*(int*)((IntPtr)self + 8) - (int)num) >> 2) : 0);
+        uint first;
+        first = (uint)(*(int*)((IntPtr)self + 4));
+        return (uint)((first != 0u) ? ((*(int*)((IntPtr)self + 8) - (int)first) >> 2) : 0);
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool IsVectorEmpty(std.ObjectPointerVector* self)
     {
-        uint num;
-        num = (uint)(*(int*)((IntPtr)self + 4));
-        return !(((uint)(*(int*)((IntPtr)self + 8) - (int)num) >> 2 != 0) && (num != 0u));
+        uint first;
+        first = (uint)(*(int*)((IntPtr)self + 4));
+        return !(((uint)(*(int*)((IntPtr)self + 8) - (int)first) >> 2 != 0) && (first != 0u));
     }
     internal static unsafe std.ObjectPointerIterator* AdvancePointer(std.ObjectPointerIterator* self)
     {
@@ -328,18 +328,18 @@ internal partial class Module1
     internal static unsafe ComBridge.ICOMdbLibObject** UninitializedCopyObjects(std.ObjectPointerVector* self, ComBridge.ICOMdbLibObject** _Ptr, uint _Count, ComBridge.ICOMdbLibObject** _Val)
     {
         ComBridge.ICOMdbLibObject** result;
-        uint num;
-        num = _Count;
+        uint remaining;
+        remaining = _Count;
         result = _Ptr;
         if (0u < _Count)
         {
             do
             {
                 *(int*)result = *(int*)_Val;
-                num--;
+                remaining--;
                 result = (ComBridge.ICOMdbLibObject**)((IntPtr)result + 4);
             }
-            while (num > 0u);
+            while (remaining > 0u);
         }
         return (ComBridge.ICOMdbLibObject**)((IntPtr)_Ptr + (int)(_Count * 4u));
     }
@@ -349,13 +349,13 @@ internal partial class Module1
     }
     internal static unsafe ComBridge.ICOMdbLibObject** MoveObjectsToPointer(std.ObjectPointerVector* self, ComBridge.ICOMdbLibObject** _First, ComBridge.ICOMdbLibObject** _Last, ComBridge.ICOMdbLibObject** _Ptr)
     {
-        uint num;
+        uint count;
         int byteCount;
         ComBridge.ICOMdbLibObject** result;
-        num = (uint)((int)((byte*)_Last - (byte*)_First) >> 2);
-        byteCount = (int)num * 4;
+        count = (uint)((int)((byte*)_Last - (byte*)_First) >> 2);
+        byteCount = (int)count * 4;
         result = (ComBridge.ICOMdbLibObject**)((IntPtr)_Ptr + byteCount);
-        if (num > 0u)
+        if (count > 0u)
         {
             memmove_s(_Ptr, (uint)byteCount, _First, (uint)byteCount);
         }
@@ -363,15 +363,15 @@ internal partial class Module1
     }
     internal static unsafe ComBridge.ICOMdbLibObject** MoveObjectsBackward(ComBridge.ICOMdbLibObject** _First, ComBridge.ICOMdbLibObject** _Last, ComBridge.ICOMdbLibObject** _Dest)
     {
-        int num;
+        int byteCount;
         ComBridge.ICOMdbLibObject** result;
         int count;
         count = (int)((byte*)_Last - (byte*)_First) >> 2;
-        num = count * 4;
-        result = (ComBridge.ICOMdbLibObject**)((IntPtr)_Dest - num);
+        byteCount = count * 4;
+        result = (ComBridge.ICOMdbLibObject**)((IntPtr)_Dest - byteCount);
         if (count > 0)
         {
-            memmove_s(result, (uint)num, _First, (uint)num);
+            memmove_s(result, (uint)byteCount, _First, (uint)byteCount);
         }
         return result;
     }
@@ -397,11 +397,11 @@ internal partial class Module1
     }
     internal static unsafe void ApplyHolderKey(DataManagement.VBusinessObjectManagerHolder* self, long configuration)
     {
-        long num;
-        num = *(long*)((IntPtr)self + 72);
-        if (num != 0L)
+        long encodedValue;
+        encodedValue = *(long*)((IntPtr)self + 72);
+        if (encodedValue != 0L)
         {
-            *(long*)((IntPtr)self + 72) = num ^ 8680926319472108971L;
+            *(long*)((IntPtr)self + 72) = encodedValue ^ 8680926319472108971L;
             *(long*)((IntPtr)self + 72) = *(long*)((IntPtr)self + 72) - configuration;
         }
     }
@@ -426,21 +426,21 @@ internal partial class Module1
     }
     internal static unsafe void DestroyTree(std.NodeIdentStore* self, std.hp._Node* _Rootnode)
     {
-        std.hp._Node* ptr;
-        ptr = _Rootnode;
+        std.hp._Node* node;
+        node = _Rootnode;
         if (*(sbyte*)((IntPtr)_Rootnode + 49) == 0)
         {
             do
             {
-                DestroyTree(self, *(std.hp._Node**)((IntPtr)ptr + 8));
-                ptr = *(std.hp._Node**)ptr;
+                DestroyTree(self, *(std.hp._Node**)((IntPtr)node + 8));
+                node = *(std.hp._Node**)node;
                 std.NodeIdentHolder* ident;
                 ident = (std.NodeIdentHolder*)((IntPtr)_Rootnode + 12);
                 DestroyFileIdentStrings((DataManagement.FileIdentStructure_t*)ident);
                 delete(_Rootnode);
-                _Rootnode = ptr;
+                _Rootnode = node;
             }
-            while (*(sbyte*)((IntPtr)ptr + 49) == 0);
+            while (*(sbyte*)((IntPtr)node + 49) == 0);
         }
     }
     internal static unsafe void* GetAfxTypeInfoNull(boost.detail.afx* self, type_info* typeInfo)
@@ -449,12 +449,12 @@ internal partial class Module1
     }
     internal static unsafe void DestroyInternalDbManager(boost.detail.DbManagerCountedImpl* self)
     {
-        ComBridge.VInternalDBManager* ptr;
-        ptr = *(ComBridge.VInternalDBManager**)((IntPtr)self + 12);
-        if (null != ptr)
+        ComBridge.VInternalDBManager* manager;
+        manager = *(ComBridge.VInternalDBManager**)((IntPtr)self + 12);
+        if (null != manager)
         {
-            ReleaseDbManager(ptr);
-            delete(ptr);
+            ReleaseDbManager(manager);
+            delete(manager);
         }
     }
     internal static unsafe void* GetDbManagerTypeInfoNull(boost.detail.DbManagerCountedImpl* self, type_info* typeInfo)
@@ -593,8 +593,8 @@ internal partial class Module1
     [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
     internal static unsafe void InitializeModule(c.LanguageSupport* self)
     {
-        bool flag;
-        flag = false;
+        bool domainCountIncremented;
+        domainCountIncremented = false;
         System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
         try
         {
@@ -604,13 +604,13 @@ internal partial class Module1
             finally
             {
                 System.Threading.Interlocked.Increment(ref AllDomainsCount);
-                flag = true;
+                domainCountIncremented = true;
             }
             InitializeLanguageSupport(self);
         }
         catch (Exception ex)
         {
-            if (flag)
+            if (domainCountIncremented)
             {
                 HandleUnloadFailure(self, ex);
             }
@@ -618,7 +618,7 @@ internal partial class Module1
         }
         catch
         {
-            if (flag)
+            if (domainCountIncremented)
             {
                 HandleUnloadFailure(self, null);
             }
@@ -651,11 +651,11 @@ internal partial class Module1
         *(int*)self = 0;
     }
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe ErrorMessageHandle* SetHandleMessage(ErrorMessageHandle* self, string t)
+    internal static unsafe ErrorMessageHandle* SetHandleMessage(ErrorMessageHandle* self, string message)
     {
         System.Runtime.InteropServices.GCHandle gCHandle;
         gCHandle = (System.Runtime.InteropServices.GCHandle)new IntPtr(*(int*)self);
-        gCHandle.Target = t;
+        gCHandle.Target = message;
         return self;
     }
     internal static unsafe string GetHandleMessage(ErrorMessageHandle* self)
@@ -710,16 +710,16 @@ internal partial class Module1
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe ValueType GetHandleValue(c.BoxedValueHandle* self)
     {
-        uint num;
+        uint rawHandle;
         ValueType result;
-        num = (uint)(*(int*)self);
+        rawHandle = (uint)(*(int*)self);
         result = null;
-        if (0u == num)
+        if (0u == rawHandle)
         {
             return result;
         }
         IntPtr value;
-        value = new IntPtr(num);
+        value = new IntPtr(rawHandle);
         System.Runtime.InteropServices.GCHandle gCHandle;
         gCHandle = System.Runtime.InteropServices.GCHandle.FromIntPtr(value);
         return (ValueType)gCHandle.Target;

@@ -486,24 +486,24 @@ internal unsafe partial class Module1
         vector[3] = 0;
     }
 
-    internal static void TidyByteBuffer(ByteBuffer* a)
+    internal static void TidyByteBuffer(ByteBuffer* _This)
     {
-        TidyVector((int*)a);
+        TidyVector((int*)_This);
     }
 
-    internal static void TidyNamedBuffer(NamedBuffer* a)
+    internal static void TidyNamedBuffer(NamedBuffer* _This)
     {
-        TidyVector((int*)a);
+        TidyVector((int*)_This);
     }
 
-    internal static void TidyTextBuffer(TextBuffer* a)
+    internal static void TidyTextBuffer(TextBuffer* _This)
     {
-        TidyVector((int*)a);
+        TidyVector((int*)_This);
     }
 
-    internal static void TidyValueBuffer(ValueBuffer* a)
+    internal static void TidyValueBuffer(ValueBuffer* _This)
     {
-        TidyVector((int*)a);
+        TidyVector((int*)_This);
     }
 
     /// <summary>_Destroy_range of {int, CString} elements (8 bytes each).</summary>
@@ -556,17 +556,17 @@ internal unsafe partial class Module1
         list[2] = 0;
     }
 
-    internal static void* BuyHandleTreeHead(HandleTree* a)
+    internal static void* BuyHandleTreeHead(HandleTree* _This)
     {
         return BuyListHeadNode();
     }
 
-    internal static void* BuyNodeBufferHead(NodeBuffer* a)
+    internal static void* BuyNodeBufferHead(NodeBuffer* _This)
     {
         return BuyListHeadNode();
     }
 
-    internal static void* BuyNodeHeaderHead(NodeHeader* a)
+    internal static void* BuyNodeHeaderHead(NodeHeader* _This)
     {
         return BuyListHeadNode();
     }
@@ -576,19 +576,19 @@ internal unsafe partial class Module1
         return BuyListHeadNode();
     }
 
-    internal static void TidyHandleTree(HandleTree* a)
+    internal static void TidyHandleTree(HandleTree* _This)
     {
-        TidyList((int*)a);
+        TidyList((int*)_This);
     }
 
-    internal static void TidyNodeBuffer(NodeBuffer* a)
+    internal static void TidyNodeBuffer(NodeBuffer* _This)
     {
-        TidyList((int*)a);
+        TidyList((int*)_This);
     }
 
-    internal static void TidyNodeHeader(NodeHeader* a)
+    internal static void TidyNodeHeader(NodeHeader* _This)
     {
-        TidyList((int*)a);
+        TidyList((int*)_This);
     }
 
     internal static void TidyDatabasePtrList(DatabasePtrList* _This)

@@ -23,7 +23,7 @@ internal unsafe static partial class Module1
 	internal static ComBridge.IDatabase** CopyDatabasePointers(std.DatabaseAllocator* _This, ComBridge.IDatabase** _Ptr, uint _Count, ComBridge.IDatabase** _Val)
 	{
 		ComBridge.IDatabase** result = _Ptr;
-		for (uint num = _Count; num > 0; num--)
+		for (uint remaining = _Count; remaining > 0; remaining--)
 		{
 			*(int*)result = *(int*)_Val;
 			result = (ComBridge.IDatabase**)((int*)result + 1);
@@ -34,7 +34,7 @@ internal unsafe static partial class Module1
 	internal static ComBridge.IDBNetwork** CopyNetworkPointers(std.NetworkAllocator* _This, ComBridge.IDBNetwork** _Ptr, uint _Count, ComBridge.IDBNetwork** _Val)
 	{
 		ComBridge.IDBNetwork** result = _Ptr;
-		for (uint num = _Count; num > 0; num--)
+		for (uint remaining = _Count; remaining > 0; remaining--)
 		{
 			*(int*)result = *(int*)_Val;
 			result = (ComBridge.IDBNetwork**)((int*)result + 1);
@@ -132,48 +132,48 @@ internal unsafe static partial class Module1
 
 	internal static ComBridge.IDatabase** CopyDatabaseRange(std.DatabaseAllocator* _This, ComBridge.IDatabase** _First, ComBridge.IDatabase** _Last, ComBridge.IDatabase** _Ptr)
 	{
-		uint num = (uint)((int)_Last - (int)_First >> 2);
-		int num2 = (int)num * 4;
-		ComBridge.IDatabase** result = (ComBridge.IDatabase**)((int)_Ptr + num2);
-		if (num > 0)
+		uint count = (uint)((int)_Last - (int)_First >> 2);
+		int byteCount = (int)count * 4;
+		ComBridge.IDatabase** result = (ComBridge.IDatabase**)((int)_Ptr + byteCount);
+		if (count > 0)
 		{
-			memmove_s(_Ptr, (uint)num2, _First, (uint)num2);
+			memmove_s(_Ptr, (uint)byteCount, _First, (uint)byteCount);
 		}
 		return result;
 	}
 
 	internal static ComBridge.IDatabase** MoveDatabaseRangeBackward(ComBridge.IDatabase** _First, ComBridge.IDatabase** _Last, ComBridge.IDatabase** _Dest)
 	{
-		int num = (int)_Last - (int)_First >> 2;
-		int num2 = num * 4;
-		ComBridge.IDatabase** result = (ComBridge.IDatabase**)((int)_Dest - num2);
-		if (num > 0)
+		int count = (int)_Last - (int)_First >> 2;
+		int byteCount = count * 4;
+		ComBridge.IDatabase** result = (ComBridge.IDatabase**)((int)_Dest - byteCount);
+		if (count > 0)
 		{
-			memmove_s(result, (uint)num2, _First, (uint)num2);
+			memmove_s(result, (uint)byteCount, _First, (uint)byteCount);
 		}
 		return result;
 	}
 
 	internal static ComBridge.IDBNetwork** CopyNetworkRange(std.NetworkAllocator* _This, ComBridge.IDBNetwork** _First, ComBridge.IDBNetwork** _Last, ComBridge.IDBNetwork** _Ptr)
 	{
-		uint num = (uint)((int)_Last - (int)_First >> 2);
-		int num2 = (int)num * 4;
-		ComBridge.IDBNetwork** result = (ComBridge.IDBNetwork**)((int)_Ptr + num2);
-		if (num > 0)
+		uint count = (uint)((int)_Last - (int)_First >> 2);
+		int byteCount = (int)count * 4;
+		ComBridge.IDBNetwork** result = (ComBridge.IDBNetwork**)((int)_Ptr + byteCount);
+		if (count > 0)
 		{
-			memmove_s(_Ptr, (uint)num2, _First, (uint)num2);
+			memmove_s(_Ptr, (uint)byteCount, _First, (uint)byteCount);
 		}
 		return result;
 	}
 
 	internal static ComBridge.IDBNetwork** MoveNetworkRangeBackward(ComBridge.IDBNetwork** _First, ComBridge.IDBNetwork** _Last, ComBridge.IDBNetwork** _Dest)
 	{
-		int num = (int)_Last - (int)_First >> 2;
-		int num2 = num * 4;
-		ComBridge.IDBNetwork** result = (ComBridge.IDBNetwork**)((int)_Dest - num2);
-		if (num > 0)
+		int count = (int)_Last - (int)_First >> 2;
+		int byteCount = count * 4;
+		ComBridge.IDBNetwork** result = (ComBridge.IDBNetwork**)((int)_Dest - byteCount);
+		if (count > 0)
 		{
-			memmove_s(result, (uint)num2, _First, (uint)num2);
+			memmove_s(result, (uint)byteCount, _First, (uint)byteCount);
 		}
 		return result;
 	}
@@ -260,17 +260,17 @@ internal unsafe static partial class Module1
 
 	internal static void ThrowLastWin32Error()
 	{
-		uint num;
+		uint hr;
 		uint lastError = GetLastError();
 		if ((int)lastError <= 0)
 		{
-			num = lastError;
+			hr = lastError;
 		}
 		else
 		{
-			num = (lastError & 0xFFFF) | 0x80070000u;
+			hr = (lastError & 0xFFFF) | 0x80070000u;
 		}
-		AtlThrow((int)num);
+		AtlThrow((int)hr);
 	}
 
 	internal static void RegisterExitCallback()
@@ -292,30 +292,30 @@ internal unsafe static partial class Module1
 		{
 			AtlThrow(-2147024809);
 		}
-		uint num = (uint)(*(int*)ppBuff);
-		int num3;
-		if ((int)num != (int)pszFixedBuffer)
+		uint currentBuffer = (uint)(*(int*)ppBuff);
+		int newBuffer;
+		if ((int)currentBuffer != (int)pszFixedBuffer)
 		{
 			if (nLength > nFixedBufferLength)
 			{
-				sbyte* ptr = (sbyte*)_recalloc((void*)num, (uint)nLength, 1u);
-				if (ptr == null)
+				sbyte* reallocated = (sbyte*)_recalloc((void*)currentBuffer, (uint)nLength, 1u);
+				if (reallocated == null)
 				{
 					AtlThrow(-2147024882);
 				}
-				*(int*)ppBuff = (int)ptr;
+				*(int*)ppBuff = (int)reallocated;
 			}
 			else
 			{
-				free((void*)num);
-				num3 = (int)pszFixedBuffer;
-				*(int*)ppBuff = num3;
+				free((void*)currentBuffer);
+				newBuffer = (int)pszFixedBuffer;
+				*(int*)ppBuff = newBuffer;
 			}
 		}
 		else if (nLength > nFixedBufferLength)
 		{
-			num3 = (int)calloc((uint)nLength, 1u);
-			*(int*)ppBuff = num3;
+			newBuffer = (int)calloc((uint)nLength, 1u);
+			*(int*)ppBuff = newBuffer;
 		}
 		else
 		{
@@ -337,38 +337,38 @@ internal unsafe static partial class Module1
 
 	internal static void ResetVectorStorage(std.ByteVectorStorage* _This)
 	{
-		int* ptr = (int*)((int*)_This + 1);
-		uint num = (uint)(*(int*)ptr);
-		if (num != 0)
+		int* firstSlot = (int*)((int*)_This + 1);
+		uint first = (uint)(*(int*)firstSlot);
+		if (first != 0)
 		{
-			delete((void*)num);
+			delete((void*)first);
 		}
-		*(int*)ptr = 0;
+		*(int*)firstSlot = 0;
 		*(int*)((int*)_This + 2) = 0;
 		*(int*)((int*)_This + 3) = 0;
 	}
 
 	internal static uint GetBufferSize(std.ByteVectorStorage* _This)
 	{
-		uint num = (uint)(*(int*)((int*)_This + 1));
-		int num4;
-		if (num == 0)
+		uint first = (uint)(*(int*)((int*)_This + 1));
+		int size;
+		if (first == 0)
 		{
-			num4 = 0;
+			size = 0;
 		}
 		else
 		{
-			num4 = *(int*)((int*)_This + 2) - (int)num;
+			size = *(int*)((int*)_This + 2) - (int)first;
 		}
-		return (uint)num4;
+		return (uint)size;
 	}
 
 	internal static void ReleaseBufferStorage(std.BufferStorage* _This)
 	{
 		ClearBufferStorage(_This);
-		int* ptr = (int*)((int*)_This + 1);
-		delete((void*)(uint)(*(int*)ptr));
-		*(int*)ptr = 0;
+		int* firstSlot = (int*)((int*)_This + 1);
+		delete((void*)(uint)(*(int*)firstSlot));
+		*(int*)firstSlot = 0;
 	}
 
 	internal static void ClearRecordVector(std.RecordVector* _This)
@@ -378,37 +378,37 @@ internal unsafe static partial class Module1
 
 	internal static uint GetRecordCount(std.RecordVector* _This)
 	{
-		uint num = (uint)(*(int*)((int*)_This + 1));
-		int num4;
-		if (num == 0)
+		uint first = (uint)(*(int*)((int*)_This + 1));
+		int count;
+		if (first == 0)
 		{
-			num4 = 0;
+			count = 0;
 		}
 		else
 		{
-			num4 = (*(int*)((int*)_This + 2) - (int)num) / 28;
+			count = (*(int*)((int*)_This + 2) - (int)first) / 28;
 		}
-		return (uint)num4;
+		return (uint)count;
 	}
 
 	internal static void FreeConvertedString(ATL.ConvertedString* _This)
 	{
-		sbyte* ptr = (sbyte*)*(int*)_This;
-		if (ptr != (int*)_This + 1)
+		sbyte* buffer = (sbyte*)*(int*)_This;
+		if (buffer != (int*)_This + 1)
 		{
-			free(ptr);
+			free(buffer);
 		}
 	}
 
 	internal static void ResetVectorStorageCopy(std.ByteVectorStorage* _This)
 	{
-		int* ptr = (int*)((int*)_This + 1);
-		uint num = (uint)(*(int*)ptr);
-		if (num != 0)
+		int* firstSlot = (int*)((int*)_This + 1);
+		uint first = (uint)(*(int*)firstSlot);
+		if (first != 0)
 		{
-			delete((void*)num);
+			delete((void*)first);
 		}
-		*(int*)ptr = 0;
+		*(int*)firstSlot = 0;
 		*(int*)((int*)_This + 2) = 0;
 		*(int*)((int*)_This + 3) = 0;
 	}
@@ -427,35 +427,35 @@ internal unsafe static partial class Module1
 		{
 			ThrowVectorTooLong();
 		}
-		int num = (int)AllocateNativeValues((std.RecordAllocator*)_This, _Capacity);
-		*(int*)((int*)_This + 1) = num;
-		*(int*)((int*)_This + 2) = num;
-		*(int*)((int*)_This + 3) = (int)_Capacity * 28 + num;
+		int buffer = (int)AllocateNativeValues((std.RecordAllocator*)_This, _Capacity);
+		*(int*)((int*)_This + 1) = buffer;
+		*(int*)((int*)_This + 2) = buffer;
+		*(int*)((int*)_This + 3) = (int)_Capacity * 28 + buffer;
 		return true;
 	}
 
 	internal static void DestroyRecordRange(std.RecordVector* _This, std.NativeValue* _First, std.NativeValue* _Last)
 	{
-		std.NativeValue* ptr = _First;
-		if (ptr != _Last)
+		std.NativeValue* current = _First;
+		if (current != _Last)
 		{
 			do
 			{
-				DestroyNativeValue(ptr);
-				ptr = (std.NativeValue*)((byte*)ptr + 28);
+				DestroyNativeValue(current);
+				current = (std.NativeValue*)((byte*)current + 28);
 			}
-			while (ptr != _Last);
+			while (current != _Last);
 		}
 	}
 
 	internal static void ClearAllRecords(std.RecordVector* _This)
 	{
-		int* ptr = (int*)((int*)_This + 1);
-		uint num = (uint)(*(int*)ptr);
-		if (num != 0)
+		int* firstSlot = (int*)((int*)_This + 1);
+		uint first = (uint)(*(int*)firstSlot);
+		if (first != 0)
 		{
 			std.NativeValue* end = (std.NativeValue*)(*(int*)((int*)_This + 2));
-			std.NativeValue* current = (std.NativeValue*)num;
+			std.NativeValue* current = (std.NativeValue*)first;
 			if (current != end)
 			{
 				do
@@ -467,7 +467,7 @@ internal unsafe static partial class Module1
 			}
 			delete((void*)(uint)(*(int*)((int*)_This + 1)));
 		}
-		*(int*)ptr = 0;
+		*(int*)firstSlot = 0;
 		*(int*)((int*)_This + 2) = 0;
 		*(int*)((int*)_This + 3) = 0;
 	}
@@ -484,16 +484,16 @@ internal unsafe static partial class Module1
 			*(int*)_This = 0;
 			return;
 		}
-		int num = lstrlenW(psz) + 1;
-		int num2 = num << 2;
-		EnsureFixedBuffer((sbyte**)_This, num2, (sbyte*)((int*)_This + 1), 4096);
-		if (WideCharToMultiByte(nConvertCodePage, 0u, psz, num, (sbyte*)*(int*)_This, num2, null, null) == 0)
+		int length = lstrlenW(psz) + 1;
+		int bufferSize = length << 2;
+		EnsureFixedBuffer((sbyte**)_This, bufferSize, (sbyte*)((int*)_This + 1), 4096);
+		if (WideCharToMultiByte(nConvertCodePage, 0u, psz, length, (sbyte*)*(int*)_This, bufferSize, null, null) == 0)
 		{
 			if (GetLastError() == ERROR_INSUFFICIENT_BUFFER)
 			{
-				num2 = WideCharToMultiByte(nConvertCodePage, 0u, psz, num, null, 0, null, null);
-				EnsureFixedBuffer((sbyte**)_This, num2, (sbyte*)((int*)_This + 1), 4096);
-				if (WideCharToMultiByte(nConvertCodePage, 0u, psz, num, (sbyte*)*(int*)_This, num2, null, null) != 0)
+				bufferSize = WideCharToMultiByte(nConvertCodePage, 0u, psz, length, null, 0, null, null);
+				EnsureFixedBuffer((sbyte**)_This, bufferSize, (sbyte*)((int*)_This + 1), 4096);
+				if (WideCharToMultiByte(nConvertCodePage, 0u, psz, length, (sbyte*)*(int*)_This, bufferSize, null, null) != 0)
 				{
 					return;
 				}
@@ -525,37 +525,37 @@ internal unsafe static partial class Module1
 
 	internal static void AllocateFlexRayWakeUp(DataManagement.FlexRayWakeUpStore* _This, uint additionalSpace, InternalStorage.FlexRay.FlexRayWakeUp** pPoolObjectStruct)
 	{
-		std.ByteVector* ptr = (std.ByteVector*)((int*)_This + 3);
-		uint num = (uint)(*(int*)((int*)ptr + 1));
-		int num2;
-		if (num == 0)
+		std.ByteVector* buffer = (std.ByteVector*)((int*)_This + 3);
+		uint first = (uint)(*(int*)((int*)buffer + 1));
+		int size;
+		if (first == 0)
 		{
-			num2 = 0;
+			size = 0;
 		}
 		else
 		{
-			num2 = *(int*)((int*)ptr + 2) - (int)num;
+			size = *(int*)((int*)buffer + 2) - (int)first;
 		}
-		uint num5 = (uint)num2 + additionalSpace;
-		std.ByteVector* ptr2 = (std.ByteVector*)((int*)_This + 3);
-		uint num6 = (uint)(*(int*)((int*)ptr2 + 1));
-		int num7;
-		if (num6 == 0)
+		uint newSize = (uint)size + additionalSpace;
+		std.ByteVector* capacityBuffer = (std.ByteVector*)((int*)_This + 3);
+		uint capacityFirst = (uint)(*(int*)((int*)capacityBuffer + 1));
+		int capacity;
+		if (capacityFirst == 0)
 		{
-			num7 = 0;
+			capacity = 0;
 		}
 		else
 		{
-			num7 = *(int*)((int*)ptr2 + 3) - (int)num6;
+			capacity = *(int*)((int*)capacityBuffer + 3) - (int)capacityFirst;
 		}
-		if ((uint)num7 < num5)
+		if ((uint)capacity < newSize)
 		{
-			ReserveRecordBuffer((std.ByteVector*)((int*)_This + 3), num5 << 1);
+			ReserveRecordBuffer((std.ByteVector*)((int*)_This + 3), newSize << 1);
 		}
-		ResizeRecordBuffer((std.ByteVector*)((int*)_This + 3), num5, 0);
-		int num10 = *(int*)((int*)_This + 4);
-		*(int*)((int*)_This + 9) = num10;
-		*(int*)pPoolObjectStruct = num10;
+		ResizeRecordBuffer((std.ByteVector*)((int*)_This + 3), newSize, 0);
+		int poolObject = *(int*)((int*)_This + 4);
+		*(int*)((int*)_This + 9) = poolObject;
+		*(int*)pPoolObjectStruct = poolObject;
 	}
 
 	internal static std.UintVectorMap.iterator* AdvanceUintVectorMapIterator(std.UintVectorMap.iterator* _This)
@@ -566,37 +566,37 @@ internal unsafe static partial class Module1
 
 	internal static uint GetUintCount(std.UintVector* _This)
 	{
-		uint num = (uint)(*(int*)((int*)_This + 1));
-		int num4;
-		if (num == 0)
+		uint first = (uint)(*(int*)((int*)_This + 1));
+		int count;
+		if (first == 0)
 		{
-			num4 = 0;
+			count = 0;
 		}
 		else
 		{
-			num4 = *(int*)((int*)_This + 2) - (int)num >> 2;
+			count = *(int*)((int*)_This + 2) - (int)first >> 2;
 		}
-		return (uint)num4;
+		return (uint)count;
 	}
 
 	internal static void ConstructByteVectorAt(std.ByteVectorConstructor* _This, std.ByteVectorStorage* _Ptr, std.ByteVectorStorage* _Val)
 	{
 		void* memory = _Ptr;
 		std.ByteVectorStorage* target = _Ptr;
-		bool flag = false;
+		bool constructed = false;
 		try
 		{
 			if (_Ptr == null)
 			{
-				flag = true;
+				constructed = true;
 				return;
 			}
 			CopyConstructByteVector(_Ptr, _Val);
-			flag = true;
+			constructed = true;
 		}
 		finally
 		{
-			if (!flag)
+			if (!constructed)
 			{
 				delete(target, memory);
 			}
@@ -605,48 +605,48 @@ internal unsafe static partial class Module1
 
 	internal static byte* FillBytes(std.ByteVectorStorage* _This, byte* _Ptr, uint _Count, byte* _Val)
 	{
-		byte* ptr = _Ptr;
-		for (uint num = _Count; num > 0; num--)
+		byte* current = _Ptr;
+		for (uint remaining = _Count; remaining > 0; remaining--)
 		{
-			*ptr = *_Val;
-			ptr++;
+			*current = *_Val;
+			current++;
 		}
 		return _Ptr + (int)_Count;
 	}
 
 	internal static uint GetByteCount(std.ByteVector* _This)
 	{
-		uint num = (uint)(*(int*)((int*)_This + 1));
-		int num4;
-		if (num == 0)
+		uint first = (uint)(*(int*)((int*)_This + 1));
+		int count;
+		if (first == 0)
 		{
-			num4 = 0;
+			count = 0;
 		}
 		else
 		{
-			num4 = *(int*)((int*)_This + 2) - (int)num;
+			count = *(int*)((int*)_This + 2) - (int)first;
 		}
-		return (uint)num4;
+		return (uint)count;
 	}
 
 	internal static void ConstructRecordVectorAt(std.RecordVectorConstructor* _This, std.RecordVector* _Ptr, std.RecordVector* _Val)
 	{
 		void* memory = _Ptr;
 		std.RecordVector* target = _Ptr;
-		bool flag = false;
+		bool constructed = false;
 		try
 		{
 			if (_Ptr == null)
 			{
-				flag = true;
+				constructed = true;
 				return;
 			}
 			CopyConstructNativeValueVector(_Ptr, _Val);
-			flag = true;
+			constructed = true;
 		}
 		finally
 		{
-			if (!flag)
+			if (!constructed)
 			{
 				delete(target, memory);
 			}
@@ -687,11 +687,11 @@ internal unsafe static partial class Module1
 
 	internal static byte* FillBytesFromValue(std.ByteVector* _This, byte* _Ptr, uint _Count, byte* _Val)
 	{
-		byte* ptr = _Ptr;
-		for (uint num = _Count; num > 0; num--)
+		byte* current = _Ptr;
+		for (uint remaining = _Count; remaining > 0; remaining--)
 		{
-			*ptr = *_Val;
-			ptr++;
+			*current = *_Val;
+			current++;
 		}
 		return _Ptr + (int)_Count;
 	}
@@ -704,41 +704,41 @@ internal unsafe static partial class Module1
 
 	internal static byte* CopyByteRange(std.ByteVectorStorage* _This, byte* _First, byte* _Last, byte* _Ptr)
 	{
-		uint num = (uint)((int)_Last - (int)_First);
-		byte* result = _Ptr + (int)num;
-		if (num > 0)
+		uint byteCount = (uint)((int)_Last - (int)_First);
+		byte* result = _Ptr + (int)byteCount;
+		if (byteCount > 0)
 		{
-			memmove_s(_Ptr, num, _First, num);
+			memmove_s(_Ptr, byteCount, _First, byteCount);
 		}
 		return result;
 	}
 
 	internal static byte* MoveByteRangeBackward(byte* _First, byte* _Last, byte* _Dest)
 	{
-		int num = (int)_Last - (int)_First;
-		byte* result = _Dest - num;
-		if (num > 0)
+		int byteCount = (int)_Last - (int)_First;
+		byte* result = _Dest - byteCount;
+		if (byteCount > 0)
 		{
-			memmove_s(result, (uint)num, _First, (uint)num);
+			memmove_s(result, (uint)byteCount, _First, (uint)byteCount);
 		}
 		return result;
 	}
 
 	internal static std.NativeValue* MoveRecordRangeBackward(std.NativeValue* _First, std.NativeValue* _Last, std.NativeValue* _Dest)
 	{
-		std.NativeValue* ptr = _Dest;
-		std.NativeValue* ptr2 = _Last;
+		std.NativeValue* dest = _Dest;
+		std.NativeValue* source = _Last;
 		if (_First != _Last)
 		{
 			do
 			{
-				ptr2 = (std.NativeValue*)((byte*)ptr2 - 28);
-				ptr = (std.NativeValue*)((byte*)ptr - 28);
-				AssignNativeValue(ptr, ptr2);
+				source = (std.NativeValue*)((byte*)source - 28);
+				dest = (std.NativeValue*)((byte*)dest - 28);
+				AssignNativeValue(dest, source);
 			}
-			while (ptr2 != _First);
+			while (source != _First);
 		}
-		return ptr;
+		return dest;
 	}
 
 	internal static byte* CopyWideRangeToBuffer(std.ByteVector* _This, std.WideRange _First, std.WideRange _Last, byte* _Ptr)
@@ -748,68 +748,68 @@ internal unsafe static partial class Module1
 
 	internal static byte* CopyByteRangeForward(std.ByteVector* _This, byte* _First, byte* _Last, byte* _Ptr)
 	{
-		uint num = (uint)((int)_Last - (int)_First);
-		byte* result = _Ptr + (int)num;
-		if (num > 0)
+		uint byteCount = (uint)((int)_Last - (int)_First);
+		byte* result = _Ptr + (int)byteCount;
+		if (byteCount > 0)
 		{
-			memmove_s(_Ptr, num, _First, num);
+			memmove_s(_Ptr, byteCount, _First, byteCount);
 		}
 		return result;
 	}
 
 	internal static void AllocateFlexRayCluster(DataManagement.FlexRayClusterStore* _This, uint additionalSpace, InternalStorage.FlexRay.FlexRayCluster** pPoolObjectStruct)
 	{
-		std.ByteVector* ptr = (std.ByteVector*)((int*)_This + 3);
-		uint num = (uint)(*(int*)((int*)ptr + 1));
-		int num2;
-		if (num == 0)
+		std.ByteVector* buffer = (std.ByteVector*)((int*)_This + 3);
+		uint first = (uint)(*(int*)((int*)buffer + 1));
+		int size;
+		if (first == 0)
 		{
-			num2 = 0;
+			size = 0;
 		}
 		else
 		{
-			num2 = *(int*)((int*)ptr + 2) - (int)num;
+			size = *(int*)((int*)buffer + 2) - (int)first;
 		}
-		uint num5 = (uint)num2 + additionalSpace;
-		std.ByteVector* ptr2 = (std.ByteVector*)((int*)_This + 3);
-		uint num6 = (uint)(*(int*)((int*)ptr2 + 1));
-		int num7;
-		if (num6 == 0)
+		uint newSize = (uint)size + additionalSpace;
+		std.ByteVector* capacityBuffer = (std.ByteVector*)((int*)_This + 3);
+		uint capacityFirst = (uint)(*(int*)((int*)capacityBuffer + 1));
+		int capacity;
+		if (capacityFirst == 0)
 		{
-			num7 = 0;
+			capacity = 0;
 		}
 		else
 		{
-			num7 = *(int*)((int*)ptr2 + 3) - (int)num6;
+			capacity = *(int*)((int*)capacityBuffer + 3) - (int)capacityFirst;
 		}
-		if ((uint)num7 < num5)
+		if ((uint)capacity < newSize)
 		{
-			ReserveRecordBuffer((std.ByteVector*)((int*)_This + 3), num5 << 1);
+			ReserveRecordBuffer((std.ByteVector*)((int*)_This + 3), newSize << 1);
 		}
-		ResizeRecordBuffer((std.ByteVector*)((int*)_This + 3), num5, 0);
-		int num10 = *(int*)((int*)_This + 4);
-		*(int*)((int*)_This + 9) = num10;
-		*(int*)pPoolObjectStruct = num10;
+		ResizeRecordBuffer((std.ByteVector*)((int*)_This + 3), newSize, 0);
+		int poolObject = *(int*)((int*)_This + 4);
+		*(int*)((int*)_This + 9) = poolObject;
+		*(int*)pPoolObjectStruct = poolObject;
 	}
 
 	internal static void ConstructRecordAt(std.RecordAllocator* _This, std.NativeValue* _Ptr, std.NativeValue* _Val)
 	{
 		void* memory = _Ptr;
 		std.NativeValue* target = _Ptr;
-		bool flag = false;
+		bool constructed = false;
 		try
 		{
 			if (_Ptr == null)
 			{
-				flag = true;
+				constructed = true;
 				return;
 			}
 			CopyConstructNativeValue(_Ptr, _Val);
-			flag = true;
+			constructed = true;
 		}
 		finally
 		{
-			if (!flag)
+			if (!constructed)
 			{
 				delete(target, memory);
 			}
@@ -834,88 +834,88 @@ internal unsafe static partial class Module1
 
 	internal static void AllocateLinearEncoding(DataManagement.LinearEncodingStore* _This, uint additionalSpace, InternalStorage.Common.LinearEncoding** pPoolObjectStruct)
 	{
-		std.ByteVector* ptr = (std.ByteVector*)((int*)_This + 3);
-		uint num = (uint)(*(int*)((int*)ptr + 1));
-		int num2;
-		if (num == 0)
+		std.ByteVector* buffer = (std.ByteVector*)((int*)_This + 3);
+		uint first = (uint)(*(int*)((int*)buffer + 1));
+		int size;
+		if (first == 0)
 		{
-			num2 = 0;
+			size = 0;
 		}
 		else
 		{
-			num2 = *(int*)((int*)ptr + 2) - (int)num;
+			size = *(int*)((int*)buffer + 2) - (int)first;
 		}
-		uint num5 = (uint)num2 + additionalSpace;
-		std.ByteVector* ptr2 = (std.ByteVector*)((int*)_This + 3);
-		uint num6 = (uint)(*(int*)((int*)ptr2 + 1));
-		int num7;
-		if (num6 == 0)
+		uint newSize = (uint)size + additionalSpace;
+		std.ByteVector* capacityBuffer = (std.ByteVector*)((int*)_This + 3);
+		uint capacityFirst = (uint)(*(int*)((int*)capacityBuffer + 1));
+		int capacity;
+		if (capacityFirst == 0)
 		{
-			num7 = 0;
+			capacity = 0;
 		}
 		else
 		{
-			num7 = *(int*)((int*)ptr2 + 3) - (int)num6;
+			capacity = *(int*)((int*)capacityBuffer + 3) - (int)capacityFirst;
 		}
-		if ((uint)num7 < num5)
+		if ((uint)capacity < newSize)
 		{
-			ReserveRecordBuffer((std.ByteVector*)((int*)_This + 3), num5 << 1);
+			ReserveRecordBuffer((std.ByteVector*)((int*)_This + 3), newSize << 1);
 		}
-		ResizeRecordBuffer((std.ByteVector*)((int*)_This + 3), num5, 0);
-		int num10 = *(int*)((int*)_This + 4);
-		*(int*)((int*)_This + 9) = num10;
-		*(int*)pPoolObjectStruct = num10;
+		ResizeRecordBuffer((std.ByteVector*)((int*)_This + 3), newSize, 0);
+		int poolObject = *(int*)((int*)_This + 4);
+		*(int*)((int*)_This + 9) = poolObject;
+		*(int*)pPoolObjectStruct = poolObject;
 	}
 
 	internal static void AllocateTextualEncoding(DataManagement.TextualEncodingStore* _This, uint additionalSpace, InternalStorage.Common.TextualEncoding** pPoolObjectStruct)
 	{
-		std.ByteVector* ptr = (std.ByteVector*)((int*)_This + 3);
-		uint num = (uint)(*(int*)((int*)ptr + 1));
-		int num2;
-		if (num == 0)
+		std.ByteVector* buffer = (std.ByteVector*)((int*)_This + 3);
+		uint first = (uint)(*(int*)((int*)buffer + 1));
+		int size;
+		if (first == 0)
 		{
-			num2 = 0;
+			size = 0;
 		}
 		else
 		{
-			num2 = *(int*)((int*)ptr + 2) - (int)num;
+			size = *(int*)((int*)buffer + 2) - (int)first;
 		}
-		uint num5 = (uint)num2 + additionalSpace;
-		std.ByteVector* ptr2 = (std.ByteVector*)((int*)_This + 3);
-		uint num6 = (uint)(*(int*)((int*)ptr2 + 1));
-		int num7;
-		if (num6 == 0)
+		uint newSize = (uint)size + additionalSpace;
+		std.ByteVector* capacityBuffer = (std.ByteVector*)((int*)_This + 3);
+		uint capacityFirst = (uint)(*(int*)((int*)capacityBuffer + 1));
+		int capacity;
+		if (capacityFirst == 0)
 		{
-			num7 = 0;
+			capacity = 0;
 		}
 		else
 		{
-			num7 = *(int*)((int*)ptr2 + 3) - (int)num6;
+			capacity = *(int*)((int*)capacityBuffer + 3) - (int)capacityFirst;
 		}
-		if ((uint)num7 < num5)
+		if ((uint)capacity < newSize)
 		{
-			ReserveRecordBuffer((std.ByteVector*)((int*)_This + 3), num5 << 1);
+			ReserveRecordBuffer((std.ByteVector*)((int*)_This + 3), newSize << 1);
 		}
-		ResizeRecordBuffer((std.ByteVector*)((int*)_This + 3), num5, 0);
-		int num10 = *(int*)((int*)_This + 4);
-		*(int*)((int*)_This + 9) = num10;
-		*(int*)pPoolObjectStruct = num10;
+		ResizeRecordBuffer((std.ByteVector*)((int*)_This + 3), newSize, 0);
+		int poolObject = *(int*)((int*)_This + 4);
+		*(int*)((int*)_This + 9) = poolObject;
+		*(int*)pPoolObjectStruct = poolObject;
 	}
 
 	internal static void ResetByteVector(std.ByteVector* _This)
 	{
-		int* ptr = (int*)_This + 1;
-		*(int*)ptr = 0;
+		int* firstSlot = (int*)_This + 1;
+		*(int*)firstSlot = 0;
 		*(int*)((int*)_This + 2) = 0;
 		*(int*)((int*)_This + 3) = 0;
 	}
 
 	internal static void ResetUintVectorHolder(std.UintVectorHolder* _This)
 	{
-		std.UintVector* ptr = (std.UintVector*)((int*)_This + 1);
-		*(int*)((int*)ptr + 1) = 0;
-		*(int*)((int*)ptr + 2) = 0;
-		*(int*)((int*)ptr + 3) = 0;
+		std.UintVector* vector = (std.UintVector*)((int*)_This + 1);
+		*(int*)((int*)vector + 1) = 0;
+		*(int*)((int*)vector + 2) = 0;
+		*(int*)((int*)vector + 3) = 0;
 	}
 
 	internal static uint* GetMwNodeValuePointer(std.mw._Node* _Pnode)
@@ -930,8 +930,8 @@ internal unsafe static partial class Module1
 
 	internal static void ResetUintVector(std.UintVector* _This)
 	{
-		int* ptr = (int*)((int*)_This + 1);
-		*(int*)ptr = 0;
+		int* firstSlot = (int*)((int*)_This + 1);
+		*(int*)firstSlot = 0;
 		*(int*)((int*)_This + 2) = 0;
 		*(int*)((int*)_This + 3) = 0;
 	}
@@ -967,10 +967,10 @@ internal unsafe static partial class Module1
 			ThrowUintVectorTooLong();
 		}
 		_Capacity <<= 2;
-		int num = (int)AllocatePoolMemory(CreateFastBuilderPool(), _Capacity);
-		*(int*)((int*)_This + 1) = num;
-		*(int*)((int*)_This + 2) = num;
-		*(int*)((int*)_This + 3) = (int)_Capacity + num;
+		int buffer = (int)AllocatePoolMemory(CreateFastBuilderPool(), _Capacity);
+		*(int*)((int*)_This + 1) = buffer;
+		*(int*)((int*)_This + 2) = buffer;
+		*(int*)((int*)_This + 3) = (int)_Capacity + buffer;
 		return true;
 	}
 
@@ -999,9 +999,9 @@ internal unsafe static partial class Module1
 	{
 		if (isSigned)
 		{
-			double y = (double)bitCount;
-			max = Math.Pow(2.0, y) * 0.5 - 1.0;
-			min = Math.Pow(2.0, y) * 0.5 * -1.0;
+			double exponent = (double)bitCount;
+			max = Math.Pow(2.0, exponent) * 0.5 - 1.0;
+			min = Math.Pow(2.0, exponent) * 0.5 * -1.0;
 		}
 		else
 		{
@@ -1014,9 +1014,9 @@ internal unsafe static partial class Module1
 	{
 		if (isSigned)
 		{
-			double y = (double)bitCount;
-			max = -1 - (long)(Math.Pow(2.0, y) * -0.5);
-			min = (long)(Math.Pow(2.0, y) * -0.5);
+			double exponent = (double)bitCount;
+			max = -1 - (long)(Math.Pow(2.0, exponent) * -0.5);
+			min = (long)(Math.Pow(2.0, exponent) * -0.5);
 			return;
 		}
 		max = ((bitCount == 64) ? (-1) : ((long)Math.Pow(2.0, (double)bitCount) - 1));
