@@ -556,10 +556,10 @@ internal partial class Module1
         {
             if (0 == System.Threading.Interlocked.Exchange(ref ProgressCount, 1))
             {
-                int lhs;
-                lhs = (System.Threading.Interlocked.Decrement(ref AllDomainsCount) == 0) ? 1 : 0;
+                int lastDomain;
+                lastDomain = (System.Threading.Interlocked.Decrement(ref AllDomainsCount) == 0) ? 1 : 0;
                 _app_exit_callback();
-                if (lhs != 0)
+                if (lastDomain != 0)
                 {
                     UninitializeDefaultDomain();
                 }
@@ -572,10 +572,10 @@ internal partial class Module1
     {
         try
         {
-            int lhs;
-            lhs = ((System.Threading.Interlocked.Decrement(ref AllDomainsCount) == 0) ? 1 : 0);
+            int lastDomain;
+            lastDomain = ((System.Threading.Interlocked.Decrement(ref AllDomainsCount) == 0) ? 1 : 0);
             InvokeAppExitCallback();
-            if (lhs != 0)
+            if (lastDomain != 0)
             {
                 UninitializeDefaultDomain();
             }
