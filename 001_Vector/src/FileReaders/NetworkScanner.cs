@@ -83,8 +83,8 @@ namespace FileReaders
                 int nChecked = 0;
                 String strAutosarCheck = "<autosar";
                 String strFibexCheck = "(<fibex)|(<fx:fibex)";
-                StreamReader f = mFileInfo.OpenText();
-                line = f.ReadLine();
+                StreamReader textReader = mFileInfo.OpenText();
+                line = textReader.ReadLine();
                 if (line != null)
                 {
                     do
@@ -101,12 +101,12 @@ namespace FileReaders
                             break;
                         }
                         if (nChecked > 200) break; // do not scan more than 200 lines... 
-                        line = f.ReadLine();
+                        line = textReader.ReadLine();
 
                     } while ((line != null));
 
                 }
-                f.Close();
+                textReader.Close();
             }
         }
     }

@@ -97,10 +97,8 @@ namespace NET
 		{
 			get
 			{
-				uint num = (uint)this.m_refObjects.Count;
-				bool flag = index >= num;
 				ICOMdbLibObject result;
-				if (flag)
+				if (index >= (uint)this.m_refObjects.Count)
 				{
 					result = null;
 				}
@@ -166,8 +164,7 @@ namespace NET
 		{
 			Dictionary<ICOMdbLibObject, int> objectIndex = new Dictionary<ICOMdbLibObject, int>();
 			IEnumerator<IAttributeDefinition> enumerator = this.m_refObjects.GetEnumerator();
-			bool flag = enumerator.MoveNext();
-			if (flag)
+			if (enumerator.MoveNext())
 			{
 				do
 				{
@@ -183,8 +180,7 @@ namespace NET
 		{
 			Dictionary<uint, IAttributeDefinition> uniqueKeyIndex = new Dictionary<uint, IAttributeDefinition>();
 			IEnumerator<IAttributeDefinition> enumerator = this.m_refObjects.GetEnumerator();
-			bool flag = enumerator.MoveNext();
-			if (flag)
+			if (enumerator.MoveNext())
 			{
 				do
 				{
@@ -210,14 +206,12 @@ namespace NET
 		{
 			Dictionary<string, List<IAttributeDefinition>> stringIndex1 = new Dictionary<string, List<IAttributeDefinition>>();
 			IEnumerator<IAttributeDefinition> enumerator = this.m_refObjects.GetEnumerator();
-			bool flag = enumerator.MoveNext();
-			if (flag)
+			if (enumerator.MoveNext())
 			{
 				do
 				{
 					string name = enumerator.Current.Name;
-					bool flag2 = !stringIndex1.ContainsKey(name);
-					if (flag2)
+					if (!stringIndex1.ContainsKey(name))
 					{
 						stringIndex1[name] = new List<IAttributeDefinition>();
 					}
@@ -233,14 +227,12 @@ namespace NET
 		{
 			Dictionary<uint, List<IAttributeDefinition>> numberIndex1 = new Dictionary<uint, List<IAttributeDefinition>>();
 			IEnumerator<IAttributeDefinition> enumerator = this.m_refObjects.GetEnumerator();
-			bool flag = enumerator.MoveNext();
-			if (flag)
+			if (enumerator.MoveNext())
 			{
 				do
 				{
 					uint objectType = (uint)enumerator.Current.ObjectType;
-					bool flag2 = !numberIndex1.ContainsKey(objectType);
-					if (flag2)
+					if (!numberIndex1.ContainsKey(objectType))
 					{
 						numberIndex1[objectType] = new List<IAttributeDefinition>();
 					}
@@ -268,9 +260,8 @@ namespace NET
 
 		private IAttributeDefinition InternalGetObjectByStringIndex_X(Dictionary<string, List<IAttributeDefinition>> stringIndexContainer, string keyString)
 		{
-			bool flag = !stringIndexContainer.ContainsKey(keyString);
 			IAttributeDefinition result;
-			if (flag)
+			if (!stringIndexContainer.ContainsKey(keyString))
 			{
 				result = null;
 			}

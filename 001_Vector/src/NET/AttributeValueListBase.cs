@@ -97,10 +97,8 @@ namespace NET
 		{
 			get
 			{
-				uint num = (uint)this.m_refObjects.Count;
-				bool flag = index >= num;
 				ICOMdbLibObject result;
-				if (flag)
+				if (index >= (uint)this.m_refObjects.Count)
 				{
 					result = null;
 				}
@@ -166,8 +164,7 @@ namespace NET
 		{
 			Dictionary<ICOMdbLibObject, int> objectIndex = new Dictionary<ICOMdbLibObject, int>();
 			IEnumerator<IAttributeValue> enumerator = this.m_refObjects.GetEnumerator();
-			bool flag = enumerator.MoveNext();
-			if (flag)
+			if (enumerator.MoveNext())
 			{
 				do
 				{
@@ -183,8 +180,7 @@ namespace NET
 		{
 			Dictionary<uint, IAttributeValue> uniqueKeyIndex = new Dictionary<uint, IAttributeValue>();
 			IEnumerator<IAttributeValue> enumerator = this.m_refObjects.GetEnumerator();
-			bool flag = enumerator.MoveNext();
-			if (flag)
+			if (enumerator.MoveNext())
 			{
 				do
 				{
@@ -210,14 +206,12 @@ namespace NET
 		{
 			Dictionary<string, List<IAttributeValue>> stringIndex1 = new Dictionary<string, List<IAttributeValue>>();
 			IEnumerator<IAttributeValue> enumerator = this.m_refObjects.GetEnumerator();
-			bool flag = enumerator.MoveNext();
-			if (flag)
+			if (enumerator.MoveNext())
 			{
 				do
 				{
 					string name = enumerator.Current.AttributeDefinition.Name;
-					bool flag2 = !stringIndex1.ContainsKey(name);
-					if (flag2)
+					if (!stringIndex1.ContainsKey(name))
 					{
 						stringIndex1[name] = new List<IAttributeValue>();
 					}
@@ -245,9 +239,8 @@ namespace NET
 
 		private IAttributeValue InternalGetObjectByStringIndex_X(Dictionary<string, List<IAttributeValue>> stringIndexContainer, string keyString)
 		{
-			bool flag = !stringIndexContainer.ContainsKey(keyString);
 			IAttributeValue result;
-			if (flag)
+			if (!stringIndexContainer.ContainsKey(keyString))
 			{
 				result = null;
 			}

@@ -91,9 +91,9 @@ namespace NET
 
      public int IsInitialized()
      {         
-         int nRes0 = 0;    
-         System.Threading.Interlocked.Exchange(ref nRes0, this.m_bInitialized);
-         return nRes0;         
+         int result = 0;    
+         System.Threading.Interlocked.Exchange(ref result, this.m_bInitialized);
+         return result;         
          
      }
      #region NET standard Interface IDisposable - implementation
@@ -165,9 +165,9 @@ namespace NET
 
      public int IsInitialized()
      {         
-         int nRes0 = 0;    
-         System.Threading.Interlocked.Exchange(ref nRes0, this.m_bInitialized);
-         return nRes0;         
+         int result = 0;    
+         System.Threading.Interlocked.Exchange(ref result, this.m_bInitialized);
+         return result;         
          
      }
      #region NET standard Interface IDisposable - implementation
@@ -884,9 +884,9 @@ namespace NET
 
      public int IsInitialized()
      {         
-         int nRes0 = 0;    
-         System.Threading.Interlocked.Exchange(ref nRes0, this.m_bInitialized);
-         return nRes0;         
+         int result = 0;    
+         System.Threading.Interlocked.Exchange(ref result, this.m_bInitialized);
+         return result;         
          
      }
      #region NET standard Interface IDisposable - implementation
@@ -1123,9 +1123,9 @@ namespace NET
 
      public int IsInitialized()
      {         
-         int nRes0 = 0;    
-         System.Threading.Interlocked.Exchange(ref nRes0, this.m_bInitialized);
-         return nRes0;         
+         int result = 0;    
+         System.Threading.Interlocked.Exchange(ref result, this.m_bInitialized);
+         return result;         
          
      }
      #region NET standard Interface IDisposable - implementation

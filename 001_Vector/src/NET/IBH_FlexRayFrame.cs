@@ -44,12 +44,12 @@ namespace NET
                         int baseCycle = ast.BaseCycle;
                         int slotID = ast.SlotID;
 
-                        uint num = (uint)slotID;
-                        num = (uint)((int)(baseCycle << 11) | slotID);
-                        num = (uint)(cycleRepetition << 17) | num;
-                        num = (uint)((int)refObj.ChannelMask << 24) | num;
+                        uint keyNumber = (uint)slotID;
+                        keyNumber = (uint)((int)(baseCycle << 11) | slotID);
+                        keyNumber = (uint)(cycleRepetition << 17) | keyNumber;
+                        keyNumber = (uint)((int)refObj.ChannelMask << 24) | keyNumber;
 
-                        keyNumbers.Add(num);
+                        keyNumbers.Add(keyNumber);
                     }
                 }
             }
@@ -58,9 +58,9 @@ namespace NET
                 FlexRayChannel channelMask = refObj.ChannelMask;
                 int cycleRepetition = refObj.CycleRepetition;
                 int baseCycle = refObj.BaseCycle;
-                uint x = (uint)(refObj.SlotID | (cycleRepetition << 6 | baseCycle) << 11);
+                uint slotAndCycles = (uint)(refObj.SlotID | (cycleRepetition << 6 | baseCycle) << 11);
 
-                keyNumbers.Add((uint)((int)channelMask << 24) | x);
+                keyNumbers.Add((uint)((int)channelMask << 24) | slotAndCycles);
             }
         }
 

@@ -42,9 +42,9 @@ namespace NET
 
         public int IsInitialized()
         {
-            int value1 = 0;
-            Interlocked.Exchange(ref value1, m_bInitialized);
-            return (value1);
+            int result = 0;
+            Interlocked.Exchange(ref result, m_bInitialized);
+            return (result);
         }
 
         protected virtual void Dispose(bool disposing)

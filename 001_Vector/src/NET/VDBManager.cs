@@ -13,9 +13,8 @@ namespace NET
         else
             masterClient = 1;
 
-        int num = masterClient;
-        m_IsMasterClient = num;
-        if (num != 0)
+        m_IsMasterClient = masterClient;
+        if (masterClient != 0)
         {
             Module1.AddMasterClientRef(Module1.GetMasterClientInstance());
             disposeOnException = true;

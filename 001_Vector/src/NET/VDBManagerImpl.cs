@@ -191,10 +191,10 @@ namespace NET
 
     private unsafe void FilterNewDatabaseVersions(List<Vector.COMdbLib.IDatabase> databasesIn, List<Vector.COMdbLib.IDatabase> databasesLatestVersionsOut)
     {
-      uint foundInd1 = 0;
-      DataManagement.FileIdentStructure_t* pFIS1;
-      DataManagement.FileIdentStructure_t* pFIS2;
-      Vector.COMdbLib.IDatabase matchedDatabase1 = (Vector.COMdbLib.IDatabase) null;
+      uint matchIndex = 0;
+      DataManagement.FileIdentStructure_t* pFISIn;
+      DataManagement.FileIdentStructure_t* pFISReturn;
+      Vector.COMdbLib.IDatabase matchedDatabase = null;
 
       System.Collections.Generic.IEnumerator<Vector.COMdbLib.IDatabase> enumerator = databasesIn.GetEnumerator();
       if (enumerator.MoveNext())
@@ -202,35 +202,35 @@ namespace NET
       {
         {
             Vector.COMdbLib.IDatabase databaseIn = enumerator.Current;
-            matchedDatabase1 = null;
+            matchedDatabase = null;
 
             // Try to find a matching database in the to-be-returned list.
-            pFIS1 = ((DatabaseImplBase)databaseIn).GetFileIdentStructure();
-            foundInd1 = 0;
+            pFISIn = ((DatabaseImplBase)databaseIn).GetFileIdentStructure();
+            matchIndex = 0;
             System.Collections.Generic.IEnumerator<Vector.COMdbLib.IDatabase> returnEnumerator = databasesLatestVersionsOut.GetEnumerator();
             while (returnEnumerator.MoveNext())
             {
-                Vector.COMdbLib.IDatabase tmpDatabase1 = returnEnumerator.Current;
-                pFIS2 = ((DatabaseImplBase)tmpDatabase1).GetFileIdentStructure();
-                if (Module1.IsSameFileIdent(pFIS1, pFIS2))
+                Vector.COMdbLib.IDatabase returnDatabase = returnEnumerator.Current;
+                pFISReturn = ((DatabaseImplBase)returnDatabase).GetFileIdentStructure();
+                if (Module1.IsSameFileIdent(pFISIn, pFISReturn))
                 {
-                    matchedDatabase1 = tmpDatabase1;
+                    matchedDatabase = returnDatabase;
                     break;
                 }
-                ++foundInd1;
+                ++matchIndex;
             }
 
-            if (null == matchedDatabase1)
+            if (null == matchedDatabase)
                 databasesLatestVersionsOut.Add(databaseIn);
             else
             {
                 // Use the file format version (header major, then minor) to determine the more recent database.
-                pFIS2 = ((DatabaseImplBase)matchedDatabase1).GetFileIdentStructure();
-                uint v1 = *(uint*)((byte*)pFIS1 + 20);
-                uint v2 = *(uint*)((byte*)pFIS2 + 20);
-                if (v1 > v2 || (v1 == v2 && *(uint*)((byte*)pFIS1 + 16) > *(uint*)((byte*)pFIS2 + 16)))
+                pFISReturn = ((DatabaseImplBase)matchedDatabase).GetFileIdentStructure();
+                uint fileTimeHighIn = *(uint*)((byte*)pFISIn + 20);
+                uint fileTimeHighReturn = *(uint*)((byte*)pFISReturn + 20);
+                if (fileTimeHighIn > fileTimeHighReturn || (fileTimeHighIn == fileTimeHighReturn && *(uint*)((byte*)pFISIn + 16) > *(uint*)((byte*)pFISReturn + 16)))
                 {
-                    databasesLatestVersionsOut[(int)foundInd1] = databaseIn;
+                    databasesLatestVersionsOut[(int)matchIndex] = databaseIn;
                 }
             }
         }

@@ -76,8 +76,7 @@ namespace NET
 			finally
 			{
 				IDisposable disposable = enumerator as IDisposable;
-				bool flag = disposable != null;
-				if (flag)
+				if (disposable != null)
 				{
 					disposable.Dispose();
 				}

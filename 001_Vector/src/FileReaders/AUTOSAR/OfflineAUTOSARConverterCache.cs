@@ -23,8 +23,7 @@ namespace FileReaders.AUTOSAR
 			OfflineAUTOSARConverterCache.m_extensionCF = ".CF";
 			OfflineAUTOSARConverterCache.m_extensionFC = ".FC";
 			OfflineAUTOSARConverterCache.m_seperator = "_";
-			bool flag = !Directory.Exists(this.GetCacheBasePath());
-			if (flag)
+			if (!Directory.Exists(this.GetCacheBasePath()))
 			{
 				this.m_BypassCache = true;
 			}
@@ -39,8 +38,7 @@ namespace FileReaders.AUTOSAR
 
 		private void Init()
 		{
-			bool flag = !Directory.Exists(this.GetCacheBasePath());
-			if (flag)
+			if (!Directory.Exists(this.GetCacheBasePath()))
 			{
 				this.m_BypassCache = true;
 			}
@@ -51,20 +49,18 @@ namespace FileReaders.AUTOSAR
 			string prefix = "DD21ED9F1AA840b4A972DBA4CE6624E3";
 			char[] separator = new char[1];
 			separator[0] = Path.DirectorySeparatorChar;
-			string[] array = dbFile.Split(separator);
-			int num = array.Length;
+			string[] pathParts = dbFile.Split(separator);
+			int partCount = pathParts.Length;
 			string fileName;
-			bool flag = num == 0;
-			if (flag)
+			if (partCount == 0)
 			{
 				fileName = dbFile;
 			}
 			else
 			{
-				fileName = array[num - 1];
+				fileName = pathParts[partCount - 1];
 			}
-			bool flag_1 = string.IsNullOrEmpty(crc);
-			if (flag_1)
+			if (string.IsNullOrEmpty(crc))
 			{
 				crc = this.GetCRC(dbFile, propertyFile);
 			}
@@ -95,17 +91,16 @@ namespace FileReaders.AUTOSAR
 			string prefix = "DD21ED9F1AA840b4A972DBA4CE6624E3";
 			char[] separator = new char[1];
 			separator[0] = Path.DirectorySeparatorChar;
-			string[] array = dbFile.Split(separator);
-			int num = array.Length;
+			string[] pathParts = dbFile.Split(separator);
+			int partCount = pathParts.Length;
 			string fileName;
-			bool flag = num == 0;
-			if (flag)
+			if (partCount == 0)
 			{
 				fileName = dbFile;
 			}
 			else
 			{
-				fileName = array[num - 1];
+				fileName = pathParts[partCount - 1];
 			}
 			StringBuilder stringBuilder = new StringBuilder();
 			stringBuilder.Append(prefix);

@@ -126,14 +126,12 @@ namespace FileReaders.AUTOSAR
 				{
 					_CacheEntry current = enumerator.Current;
 					uint accessKey = current.accessKey;
-					uint accessKey2 = result;
-					result = ((accessKey2 > accessKey) ? accessKey2 : accessKey);
+					result = ((result > accessKey) ? result : accessKey);
 				}
 			}
 			finally
 			{
-				bool flag = enumerator != null;
-				if (flag)
+				if (enumerator != null)
 				{
 					enumerator.Dispose();
 				}

@@ -287,7 +287,7 @@ namespace FileReaders.FIBEX
             RecordBuilder* builder = FIBEXReader.CreateRecord(m_pFactory, (uint)sizeof(XCPFrameTypeExtension), 64);
             XCPFrameTypeExtension* extension = (XCPFrameTypeExtension*)Module1.GetRecord(builder);
             int number = 0;
-            bool flag = false;
+            bool boolValue = false;
             if (m_Document.ReadInt(element, "NAX", ref number))
             {
                 extension->nacXWidth = (uint)number;
@@ -295,19 +295,19 @@ namespace FileReaders.FIBEX
             }
             if (m_Document.ReadInt(element, "ALIGNMENT-BIT-BASED", ref extension->alignmentBitBased))
                 extension->optionalPropertyMask |= eXCPFrameTypeExtensionPropertyMask.FRAME_TYPE_EXT_MASK_ALIGNMENT_BIT_BASED;
-            if (m_Document.ReadBool(element, "CONCATENATION", ref flag))
+            if (m_Document.ReadBool(element, "CONCATENATION", ref boolValue))
             {
-                extension->concatenation = flag ? 1 : 0;
+                extension->concatenation = boolValue ? 1 : 0;
                 extension->optionalPropertyMask |= eXCPFrameTypeExtensionPropertyMask.FRAME_TYPE_EXT_MASK_CONCATENATION;
             }
-            if (m_Document.ReadBool(element, "PACKET-COUNTER", ref flag))
+            if (m_Document.ReadBool(element, "PACKET-COUNTER", ref boolValue))
             {
-                extension->packetCounter = flag ? 1 : 0;
+                extension->packetCounter = boolValue ? 1 : 0;
                 extension->optionalPropertyMask |= eXCPFrameTypeExtensionPropertyMask.FRAME_TYPE_EXT_MASK_PACKET_COUNTER;
             }
-            if (m_Document.ReadBool(element, "IS-HIGH-LOW-BYTE-ORDER", ref flag))
+            if (m_Document.ReadBool(element, "IS-HIGH-LOW-BYTE-ORDER", ref boolValue))
             {
-                extension->isHighLowByteOrder = flag ? 1 : 0;
+                extension->isHighLowByteOrder = boolValue ? 1 : 0;
                 extension->optionalPropertyMask |= eXCPFrameTypeExtensionPropertyMask.FRAME_TYPE_EXT_MASK_IS_HIGH_LOW_BYTE_ORDER;
             }
             extension->DAQConfiguration.handle = daqConfiguration;

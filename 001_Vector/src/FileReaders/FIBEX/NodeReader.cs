@@ -58,9 +58,9 @@ namespace FileReaders.FIBEX
                 cluster->OptionalProperties |= 1;
             }
             m_Document.ReadInt(element, "SPEED", ref cluster->Speed);
-            bool flag = false;
-            if (m_Document.ReadBool(element, "IS-HIGH-LOW-BIT-ORDER", ref flag))
-                cluster->IsHighLowBitOrder = flag ? (byte)1 : (byte)0;
+            bool boolValue = false;
+            if (m_Document.ReadBool(element, "IS-HIGH-LOW-BIT-ORDER", ref boolValue))
+                cluster->IsHighLowBitOrder = boolValue ? (byte)1 : (byte)0;
             // +73 set: monotone counting (NET.FlexRayClusterBase.BitCountingPolicy).
             cluster->BitCountingPolicy = FIBEXDocument.ChildText(element, "BIT-COUNTING-POLICY") == "SAWTOOTH" ? (byte)0 : (byte)1;
             m_Document.ReadInt(element, "MAX-FRAME-LENGTH", ref cluster->MaxFrameLength);
@@ -200,9 +200,9 @@ namespace FileReaders.FIBEX
             m_Document.ReadInt(element, "DELAY-COMPENSATION-A", ref controller->DelayCompensationA);
             m_Document.ReadInt(element, "DELAY-COMPENSATION-B", ref controller->DelayCompensationB);
             m_Document.ReadInt(element, "WAKE-UP-PATTERN", ref controller->WakeUpPattern);
-            bool flag = false;
-            if (m_Document.ReadBool(element, "ALLOW-HALT-DUE-TO-CLOCK", ref flag))
-                controller->AllowHaltDueToClock = flag ? (byte)1 : (byte)0;
+            bool boolValue = false;
+            if (m_Document.ReadBool(element, "ALLOW-HALT-DUE-TO-CLOCK", ref boolValue))
+                controller->AllowHaltDueToClock = boolValue ? (byte)1 : (byte)0;
             m_Document.ReadInt(element, "ACCEPTED-STARTUP-RANGE", ref controller->AcceptedStartupRange);
             m_Document.ReadInt(element, "DECODING-CORRECTION", ref controller->DecodingCorrection);
             m_Document.ReadInt(element, "MACRO-INITIAL-OFFSET-A", ref controller->MacroInitialOffsetA);
@@ -217,18 +217,18 @@ namespace FileReaders.FIBEX
                 controller->OptionalProperties |= 64;
             if (m_Document.ReadInt(element, "MICRO-INITIAL-OFFSET-B", ref controller->MicroInitialOffsetB))
                 controller->OptionalProperties |= 128;
-            if (m_Document.ReadBool(element, "IS-LEADING-COLD-STARTER", ref flag))
+            if (m_Document.ReadBool(element, "IS-LEADING-COLD-STARTER", ref boolValue))
             {
-                controller->IsLeadingColdStarter = flag ? (byte)1 : (byte)0;
+                controller->IsLeadingColdStarter = boolValue ? (byte)1 : (byte)0;
                 controller->OptionalProperties |= 256;
             }
             if (m_Document.ReadInt(element, "EXTERN-OFFSET-CORRECTION", ref controller->ExternOffsetCorrection))
                 controller->OptionalProperties |= 512;
             if (m_Document.ReadInt(element, "ALLOW-PASSIVE-TO-ACTIVE", ref controller->AllowPassiveToActive))
                 controller->OptionalProperties |= 1024;
-            if (m_Document.ReadBool(element, "SINGLE-SLOT-ENABLED", ref flag))
+            if (m_Document.ReadBool(element, "SINGLE-SLOT-ENABLED", ref boolValue))
             {
-                controller->SingleSlotEnabled = flag ? (byte)1 : (byte)0;
+                controller->SingleSlotEnabled = boolValue ? (byte)1 : (byte)0;
                 controller->OptionalProperties |= 2048;
             }
             if (m_Document.ReadInt(element, "EXTERN-RATE-CORRECTION", ref controller->ExternRateCorrection))
@@ -240,12 +240,12 @@ namespace FileReaders.FIBEX
             return Module1.GetRecordHandle(builder);
         }
 
-        private int ReadOptionalString(XPathNavigator element, string localName, int flag, int* optionalProperties)
+        private int ReadOptionalString(XPathNavigator element, string localName, int propertyBit, int* optionalProperties)
         {
             string text = FIBEXDocument.ChildText(element, localName);
             if (text == null)
                 return 0;
-            *optionalProperties |= flag;
+            *optionalProperties |= propertyBit;
             return FIBEXReader.CreateString(m_pFactory, m_Document, text);
         }
 
