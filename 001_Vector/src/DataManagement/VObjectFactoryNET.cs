@@ -15,7 +15,7 @@ namespace DataManagement
 
     public ICOMdbLibObject CreateObject(PoolObject *poolObject, IDatabaseEnvironmentNET databaseEnvironmentNET, IBusinessObjectLookupNET *boLookup)
     {
-      int indexIntoFactories = (Int32)poolObject->factoryIndex;
+      int indexIntoFactories = poolObject->factoryIndex;
       return m_ObjectFactories[indexIntoFactories].CreateObject(poolObject, databaseEnvironmentNET, boLookup);
     }
     

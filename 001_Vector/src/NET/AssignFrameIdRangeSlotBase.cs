@@ -40,7 +40,7 @@ namespace NET
         {
             get
             {
-                return (UInt32)(m_pAssignFrameIdRangeSlot->FrameIndex);
+                return m_pAssignFrameIdRangeSlot->FrameIndex;
             }
         }
         //-------------------------------------
@@ -71,7 +71,7 @@ namespace NET
             }
             else
             {
-                valueOut = (UInt16)(m_pAssignFrameIdRangeSlot->FrameID1);
+                valueOut = m_pAssignFrameIdRangeSlot->FrameID1;
                 return (m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available());
             }
         }
@@ -91,7 +91,7 @@ namespace NET
             }
             else
             {
-                valueOut = (UInt16)(m_pAssignFrameIdRangeSlot->FrameID2);
+                valueOut = m_pAssignFrameIdRangeSlot->FrameID2;
                 return (m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available());
             }
         }
@@ -112,7 +112,7 @@ namespace NET
 
             else
             {
-                valueOut = (UInt16)(m_pAssignFrameIdRangeSlot->FrameID3);
+                valueOut = m_pAssignFrameIdRangeSlot->FrameID3;
                 return (m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available());
             }
         }
@@ -132,7 +132,7 @@ namespace NET
             }
             else
             {
-                valueOut = (UInt16)(m_pAssignFrameIdRangeSlot->FrameID4);
+                valueOut = m_pAssignFrameIdRangeSlot->FrameID4;
                 return (m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available());
             }
         }

@@ -66,7 +66,7 @@ namespace NET
                 return (((m_DatabaseEnvironmentNET.GetOptionalPropertyResult_NotAvailable()
 )));
             }
-            valueOut = (uint)pAssignNADSlot->m_OldNAD;
+            valueOut = pAssignNADSlot->m_OldNAD;
             return (((m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available())));
         }
 
@@ -79,7 +79,7 @@ namespace NET
             {
                 return (((m_DatabaseEnvironmentNET.GetOptionalPropertyResult_NotAvailable())));
             }
-            valueOut = (uint)pAssignNADSlot->m_NewNAD;
+            valueOut = pAssignNADSlot->m_NewNAD;
             return (((m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available())));
         }
 

@@ -22,11 +22,11 @@ namespace NET
         }
         public unsafe virtual COMdbLibObjectType ObjectType
         {
-            get{return (COMdbLibObjectType)(m_pAttributeDefinition->ObjectType);}
+            get{return m_pAttributeDefinition->ObjectType;}
         }
         public unsafe virtual COMdbLibDataType DataType
         {
-            get{return (COMdbLibDataType)(m_pAttributeDefinition->DataType);}
+            get{return m_pAttributeDefinition->DataType;}
         }
         public unsafe virtual double Min
         {

@@ -24,7 +24,7 @@ namespace NET
         {
             get
             {
-                return (uint)((ConditionalChangeNADSlot*)m_pConditionalChangeNADSlot)->m_NAD;
+                return m_pConditionalChangeNADSlot->m_NAD;
             }
         }
 
@@ -32,7 +32,7 @@ namespace NET
         {
             get
             {
-                return (uint)((ConditionalChangeNADSlot*)m_pConditionalChangeNADSlot)->m_ID;
+                return m_pConditionalChangeNADSlot->m_ID;
             }
         }
 
@@ -40,7 +40,7 @@ namespace NET
         {
             get
             {
-                return (uint)((ConditionalChangeNADSlot*)m_pConditionalChangeNADSlot)->m_ByteIndex;
+                return m_pConditionalChangeNADSlot->m_ByteIndex;
             }
         }
 
@@ -48,7 +48,7 @@ namespace NET
         {
             get
             {
-                return (byte)((ConditionalChangeNADSlot*)m_pConditionalChangeNADSlot)->m_Mask;
+                return m_pConditionalChangeNADSlot->m_Mask;
             }
         }
 
@@ -56,7 +56,7 @@ namespace NET
         {
             get
             {
-                return (byte)((ConditionalChangeNADSlot*)m_pConditionalChangeNADSlot)->m_Invert;
+                return m_pConditionalChangeNADSlot->m_Invert;
             }
         }
 
@@ -64,7 +64,7 @@ namespace NET
         {
             get
             {
-                return (uint)((ConditionalChangeNADSlot*)m_pConditionalChangeNADSlot)->m_NewNAD;
+                return m_pConditionalChangeNADSlot->m_NewNAD;
             }
         
         }

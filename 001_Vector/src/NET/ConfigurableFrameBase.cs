@@ -31,7 +31,7 @@ namespace NET
         {
             get
             {
-                return (uint)((ConfigurableFrame*)m_pConfigurableFrame)->m_PositionIndex;
+                return m_pConfigurableFrame->m_PositionIndex;
             }
         }
 
@@ -56,7 +56,7 @@ namespace NET
             {
                 return (((m_DatabaseEnvironmentNET.GetOptionalPropertyResult_NotAvailable())));
             }
-            valueOut = (uint)pConfigurableFrame->m_MessageID;
+            valueOut = pConfigurableFrame->m_MessageID;
             return (((m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available())));
         }
 

@@ -47,7 +47,7 @@ namespace NET
         {
             get
             {
-                return (byte)((DataDumpSlot*)m_pDataDumpSlot)->m_D1;
+                return m_pDataDumpSlot->m_D1;
             }
         }
 
@@ -55,7 +55,7 @@ namespace NET
         {
             get
             {
-                return (byte)((DataDumpSlot*)m_pDataDumpSlot)->m_D2;
+                return m_pDataDumpSlot->m_D2;
             }
         }
 
@@ -63,7 +63,7 @@ namespace NET
         {
             get
             {
-                return (byte)((DataDumpSlot*)m_pDataDumpSlot)->m_D3;
+                return m_pDataDumpSlot->m_D3;
             }
         }
 
@@ -71,7 +71,7 @@ namespace NET
         {
             get
             {
-                return (byte)((DataDumpSlot*)m_pDataDumpSlot)->m_D4;
+                return m_pDataDumpSlot->m_D4;
             }
         }
 
@@ -79,7 +79,7 @@ namespace NET
         {
             get
             {
-                return (byte)((DataDumpSlot*)m_pDataDumpSlot)->m_D5;
+                return m_pDataDumpSlot->m_D5;
             }
         }
 

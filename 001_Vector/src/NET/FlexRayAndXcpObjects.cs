@@ -261,7 +261,7 @@ namespace NET
       { 
               unchecked
      {
-        return (uint)m_pMappedFlexRayPDU->Startbit;
+        return m_pMappedFlexRayPDU->Startbit;
      }
       } 
      }
@@ -306,12 +306,12 @@ namespace NET
              return 0;
          }
       
-         UInt32 updateBitPositionInFramePayload = (uint)actualPayloadLengthInBytes*8 - 1;
+         UInt32 updateBitPositionInFramePayload = actualPayloadLengthInBytes*8 - 1;
       
          Vector.COMdbLib.IMappedFlexRayPDUSet mappedFlexRayPDUs = this.FlexRayFrame.MappedFlexRayPDUs;
          for( i = 0; i < mappedFlexRayPDUs.Count; ++i )
          {
-            if( mappedFlexRayPDUs[i].Startbit < (uint)m_pMappedFlexRayPDU->Startbit )
+            if( mappedFlexRayPDUs[i].Startbit < m_pMappedFlexRayPDU->Startbit )
             {
                --updateBitPositionInFramePayload;
             }
@@ -551,7 +551,7 @@ namespace NET
      { 
           get
           {
-              return  (IConditionSet)m_ConditionSet;
+              return  m_ConditionSet;
           }   }
 
      //---------------------------------------------------------------------------
@@ -715,7 +715,7 @@ namespace NET
          {
             unchecked
             {
-               return (TimingSignalState)(m_pSignalTrigger->m_SignalState);
+               return m_pSignalTrigger->m_SignalState;
          }
       }
      }
@@ -944,7 +944,7 @@ namespace NET
      { 
           get
           {
-              return  (System.String)m_Type;
+              return  m_Type;
           }   }
 
        /// <summary>
@@ -1183,7 +1183,7 @@ namespace NET
      { 
           get
           {
-              return  (System.String)m_PIDType;
+              return  m_PIDType;
           }   }
 
      /// <summary>
@@ -1208,7 +1208,7 @@ namespace NET
          }
          else
          {
-            valueOut = (uint)pXCPDAQConfiguration->Timeout;
+            valueOut = pXCPDAQConfiguration->Timeout;
             return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available();
          }
       }
@@ -1365,7 +1365,7 @@ namespace NET
      { 
           get
           {
-              return  (System.String)m_Operator;
+              return  m_Operator;
           }   }
      
      public virtual unsafe IOptionalPropertyResult GetSize( ref System.UInt32 valueOut)
@@ -1379,7 +1379,7 @@ namespace NET
          }
          else
          {
-            valueOut = (uint)pXCPDAQTimestamp->Size;
+            valueOut = pXCPDAQTimestamp->Size;
             return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available();
          }
       }
@@ -1396,7 +1396,7 @@ namespace NET
          }
          else
          {
-            valueOut = (uint)pXCPDAQTimestamp->Ticks;
+            valueOut = pXCPDAQTimestamp->Ticks;
             return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available();
          }
       }
@@ -1809,7 +1809,7 @@ namespace NET
      { 
           get
           {
-              return  (IXCPLoggingConfigurationSet)m_LoggingConfigurations;
+              return  m_LoggingConfigurations;
           }   }
 
      #endregion //NET public interfacefederates for Vector.COMdbLib.IXCPECUExtension

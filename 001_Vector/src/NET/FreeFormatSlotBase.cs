@@ -46,7 +46,7 @@ namespace NET
         {
             get
             {
-                return (byte)((FreeFormatSlot*)m_pFreeFormatSlot)->m_Data0;
+                return m_pFreeFormatSlot->m_Data0;
             }
         }
 
@@ -54,7 +54,7 @@ namespace NET
         {
             get
             {
-                return (byte)((FreeFormatSlot*)m_pFreeFormatSlot)->m_Data1;
+                return m_pFreeFormatSlot->m_Data1;
             }
         }
 
@@ -62,7 +62,7 @@ namespace NET
         {
             get
             {
-                return (byte)((FreeFormatSlot*)m_pFreeFormatSlot)->m_Data2;
+                return m_pFreeFormatSlot->m_Data2;
             }
         }
 
@@ -70,7 +70,7 @@ namespace NET
         {
             get
             {
-                return (byte)((FreeFormatSlot*)m_pFreeFormatSlot)->m_Data3;
+                return m_pFreeFormatSlot->m_Data3;
             }
         }
 
@@ -78,7 +78,7 @@ namespace NET
         {
             get
             {
-                return (byte)((FreeFormatSlot*)m_pFreeFormatSlot)->m_Data4;
+                return m_pFreeFormatSlot->m_Data4;
             }
         }
 
@@ -86,7 +86,7 @@ namespace NET
         {
             get
             {
-                return (byte)((FreeFormatSlot*)m_pFreeFormatSlot)->m_Data5;
+                return m_pFreeFormatSlot->m_Data5;
             }
         }
 
@@ -94,7 +94,7 @@ namespace NET
         {
             get
             {
-                return (byte)((FreeFormatSlot*)m_pFreeFormatSlot)->m_Data6;
+                return m_pFreeFormatSlot->m_Data6;
             }
         }
 
@@ -102,7 +102,7 @@ namespace NET
         {
             get
             {
-                return (byte)((FreeFormatSlot*)m_pFreeFormatSlot)->m_Data7;
+                return m_pFreeFormatSlot->m_Data7;
             }
         }
         #endregion

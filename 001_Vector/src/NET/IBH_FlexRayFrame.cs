@@ -45,7 +45,7 @@ namespace NET
                         int slotID = ast.SlotID;
 
                         uint keyNumber = (uint)slotID;
-                        keyNumber = (uint)((int)(baseCycle << 11) | slotID);
+                        keyNumber = (uint)((baseCycle << 11) | slotID);
                         keyNumber = (uint)(cycleRepetition << 17) | keyNumber;
                         keyNumber = (uint)((int)refObj.ChannelMask << 24) | keyNumber;
 

@@ -58,7 +58,7 @@ namespace NET
         {
             get
             {
-                return (double)((LINMasterNode*)m_pLINMasterNode)->m_fJitter;
+                return m_pLINMasterNode->m_fJitter;
             }
         }
 
@@ -74,7 +74,7 @@ namespace NET
         {
             get
             {
-                return (double)((LINMasterNode*)m_pLINMasterNode)->m_fTimebase;
+                return m_pLINMasterNode->m_fTimebase;
             }
         }
 
@@ -94,11 +94,11 @@ namespace NET
                     return (((m_DatabaseEnvironmentNET.GetOptionalPropertyResult_NotAvailable())));
                 }
 
-                valueOut = (double)pLINMasterNode->m_fJ2602HeaderLength;
+                valueOut = pLINMasterNode->m_fJ2602HeaderLength;
 
                 return (((m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Default())));
             }
-            valueOut = (double)pLINMasterNode->m_fJ2602HeaderLength;
+            valueOut = pLINMasterNode->m_fJ2602HeaderLength;
             return (((m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available())));
         }
 
@@ -114,11 +114,11 @@ namespace NET
                     return (((m_DatabaseEnvironmentNET.GetOptionalPropertyResult_NotAvailable())));
                 }
 
-                valueOut = (double)pLINMasterNode->m_fJ2602ResponseTolerance;
+                valueOut = pLINMasterNode->m_fJ2602ResponseTolerance;
 
                 return (((m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Default())));
             }
-            valueOut = (double)pLINMasterNode->m_fJ2602ResponseTolerance;
+            valueOut = pLINMasterNode->m_fJ2602ResponseTolerance;
             return (((m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available())));
         }
 

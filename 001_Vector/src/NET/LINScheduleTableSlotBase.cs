@@ -49,7 +49,7 @@ namespace NET
         /// </summary>
         public virtual unsafe Double SlotDelay
         {
-            get { return (Double)(m_pLINScheduleTableSlot->SlotDelay); }
+            get { return m_pLINScheduleTableSlot->SlotDelay; }
         }        
         //-------------------------------------
         /// <summary>
@@ -57,7 +57,7 @@ namespace NET
         /// </summary>
         public virtual unsafe Vector.COMdbLib.LINScheduleTableSlotType SlotType
         {
-            get { return (Vector.COMdbLib.LINScheduleTableSlotType)(UInt32)(m_pLINScheduleTableSlot->SlotType); }
+            get { return (Vector.COMdbLib.LINScheduleTableSlotType)m_pLINScheduleTableSlot->SlotType; }
         }
 
         //-------------------------------------

@@ -57,7 +57,7 @@ namespace NET
     }
 
     /// <summary> A subfield of ConfiguredNAD_Optional</summary>
-    public virtual uint ConfiguredNAD => (uint)m_pLINSlaveNode->nad;
+    public virtual uint ConfiguredNAD => m_pLINSlaveNode->nad;
 
     /// <summary> LIN bus the node is connected to</summary>
     public virtual ILINBus LINBus => m_LINBus.Get();
@@ -89,11 +89,11 @@ namespace NET
         if ((pLSN->mandatoryOptionals & 1) == 0)
           return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_NotAvailable();
 
-        valueOut = (uint)(pLSN->functionId);
+        valueOut = pLSN->functionId;
         return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Default();
       }
 
-      valueOut = (uint)(pLSN->functionId);
+      valueOut = pLSN->functionId;
       return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available();
     }
 
@@ -105,11 +105,11 @@ namespace NET
         if ((pLSN->mandatoryOptionals & 2) == 0)
           return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_NotAvailable();
 
-        valueOut = (uint)(pLSN->initialNad);
+        valueOut = pLSN->initialNad;
         return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Default();
       }
 
-      valueOut = (uint)(pLSN->initialNad);
+      valueOut = pLSN->initialNad;
       return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available();
     }
 
@@ -201,11 +201,11 @@ namespace NET
         if ((pLSN->mandatoryOptionals & 128) == 0)
           return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_NotAvailable();
 
-        valueOut = (uint)(pLSN->supplierId);
+        valueOut = pLSN->supplierId;
         return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Default();
       }
 
-      valueOut = (uint)(pLSN->supplierId);
+      valueOut = pLSN->supplierId;
       return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available();
     }
 
@@ -217,18 +217,18 @@ namespace NET
         if ((pLSN->mandatoryOptionals & 256) == 0)
           return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_NotAvailable();
 
-        valueOut = (uint)(pLSN->variant);
+        valueOut = pLSN->variant;
         return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Default();
       }
 
-      valueOut = (uint)pLSN->variant;
+      valueOut = pLSN->variant;
       return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available();
     }
 
     public virtual LINBaseProtocolVersion BaseProtocolVersion {
       get
       {
-        return (LINBaseProtocolVersion)m_pLINSlaveNode->baseProtocolVersion;
+        return m_pLINSlaveNode->baseProtocolVersion;
       }
     }
 
@@ -240,11 +240,11 @@ namespace NET
         if ((pLSN->mandatoryOptionals & 2048) == 0)
           return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_NotAvailable();
 
-        valueOut = (uint)(pLSN->nad);
+        valueOut = pLSN->nad;
         return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Default();
       }
 
-      valueOut = (uint)(pLSN->nad);
+      valueOut = pLSN->nad;
       return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available();
 
     }

@@ -61,7 +61,7 @@ namespace NET
       if ((pLSN->usedOptionals & 1024) == 0)
         return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_NotAvailable();
 
-      valueOut = (uint)(pLSN->diagClass);
+      valueOut = pLSN->diagClass;
       return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available();
     }
 
@@ -73,11 +73,11 @@ namespace NET
         if ((pLSN->mandatoryOptionals & 512) == 0)
           return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_NotAvailable();
 
-        valueOut = (uint)(pLSN->maxMessageLength);
+        valueOut = pLSN->maxMessageLength;
         return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Default();
       }
 
-      valueOut = (uint)(pLSN->maxMessageLength);
+      valueOut = pLSN->maxMessageLength;
       return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available();
     }
 

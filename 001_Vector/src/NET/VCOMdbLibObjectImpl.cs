@@ -18,7 +18,7 @@ namespace NET
                 unsafe
                 {
 
-                    return (uint)m_pPoolObject->vKey;
+                    return m_pPoolObject->vKey;
                 }
             }
         }

@@ -177,7 +177,7 @@ namespace NET
             InternalStorage.FlexRay.XCPFrameTypeExtension* localPointer = m_pXCPFrameTypeExtension;
             if ((localPointer->optionalPropertyMask & InternalStorage.FlexRay.eXCPFrameTypeExtensionPropertyMask.FRAME_TYPE_EXT_MASK_NAX) == 0)
                 return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_NotAvailable();
-            valueOut = (uint)localPointer->nacXWidth;
+            valueOut = localPointer->nacXWidth;
             return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available();
         }
 

@@ -95,7 +95,7 @@ class XCPLoggingConfigurationBase:VCOMdbLibObjectImpl
         {
             return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_NotAvailable();
         }
-        valueOut = (UInt32)(m_pXCPLoggingConfiguration->PIDOffset);
+        valueOut = m_pXCPLoggingConfiguration->PIDOffset;
         return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available();
     }
 
@@ -110,7 +110,7 @@ class XCPLoggingConfigurationBase:VCOMdbLibObjectImpl
         {
             return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_NotAvailable();
         }
-        valueOut = (UInt32)(m_pXCPLoggingConfiguration->Timeout);
+        valueOut = m_pXCPLoggingConfiguration->Timeout;
         return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available();
     }
     #endregion // Methods

@@ -26,7 +26,7 @@ class XCPSubFrameExtensionBase:VCOMdbLibObjectImpl
         {
             return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_NotAvailable();
         }
-        valueOut = (UInt32)(m_pXCPSubFrameExtension->daqNumber);
+        valueOut = m_pXCPSubFrameExtension->daqNumber;
         return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available();
     }
 
@@ -41,7 +41,7 @@ class XCPSubFrameExtensionBase:VCOMdbLibObjectImpl
         {
             return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_NotAvailable();
         }
-        valueOut = (UInt32)(m_pXCPSubFrameExtension->odtNumber);
+        valueOut = m_pXCPSubFrameExtension->odtNumber;
         return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available();
     }
 
@@ -56,7 +56,7 @@ class XCPSubFrameExtensionBase:VCOMdbLibObjectImpl
         {
             return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_NotAvailable();
         }
-        valueOut = (UInt32)(m_pXCPSubFrameExtension->pID);
+        valueOut = m_pXCPSubFrameExtension->pID;
         return m_DatabaseEnvironmentNET.GetOptionalPropertyResult_Available();
     }
     #endregion // Methods
