@@ -418,7 +418,7 @@ internal partial class Module1
     }
 
     // Constructs the (empty) key/value pair map of a manager.
-    internal static unsafe KeyValuePairManager* CopyKeyValuePairManager(KeyValuePairManager* manager)
+    internal static unsafe KeyValuePairManager* ConstructKeyValuePairManager(KeyValuePairManager* manager)
     {
         manager->m_pHead = BuyMapHead();
         manager->m_Size = 0u;

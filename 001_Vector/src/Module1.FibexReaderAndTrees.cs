@@ -210,7 +210,7 @@ internal partial class Module1
 		Module1.TidyNodeBuffer(self);
 	}
 
-	internal static unsafe EventQueue.iterator* EventQueueEnd(EventQueue* self, EventQueue.iterator* result)
+	internal static unsafe FrameMap.iterator* FrameMapEnd(FrameMap* self, FrameMap.iterator* result)
 	{
 		*(int*)result = *(int*)((IntPtr)self + 4);
 		return result;
@@ -358,12 +358,12 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe bool EventQueueIteratorEqual(EventQueue.const_iterator* self, EventQueue.const_iterator* _Right)
+	internal static unsafe bool FrameMapIteratorEqual(FrameMap.const_iterator* self, FrameMap.const_iterator* _Right)
 	{
 		return *(int*)self == *(int*)_Right;
 	}
 
-	internal static unsafe FrameTree._Node* EventQueueIteratorNode(EventQueue.const_iterator* self)
+	internal static unsafe FrameTree._Node* FrameMapIteratorNode(FrameMap.const_iterator* self)
 	{
 		return (FrameTree._Node*)(*(int*)self);
 	}
@@ -556,7 +556,7 @@ internal partial class Module1
 		return (FrameTree._Node**)((IntPtr)_Pnode + 8);
 	}
 
-	internal static unsafe FrameTree._Node** EventQueueRightmost(EventQueue* self)
+	internal static unsafe FrameTree._Node** FrameMapRightmost(FrameMap* self)
 	{
 		return (FrameTree._Node**)(*(int*)((IntPtr)self + 4) + 8);
 	}

@@ -707,8 +707,8 @@ internal unsafe partial class Module1
         tree[2] = 0;
     }
 
-    internal static void IncrementEventQueueConstIterator(EventQueue.const_iterator* position) => StepTreeIteratorForward((int*)position, 21);
-    internal static void DecrementEventQueueConstIterator(EventQueue.const_iterator* position) => StepTreeIteratorBackward((int*)position, 21);
+    internal static void IncrementFrameMapConstIterator(FrameMap.const_iterator* position) => StepTreeIteratorForward((int*)position, 21);
+    internal static void DecrementFrameMapConstIterator(FrameMap.const_iterator* position) => StepTreeIteratorBackward((int*)position, 21);
     internal static void IncrementIntKeyMapConstIterator(IntKeyMap.const_iterator* position) => StepTreeIteratorForward((int*)position, 21);
     internal static void DecrementIntKeyMapConstIterator(IntKeyMap.const_iterator* position) => StepTreeIteratorBackward((int*)position, 21);
     internal static void IncrementSignalTreeConstIterator(SignalTree.const_iterator* position) => StepTreeIteratorForward((int*)position, 21);
@@ -723,7 +723,7 @@ internal unsafe partial class Module1
     internal static void IncrementTreeMapConstIterator(PkSequence.const_iterator* iterator) => StepTreeIteratorForward((int*)iterator, 21);
     internal static void IncrementTreeStoreConstIterator(TreeStore.const_iterator* iterator) => StepTreeIteratorForward((int*)iterator, 33);
     internal static void DecrementTreeStoreConstIterator(TreeStore.const_iterator* iterator) => StepTreeIteratorBackward((int*)iterator, 33);
-    internal static void IncrementListStoreConstIterator(ListStore.const_iterator* iterator) => StepTreeIteratorForward((int*)iterator, 29);
+    internal static void IncrementValueBlockMapConstIterator(ValueBlockMap.const_iterator* iterator) => StepTreeIteratorForward((int*)iterator, 29);
     internal static void IncrementFileIdentTreeConstIterator(FileIdentContainer.const_iterator* iterator) => StepTreeIteratorForward((int*)iterator, 45);
     internal static void IncrementNodeIdentTreeConstIterator(NodeIdentContainer.const_iterator* iterator) => StepTreeIteratorForward((int*)iterator, 49);
     internal static void IncrementFileIdentEntryConstIterator(FileIdentEntryContainer.const_iterator* _This) => StepTreeIteratorForward((int*)_This, 45);

@@ -74,15 +74,15 @@ internal partial class Module1
 		Module1.delete(_Ptr);
 	}
 
-	internal unsafe static std.EventQueue.iterator* AdvanceEventQueueIterator(std.EventQueue.iterator* position)
+	internal unsafe static std.FrameMap.iterator* AdvanceFrameMapIterator(std.FrameMap.iterator* position)
 	{
-		Module1.IncrementEventQueueConstIterator((std.EventQueue.const_iterator*)position);
+		Module1.IncrementFrameMapConstIterator((std.FrameMap.const_iterator*)position);
 		return position;
 	}
 
-	internal unsafe static std.EventQueue.iterator* RetreatEventQueueIterator(std.EventQueue.iterator* position)
+	internal unsafe static std.FrameMap.iterator* RetreatFrameMapIterator(std.FrameMap.iterator* position)
 	{
-		Module1.DecrementEventQueueConstIterator((std.EventQueue.const_iterator*)position);
+		Module1.DecrementFrameMapConstIterator((std.FrameMap.const_iterator*)position);
 		return position;
 	}
 
@@ -173,7 +173,7 @@ internal partial class Module1
 		return (sbyte*)((byte*)_Pnode + 20);
 	}
 
-	internal unsafe static std.FrameTree._Node** GetEventQueueSentinel(std.EventQueue* queue)
+	internal unsafe static std.FrameTree._Node** GetFrameMapSentinel(std.FrameMap* queue)
 	{
 		return (std.FrameTree._Node**)((byte*)*(int*)((byte*)queue + 4) + 4);
 	}
@@ -358,7 +358,7 @@ internal partial class Module1
 		return (sbyte*)((byte*)_Pnode + 20);
 	}
 
-	internal unsafe static void DestroyFrameSubtree(std.EventQueue* queue, std.FrameTree._Node* _Rootnode)
+	internal unsafe static void DestroyFrameSubtree(std.FrameMap* queue, std.FrameTree._Node* _Rootnode)
 	{
 		std.FrameTree._Node* node = _Rootnode;
 		if (*((sbyte*)_Rootnode + 21) == 0)

@@ -315,7 +315,7 @@ unsafe internal partial class Module1
         return (NetworkInfoTree._Node**)(*(int*)((nint)self + 4) + 4);
     }
 
-    internal static sbyte* GetNodeValuePointer(NetworkInfoTree._Node* _Pnode)
+    internal static sbyte* GetNetworkInfoNodeColorPointer(NetworkInfoTree._Node* _Pnode)
     {
         return (sbyte*)((nint)_Pnode + 20);
     }
@@ -346,7 +346,7 @@ unsafe internal partial class Module1
         return interfaceEnum == (COMdbLibInterface)3;
     }
 
-    internal static void ClearVectorBuffer(DatabaseAllocator* self)
+    internal static void ClearVectorBuffer(DatabasePtrVector* self)
     {
         uint buffer;
         buffer = (uint)(*(int*)((nint)self + 4));
@@ -359,7 +359,7 @@ unsafe internal partial class Module1
         *(int*)((nint)self + 12) = 0;
     }
 
-    internal static uint GetVectorSize(DatabaseAllocator* self)
+    internal static uint GetVectorSize(DatabasePtrVector* self)
     {
         int count;
         uint first;
@@ -375,7 +375,7 @@ unsafe internal partial class Module1
         return (uint)count;
     }
 
-    internal static void ClearListBuffer(ListBase* self)
+    internal static void ClearVectorBaseBuffer(VectorBase* self)
     {
         uint buffer;
         buffer = (uint)(*(int*)((nint)self + 4));
@@ -388,7 +388,7 @@ unsafe internal partial class Module1
         *(int*)((nint)self + 12) = 0;
     }
 
-    internal static void ClearDequeBuffer(DequeBase* self)
+    internal static void ClearVectorBase2Buffer(VectorBase2* self)
     {
         uint buffer;
         buffer = (uint)(*(int*)((nint)self + 4));
@@ -401,7 +401,7 @@ unsafe internal partial class Module1
         *(int*)((nint)self + 12) = 0;
     }
 
-    internal static void ClearSetBuffer(NetworkAllocator* self)
+    internal static void ClearNetworkPtrVector(NetworkPtrVector* self)
     {
         uint buffer;
         buffer = (uint)(*(int*)((nint)self + 4));
@@ -414,7 +414,7 @@ unsafe internal partial class Module1
         *(int*)((nint)self + 12) = 0;
     }
 
-    internal static uint GetSetSize(NetworkAllocator* self)
+    internal static uint GetNetworkPtrVectorSize(NetworkPtrVector* self)
     {
         int count;
         uint first;
@@ -704,12 +704,12 @@ unsafe internal partial class Module1
         }
     }
 
-    internal static IDatabase** CopyDatabaseRange(DatabaseAllocator* self, DatabasePtrConstIterator _First, DatabasePtrConstIterator _Last, IDatabase** _Ptr)
+    internal static IDatabase** CopyDatabaseRange(DatabasePtrVector* self, DatabasePtrConstIterator _First, DatabasePtrConstIterator _Last, IDatabase** _Ptr)
     {
         return CopyDatabaseRangeUninitialized(_First, _Last, _Ptr, (BufferHolder*)self);
     }
 
-    internal static IDBNetwork** CopyNetworkRange(NetworkAllocator* self, NetworkPtrConstIterator _First, NetworkPtrConstIterator _Last, IDBNetwork** _Ptr)
+    internal static IDBNetwork** CopyNetworkRange(NetworkPtrVector* self, NetworkPtrConstIterator _First, NetworkPtrConstIterator _Last, IDBNetwork** _Ptr)
     {
         return CopyNetworkRangeUninitialized(_First, _Last, _Ptr, (MemoryBlock*)self);
     }

@@ -158,7 +158,7 @@ internal partial class Module1
 		return mapping;
 	}
 
-	internal unsafe static void ClearByteVector(std.ByteVector2* vector)
+	internal unsafe static void ClearSignalBuilderPtrVector(std.SignalBuilderPtrVector* vector)
 	{
 		void* first = (void*)*(int*)((byte*)vector + 4);
 		if (first != null)
@@ -170,7 +170,7 @@ internal partial class Module1
 		*(int*)((byte*)vector + 12) = 0;
 	}
 
-	internal unsafe static uint GetByteVectorSize(std.ByteVector2* vector)
+	internal unsafe static uint GetSignalBuilderPtrVectorSize(std.SignalBuilderPtrVector* vector)
 	{
 		int first = *(int*)((byte*)vector + 4);
 		return (uint)(first != 0 ? *(int*)((byte*)vector + 8) - first >> 2 : 0);
@@ -181,7 +181,7 @@ internal partial class Module1
 		return (std.ValueSlot*)(*(int*)iterator + 12);
 	}
 
-	internal unsafe static std.ListStore.iterator* BeginListIterator(std.ListStore* list, std.ListStore.iterator* result)
+	internal unsafe static std.ValueBlockMap.iterator* EndValueBlockMapIterator(std.ValueBlockMap* list, std.ValueBlockMap.iterator* result)
 	{
 		*(int*)result = *(int*)((byte*)list + 4);
 		return result;
@@ -193,13 +193,13 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static std.ValueBlock* GetListConstIteratorNode(std.ListStore.const_iterator* iterator)
+	internal unsafe static std.ValueBlock* GetValueBlockMapIteratorNode(std.ValueBlockMap.const_iterator* iterator)
 	{
 		return (std.ValueBlock*)(*(int*)iterator + 12);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool NotEqualListConstIterator(std.ListStore.const_iterator* iterator, std.ListStore.const_iterator* _Right)
+	internal unsafe static bool NotEqualValueBlockMapConstIterator(std.ValueBlockMap.const_iterator* iterator, std.ValueBlockMap.const_iterator* _Right)
 	{
 		return *(int*)iterator != *(int*)_Right;
 	}
@@ -251,7 +251,7 @@ internal partial class Module1
 		return (int*)((byte*)_Pnode + 12);
 	}
 
-	internal unsafe static SignalBuilder** CopySignalBuilderPointers(std.ByteVector2* vector, SignalBuilder** _Ptr, uint _Count, SignalBuilder** _Val)
+	internal unsafe static SignalBuilder** CopySignalBuilderPointers(std.SignalBuilderPtrVector* vector, SignalBuilder** _Ptr, uint _Count, SignalBuilder** _Val)
 	{
 		SignalBuilder** cursor = _Ptr;
 		uint remaining = _Count;
@@ -268,7 +268,7 @@ internal partial class Module1
 		return (SignalBuilder**)((byte*)_Ptr + (int)(_Count * 4u));
 	}
 
-	internal unsafe static ATL.CStringHandle* GetListNodeValueBlock(std.ListNodeTable._Node* _Pnode)
+	internal unsafe static ATL.CStringHandle* GetValueBlockNodeValue(std.ValueBlockTree._Node* _Pnode)
 	{
 		return (ATL.CStringHandle*)((byte*)_Pnode + 12);
 	}
@@ -285,7 +285,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool EqualListConstIterator(std.ListStore.const_iterator* iterator, std.ListStore.const_iterator* _Right)
+	internal unsafe static bool EqualValueBlockMapConstIterator(std.ValueBlockMap.const_iterator* iterator, std.ValueBlockMap.const_iterator* _Right)
 	{
 		return *(int*)iterator == *(int*)_Right;
 	}
@@ -353,24 +353,24 @@ internal partial class Module1
 		return (int*)_Val;
 	}
 
-	internal unsafe static sbyte* GetListNodeIsNilFlag(std.ListNodeTable._Node* _Pnode)
+	internal unsafe static sbyte* GetValueBlockNodeIsNilFlag(std.ValueBlockTree._Node* _Pnode)
 	{
 		return (sbyte*)((byte*)_Pnode + 29);
 	}
 
-	internal unsafe static std.ListNodeTable._Node** GetListNodeLeftLink(std.ListNodeTable._Node* _Pnode)
+	internal unsafe static std.ValueBlockTree._Node** GetValueBlockNodeLeftLink(std.ValueBlockTree._Node* _Pnode)
 	{
-		return (std.ListNodeTable._Node**)_Pnode;
+		return (std.ValueBlockTree._Node**)_Pnode;
 	}
 
-	internal unsafe static std.ListNodeTable._Node** GetListNodeParentLink(std.ListNodeTable._Node* _Pnode)
+	internal unsafe static std.ValueBlockTree._Node** GetValueBlockNodeParentLink(std.ValueBlockTree._Node* _Pnode)
 	{
-		return (std.ListNodeTable._Node**)((byte*)_Pnode + 4);
+		return (std.ValueBlockTree._Node**)((byte*)_Pnode + 4);
 	}
 
-	internal unsafe static std.ListNodeTable._Node** GetListNodeRightLink(std.ListNodeTable._Node* _Pnode)
+	internal unsafe static std.ValueBlockTree._Node** GetValueBlockNodeRightLink(std.ValueBlockTree._Node* _Pnode)
 	{
-		return (std.ListNodeTable._Node**)((byte*)_Pnode + 8);
+		return (std.ValueBlockTree._Node**)((byte*)_Pnode + 8);
 	}
 
 	internal unsafe static ATL.CStringHandle* CastValueBlockToBlock(std.ValueBlock* _Val)
@@ -378,7 +378,7 @@ internal partial class Module1
 		return (ATL.CStringHandle*)_Val;
 	}
 
-	internal unsafe static void FreeListNode(std.ListNodeAllocator2* allocator, std.ListNodeTable._Node* _Ptr, uint count)
+	internal unsafe static void FreeValueBlockNode(std.ValueBlockNodeAllocator* allocator, std.ValueBlockTree._Node* _Ptr, uint count)
 	{
 		delete(_Ptr);
 	}
@@ -413,9 +413,9 @@ internal partial class Module1
 		return (int*)_Val;
 	}
 
-	internal unsafe static std.ListStore.iterator* IncrementListIterator(std.ListStore.iterator* iterator)
+	internal unsafe static std.ValueBlockMap.iterator* IncrementValueBlockMapIterator(std.ValueBlockMap.iterator* iterator)
 	{
-		IncrementListStoreConstIterator((std.ListStore.const_iterator*)iterator);
+		IncrementValueBlockMapConstIterator((std.ValueBlockMap.const_iterator*)iterator);
 		return iterator;
 	}
 
@@ -490,14 +490,14 @@ internal partial class Module1
 		return iterator;
 	}
 
-	internal unsafe static sbyte* GetListNodeColorField(std.ListNodeTable._Node* _Pnode)
+	internal unsafe static sbyte* GetValueBlockNodeColorField(std.ValueBlockTree._Node* _Pnode)
 	{
 		return (sbyte*)((byte*)_Pnode + 28);
 	}
 
-	internal unsafe static std.ListNodeTable._Node** GetListHeadLink(std.ListStore* list)
+	internal unsafe static std.ValueBlockTree._Node** GetValueBlockMapHeadLink(std.ValueBlockMap* list)
 	{
-		return (std.ListNodeTable._Node**)(*(int*)((byte*)list + 4) + 4);
+		return (std.ValueBlockTree._Node**)(*(int*)((byte*)list + 4) + 4);
 	}
 
 	internal unsafe static sbyte* GetTreeNodeColorField(std.th._Node* _Pnode)
@@ -593,7 +593,7 @@ internal partial class Module1
 		return mappedGroupBuilder;
 	}
 
-	internal unsafe static SignalBuilder** CopySignalBuilderRangeTo(std.ByteVector2* vector, SignalBuilder** _First, SignalBuilder** _Last, SignalBuilder** _Ptr)
+	internal unsafe static SignalBuilder** CopySignalBuilderRangeTo(std.SignalBuilderPtrVector* vector, SignalBuilder** _First, SignalBuilder** _Last, SignalBuilder** _Ptr)
 	{
 		uint count = (uint)(int)(((byte*)_Last - (byte*)_First) >> 2);
 		int byteCount = (int)count * 4;

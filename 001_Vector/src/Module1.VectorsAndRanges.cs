@@ -20,7 +20,7 @@ internal unsafe static partial class Module1
 		return *(int*)_This != *(int*)_Right;
 	}
 
-	internal static ComBridge.IDatabase** CopyDatabasePointers(std.DatabaseAllocator* _This, ComBridge.IDatabase** _Ptr, uint _Count, ComBridge.IDatabase** _Val)
+	internal static ComBridge.IDatabase** CopyDatabasePointers(std.DatabasePtrVector* _This, ComBridge.IDatabase** _Ptr, uint _Count, ComBridge.IDatabase** _Val)
 	{
 		ComBridge.IDatabase** result = _Ptr;
 		for (uint remaining = _Count; remaining > 0; remaining--)
@@ -31,7 +31,7 @@ internal unsafe static partial class Module1
 		return (ComBridge.IDatabase**)((int)(_Count * 4) + (int)_Ptr);
 	}
 
-	internal static ComBridge.IDBNetwork** CopyNetworkPointers(std.NetworkAllocator* _This, ComBridge.IDBNetwork** _Ptr, uint _Count, ComBridge.IDBNetwork** _Val)
+	internal static ComBridge.IDBNetwork** CopyNetworkPointers(std.NetworkPtrVector* _This, ComBridge.IDBNetwork** _Ptr, uint _Count, ComBridge.IDBNetwork** _Val)
 	{
 		ComBridge.IDBNetwork** result = _Ptr;
 		for (uint remaining = _Count; remaining > 0; remaining--)
@@ -130,7 +130,7 @@ internal unsafe static partial class Module1
 		return *((int*)lhs + 1) == *((int*)rhs + 1) && *(int*)lhs == *(int*)rhs;
 	}
 
-	internal static ComBridge.IDatabase** CopyDatabaseRange(std.DatabaseAllocator* _This, ComBridge.IDatabase** _First, ComBridge.IDatabase** _Last, ComBridge.IDatabase** _Ptr)
+	internal static ComBridge.IDatabase** CopyDatabaseRange(std.DatabasePtrVector* _This, ComBridge.IDatabase** _First, ComBridge.IDatabase** _Last, ComBridge.IDatabase** _Ptr)
 	{
 		uint count = (uint)((int)_Last - (int)_First >> 2);
 		int byteCount = (int)count * 4;
@@ -154,7 +154,7 @@ internal unsafe static partial class Module1
 		return result;
 	}
 
-	internal static ComBridge.IDBNetwork** CopyNetworkRange(std.NetworkAllocator* _This, ComBridge.IDBNetwork** _First, ComBridge.IDBNetwork** _Last, ComBridge.IDBNetwork** _Ptr)
+	internal static ComBridge.IDBNetwork** CopyNetworkRange(std.NetworkPtrVector* _This, ComBridge.IDBNetwork** _First, ComBridge.IDBNetwork** _Last, ComBridge.IDBNetwork** _Ptr)
 	{
 		uint count = (uint)((int)_Last - (int)_First >> 2);
 		int byteCount = (int)count * 4;
@@ -822,12 +822,12 @@ internal unsafe static partial class Module1
 		return *(int*)_This != *(int*)_Right;
 	}
 
-	internal static uint GetLinearEncodingCapacity(DataManagement.LinearEncodingStore* _This)
+	internal static uint GetLinearEncodingSize(DataManagement.LinearEncodingStore* _This)
 	{
 		return GetLinearEncodingByteCount(_This);
 	}
 
-	internal static uint GetTextualEncodingCapacity(DataManagement.TextualEncodingStore* _This)
+	internal static uint GetTextualEncodingSize(DataManagement.TextualEncodingStore* _This)
 	{
 		return GetTextualEncodingByteCount(_This);
 	}

@@ -50,10 +50,10 @@ internal partial struct StringLessComparer { }
 
 // ---------------------------------------------------------------- vectors (+4 first, +8 last, +12 end)
 [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal partial struct ByteBuffer { }
-[StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal partial struct DatabaseAllocator { }
-[StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal partial struct DequeBase { }
+[StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal partial struct DatabasePtrVector { }
+[StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal partial struct VectorBase2 { }
 [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal partial struct ElementList { }
-[StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal partial struct ListBase { }
+[StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal partial struct VectorBase { }
 [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal partial struct NamedBuffer { }
 [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal partial struct TextBuffer { }
 [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal partial struct UIntVector { }

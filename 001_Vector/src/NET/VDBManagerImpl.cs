@@ -149,7 +149,7 @@ namespace NET
       bool managerConstructed = false;
       try
       {
-        m_pKeyValuePairManager = keyValPairManager != null ? Module1.CopyKeyValuePairManager(keyValPairManager) : (DataManagement.KeyValuePairManager*)null;
+        m_pKeyValuePairManager = keyValPairManager != null ? Module1.ConstructKeyValuePairManager(keyValPairManager) : (DataManagement.KeyValuePairManager*)null;
         managerConstructed = true;
       }
       finally

@@ -19,10 +19,10 @@ namespace std
         internal int _Mylast;
         internal int _Myend;
     }
-    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal partial struct ByteVector2 { }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal partial struct SignalBuilderPtrVector { }
     [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal partial struct ByteVectorStorage { }
-    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal partial struct DatabaseAllocator { }
-    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal partial struct NetworkAllocator { }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal partial struct DatabasePtrVector { }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal partial struct NetworkPtrVector { }
     /// <summary>vector of 28-byte records (NativeValue).</summary>
     [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal partial struct RecordVector { }
     [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal partial struct UintVector { }
@@ -81,13 +81,13 @@ namespace std
     /// <summary>pair&lt;PduBuilder*, HandleTree&gt;: +0 key, +4 the list.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal partial struct HandleTreeRoot { }
     internal partial struct ListNodeAllocator { }
-    internal partial struct ListNodeAllocator2 { }
+    internal partial struct ValueBlockNodeAllocator { }
 
     // ------------------------------------------------------------ trees (isnil byte offset of the node in brackets)
-    [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct EventQueue      /* FrameTree [21] */ { internal partial struct const_iterator { } internal partial struct iterator { } }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct FrameMap      /* FrameTree [21] */ { internal partial struct const_iterator { } internal partial struct iterator { } }
     [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct FlatMapStore    /* RlTree [21] */ { internal partial struct const_iterator { } internal partial struct iterator { } }
     [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct NodeIdentStore     /* hp [49] */ { internal partial struct const_iterator { } internal partial struct iterator { } }
-    [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct ListStore       /* ListNodeTable [29] */ { internal partial struct const_iterator { } internal partial struct iterator { } }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct ValueBlockMap       /* ValueBlockTree [29] */ { internal partial struct const_iterator { } internal partial struct iterator { } }
     [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct StringMap      /* StringTree [21] */ { internal partial struct const_iterator { } internal partial struct iterator { } }
     [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct PduBuilderMap      /* PduBuilderTree [29] */ { internal partial struct const_iterator { } internal partial struct iterator { } }
     [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct PfSequence      /* QzTree [21] */ { internal partial struct const_iterator { } internal partial struct iterator { } }
@@ -103,7 +103,7 @@ namespace std
     internal partial struct FileIdentTree { internal partial struct _Node { } }
     internal partial struct FrameTree { internal partial struct _Node { } }
     internal partial struct IntTree { internal partial struct _Node { } }
-    internal partial struct ListNodeTable { internal partial struct _Node { } }
+    internal partial struct ValueBlockTree { internal partial struct _Node { } }
     internal partial struct PduBuilderTree { internal partial struct _Node { } }
     internal partial struct NodeIdentTree { internal partial struct _Node { } }
     internal partial struct QzTree { internal partial struct _Node { } }
