@@ -224,7 +224,7 @@ namespace NET
                 databasesLatestVersionsOut.Add(databaseIn);
             else
             {
-                // Use the file format version (header major, then minor) to determine the more recent database.
+                // Use the file time (high, then low part) to determine the more recent database.
                 pFISReturn = ((DatabaseImplBase)matchedDatabase).GetFileIdentStructure();
                 uint fileTimeHighIn = *(uint*)((byte*)pFISIn + 20);
                 uint fileTimeHighReturn = *(uint*)((byte*)pFISReturn + 20);
