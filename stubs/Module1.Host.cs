@@ -273,10 +273,10 @@ internal unsafe partial class Module1
     internal static int ProgressCount;
     internal static bool ProgressFlag;
     internal static int ProgressIndex;
-    internal static c.Progress.State ProgressStateA;
-    internal static c.Progress.State ProgressStateB;
-    internal static c.Progress.State ProgressStateC;
-    internal static c.Progress.State ProgressStateD;
+    internal static CrtImplementationDetails.Progress.State ProgressStateA;
+    internal static CrtImplementationDetails.Progress.State ProgressStateB;
+    internal static CrtImplementationDetails.Progress.State ProgressStateC;
+    internal static CrtImplementationDetails.Progress.State ProgressStateD;
 
     /// <summary>DefaultDomain::HasPerProcess: this module has no per-process initializers.</summary>
     internal static bool DefaultDomainHasPerProcess()
@@ -304,7 +304,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>LanguageSupport::_Initialize: default-domain initialization if needed, then the unload handler.</summary>
-    internal static void InitializeLanguageSupport(c.LanguageSupport* self)
+    internal static void InitializeLanguageSupport(CrtImplementationDetails.LanguageSupport* self)
     {
         if (ShouldRunExitCleanup())
         {
@@ -485,17 +485,17 @@ internal unsafe partial class Module1
     /// <summary>ThrowModuleLoadException.</summary>
     internal static void ThrowModuleLoadException(string errorMessage, Exception innerException)
     {
-        throw new c.ModuleLoadException(errorMessage, innerException);
+        throw new CrtImplementationDetails.ModuleLoadException(errorMessage, innerException);
     }
 
     /// <summary>ThrowNestedModuleLoadException.</summary>
     internal static void ThrowNestedModuleLoadException(Exception innerException, Exception nestedException)
     {
-        throw new c.ModuleLoadException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
+        throw new CrtImplementationDetails.ModuleLoadException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
     }
 }
 
-namespace c
+namespace CrtImplementationDetails
 {
     /// <summary>The exception of a C++ module that failed to load (msvcm).</summary>
     internal class ModuleLoadException : Exception

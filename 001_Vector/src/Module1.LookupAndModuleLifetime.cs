@@ -506,27 +506,27 @@ internal partial class Module1
     }
     internal static void ResetProgressStateC()
     {
-        ProgressStateC = c.Progress.State.Uninitialized;
+        ProgressStateC = CrtImplementationDetails.Progress.State.Uninitialized;
     }
     internal static void ResetProgressStateB()
     {
-        ProgressStateB = c.Progress.State.Uninitialized;
+        ProgressStateB = CrtImplementationDetails.Progress.State.Uninitialized;
     }
     internal static void ResetProgressStateD()
     {
-        ProgressStateD = c.Progress.State.Uninitialized;
+        ProgressStateD = CrtImplementationDetails.Progress.State.Uninitialized;
     }
     internal static void ResetProgressStateA()
     {
-        ProgressStateA = c.Progress.State.Uninitialized;
+        ProgressStateA = CrtImplementationDetails.Progress.State.Uninitialized;
     }
-    internal static unsafe void OnModuleInitFailed(c.LanguageSupport* self)
+    internal static unsafe void OnModuleInitFailed(CrtImplementationDetails.LanguageSupport* self)
     {
         SetHandleMessage((ErrorMessageHandle*)self, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
         InitializeDefaultDomain();
     }
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void RegisterUnloadEvents(c.LanguageSupport* self)
+    internal static unsafe void RegisterUnloadEvents(CrtImplementationDetails.LanguageSupport* self)
     {
         SetHandleMessage((ErrorMessageHandle*)self, "The C++ module failed to load during registration for the unload events.\n");
         AddModuleUninitializer(OnDomainUnload);
@@ -568,7 +568,7 @@ internal partial class Module1
     }
     [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void HandleUnloadFailure(c.LanguageSupport* self, Exception innerException)
+    internal static unsafe void HandleUnloadFailure(CrtImplementationDetails.LanguageSupport* self, Exception innerException)
     {
         try
         {
@@ -591,7 +591,7 @@ internal partial class Module1
     }
     [System.Diagnostics.DebuggerStepThrough]
     [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
-    internal static unsafe void InitializeModule(c.LanguageSupport* self)
+    internal static unsafe void InitializeModule(CrtImplementationDetails.LanguageSupport* self)
     {
         bool domainCountIncremented;
         domainCountIncremented = false;
@@ -625,12 +625,12 @@ internal partial class Module1
             ThrowModuleLoadException(GetHandleMessage((ErrorMessageHandle*)self), (Exception)null);
         }
     }
-    internal static unsafe c.LanguageSupport* AllocateModuleState(c.LanguageSupport* self)
+    internal static unsafe CrtImplementationDetails.LanguageSupport* AllocateModuleState(CrtImplementationDetails.LanguageSupport* self)
     {
         AllocGcHandle((ErrorMessageHandle*)self);
         return self;
     }
-    internal static unsafe void FreeModuleState(c.LanguageSupport* self)
+    internal static unsafe void FreeModuleState(CrtImplementationDetails.LanguageSupport* self)
     {
         FreeErrorMessageHandle((ErrorMessageHandle*)self);
     }
@@ -708,7 +708,7 @@ internal partial class Module1
         return 1;
     }
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe ValueType GetHandleValue(c.BoxedValueHandle* self)
+    internal static unsafe ValueType GetHandleValue(CrtImplementationDetails.BoxedValueHandle* self)
     {
         uint rawHandle;
         ValueType result;
@@ -727,7 +727,7 @@ internal partial class Module1
     [System.Diagnostics.DebuggerStepThrough]
     internal static ModuleHandle GetThisModuleHandle()
     {
-        return typeof(c.ThisModule).Module.ModuleHandle;
+        return typeof(CrtImplementationDetails.ThisModule).Module.ModuleHandle;
     }
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe delegate*<void*> ResolveMethodPointer(delegate*<void*> methodToken)

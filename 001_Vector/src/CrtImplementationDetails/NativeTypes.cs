@@ -2,7 +2,7 @@
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
-namespace c
+namespace CrtImplementationDetails
 {
     /// <summary>LanguageSupport: +0 GCHandle of the current error message.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 4)] [NativeCppClass] internal partial struct LanguageSupport { }
