@@ -226,21 +226,21 @@ internal partial class Module1
 		return *(int*)self != *(int*)_Right;
 	}
 
-	internal static unsafe HandleTree* InitHandleTree(HandleTree* self)
+	internal static unsafe HandleList* InitHandleList(HandleList* self)
 	{
-		*(int*)((IntPtr)self + 4) = (int)Module1.BuyHandleTreeHead(self);
+		*(int*)((IntPtr)self + 4) = (int)Module1.BuyHandleListHead(self);
 		*(int*)((IntPtr)self + 8) = 0;
 		return self;
 	}
 
-	internal static unsafe void DestroyHandleTree(HandleTree* self)
+	internal static unsafe void DestroyHandleList(HandleList* self)
 	{
-		Module1.TidyHandleTree(self);
+		Module1.TidyHandleList(self);
 	}
 
-	internal static unsafe void DestroyHandleTreeRoot(HandleTreeRoot* self)
+	internal static unsafe void DestroyHandleListEntry(HandleListEntry* self)
 	{
-		Module1.TidyHandleTree((HandleTree*)((IntPtr)self + 4));
+		Module1.TidyHandleList((HandleList*)((IntPtr)self + 4));
 	}
 
 	internal static unsafe bool IntLess(IntLessComparer* self, int* _Left, int* _Right)
@@ -972,7 +972,7 @@ internal partial class Module1
 		return (PduBuilderTree._Node**)(*(int*)((IntPtr)self + 4) + 8);
 	}
 
-	internal static unsafe PduBuilder** RootAsPduBuilder(HandleTreeRoot* _Val)
+	internal static unsafe PduBuilder** RootAsPduBuilder(HandleListEntry* _Val)
 	{
 		return (PduBuilder**)_Val;
 	}

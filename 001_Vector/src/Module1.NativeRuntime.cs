@@ -556,7 +556,7 @@ internal unsafe partial class Module1
         list[2] = 0;
     }
 
-    internal static void* BuyHandleTreeHead(HandleTree* _This)
+    internal static void* BuyHandleListHead(HandleList* _This)
     {
         return BuyListHeadNode();
     }
@@ -576,7 +576,7 @@ internal unsafe partial class Module1
         return BuyListHeadNode();
     }
 
-    internal static void TidyHandleTree(HandleTree* _This)
+    internal static void TidyHandleList(HandleList* _This)
     {
         TidyList((int*)_This);
     }
@@ -602,7 +602,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>list::_Insert(_Where, _First, _Last, forward_iterator_tag): copies the values of a list range before _Where.</summary>
-    internal static void InsertRangeWithTag(HandleTree* tree, HandleTree.InsertPosition _Where, HandleTree.SourceIterator _First, HandleTree.SourceIterator _Last, forward_iterator_tag __formal)
+    internal static void InsertRangeWithTag(HandleList* list, HandleList.InsertPosition _Where, HandleList.SourceIterator _First, HandleList.SourceIterator _Last, forward_iterator_tag __formal)
     {
         int where = _Where._Ptr;
         for (int source = _First._Ptr; source != _Last._Ptr; source = *(int*)source)
@@ -614,7 +614,7 @@ internal unsafe partial class Module1
             *(int*)(node + 8) = *(int*)(source + 8);
             *(int*)(where + 4) = node;
             *(int*)previous = node;
-            *(int*)((byte*)tree + 8) = *(int*)((byte*)tree + 8) + 1;
+            *(int*)((byte*)list + 8) = *(int*)((byte*)list + 8) + 1;
         }
     }
 

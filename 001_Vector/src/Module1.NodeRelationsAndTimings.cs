@@ -397,8 +397,8 @@ internal partial class Module1
 
 	internal unsafe static void DestroyPduBuilderNodeValue(std.PduBuilderAllocator* allocator, std.PduBuilderTree._Node* _Ptr)
 	{
-		std.HandleTreeRoot* root = (std.HandleTreeRoot*)((byte*)_Ptr + 12);
-		Module1.DestroyHandleTree((std.HandleTree*)((byte*)root + 4));
+		std.HandleListEntry* root = (std.HandleListEntry*)((byte*)_Ptr + 12);
+		Module1.DestroyHandleList((std.HandleList*)((byte*)root + 4));
 	}
 
 	internal unsafe static void DestroyIntSubtree(std.IntKeyMap* sequence, std.IntTree._Node* _Rootnode)
@@ -632,13 +632,13 @@ internal partial class Module1
 		Module1.AddToNodeList(pNodeBuilder, *((int*)pNodeBuilder + 9) + 60, (uint)(*((int*)pFrameOrPDUBuilder + 8)));
 	}
 
-	internal unsafe static void InsertHandleTreeRange(std.HandleTree* tree, std.HandleTree.InsertPosition _Where, std.HandleTree.SourceIterator _First, std.HandleTree.SourceIterator _Last)
+	internal unsafe static void InsertHandleListRange(std.HandleList* list, std.HandleList.InsertPosition _Where, std.HandleList.SourceIterator _First, std.HandleList.SourceIterator _Last)
 	{
-		Module1.InsertRangeWithTag(tree, _Where, _First, _Last, default(std.forward_iterator_tag));
+		Module1.InsertRangeWithTag(list, _Where, _First, _Last, default(std.forward_iterator_tag));
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool HandleTreeIteratorEquals(std.HandleTree.SourceIterator* left, std.HandleTree.SourceIterator* _Right)
+	internal unsafe static bool HandleListIteratorEquals(std.HandleList.SourceIterator* left, std.HandleList.SourceIterator* _Right)
 	{
 		byte result;
 		if (*(int*)left == *(int*)_Right)

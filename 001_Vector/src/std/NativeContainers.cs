@@ -65,7 +65,7 @@ namespace std
     [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass] internal partial struct BufferStorage { }
     /// <summary>list of 32-bit values.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 12)] [NativeCppClass]
-    internal partial struct HandleTree
+    internal partial struct HandleList
     {
         /// <summary>list iterator: the node to insert before (by value).</summary>
         internal partial struct InsertPosition
@@ -78,8 +78,8 @@ namespace std
             internal int _Ptr;
         }
     }
-    /// <summary>pair&lt;PduBuilder*, HandleTree&gt;: +0 key, +4 the list.</summary>
-    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal partial struct HandleTreeRoot { }
+    /// <summary>pair&lt;PduBuilder*, HandleList&gt;: +0 key, +4 the list.</summary>
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal partial struct HandleListEntry { }
     internal partial struct ListNodeAllocator { }
     internal partial struct ValueBlockNodeAllocator { }
 
